@@ -1,0 +1,40 @@
+using Android.Graphics;
+using Android.Media;
+
+namespace com.cynotec.OBDIIAndroid
+{
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
+    public class AppResources
+    {
+        public class AttributeIds
+        {
+            static AttributeIds()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private AttributeIds() { }
+        }
+
+        public class DrawableIds
+        {
+            public static int PrimaryIcon;
+
+            public static int SecondaryIcon;
+
+            static DrawableIds()
+            {
+                PrimaryIcon = 2130837505;
+                SecondaryIcon = 2130837504;
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private DrawableIds() { }
+        }
+
+        static AppResources()
+        {
+            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}

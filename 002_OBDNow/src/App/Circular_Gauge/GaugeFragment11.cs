@@ -1,0 +1,326 @@
+using System;
+using Android.OS;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using Android.Content;
+using SkiaSharp;
+using System.Collections.Generic;
+using System.Globalization;
+using Android.Support.V4.App;
+
+using com.cynotec.OBDIIAndroid;
+
+namespace com.cynotec.OBDNow
+{
+    internal class GaugeFragment11 : Fragment
+    {
+        static BackgroundType _backgroundType;
+        CircularGauge _first;
+        CircularGauge _second;
+        SKColor _color;
+        bool _drawSighter;
+        GaugeNumber _gaugeId;
+        GaugeAnimationSpeed _gaugeAnimationSpeed;
+        CircularGaugeDisplayDigitalValue _displayDigitalValue;
+        readonly string _logCatTag = "CircularGaugeDemo.Page";
+
+        public GaugeFragment11()
+        {
+
+        }
+
+        internal static GaugeFragment11 CreateForPosition(int id)
+        {
+            var fragment = new GaugeFragment11
+            {
+                Arguments = new Bundle()
+            };
+            fragment.Arguments.PutInt("pageId", id);
+
+            _backgroundType = GaugeFragment.ThemeType;
+
+            return fragment;
+        }
+
+        public override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+
+            View view = null;
+
+            _displayDigitalValue = ((GaugeFragment)ParentFragment).DigitalValueMode;
+            _gaugeId = ((GaugeFragment)ParentFragment).GaugeCount;
+            _gaugeAnimationSpeed = ((GaugeFragment)ParentFragment).AnimationSpeed;
+            Log.Verbose(_logCatTag, "BackgroundType in Creator: ");
+
+            if(_gaugeId == GaugeNumber.One)
+            {
+                view = inflater.Inflate(Resource.Layout.gauge, container, false);
+            }
+
+            if(_backgroundType == BackgroundType.CarbonFibre)
+            {
+                _color = SKColors.Transparent;
+            }
+            else if(_backgroundType == BackgroundType.Dark)
+            {
+                _color = SKColor.Parse("#161616");
+            }
+            else if(_backgroundType == BackgroundType.Color)
+            {
+                _color = SKColor.Parse(Resources.GetString(Resource.String.background));
+            }
+
+            if(_gaugeId == GaugeNumber.One)
+            {
+                _first = view.FindViewById<CircularGauge>(Resource.Id.first);
+                _second = view.FindViewById<CircularGauge>(Resource.Id.second);
+                CreateTheFirst();
+                CreateTheSecond();
+            }
+            
+            return view;
+        }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            Log.Verbose(_logCatTag, "Resuming the page: ");
+            SubscribeToSensorData();
+            return;
+        }
+
+        public override void OnPause()
+        {
+            base.OnPause();
+            Log.Verbose(_logCatTag, "Pausing the page: ");
+            UnsubscribeFromSensorData();
+            return;
+        }
+
+        public override void OnDestroyView()
+        {
+            if(_first != null)
+            {
+                ((Java.Lang.Object)_first).Dispose();
+            }
+
+            if(_second != null)
+            {
+                ((Java.Lang.Object)_second).Dispose();
+            }
+
+            base.OnDestroyView();
+
+
+        }
+
+        public override void OnDestroy()
+        {
+            if(_first != null)
+            {
+                ((Java.Lang.Object)_first).Dispose();
+            }
+            if(_second != null)
+            {
+                ((Java.Lang.Object)_second).Dispose();
+            }
+            base.OnDestroy();
+
+
+        }
+
+        void CreateTheFirst()
+        {
+            bool isMetric = RegionInfo.CurrentRegion.IsMetric;
+
+            if(isMetric)
+            {
+                List<int> labels = new List<int>()
+                {
+                    0,
+                    100,
+                    200,
+                    300,
+                    400,
+                    500,
+                    600,
+                    700,
+                    800,
+                    900,
+                    1000
+                };
+
+                _first.Labels = labels;
+                _first.Units = "MPH";
+
+            }
+
+            else
+            {
+                List<int> labels = new List<int>()
+                {
+                    0,
+                    200,
+                    400,
+                    600,
+                    800,
+                    1000,
+                    1200,
+                    1400,
+                    1600,
+                    1800
+                };
+
+                _first.Labels = labels;
+                _first.Units = "MPH";
+
+            }
+
+            _first.MinorTickCount = 1;
+            _first.CircularGaugeType = CircularGaugeType.CatalystTemperatrueB1S1;
+            _first.BackgroundColor = _color;
+            _first.BackgroundType = _backgroundType;
+            _first.Description = "SPD";
+            _first.DisplayDigitalValue = Convert.ToBoolean(_displayDigitalValue);
+            _first.DrawSighter = _drawSighter;
+            _first.FullScreenRequestReceived += First_FullScreenRequestReceived;
+            _first.GaugeAnimationSpeed = _gaugeAnimationSpeed;
+
+            _first.Init();
+        }
+
+        void CreateTheSecond()
+        {
+            bool isMetric = RegionInfo.CurrentRegion.IsMetric;
+
+            if(isMetric)
+            {
+                List<int> labels = new List<int>()
+                {
+                    0,
+                    100,
+                    200,
+                    300,
+                    400,
+                    500,
+                    600,
+                    700,
+                    800,
+                    900,
+                    1000
+                };
+
+                _second.Labels = labels;
+                _second.Units = "MPH";
+            }
+
+            else
+            {
+
+                List<int> labels = new List<int>()
+                {
+                    0,
+                    200,
+                    400,
+                    600,
+                    800,
+                    1000,
+                    1200,
+                    1400,
+                    1600,
+                    1800
+                };
+
+                _second.Labels = labels;
+                _second.Units = "MPH";
+            }
+
+
+            _second.MinorTickCount = 1;
+            _second.CircularGaugeType = CircularGaugeType.CatalystTemperatrueB1S2;
+            _second.BackgroundColor = _color;
+            _second.BackgroundType = _backgroundType;
+            _second.Description = "ENG RUN";
+
+            _second.DisplayDigitalValue = Convert.ToBoolean(_displayDigitalValue);
+
+            _second.DrawSighter = _drawSighter;
+            _second.FullScreenRequestReceived += First_FullScreenRequestReceived;
+            _second.GaugeAnimationSpeed = _gaugeAnimationSpeed;
+            _second.Init();
+        }
+
+        void First_FullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
+        {
+            Intent intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
+
+            intent.PutExtra("circularGaugeType", (int)e.CircularGaugeType);
+            intent.PutExtra("backgroundType", (int)_backgroundType);
+            intent.PutExtra("displayDigitalValue", (int)_displayDigitalValue);
+
+            StartActivity(intent);
+        }
+
+        internal void SubscribeToSensorData()
+        {
+            if(_gaugeId == GaugeNumber.One)
+                App.Current.OBDService.OBDInterpreter.SensorUpdated += OBDInterpreter_SensorUpdated;
+        }
+
+        internal void UnsubscribeFromSensorData()
+        {
+            if(_gaugeId == GaugeNumber.One)
+                App.Current.OBDService.OBDInterpreter.SensorUpdated -= OBDInterpreter_SensorUpdated;
+        }
+
+        void OBDInterpreter_SensorUpdated(object sender, SensorEventArgs Reading)
+        {
+
+            if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S1 || Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S1)
+            {
+                if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S1)
+                {
+                    _first.Description = _first.Description + "/TST";
+                }
+                else if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S1)
+                {
+                    _first.Description += ResourceStrings.Lookup(8355);
+                }
+
+                if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Normal)
+                    _first.GaugeValue = (float)Reading.Value;
+                else
+                    _first.UpdateValue((float)Reading.Value);
+
+                return;
+            }
+
+            if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S2)
+            {
+                _second.Description += "/SPD";
+            }
+            else if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S2)
+            {
+                _second.Description += "/COO";
+            }
+            else
+            {
+                return;
+            }
+
+           
+            if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Normal)
+                _second.GaugeValue = (float)Reading.Value;
+            else
+                _second.UpdateValue((float)Reading.Value);
+        }
+    }
+}

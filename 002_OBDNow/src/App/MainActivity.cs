@@ -1,0 +1,242 @@
+using System;
+using System.Globalization;
+using Android.Bluetooth;
+using Android.Provider;
+using Android.Support.V7.App;
+using Android.Widget;
+using com.cynotec.OBDIIAndroid;
+
+namespace com.cynotec.OBDNow
+{
+    partial class MainActivity : AppCompatActivity
+    {
+        const int GattError = 133;
+
+        internal void UnregisterInterpreterHandlers()
+        {
+            //turn off the interpreter events
+            App.Current.OBDService.OBDInterpreter.modeChangedEvent -= OnModeChanged;
+            App.Current.OBDService.OBDInterpreter.adapterStateEvent -= OnAdapterStateChanged;
+            App.Current.OBDService.OBDInterpreter.responseEvent -= OnResponseReceived;
+            App.Current.OBDService.OBDInterpreter.obdStatusEvent -= OnObdStatusChanged;
+            App.Current.OBDService.OBDInterpreter.toastRequestEvent -= OnToastRequested;
+        } // UnregisterInterpreterHandlers
+
+        internal void LogDeviceInfo()
+        {
+            string savedAddress = string.Empty;
+            Settings.Secure.GetString(ContentResolver, StringTable.Lookup(6140));
+            string release = Android.OS.Build.VERSION.Release;
+            string brand = Android.OS.Build.Brand;
+            string device = Android.OS.Build.Device;
+            string product = Android.OS.Build.Product;
+            string buildId = Android.OS.Build.Id;
+            string manufacturer = Android.OS.Build.Manufacturer;
+            string model = Android.OS.Build.Model;
+            string versionName = string.Empty;
+            string targetSdk = string.Empty;
+            if (AppPackageInfo != null)
+            {
+                versionName = AppPackageInfo.VersionName;
+                targetSdk = ((int)AppPackageInfo.ApplicationInfo.TargetSdkVersion).ToString();
+            }
+
+            SettingsStore.LoadSettings();
+            if (!string.IsNullOrEmpty(SettingsStore.SavedAddress) && SettingsStore.SavedAddress.Contains(StringTable.Lookup(3410)))
+            {
+                savedAddress = SettingsStore.SavedAddress;
+            }
+
+            Logger.Open(ConnectionState2);
+            Logger.IsEnabled = IsLoggingEnabled;
+
+            Logger.Write(StringTable.Lookup(32514) + DateTime.Now.ToLocalTime().ToLongDateString() + StringTable.Lookup(12417) + DateTime.Now.ToLocalTime().ToLongTimeString(), string.Empty);
+            Logger.Write(AppLabel + StringTable.Lookup(32566) + versionName, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32649) + release, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32757) + targetSdk, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32728) + buildId, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32696) + savedAddress, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32553) + new Guid(DeviceId).ToString(StringTable.Lookup(32568)), DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32740) + manufacturer, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32522) + model, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32672) + brand, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32663) + device, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(StringTable.Lookup(32750) + product, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            if (RegionInfo.CurrentRegion.IsMetric)
+            {
+                Logger.Write(StringTable.Lookup(31830), DateTime.Now.ToString(StringTable.Lookup(2137)));
+            }
+            else
+            {
+                Logger.Write(StringTable.Lookup(32533), DateTime.Now.ToString(StringTable.Lookup(2137)));
+            }
+            Logger.Write(StringTable.Lookup(32637) + RegionInfo.CurrentRegion.EnglishName, DateTime.Now.ToString(StringTable.Lookup(2137)));
+
+            FileExporter.Open(ConnectionState2);
+            FileExporter.IsEnabled = IsRecording;
+            Android.Util.Log.Debug(LogTag, StringTable.Lookup(32627));
+        } // LogDeviceInfo
+
+        internal void OnInterpreterError(object sender, ErrorEventArgs e)
+        {
+            if (e.IsConnected)
+            {
+                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
+                    ? StringTable.Lookup(2367)
+                    : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
+                Logger.Write(StringTable.Lookup(32467) + protocol, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(StringTable.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                SetMode(ConnectionState.ConnectedBluetooth);
+            }
+            else
+            {
+                Exception ex = e.LastException;
+                if (ex != null)
+                {
+                    DismissDetailsDialog();
+                    ShowSessionStatus(e);
+                    DisconnectService();
+                }
+                else
+                {
+                    Android.Util.Log.Debug(LogTag, StringTable.Lookup(32604));
+                    Toast.MakeText(this, StringTable.Lookup(32388), ToastLength.Long).Show();
+                }
+            }
+        } // OnInterpreterError
+
+        internal void OnGattStatusChanged(object sender, DeviceStatus e)
+        {
+            if (e.IsConnected)
+            {
+                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
+                    ? StringTable.Lookup(2367)
+                    : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
+                Logger.Write(StringTable.Lookup(32467) + protocol, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(StringTable.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                SetMode(ConnectionState.ConnectedBle);
+            }
+            else if (e.Status == GattStatus.Success)
+            {
+                Toast.MakeText(this, Resources.GetString(Resource.String.ble_not_connected), ToastLength.Long).Show();
+            }
+            else if ((int)e.Status == GattError)
+            {
+                DismissDetailsDialog();
+                ShowDeviceStatus(e);
+                DisconnectService();
+            }
+        } // OnGattStatusChanged
+
+        internal void OnDataReceived(object sender, DataEventArgs e)
+        {
+            if (e.IsConnected)
+            {
+                Logger.Write(StringTable.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(StringTable.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(StringTable.Lookup(2137)));
+                SetMode(ConnectionState.ConnectedWifi);
+            }
+            else if (e.ErrorMessage != null)
+            {
+                DismissDetailsDialog();
+                ShowPairDialog(e, ProtocolData);
+                DisconnectService();
+            }
+            else
+            {
+                Toast.MakeText(this, Resources.GetString(Resource.String.wifi_not_connected), ToastLength.Long).Show();
+            }
+        } // OnDataReceived
+
+        internal void OnModeChanged(object sender, ModeEventArgs e)
+        {
+            if (e.Mode == OBDMode.InitAdapter)
+            {
+                if (!e.Success)
+                {
+                    App.Current.OBDService.OBDInterpreter.RetryConnection();
+                }
+            }
+            else if (e.Mode == OBDMode.ReadyToQuery)
+            {
+                App.Current.OBDService.OBDInterpreter.StartQueries();
+                IncrementLaunchCount();
+                if (!IsSessionActive)
+                {
+                    ShowRatingDialog();
+                }
+            }
+        } // OnModeChanged
+
+        internal void OnAdapterStateChanged(object sender, AdapterEventArgs e)
+        {
+            DismissDetailsDialog();
+            DisconnectService();
+            ShowDetailsDialog(e);
+        } // OnAdapterStateChanged
+
+        internal void OnResponseReceived(object sender, ResponseEventArgs e)
+        {
+            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(StringTable.Lookup(14162));
+            if (fragment == null) return;
+
+            string label = string.Empty;
+            if (e.Mode == OBDMode.Reset)
+            {
+                label = StringTable.Lookup(32261);
+                if (e.Response.Contains(StringTable.Lookup(32280)) || e.Response.Contains(StringTable.Lookup(32276)) || e.Response.Contains(StringTable.Lookup(32365)))
+                {
+                    fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Response));
+                }
+                return;
+            }
+            if (e.Mode == OBDMode.DeviceInfo)
+            {
+                if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.AdapterName)) return;
+                label = StringTable.Lookup(32360);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.AdapterName + StringTable.Lookup(2389) + App.Current.OBDService.OBDInterpreter.AdapterFirmware + StringTable.Lookup(2386));
+                fragment.ApplyPrimaryData(record);
+                return;
+            }
+            if (e.Mode == OBDMode.DescribeProtocol)
+            {
+                label = StringTable.Lookup(32373);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolText);
+                fragment.ApplyPrimaryData(record);
+                return;
+            }
+            if (e.Mode == OBDMode.DescribeProtocolNumber)
+            {
+                label = StringTable.Lookup(32322);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolNumber);
+                fragment.ApplyPrimaryData(record);
+                return;
+            }
+            if (e.Mode == OBDMode.ReadVoltage)
+            {
+                if (e.Response.Contains(StringTable.Lookup(31144))) return;
+                label = StringTable.Lookup(31141);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
+                fragment.ApplyPrimaryData(record);
+                return;
+            }
+            if (e.Mode == OBDMode.ReadBatteryVoltage)
+            {
+                if (e.Response.Contains(StringTable.Lookup(31144)) || !char.IsNumber(e.Response, 0)) return;
+                label = StringTable.Lookup(31141);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
+                fragment.ApplyPrimaryData(record);
+                return;
+            }
+            if (e.Mode == OBDMode.SetHeaders || e.Mode == OBDMode.SetSpaces || e.Mode == OBDMode.SetEcho)
+            {
+                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, string.Empty, e.Response));
+                return;
+            }
+            if (e.Mode == OBDMode.ReadVin || e.Mode == OBDMode.ReadCalibrationId || e.Mode == OBDMode.ReadCvn || e.Mode == OBDMode.ReadEcuName || e.Mode == OBDMode.ReadFuelType)
+            {
+                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Response));
+            }
+        } // OnResponseReceived
+    } // MainActivity
+} // com.cynotec.OBDNow

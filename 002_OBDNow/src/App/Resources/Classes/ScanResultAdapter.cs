@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using Android.App;
+using Android.Support.V7.Widget;
+using Android.Util;
+using Android.Views;
+
+namespace com.cynotec.OBDNow
+{
+    internal class ScanResultAdapter : RecyclerView.Adapter
+    {
+        internal List<ItemDetails> Items;
+        internal int itemBackgroundResource;
+        internal DisplayMode Mode;
+
+        internal event EventHandler<int> ItemClick;
+
+        protected readonly string TagText = StringTable.Lookup(7160);
+        internal TypedValue ThemeValue = new TypedValue();
+
+        internal ScanResultAdapter(Activity activity, DisplayMode mode)
+        {
+            Items = new List<ItemDetails>();
+            if (mode == DisplayMode.Normal)
+            {
+                activity.Theme.ResolveAttribute(2130772158, ThemeValue, true);
+                itemBackgroundResource = ThemeValue.ResourceId;
+            }
+            Mode = mode;
+            HasStableIds = true;
+        }
+
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+        {
+            LayoutInflater inflater = LayoutInflater.From(parent.Context);
+            View itemView = null;
+            if (Mode == DisplayMode.Normal)
+            {
+                itemView = inflater.Inflate(2130968750, parent, false);
+                itemView.SetBackgroundResource(itemBackgroundResource);
+            }
+            else if (Mode == DisplayMode.Detailed)
+            {
+                itemView = inflater.Inflate(2130968751, parent, false);
+            }
+            return new DetailViewHolder(itemView, Mode, new Action<int>(OnItemClick));
+        }
+
+        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
+        {
+            DetailViewHolder viewHolder = (DetailViewHolder)holder;
+            ItemDetails item = Items[position];
+            if (Mode == DisplayMode.Normal)
+            {
+                viewHolder.FirstText.Text = item.Title;
+                viewHolder.SecondText.Text = item.Subtitle;
+            }
+            else if (Mode == DisplayMode.Detailed)
+            {
+                viewHolder.SecondText.Text = item.title + StringTable.Lookup(12417) + item.Subtitle;
+            }
+            viewHolder.FourthText.Text = item.Detail;
+            if (viewHolder.FifthText != null && !string.IsNullOrEmpty(item.Code))
+            {
+                viewHolder.FifthText.Text = item.Code;
+            }
+            if (viewHolder.SixthText != null && !string.IsNullOrEmpty(item.Unit))
+            {
+                viewHolder.SixthText.Text = item.Unit;
+            }
+            if (viewHolder.SeventhText != null && !string.IsNullOrEmpty(item.Note))
+            {
+                viewHolder.SeventhText.Text = item.Note;
+            }
+            viewHolder.ItemView.Activated = false;
+        }
+
+        public override long GetItemId(int position)
+        {
+            return Convert.ToInt64(Items[position].Title, 16);
+        }
+
+        public override int ItemCount
+        {
+            get { return Items.Count; }
+        }
+
+        private void OnItemClick(int position)
+        {
+            ItemClick?.Invoke(this, position);
+        }
+
+        internal void AddItem(ItemDetails item)
+        {
+            Items.Add(item);
+            NotifyItemInserted(ItemCount);
+        }
+
+        internal void UpsertItem(ItemDetails item)
+        {
+            int index = Items.BinarySearch(item, new ItemIdComparer());
+            if (index < 0)
+            {
+                return;
+            }
+            Items[index].Subtitle = item.Subtitle;
+            Items[index].Detail = item.Detail;
+            if (Mode == DisplayMode.Normal)
+            {
+                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? item.Code : StringTable.Lookup(10560);
+                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? item.Unit : StringTable.Lookup(10560);
+                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? item.Note : StringTable.Lookup(10560);
+            }
+            else if (Mode == DisplayMode.Detailed)
+            {
+                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? StringTable.Lookup(7123) + item.Code : StringTable.Lookup(7130);
+                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? StringTable.Lookup(6950) + item.Unit : StringTable.Lookup(6957);
+                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? StringTable.Lookup(6969) + item.Note : StringTable.Lookup(6944);
+            }
+            NotifyItemChanged(index);
+        }
+
+        internal ItemDetails GetItemAt(int position)
+        {
+            return Items[position];
+        }
+
+        internal void ClearItems()
+        {
+            Items.Clear();
+            NotifyDataSetChanged();
+        }
+
+        internal class ItemIdComparer : IComparer<ItemDetails>
+        {
+            public int Compare(ItemDetails x, ItemDetails y)
+            {
+                return x.Title.CompareTo(y.Title);
+            }
+        }
+    }
+}

@@ -1,0 +1,292 @@
+using Android.Support.V4.App;
+using Android.Views;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Support.V7.Widget;
+using Android.Util;
+using Android.Widget;
+using System;
+using Android.Support.V7.App;
+using com.cynotec.OBDIIAndroid;
+
+namespace com.cynotec.OBDNow
+{
+    class ScannerFragment : Fragment
+    {
+        private ListView listView;
+        private DetailListAdapter detailAdapter;
+        private Android.Support.V7.Widget.Toolbar actionToolbar;
+        private View spinnerContainer;
+        private Spinner categorySpinner;
+        private DropDownAdapter dropDownAdapter;
+
+        protected readonly string logTag = "xwq";
+
+        internal ScannerFragment()
+        { }
+
+        internal static ScannerFragment NewInstance(int position)
+        {
+            ScannerFragment a = new ScannerFragment();
+            a.RetainInstance = true;
+            a.Arguments = new Bundle();
+            a.Arguments.PutInt("position", position);
+            return a;
+        }
+
+        public override void OnPause()
+        {
+            base.OnPause();
+            OnPageUnselected();
+            UnsubscribeInterpreterEvents();
+        }
+
+        public override void OnResume()
+        {
+            base.OnResume();
+            OnPageSelected();
+            SubscribeInterpreterEvents();
+        }
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            base.OnCreateView(inflater, container, savedInstanceState);
+            View layout = inflater.Inflate(Resource.Layout.OBDIISupportedPIDsListLayout, container, false);
+            HasOptionsMenu = true;
+            return layout;
+        }
+
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            ActionBar.LayoutParams layoutParams;
+            Context ctx;
+            base.OnViewCreated(view, savedInstanceState);
+            Android.Support.V7.Widget.Toolbar toolbar = view.FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.obdnow_toolbar_view);
+            this.actionToolbar = toolbar;
+            ctx = ((MainActivity)Activity).SupportActionBar.ThemedContext;
+            spinnerContainer = LayoutInflater.From(ctx).Inflate(Resource.Layout.OBDIISupportedPIDsDropdownSpinner, actionToolbar, false);
+            this.categorySpinner = spinnerContainer.FindViewById<Spinner>(Resource.Id.sppidcategory);
+            this.dropDownAdapter = CreateDropDownAdapter();
+            this.categorySpinner.Adapter = dropDownAdapter;
+            layoutParams = new ActionBar.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+            actionToolbar.AddView(spinnerContainer, layoutParams);
+        }
+
+        public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
+        {
+            base.OnCreateOptionsMenu(menu, inflater);
+            inflater.Inflate(Resource.Menu.OBDNowMenu, menu);
+        }
+
+        public override void OnPrepareOptionsMenu(IMenu menu)
+        {
+            base.OnPrepareOptionsMenu(menu);
+        }
+
+        public override bool OnOptionsItemSelected(IMenuItem item)
+        {
+            if (item.ItemId == Resource.Id.Menu_Requery_Item)
+            {
+                if (App.Current.OBDService.OBDInterpreter.SupportedPids != null && App.Current.OBDService.OBDInterpreter.SupportedPids.Count > 0)
+                {
+                    RequeryPids();
+                }
+                else
+                {
+                    Toast.MakeText(Activity, "No PIDs were read successfully!", ToastLength.Short).Show();
+                }
+                return true;
+            }
+            return base.OnOptionsItemSelected(item);
+        }
+
+        public override void OnStart()
+        {
+            base.OnStart();
+            this.listView = View.FindViewById<ListView>(Resource.Id.ListViewOBDIISupportedPIDs);
+            if (detailAdapter == null)
+            {
+                detailAdapter = new DetailListAdapter(Activity);
+            }
+            listView.ChoiceMode = ChoiceMode.None;
+            listView.Adapter = detailAdapter;
+            listView.ItemClick -= OnListItemClick;
+            listView.ItemClick += OnListItemClick;
+        }
+
+        private void OnListItemClick(object sender, AdapterView.ItemClickEventArgs e)
+        {
+            FieldRecord record;
+            record = (detailAdapter.GetItemAt(e.Position));
+            ShowEntryDetails(record);
+        }
+
+        private void RequeryPids()
+        {
+            int selected;
+            if (App.Current.OBDService.OBDInterpreter.ConnectionState >= ConnectionState2.SAEJ1979Request)
+            {
+                Toast.MakeText(Activity, "Vehicle does not support requerying PIDs!", ToastLength.Long).Show();
+                return;
+            }
+            if (App.Current.OBDService.OBDInterpreter.PidRecords == null || App.Current.OBDService.OBDInterpreter.PidRecords.Count <= 0)
+            {
+                Toast.MakeText(Activity, "Requery found no support for PIDs!", ToastLength.Long).Show();
+                return;
+            }
+            selected = categorySpinner.SelectedItemPosition;
+            if (selected != -1)
+            {
+                detailAdapter.ClearItems();
+                ((MainActivity)Activity).RequestPidValue(selected);
+            }
+        }
+
+        internal void AddLogEntry(FieldRecord record)
+        {
+            detailAdapter.AddItem(record);
+        }
+
+        internal void ShowEntryDetails(FieldRecord record)
+        {
+            InfoDialogFragment dialog = InfoDialogFragment.CreateWithInfo(record);
+            dialog.Cancelable = false;
+            dialog.Show(Activity.SupportFragmentManager, StringTable.Lookup(617));
+        }
+
+        private void OnPageUnselected()
+        {
+            Log.Debug(logTag, "On page unselected called.");
+            ((MainActivity)Activity).UnregisterInterpreterHandlers();
+        }
+
+        private void OnPageSelected()
+        {
+            Log.Debug(logTag, "Onpage selected called.");
+            ((MainActivity)Activity).ToggleCommandEvents();
+        }
+
+        private DropDownAdapter CreateDropDownAdapter()
+        {
+            int selected;
+            dropDownAdapter = new DropDownAdapter(Activity);
+            ObdInterpreter interpreter = App.Current.OBDService.OBDInterpreter;
+            if (interpreter != null && App.Current.OBDService.OBDInterpreter.IsInitialized)
+            {
+                if (App.Current.OBDService.OBDInterpreter.UsesPrimaryProtocol)
+                {
+                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.DisplayMessages.Count; i++)
+                    {
+                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.DisplayMessages[i].Text));
+                    }
+                }
+                else if (App.Current.OBDService.OBDInterpreter.UsesSecondaryProtocol)
+                {
+                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.DisplayMessages.Count; i++)
+                    {
+                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.DisplayMessages[i].Text));
+                    }
+                }
+            }
+            if (dropDownAdapter.Count > 0)
+            {
+                selected = categorySpinner.SelectedItemPosition;
+                if (selected == -1)
+                {
+                    categorySpinner.SetSelection(0);
+                }
+                else
+                {
+                    categorySpinner.SetSelection(selected);
+                }
+            }
+            return dropDownAdapter;
+        }
+
+        internal void SubscribeInterpreterEvents()
+        {
+            App.Current.OBDService.OBDInterpreter.PrimaryReadingReceived += OnPrimaryReading;
+            App.Current.OBDService.OBDInterpreter.SecondaryReadingReceived += OnSecondaryReading;
+            App.Current.OBDService.OBDInterpreter.TertiaryReadingReceived += OnTertiaryReading;
+            App.Current.OBDService.OBDInterpreter.QuaternaryReadingReceived += OnQuaternaryReading;
+            App.Current.OBDService.OBDInterpreter.FaultReportReceived += OnFaultReport;
+            App.Current.OBDService.OBDInterpreter.StatusReportReceived += OnStatusReport;
+            App.Current.OBDService.OBDInterpreter.VoltageReportReceived += OnVoltageReport;
+            App.Current.OBDService.OBDInterpreter.SpeedReportReceived += OnSpeedReport;
+            App.Current.OBDService.OBDInterpreter.TemperatureReportReceived += OnTemperatureReport;
+            App.Current.OBDService.OBDInterpreter.PressureReportReceived += OnPressureReport;
+            App.Current.OBDService.OBDInterpreter.MessageReportReceived += OnMessageReport;
+        }
+
+        internal void UnsubscribeInterpreterEvents()
+        {
+            App.Current.OBDService.OBDInterpreter.PrimaryReadingReceived -= OnPrimaryReading;
+            App.Current.OBDService.OBDInterpreter.SecondaryReadingReceived -= OnSecondaryReading;
+            App.Current.OBDService.OBDInterpreter.TertiaryReadingReceived -= OnTertiaryReading;
+            App.Current.OBDService.OBDInterpreter.QuaternaryReadingReceived -= OnQuaternaryReading;
+            App.Current.OBDService.OBDInterpreter.FaultReportReceived -= OnFaultReport;
+            App.Current.OBDService.OBDInterpreter.StatusReportReceived -= OnStatusReport;
+            App.Current.OBDService.OBDInterpreter.VoltageReportReceived -= OnVoltageReport;
+            App.Current.OBDService.OBDInterpreter.SpeedReportReceived -= OnSpeedReport;
+            App.Current.OBDService.OBDInterpreter.TemperatureReportReceived -= OnTemperatureReport;
+            App.Current.OBDService.OBDInterpreter.PressureReportReceived -= OnPressureReport;
+            App.Current.OBDService.OBDInterpreter.MessageReportReceived -= OnMessageReport;
+        }
+
+        internal void OnPrimaryReading(object sender, PrimaryReadingEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.rawValueString, ((SensorReading)e).type, "0-0", "0-0"));
+        }
+
+        internal void OnSecondaryReading(object sender, SecondaryReadingEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, "0-0", "0-0"));
+        }
+
+        internal void OnTertiaryReading(object sender, TertiaryReadingEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valBool, ((SensorReading)e).type, "0-0", "0-0"));
+        }
+
+        internal void OnQuaternaryReading(object sender, QuaternaryReadingEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.rawValueString, ((SensorReading)e).type, "0-0", "0-0"));
+        }
+
+        internal void OnFaultReport(object sender, FaultReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnStatusReport(object sender, StatusReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnVoltageReport(object sender, VoltageReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnSpeedReport(object sender, SpeedReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnTemperatureReport(object sender, TemperatureReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnPressureReport(object sender, PressureReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+        }
+
+        internal void OnMessageReport(object sender, MessageReportEventArgs e)
+        {
+            AddLogEntry(new FieldRecord(e.name, e.unit, e.value, e.format, e.rangeMin, e.rangeMax));
+        }
+    }
+}

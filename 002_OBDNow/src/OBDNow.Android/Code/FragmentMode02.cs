@@ -1,0 +1,252 @@
+using System;
+using Android.OS;
+using Android.Content;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Android.Graphics;
+using Android.App;
+using com.cynotec.OBDIIAndroid;
+
+
+namespace com.cynotec.OBDNow
+{
+	internal class CodeSelectionFragment : Android.Support.V4.App.Fragment
+	{
+		private Android.Widget.ListView listView;
+
+		private CommandListAdapter adapter;
+
+		private EcuCollection selectedEcus;
+
+		private bool allSelected;
+
+		private readonly string logTag = ResourceStrings.Lookup(1157);
+
+		internal CodeSelectionFragment()
+		{
+		}
+
+		internal static CodeSelectionFragment CreateInstance(int position)
+		{
+			CodeSelectionFragment fragment = new CodeSelectionFragment{RetainInstance = true, Arguments = new Android.OS.Bundle()};
+			fragment.Arguments.PutInt(ResourceStrings.Lookup(11295), position);
+			return fragment;
+		}
+
+		public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
+		{
+			base.OnCreateView(inflater, container, savedInstanceState);
+			if (savedInstanceState != null)
+			{
+				allSelected = savedInstanceState.GetBoolean(ResourceStrings.Lookup(1169));
+				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1250) + allSelected);
+			}
+
+			Android.Views.View view = inflater.Inflate(2130968764, container, false);
+			base.HasOptionsMenu = true;
+			return view;
+		}
+
+		public override void OnSaveInstanceState(Android.OS.Bundle outState)
+		{
+			base.OnSaveInstanceState(outState);
+			outState.PutBoolean(ResourceStrings.Lookup(1169), allSelected);
+			Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1216) + allSelected);
+		}
+
+		public override void OnPause()
+		{
+			base.OnPause();
+			selectedEcus = adapter.BuildRequest();
+			if (App.Current.OBDService.OBDInterpreter != null)
+			{
+				App.Current.OBDService.OBDInterpreter.gwn = selectedEcus;
+			}
+		}
+
+		public override void OnResume()
+		{
+			base.OnResume();
+			if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.gwn != null && App.Current.OBDService.OBDInterpreter.gwn.Count > 0)
+			{
+				AddStoredCodes(App.Current.OBDService.OBDInterpreter.gwn);
+				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1079) + App.Current.OBDService.OBDInterpreter.gwn.Count);
+			}
+			else if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.gvp != null && App.Current.OBDService.OBDInterpreter.gvp.Count > 0)
+			{
+				AddPendingCodes(App.Current.OBDService.OBDInterpreter.gvp);
+				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1134) + App.Current.OBDService.OBDInterpreter.gvp.Count);
+			}
+		}
+
+		public override void OnStart()
+		{
+			base.OnStart();
+			Bundle arguments = base.Arguments;
+			listView = View.FindViewById<Android.Widget.ListView>(2131493299);
+			if (adapter == null)
+			{
+				adapter = new CommandListAdapter(base.Activity);
+			}
+
+			listView.ChoiceMode = ChoiceMode.Multiple;
+			listView.ItemClick += OnItemClick;
+			listView.Adapter = adapter;
+		}
+
+		public override void OnCreateOptionsMenu(Android.Views.IMenu menu, Android.Views.MenuInflater inflater)
+		{
+			base.OnCreateOptionsMenu(menu, inflater);
+			inflater.Inflate(2131820555, menu);
+		}
+
+		public override void OnPrepareOptionsMenu(Android.Views.IMenu menu)
+		{
+			base.OnPrepareOptionsMenu(menu);
+			Android.Views.IMenuItem menuItem = menu.FindItem(2131493341);
+			if (allSelected)
+			{
+				menuItem.SetEnabled(true);
+			}
+			else
+			{
+				menuItem.SetEnabled(false);
+			}
+		}
+
+		public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
+		{
+			if (item.ItemId == 2131493322)
+			{
+				if (allSelected)
+				{
+					DeselectAll();
+				}
+				else
+				{
+					SelectAll();
+				}
+
+				return true;
+			}
+
+			if (item.ItemId == 2131493341)
+			{
+				ReloadPendingCodes();
+				return true;
+			}
+
+			return base.OnOptionsItemSelected(item);
+		}
+
+		internal void OnItemClick(object sender, Android.Widget.AdapterView.ItemClickEventArgs e)
+		{
+			Android.Widget.ListView listView = this.listView;
+			int position = e.Position;
+			bool value = true;
+			listView.SetItemChecked(position, value);
+			LinearLayout linearLayout = (Android.Widget.LinearLayout)e.View;
+			Android.Widget.ImageView imageView = linearLayout.FindViewById<Android.Widget.ImageView>(2131493228);
+			Android.Widget.CheckBox checkBox = linearLayout.FindViewById<Android.Widget.CheckBox>(2131493229);
+			if (imageView.Visibility == ViewStates.Invisible)
+			{
+				checkBox.Checked = !checkBox.Checked;
+				adapter.SetChecked(e.Position, checkBox.Checked);
+			}
+		}
+
+		internal void DeselectAll()
+		{
+			int count = adapter.Count;
+			int num = 0;
+			if (count > num)
+			{
+				adapter.CheckHiddenItems();
+				allSelected = false;
+			}
+		}
+
+		internal void SelectAll()
+		{
+			int count = adapter.Count;
+			int num = 0;
+			if (count > num)
+			{
+				adapter.UncheckAll();
+				allSelected = true;
+			}
+		}
+
+		internal void ReloadPendingCodes()
+		{
+			AddPendingCodes(App.Current.OBDService.OBDInterpreter.gvp);
+			allSelected = false;
+		}
+
+		internal void AddPendingCodes(EcuCollection ecus)
+		{
+			adapter.Clear3();
+			int num2 = 0;
+			checked
+			{
+				while (true)
+				{
+					if (num2 >= ((System.Collections.CollectionBase)ecus).Count)
+					{
+						break;
+					}
+
+					if (!string.IsNullOrEmpty(ecus.get_ecu(num2).gmq))
+					{
+						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus.get_ecu(num2).gmp.ToString(ResourceStrings.Lookup(12510)), ecus.get_ecu(num2).gmq);
+						if (ecus.get_ecu(num2).gms || ecus.get_ecu(num2).gmt)
+						{
+							item.IsChecked = true;
+							item.IsHidden = true;
+						}
+						else
+						{
+							item.IsChecked = false;
+							item.IsHidden = false;
+						}
+
+						adapter.Add2(item);
+					}
+
+					num2++;
+				}
+			}
+		}
+
+		internal void AddStoredCodes(EcuCollection ecus)
+		{
+			adapter.Clear3();
+			int num2 = 0;
+			checked
+			{
+				while (true)
+				{
+					if (num2 >= ((System.Collections.CollectionBase)ecus).Count)
+					{
+						break;
+					}
+
+					if (!string.IsNullOrEmpty(ecus.get_ecu(num2).gmq))
+					{
+						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus.get_ecu(num2).gmp.ToString(ResourceStrings.Lookup(12510)), ecus.get_ecu(num2).gmq);
+						if (ecus.get_ecu(num2).gms || ecus.get_ecu(num2).gmt)
+						{
+							item.IsHidden = ecus.get_ecu(num2).gms;
+							item.IsChecked = ecus.get_ecu(num2).gmr;
+						}
+
+						adapter.Add2(item);
+					}
+
+					num2++;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Widget;
+
+namespace com.cynotec.OBDNow
+{
+    internal class RecordAdapter : RecyclerView.Adapter
+    {
+        internal List<LabelPair> Items;
+        public List<LabelPair> Records
+        {
+            get
+            {
+                return Items;
+            }
+        }
+
+        protected readonly string Title = ResourceStrings.Lookup(7092);
+
+        internal RecordAdapter()
+            : base()
+        {
+            Items = new List<LabelPair>();
+        }
+
+        public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+        {
+            var view = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ShopSearchItem, parent, false);
+            var vh = new ReadoutViewHolder(view);
+            return vh;
+        }
+
+        public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
+        {
+            var view = holder as ReadoutViewHolder;
+
+            var item = Items[position];
+
+            view.Title.Text = item.Code;
+            view.Value.Text = item.Description;
+        }
+
+        public override int ItemCount
+        {
+            get
+            {
+                return Items.Count;
+            }
+        }
+
+        internal void AddRecord(LabelPair record)
+        {
+            Items.Add(record);
+            NotifyItemInserted(this.ItemCount - 1);
+        }
+
+        internal void ClearRecords()
+        {
+            Items.Clear();
+            NotifyDataSetChanged();
+        }
+    }
+}

@@ -1,0 +1,269 @@
+namespace com.cynotec.OBDNow
+{
+    using System;
+    using System.Net;
+    using Android.Content;
+    using Android.Preferences;
+    using Android.Support.V7.App;
+    using Android.Widget;
+    using com.cynotec.OBDIIAndroid;
+
+    internal partial class MainActivity : AppCompatActivity
+    {
+        internal void OnObdStatusChanged(object sender, ObdStatusChangedEventArgs e) {
+            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(StringTable.Lookup(14162));
+
+            if (fragment == null) {
+                return;
+            }
+
+            RequestRecord record;
+
+            OBDMode mode = e.Mode;
+
+            if (mode == OBDMode.NotConnected) {
+                record = new RequestRecord(Device2.Status, StringTable.Lookup(31170), e.Id);
+                fragment.ApplySecondaryData(record);
+                return;
+            }
+
+            switch (mode) {
+                case OBDMode.Connected:
+                case OBDMode.Reconnected:
+                case OBDMode.ConnectedToVehicle:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31157), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    if (e.Mode == OBDMode.Connected) {
+                        DismissDetailsDialog();
+                    }
+                    break;
+
+                case OBDMode.NoAdapter:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31110), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.Timeout:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31124), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.AdapterError:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31225), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.ProtocolSearch:
+                case OBDMode.ProtocolIso9141:
+                case OBDMode.ProtocolIso14230:
+                case OBDMode.ProtocolJ1850Pwm:
+                case OBDMode.ProtocolJ1850Vpw:
+                case OBDMode.ProtocolIso15765:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31189), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.NoData:
+                case OBDMode.NoResponse:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31027), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.BusError:
+                case OBDMode.BusBusy:
+                case OBDMode.BusInitError:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31005), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.Connecting:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31073), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.Initializing:
+                case OBDMode.Reinitializing:
+                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31052), e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+
+                case OBDMode.Searching:
+                case OBDMode.Scanning:
+                case OBDMode.Paused:
+                case OBDMode.Reading:
+                case OBDMode.Finished:
+                case OBDMode.Stopped:
+                    record = new RequestRecord(Device2.Status, string.Empty, e.Id);
+                    fragment.ApplySecondaryData(record);
+                    break;
+            }
+        }
+
+        internal void OnToastRequested(object sender, ToastRequestedEventArgs e) {
+            Toast.MakeText(this, e.Message + StringTable.Lookup(31060), ToastLength.Long).Show();
+        }
+
+        internal void OnServiceConnected(object sender, ServiceConnectedEventArgs e) {
+            Android.Util.Log.Debug(LogTag, StringTable.Lookup(30898));
+            App.Current.OBDService.InstantiateOBDInterpreter();
+        }
+
+        internal void SubscribeCrashEvents() {
+            Microsoft.AppCenter.Crashes.Crashes.SendingErrorReport += OnSendingErrorReport;
+            Microsoft.AppCenter.Crashes.Crashes.SentErrorReport += OnSentErrorReport;
+            Microsoft.AppCenter.Crashes.Crashes.FailedToSendErrorReport += OnFailedToSendErrorReport;
+        }
+
+        internal void UnsubscribeCrashEvents() {
+            Microsoft.AppCenter.Crashes.Crashes.SendingErrorReport -= OnSendingErrorReport;
+            Microsoft.AppCenter.Crashes.Crashes.SentErrorReport -= OnSentErrorReport;
+            Microsoft.AppCenter.Crashes.Crashes.FailedToSendErrorReport -= OnFailedToSendErrorReport;
+        }
+
+        internal ServerEndpoint ParseEndpoint(string text) {
+            ServerEndpoint endpoint = new ServerEndpoint();
+
+            int separatorIndex = text.IndexOf(StringTable.Lookup(15740));
+
+            if (separatorIndex == -1) {
+                return endpoint;
+            }
+
+            string host = text.Substring(0, separatorIndex).TrimEnd();
+            string portText = text.Substring(separatorIndex + 2);
+
+            if (!IPAddress.TryParse(host, out IPAddress address)) {
+                return endpoint;
+            }
+
+            endpoint.Address = address;
+
+            if (int.TryParse(portText, out int port)) {
+                endpoint.Port = port;
+            }
+            else {
+                endpoint.Port = 0;
+            }
+
+            return endpoint;
+        }
+
+        internal bool IsEndpointMissing() {
+            bool result = true;
+
+            if ((ProtocolData.Address == null) || string.IsNullOrEmpty(ProtocolData.Address.ToString())) {
+                result = false;
+            }
+
+            return result;
+        }
+
+        internal int GetStatusBarHeight() {
+            int height = 0;
+
+            int resourceId = Resources.GetIdentifier(StringTable.Lookup(30957), StringTable.Lookup(30971), StringTable.Lookup(30965));
+
+            if (resourceId > 0) {
+                height = Resources.GetDimensionPixelSize(resourceId);
+            }
+
+            return height;
+        }
+
+        internal void OnSessionChecked(object sender, TimeFetchedEventArgs e) {
+            if (e.Error != null) {
+                Android.Util.Log.Debug(LogTag, StringTable.Lookup(30823) + e.Error.ToString() + StringTable.Lookup(30795) + e.Time.ToString());
+                return;
+            }
+
+            if (LastSeenTime != DateTime.MinValue) {
+                TimeSpan elapsed = e.Time.Subtract(LastSeenTime);
+
+                if (elapsed.Days >= MaxRetries) {
+                    IsLogging = true;
+                    Android.Util.Log.Debug(LogTag, StringTable.Lookup(30925));
+                }
+            }
+            else {
+                IsLogging = false;
+            }
+
+            Android.Util.Log.Debug(LogTag, StringTable.Lookup(30772) + IsLogging.ToString());
+        }
+
+        internal bool ShouldRefresh() {
+            bool isDue;
+
+            if (LastSeenTime != DateTime.MinValue) {
+                DateTime now = DateTime.UtcNow;
+                TimeSpan elapsed = now.Subtract(LastSeenTime);
+                isDue = elapsed.Days >= MaxRetries;
+                Android.Util.Log.Debug(LogTag, StringTable.Lookup(30788) + isDue.ToString());
+            }
+            else {
+                isDue = false;
+                Android.Util.Log.Debug(LogTag, StringTable.Lookup(31670) + isDue.ToString());
+            }
+
+            bool limitReached = ConnectionRetries >= MaxRecords;
+
+            return isDue | limitReached;
+        }
+
+        internal bool IsCacheExpired() {
+            if (ActiveSession != null) {
+                return DateTime.UtcNow > ActiveSession.CreatedAt;
+            }
+
+            return DateTime.UtcNow > StartedAt;
+        }
+
+        internal void IncrementLaunchCount() {
+            ConnectionRetries++;
+
+            Android.Util.Log.Debug(LogTag, StringTable.Lookup(31726) + ConnectionRetries.ToString());
+
+            ISharedPreferencesEditor editor = PreferenceManager.GetDefaultSharedPreferences(this).Edit();
+            editor.PutInt(StringTable.Lookup(31732), ConnectionRetries);
+            editor.Commit();
+        }
+
+        internal uint ReadUInt32BigEndian(byte[] data, int offset) {
+            if (BitConverter.IsLittleEndian) {
+                byte[] buffer = new byte[4];
+                buffer[3] = data[offset];
+                buffer[2] = data[offset + 1];
+                buffer[1] = data[offset + 2];
+                buffer[0] = data[offset + 3];
+                return BitConverter.ToUInt32(buffer, 0);
+            }
+
+            return BitConverter.ToUInt32(data, offset);
+        }
+
+        internal string GetInstallerName(Context context) {
+            string installer = context.PackageManager.GetInstallerPackageName(context.PackageName);
+
+            installer = !string.IsNullOrEmpty(installer) ? installer : StringTable.Lookup(2367);
+
+            return installer;
+        }
+
+        internal bool IsFeatureAvailable() {
+            bool result = false;
+
+            ConnectionState wifiState = ConnectivityChecker.GetWifiConnectionState();
+
+            if (wifiState == ConnectionState.Connected) {
+                result = true;
+            }
+            else if ((wifiState == ConnectionState.Disconnected) || (wifiState == ConnectionState.Unavailable) || (wifiState == ConnectionState.Disabled)) {
+                if (ConnectivityChecker.GetMobileConnectionState() == ConnectionState.Connected) {
+                    result = true;
+                }
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V4.App;
+using Android.Support.V7.App;
+
+namespace com.cynotec.OBDNow
+{
+    internal class AcknowledgeDialogFragment : DialogFragment
+    {
+        private const int LayoutId = 2130968644;
+        private const int TitleStringId = 2131361944;
+
+        public AcknowledgeDialogFragment()
+        {
+        }
+
+        public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            var view = LayoutInflater.From(Activity).Inflate(LayoutId, null);
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
+            builder.SetTitle(TitleStringId);
+            builder.SetView(view);
+            builder.SetPositiveButton(Android.Resource.String.Ok, delegate
+            {
+                this.Dismiss();
+            });
+            return builder.Create();
+        }
+    }
+}

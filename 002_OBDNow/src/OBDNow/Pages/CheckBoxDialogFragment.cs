@@ -1,0 +1,46 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V4.App;
+using Android.Support.V7.App;
+
+namespace com.cynotec.OBDNow
+{
+    internal class CheckBoxDialogFragment : DialogFragment
+    {
+        private const int LayoutId = 2130968609;
+        private const int CheckBoxViewId = 2131493056;
+        private const int TitleStringId = 2131361903;
+
+        private Android.Widget.CheckBox checkBox;
+
+        internal Android.Widget.CheckBox CheckBox
+        {
+            get { return checkBox; }
+        }
+
+        internal static CheckBoxDialogFragment NewInstance()
+        {
+            CheckBoxDialogFragment fld = new CheckBoxDialogFragment();
+            fld.RetainInstance = true;
+            return fld;
+        }
+
+        public CheckBoxDialogFragment()
+        {
+        }
+
+        public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            var view = LayoutInflater.From(Activity).Inflate(LayoutId, null);
+
+            checkBox = view.FindViewById<Android.Widget.CheckBox>(CheckBoxViewId);
+
+            return new AlertDialog.Builder(Activity)
+                .SetTitle(TitleStringId)
+                .SetView(view)
+                .SetPositiveButton(ResourceStrings.Lookup(12476), (o, args) => { ((MainActivity)Activity).SaveSecondCheckbox(); })
+                .Create();
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V4.App;
+using Android.Support.V7.App;
+
+namespace com.cynotec.OBDNow
+{
+    internal class DetailDialogFragment : DialogFragment
+    {
+        private const int LayoutId = 2130968771;
+        private const int TitleViewId = 2131493064;
+        private const int MessageViewId = 2131493065;
+
+        internal DetailDialogFragment()
+        {
+        }
+
+        internal static DetailDialogFragment Create(string title, string message)
+        {
+            Bundle args = new Bundle();
+            args.PutString(ResourceStrings.Lookup(12423), title);
+            args.PutString(ResourceStrings.Lookup(14108), message);
+
+            DetailDialogFragment fld = new DetailDialogFragment();
+            fld.RetainInstance = true;
+            fld.Cancelable = false;
+            fld.Arguments = args;
+            return fld;
+        }
+
+        public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            var view = LayoutInflater.From(Activity).Inflate(LayoutId, null);
+
+            TextView tvMessage = view.FindViewById<TextView>(MessageViewId);
+            view.FindViewById<TextView>(TitleViewId).Text = Arguments.GetString(ResourceStrings.Lookup(12423));
+            tvMessage.Text = Arguments.GetString(ResourceStrings.Lookup(14108));
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
+            builder.SetTitle(string.Empty);
+            builder.SetPositiveButton(Android.Resource.String.Ok, delegate
+            {
+                this.Dismiss();
+            });
+            builder.SetView(view);
+            return builder.Create();
+        }
+
+        public override void OnDestroyView()
+        {
+            if (Dialog != null && RetainInstance)
+            {
+                Dialog.SetDismissMessage(null);
+            }
+
+            base.OnDestroyView();
+        }
+    }
+}

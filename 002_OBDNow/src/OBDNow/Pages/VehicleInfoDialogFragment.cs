@@ -1,0 +1,57 @@
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V4.App;
+using Android.Support.V7.App;
+using com.cynotec.OBDIIAndroid;
+
+namespace com.cynotec.OBDNow
+{
+    internal class VehicleInfoDialogFragment : DialogFragment
+    {
+        private const int LayoutId = 2130968617;
+        private const int InfoViewId = 2131493073;
+        private const int AddressViewId = 2131493075;
+        private const int PortViewId = 2131493077;
+        private const int TitleStringId = 2131361899;
+
+        private static DataEventArgs currentData;
+        private static ServerEndpoint currentEndpoint;
+
+        internal static VehicleInfoDialogFragment Create(DataEventArgs currentData, ServerEndpoint currentEndpoint)
+        {
+            VehicleInfoDialogFragment.currentData = currentData;
+            VehicleInfoDialogFragment.currentEndpoint = currentEndpoint;
+            return new VehicleInfoDialogFragment();
+        }
+
+        public VehicleInfoDialogFragment()
+        {
+        }
+
+        public override Android.App.Dialog OnCreateDialog(Bundle savedInstanceState)
+        {
+            var view = LayoutInflater.From(Activity).Inflate(LayoutId, null);
+
+            TextView tvInfo = view.FindViewById<TextView>(InfoViewId);
+            string infoText = tvInfo.Text;
+            infoText = infoText + ResourceStrings.Lookup(12417) + currentData.nwi.ToString();
+            tvInfo.Text = infoText;
+
+            TextView tvAddress = view.FindViewById<TextView>(AddressViewId);
+            tvAddress.Text = currentEndpoint.Address.ToString();
+
+            TextView tvPort = view.FindViewById<TextView>(PortViewId);
+            tvPort.Text = currentEndpoint.Port.ToString();
+
+            AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
+            builder.SetTitle(TitleStringId);
+            builder.SetView(view);
+            builder.SetPositiveButton(Android.Resource.String.Ok, delegate
+            {
+                this.Dismiss();
+            });
+            return builder.Create();
+        }
+    }
+}
