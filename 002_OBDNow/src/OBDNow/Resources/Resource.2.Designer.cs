@@ -8,7 +8,7 @@ namespace com.cynotec.OBDNow {
 	/// </summary>
 	public partial class Resource {
 		
-		public class Layout {
+		public partial class Layout {
 			
 			// aapt resource value: 0x7f040000
 			public const int abc_action_bar_title_item = 2130968576;
@@ -606,7 +606,7 @@ namespace com.cynotec.OBDNow {
 			}
 		}
 		
-		public class Menu {
+		public partial class Menu {
 			
 			// aapt resource value: 0x7f110000
 			public const int MenuConnection = 2131820544;
@@ -665,7 +665,7 @@ namespace com.cynotec.OBDNow {
 			}
 		}
 		
-		public class Raw {
+		public partial class Raw {
 			
 			// aapt resource value: 0x7f090000
 			public const int DTCGeneric = 2131296256;
@@ -684,7 +684,7 @@ namespace com.cynotec.OBDNow {
 			}
 		}
 		
-		public class String {
+		public partial class String {
 			
 			// aapt resource value: 0x7f0a003d
 			public const int ApplicationName = 2131361853;

@@ -5,7 +5,7 @@ namespace com.cynotec.OBDNow {
 	
 	public partial class Resource {
 		
-		public class Id {
+		public partial class Id {
 			
 			public const int ALT = 2131492921;
 			

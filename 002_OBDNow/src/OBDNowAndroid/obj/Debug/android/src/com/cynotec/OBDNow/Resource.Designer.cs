@@ -8,7 +8,6 @@ namespace com.cynotec.OBDNow {
 	///  Android resource notation (e.g. Resource.Layout.Main).
 	///  This class is never intended to be instantiated or copied.
 	/// </summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		public partial class Style {
