@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 namespace Elm327
 {
     /// <summary>One ELM327 adapter on a car: Execute takes a command line and gives the text the adapter sends back, prompt included.</summary>
-    public sealed class Adapter
+    internal sealed class Adapter
     {
         private static readonly string[] ProtocolNames =
         {

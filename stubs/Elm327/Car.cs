@@ -8,7 +8,7 @@ using System.Text;
 namespace Elm327
 {
     /// <summary>The car and the adapter's identity, as a vehicle file describes them (format: see cars/example.car).</summary>
-    public sealed class Car
+    internal sealed class Car
     {
         public string Banner = "ELM327 v1.5";
         public string Device = "OBDII to RS232 Interpreter";
@@ -54,7 +54,7 @@ namespace Elm327
                     }
                     if (key == "ecu")
                     {
-                        ecu = new Ecu(rest.ToUpperInvariant().Replace(" ", ""));
+                        ecu = new Ecu(rest.Length == 0 ? null : rest.ToUpperInvariant().Replace(" ", ""));
                         car.Ecus.Add(ecu);
                         continue;
                     }
@@ -76,6 +76,11 @@ namespace Elm327
                 if ((car.Protocol == '7' || car.Protocol == '9' || car.Protocol == 'A') && each.Id.Length == 2)
                 {
                     each.Id = "18DAF1" + each.Id;
+                }
+                int digits = car.IsCan ? (car.Protocol == '7' || car.Protocol == '9' || car.Protocol == 'A' ? 8 : 3) : 2;
+                if (each.Id.Length != digits || !each.Id.All(Uri.IsHexDigit))
+                {
+                    throw new FormatException($"ecu {each.Id}: {digits} hex digits on protocol {car.Protocol}");
                 }
             }
             return car;
@@ -144,7 +149,7 @@ namespace Elm327
     }
 
     /// <summary>One control unit of the car: answers a request with its messages (service byte first), none if it has nothing.</summary>
-    public sealed class Ecu
+    internal sealed class Ecu
     {
         public string Id;
         private readonly Dictionary<byte, List<byte[]>> pids = new Dictionary<byte, List<byte[]>>();
