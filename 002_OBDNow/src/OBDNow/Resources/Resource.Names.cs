@@ -1,4 +1,6 @@
-// The resource names the code uses that no designer piece defines; values continue each type's range (0x7fTTnnnn).
+// The resource names the code uses that no designer piece defines; values continue each type's range (0x7fTTnnnn)
+// and clash with none in use. Two keep the numbers the code uses as literals: Attribute.selectableItemBackground
+// (ScanResultAdapter, beside FileListAdapter/HistoryListAdapter) and Color.BackgroundLight (GaugeFragment9, beside FullScreenGaugeActivity).
 namespace com.cynotec.OBDNow {
 	
 	public partial class Resource {
