@@ -16,6 +16,8 @@ namespace Android.App
         {
         }
 
+        public override Android.Content.Context ApplicationContext => this;
+
         public virtual void OnCreate()
         {
         }

@@ -1,0 +1,57 @@
+// Stand-in for Mono.Android: Android.Bluetooth.BluetoothGattCallback, the app's receiver of GATT results.
+using System;
+
+namespace Android.Bluetooth
+{
+    public abstract partial class BluetoothGattCallback : Java.Lang.Object
+    {
+        public BluetoothGattCallback()
+        {
+        }
+
+        protected BluetoothGattCallback(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
+        public virtual void OnConnectionStateChange(BluetoothGatt gatt, GattStatus status, ProfileState newState)
+        {
+        }
+
+        public virtual void OnServicesDiscovered(BluetoothGatt gatt, GattStatus status)
+        {
+        }
+
+        public virtual void OnCharacteristicRead(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic, GattStatus status)
+        {
+        }
+
+        public virtual void OnCharacteristicWrite(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic, GattStatus status)
+        {
+        }
+
+        public virtual void OnCharacteristicChanged(BluetoothGatt gatt, BluetoothGattCharacteristic characteristic)
+        {
+        }
+
+        public virtual void OnDescriptorRead(BluetoothGatt gatt, BluetoothGattDescriptor descriptor, GattStatus status)
+        {
+        }
+
+        public virtual void OnDescriptorWrite(BluetoothGatt gatt, BluetoothGattDescriptor descriptor, GattStatus status)
+        {
+        }
+
+        public virtual void OnReadRemoteRssi(BluetoothGatt gatt, int rssi, GattStatus status)
+        {
+        }
+
+        public virtual void OnMtuChanged(BluetoothGatt gatt, int mtu, GattStatus status)
+        {
+        }
+
+        public virtual void OnReliableWriteCompleted(BluetoothGatt gatt, GattStatus status)
+        {
+        }
+    }
+}

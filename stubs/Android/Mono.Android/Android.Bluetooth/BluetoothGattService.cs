@@ -1,0 +1,19 @@
+// Stand-in for Mono.Android: Android.Bluetooth.BluetoothGattService, a service offered by a GATT server.
+using System.Collections.Generic;
+
+namespace Android.Bluetooth
+{
+    public partial class BluetoothGattService : Java.Lang.Object
+    {
+        readonly List<BluetoothGattCharacteristic> characteristics = new List<BluetoothGattCharacteristic>();
+
+        public BluetoothGattService(Java.Util.UUID uuid)
+        {
+            Uuid = uuid;
+        }
+
+        public Java.Util.UUID Uuid { get; }
+
+        public IList<BluetoothGattCharacteristic> Characteristics => characteristics;
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Mono.Android: Android.Bluetooth.BluetoothManager, the "bluetooth" system service.
+namespace Android.Bluetooth
+{
+    public partial class BluetoothManager : Java.Lang.Object
+    {
+        public BluetoothAdapter Adapter { get; protected set; }
+    }
+}

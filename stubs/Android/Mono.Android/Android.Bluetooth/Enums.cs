@@ -1,0 +1,26 @@
+// Stand-in for Mono.Android: the small enums of Android.Bluetooth (values as Android has them).
+namespace Android.Bluetooth
+{
+    public enum GattStatus
+    {
+        Success = 0,
+        ReadNotPermitted = 2,
+        WriteNotPermitted = 3,
+        Failure = 257,
+    }
+
+    public enum ProfileState
+    {
+        Disconnected = 0,
+        Connecting = 1,
+        Connected = 2,
+        Disconnecting = 3,
+    }
+
+    public enum BluetoothTransports
+    {
+        Auto = 0,
+        Bredr = 1,
+        Le = 2,
+    }
+}
