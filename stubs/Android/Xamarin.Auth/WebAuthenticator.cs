@@ -24,7 +24,7 @@ namespace Xamarin.Auth
 
         protected void OnSucceeded(Account account)
         {
-            Android.Util.Log.Info("Xamarin.Auth", "signed in " + account.Username);
+            Android.Util.Log.Info("Xamarin.Auth", "signed in" + (string.IsNullOrEmpty(account.Username) ? string.Empty : " as " + account.Username));
             Completed?.Invoke(this, new AuthenticatorCompletedEventArgs(account));
         }
 

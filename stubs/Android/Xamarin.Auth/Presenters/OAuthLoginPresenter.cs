@@ -23,7 +23,8 @@ namespace Xamarin.Auth.Presenters
                     return;
                 }
                 Type target = Android.StandIn.Host.AppAssembly?.GetTypes().FirstOrDefault(t => typeof(Activity).IsAssignableFrom(t)
-                    && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(Intent.ActionView) && f.DataSchemes != null && f.DataSchemes.Contains(redirect.Scheme, StringComparer.OrdinalIgnoreCase)));
+                    && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(Intent.ActionView) && f.DataSchemes != null && f.DataSchemes.Contains(redirect.Scheme, StringComparer.OrdinalIgnoreCase)
+                    && (f.DataPath == null || f.DataPath == redirect.AbsolutePath)));
                 var intent = target == null ? new Intent(Intent.ActionView) : new Intent(activity, target);
                 intent.SetData(Android.Net.Uri.Parse(redirect.OriginalString));
                 activity.StartActivity(intent);
