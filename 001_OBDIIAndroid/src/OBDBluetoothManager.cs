@@ -61,24 +61,24 @@ namespace com.cynotec.OBDIIAndroid
         {
             add
             {
-                DataHandler current = zip;
+                DataHandler current = dataHandler;
                 DataHandler observed;
                 do
                 {
                     observed = current;
                     var updated = (DataHandler)Delegate.Combine(observed, value);
-                    current = Interlocked.CompareExchange(ref zip, updated, observed);
+                    current = Interlocked.CompareExchange(ref dataHandler, updated, observed);
                 } while (!ReferenceEquals(current, observed));
             }
             remove
             {
-                DataHandler current = zip;
+                DataHandler current = dataHandler;
                 DataHandler observed;
                 do
                 {
                     observed = current;
                     var updated = (DataHandler)Delegate.Remove(observed, value);
-                    current = Interlocked.CompareExchange(ref zip, updated, observed);
+                    current = Interlocked.CompareExchange(ref dataHandler, updated, observed);
                 } while (!ReferenceEquals(current, observed));
             }
         }

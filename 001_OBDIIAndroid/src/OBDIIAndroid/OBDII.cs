@@ -52,31 +52,5 @@ namespace com.cynotec.OBDIIAndroid
             add { AddHandler(ref commandedEquivalenceRatioSensor, value); }
             remove { RemoveHandler(ref commandedEquivalenceRatioSensor, value); }
         }
-
-        private static void AddHandler<T>(ref T field, T value) where T : class
-        {
-            T current = field;
-            T previous;
-            do
-            {
-                previous = current;
-                T combined = (T)(object)System.Delegate.Combine((System.Delegate)(object)previous, (System.Delegate)(object)value);
-                current = System.Threading.Interlocked.CompareExchange(ref field, combined, previous);
-            }
-            while ((object)current != (object)previous);
-        }
-
-        private static void RemoveHandler<T>(ref T field, T value) where T : class
-        {
-            T current = field;
-            T previous;
-            do
-            {
-                previous = current;
-                T reduced = (T)(object)System.Delegate.Remove((System.Delegate)(object)previous, (System.Delegate)(object)value);
-                current = System.Threading.Interlocked.CompareExchange(ref field, reduced, previous);
-            }
-            while ((object)current != (object)previous);
-        }
     }
 }

@@ -193,9 +193,9 @@ namespace com.cynotec.OBDIIAndroid
             string IDstring = string.Empty;
             for (int i = 0; i < linearr.Length; i++)
             {
-                if (AdapterVersion == ObdProtocol.SAE || AdapterVersion == ObdProtocol.SAE_29BIT)
+                if (AdapterVersion == ObdProtocol.Can11Bit500 || AdapterVersion == ObdProtocol.Can11Bit250)
                     IDstring = linearr[i].Substring(0, 3);
-                else if (AdapterVersion == ObdProtocol.TP16_EHS || AdapterVersion == ObdProtocol.TP16_EHS_29BIT)
+                else if (AdapterVersion == ObdProtocol.Can29Bit500 || AdapterVersion == ObdProtocol.Can29Bit250)
                 {
                     if (isActive2)
                         IDstring = linearr[i].Substring(6, 2);
@@ -222,7 +222,7 @@ namespace com.cynotec.OBDIIAndroid
                 //Collect each response with below logic
                 while (j < linearr.Length)
                 {
-                    if (AdapterVersion == ObdProtocol.SAE || AdapterVersion == ObdProtocol.SAE_29BIT)
+                    if (AdapterVersion == ObdProtocol.Can11Bit500 || AdapterVersion == ObdProtocol.Can11Bit250)
                     {
                         if (isActive2 == false)
                         {
@@ -248,7 +248,7 @@ namespace com.cynotec.OBDIIAndroid
                             j += 1;
                         }
                     }
-                    else if (AdapterVersion == ObdProtocol.TP16_EHS || AdapterVersion == ObdProtocol.TP16_EHS_29BIT)
+                    else if (AdapterVersion == ObdProtocol.Can29Bit500 || AdapterVersion == ObdProtocol.Can29Bit250)
                     {
                         if (isActive2 == false)
                         {
@@ -384,12 +384,12 @@ namespace com.cynotec.OBDIIAndroid
             string address = string.Empty;
             for (int i = 0; i < linearr.Length; i++)
             {
-                if (AdapterVersion == ObdProtocol.SAE || AdapterVersion == ObdProtocol.SAE_29BIT)
+                if (AdapterVersion == ObdProtocol.Can11Bit500 || AdapterVersion == ObdProtocol.Can11Bit250)
                 {
                     IDstring = linearr[i].Substring(0, 3);
                     address = IDstring;
                 }
-                else if (AdapterVersion == ObdProtocol.TP16_EHS || AdapterVersion == ObdProtocol.TP16_EHS_29BIT)
+                else if (AdapterVersion == ObdProtocol.Can29Bit500 || AdapterVersion == ObdProtocol.Can29Bit250)
                 {
                     IDstring = linearr[i].Substring(9, 2);
                     address = linearr[i].Substring(0, 11);

@@ -51,7 +51,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0B:
                     OnIntakeManifoldPressureSensorReceived(new ManifoldPressure(Sensor.x0B, b, pidList));
                     switch (FuelMode) {
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(Sensor.x0B));
                             break;
                     }
@@ -63,7 +63,7 @@ namespace com.cynotec.OBDIIAndroid
                     b += response[offset + 3];
                     OnEngineRPMSensorReceived(new EngineRpm(Sensor.x0C, b));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(Sensor.x0C));
                             break;
                     }
@@ -71,10 +71,10 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0D:
                     OnVehicleSpeedSensorReceived(new SpeedSensor(Sensor.x0D, b));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(Sensor.x0D));
                             break;
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(Sensor.x0D));
                             break;
                     }
@@ -85,7 +85,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0F:
                     OnAirIntakeTemperatureSensorReceived(new TemperatureSensor(Sensor.x0F, b));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(Sensor.x0F));
                             break;
                     }
@@ -97,7 +97,7 @@ namespace com.cynotec.OBDIIAndroid
                     b += response[offset + 3];
                     OnMAFAirFlowSensorReceived(new PressureSensor(Sensor.x10, b));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(Sensor.x10));
                             break;
                     }
@@ -187,10 +187,10 @@ namespace com.cynotec.OBDIIAndroid
                     }
                     OnO2SensorWideRangeVoltsSensorReceived(new DualWordReading((Sensor)sensor, b, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs((Sensor)sensor));
                             break;
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs((Sensor)sensor));
                             break;
                     }
@@ -245,10 +245,10 @@ namespace com.cynotec.OBDIIAndroid
                     b += response[offset + 5];
                     OnO2SensorWideRangeAmpsSensorReceived(new ExtendedReading((Sensor)sensor, b, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs((Sensor)sensor));
                             break;
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs((Sensor)sensor));
                             break;
                     }
@@ -288,10 +288,10 @@ namespace com.cynotec.OBDIIAndroid
                     b += response[offset + 3];
                     OnCommandedEquivalenceRatioSensorReceived(new PressureSensor2(Sensor.x44, b, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(Sensor.x44));
                             break;
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(Sensor.x44));
                             break;
                     }
@@ -445,7 +445,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0B:
                     OnIntakeManifoldPressureSensorReceived(new ManifoldPressure(message, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
                     }
@@ -453,8 +453,8 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0C:
                     OnEngineRPMSensorReceived(new EngineRpm(message));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
                     }
@@ -462,14 +462,14 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0D:
                     OnVehicleSpeedSensorReceived(new SpeedSensor(message));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
-                        case AdapterState.wmy:
+                        case AdapterState.Connected:
                             OnFuelConsumption5eEngineRateReceived(new FuelEconomyArgs(message));
                             break;
                     }
@@ -480,7 +480,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x0F:
                     OnAirIntakeTemperatureSensorReceived(new TemperatureSensor(message));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
+                        case AdapterState.Connecting:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
                     }
@@ -488,7 +488,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x10:
                     OnMAFAirFlowSensorReceived(new PressureSensor(message));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
                     }
@@ -543,14 +543,14 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x2B:
                     OnO2SensorWideRangeVoltsSensorReceived(new DualWordReading(message, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
-                        case AdapterState.wmy:
+                        case AdapterState.Connected:
                             OnFuelConsumption5eEngineRateReceived(new FuelEconomyArgs(message));
                             break;
                     }
@@ -589,14 +589,14 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x3B:
                     OnO2SensorWideRangeAmpsSensorReceived(new ExtendedReading(message, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
-                        case AdapterState.wmy:
+                        case AdapterState.Connected:
                             OnFuelConsumption5eEngineRateReceived(new FuelEconomyArgs(message));
                             break;
                     }
@@ -616,14 +616,14 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x44:
                     OnCommandedEquivalenceRatioSensorReceived(new PressureSensor2(message, pidList));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
-                        case AdapterState.wmy:
+                        case AdapterState.Connected:
                             OnFuelConsumption5eEngineRateReceived(new FuelEconomyArgs(message));
                             break;
                     }
@@ -706,7 +706,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x5E:
                     OnEngineFuelRateSensorReceived(new FuelConsumption(message));
                     switch (fuelMode) {
-                        case AdapterState.wmy:
+                        case AdapterState.Connected:
                             OnFuelConsumption5eEngineRateReceived(new FuelEconomyArgs(message));
                             break;
                     }
@@ -732,7 +732,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x66:
                     OnMassAirFlowSensorReceived(new DualUnitReadingResponse(message));
                     switch (fuelMode) {
-                        case AdapterState.wmw:
+                        case AdapterState.Disconnected:
                             OnFuelConsumptionReceived(new FuelEconomyEventArgs(message));
                             break;
                     }
@@ -743,8 +743,8 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x68:
                     OnIntakeAirTemperatureSensorReceived(new MultiTemperatureResponse(message));
                     switch (fuelMode) {
-                        case AdapterState.wmx:
-                        case AdapterState.wmz:
+                        case AdapterState.Connecting:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
                     }
@@ -791,7 +791,7 @@ namespace com.cynotec.OBDIIAndroid
                 case 0x87:
                     OnIntakeManifoldAbsolutePressureSensorReceived(new SensorReadingFrame(message));
                     switch (fuelMode) {
-                        case AdapterState.wmz:
+                        case AdapterState.Initializing:
                             OnFuelConsumptionMAPReceived(new FuelFlowArgs(message));
                             break;
                     }

@@ -4,10 +4,10 @@ namespace com.cynotec.OBDIIAndroid {
     public partial class ObdEventHub {
 
         private void HandleDataReceived(object sender, ProtocolEventArgs e) {
-            isResponseValid = e.Protocol.IsValid;
-            responseCount = (int) e.Protocol.Count;
-            if (e.Protocol.Kind == 1) {
-                hasEndOfData = e.Protocol.Terminator == ResourceStrings.GetString(15526);
+            isResponseValid = e.Protocol.MilOn;
+            responseCount = (int) e.Protocol.DtcCount;
+            if (e.Protocol.SelectedIndex == 1) {
+                hasEndOfData = e.Protocol.BitThreeSupported == ResourceStrings.GetString(15526);
             }
         }
 

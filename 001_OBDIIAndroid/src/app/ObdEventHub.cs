@@ -40,7 +40,7 @@ public partial class ObdEventHub
 			}
 			array[0] = 5;
 			array[1] = modeTable.Items[(int)modeIndex].Code;
-			array[2] = deviceConnection[frameOffset].Address;
+			array[2] = deviceConnection[frameOffset].CommandId;
 			LogBytesWithCarriageReturn(array, 3);
 			string str = StringTable.GetString(14331) + array[1].ToString(StringTable.GetString(14238)) + StringTable.GetString(14237) + array[2].ToString(StringTable.GetString(14238));
 			DateTime dateTime = DateTime.Now;
@@ -235,8 +235,8 @@ public partial class ObdEventHub
 			return;
 		}
 		array[0] = 5;
-		array[1] = dataItems[dataIndex].Pid;
-		array[2] = deviceConnection[frameIndex].Address;
+		array[1] = dataItems[dataIndex].ServiceMode;
+		array[2] = deviceConnection[frameIndex].CommandId;
 		LogBytesWithCarriageReturn(array, 3);
 		dataIndex++;
 		string str = StringTable.GetString(14331) + array[1].ToString(StringTable.GetString(14238)) + StringTable.GetString(14237) + deviceConnection[frameIndex].Name;
@@ -250,7 +250,7 @@ public partial class ObdEventHub
 		if (monitorCursor < onboardMonitoringList.Count)
 		{
 			array[0] = 6;
-			array[1] = onboardMonitoringList[monitorCursor].Pid;
+			array[1] = onboardMonitoringList[monitorCursor].ServiceMode;
 			LogBytesWithCarriageReturn(array, 2);
 			monitorCursor++;
 			string str = StringTable.GetString(14135) + array[1].ToString(StringTable.GetString(14238));
@@ -265,7 +265,7 @@ public partial class ObdEventHub
 		if (codeIndex < codeList.Count)
 		{
 			array[0] = 9;
-			array[1] = codeList[codeIndex].InfoType;
+			array[1] = codeList[codeIndex].InfoTypeId;
 			LogBytesWithCarriageReturn(array, 2);
 			codeIndex++;
 			string str = StringTable.GetString(12511) + array[1].ToString(StringTable.GetString(14238));
@@ -301,7 +301,7 @@ public partial class ObdEventHub
 		if (monitorTestCursor < obdFilter.Count)
 		{
 			array[0] = 8;
-			array[1] = obdFilter[monitorTestCursor].Pid;
+			array[1] = obdFilter[monitorTestCursor].ServiceMode;
 			array[2] = 0;
 			array[3] = 0;
 			array[4] = 0;
@@ -317,12 +317,12 @@ public partial class ObdEventHub
 
 	private void ReportUnsupportedMode()
 	{
-		ShowStatus(StringTable.GetString(12462));
+		SendCommand(StringTable.GetString(12462));
 	}
 
 	private void RunDefaultSequence()
 	{
-		StartDefaultSequence();
+		RequestPids20();
 	}
 
 	private void ReportWarnings()
@@ -331,7 +331,7 @@ public partial class ObdEventHub
 		if (canReceiveAddresses != null)
 		{
 			str = (string)canReceiveAddresses[0];
-			ShowStatus(string.Format(StringTable.GetString(12456), str));
+			SendCommand(string.Format(StringTable.GetString(12456), str));
 			hasErrors = true;
 		}
 	}
@@ -342,29 +342,29 @@ public partial class ObdEventHub
 		if (distinctIds != null)
 		{
 			str = (string)distinctIds[0];
-			ShowStatus(string.Format(StringTable.GetString(12478), str));
+			SendCommand(string.Format(StringTable.GetString(12478), str));
 			hasWarnings = true;
 		}
 	}
 
 	private void ReportBusError()
 	{
-		ShowStatus(StringTable.GetString(12471));
+		SendCommand(StringTable.GetString(12471));
 	}
 
 	private void ReportBusyError()
 	{
-		ShowStatus(StringTable.GetString(12471));
+		SendCommand(StringTable.GetString(12471));
 	}
 
 	private void ReportNoData()
 	{
-		ShowStatus(StringTable.GetString(12465));
+		SendCommand(StringTable.GetString(12465));
 	}
 
 	private void ReportInvalidResponse()
 	{
-		ShowStatus(StringTable.GetString(12362));
+		SendCommand(StringTable.GetString(12362));
 	}
 
 	internal void SendHeaderSetup()

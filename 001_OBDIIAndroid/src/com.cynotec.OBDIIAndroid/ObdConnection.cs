@@ -71,17 +71,23 @@ namespace com.cynotec.OBDIIAndroid
             }
         }
 
+        public ObdConnection()
+        {
+            this.logTag = "ObdTool - OBDReceiverBLE";
+            this.AttachCallbackHandlers();
+        }
+
         private void AttachCallbackHandlers()
         {
             this.replyBuffer = new StringBuilder();
-            this.Callback.etj += new EventHandler<ConnectionStateChangeEventArgs>(this.OnDisconnected);
-            this.Callback.eti += new EventHandler<ConnectionStateChangeEventArgs>(this.OnConnected);
-            this.Callback.etk += new EventHandler<StatusEventArgs2>(this.OnServicesDiscovered);
-            this.Callback.etp += new EventHandler<DescriptorWriteEventArgs>(this.OnDescriptorWrite);
-            this.Callback.eto += new EventHandler<DescriptorReadEventArgs>(this.OnDescriptorRead);
-            this.Callback.etl += new EventHandler<CharacteristicWriteEventArgs>(this.OnCharacteristicWrite);
-            this.Callback.etm += new EventHandler<CharacteristicChangedEventArgs>(this.OnCharacteristicChanged);
-            this.Callback.etn += new EventHandler<CharacteristicReadEventArgs>(this.OnCharacteristicRead);
+            this.Callback.Disconnected += new EventHandler<ConnectionStateChangeEventArgs>(this.OnDisconnected);
+            this.Callback.StateChanged += new EventHandler<ConnectionStateChangeEventArgs>(this.OnConnected);
+            this.Callback.ServicesDiscovered += new EventHandler<StatusEventArgs2>(this.OnServicesDiscovered);
+            this.Callback.DescriptorWritten += new EventHandler<DescriptorWriteEventArgs>(this.OnDescriptorWrite);
+            this.Callback.DescriptorRead += new EventHandler<DescriptorReadEventArgs>(this.OnDescriptorRead);
+            this.Callback.CharacteristicRead += new EventHandler<CharacteristicWriteEventArgs>(this.OnCharacteristicWrite);
+            this.Callback.CharacteristicWritten += new EventHandler<CharacteristicChangedEventArgs>(this.OnCharacteristicChanged);
+            this.Callback.CharacteristicChanged += new EventHandler<CharacteristicReadEventArgs>(this.OnCharacteristicRead);
         }
 
         private void OnConnected(object sender, ConnectionStateChangeEventArgs e)

@@ -12,14 +12,14 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if (this.isActive2)
 			{
-				if (this.AdapterVersion >= ObdProtocol.Iso15765Can11Bit500)
+				if (this.AdapterVersion >= ObdProtocol.Can11Bit500)
 				{
-					this.mvk();
-					this.headerMode = ConnectionType.WithHeaders;
+					this.StopKeepAlive();
+					this.headerMode = ConnectionType.Can;
 					this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 					return;
 				}
-				this.mvk();
+				this.StopKeepAlive();
 			}
 			this.ResetReadState();
 		}
@@ -29,7 +29,7 @@ namespace com.cynotec.OBDIIAndroid
 			ObdEventHub.lastResetTime = DateTime.Now;
 			ObdEventHub.elapsedSeconds = 0.0;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.isActive = true;
 			this.parameterIndex = 0;
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_SENSORS));
@@ -338,20 +338,20 @@ namespace com.cynotec.OBDIIAndroid
 			this.hasQueuedCompletion = true;
 			this.canProtocol = true;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 		}
 
 		private void RequestEcuInfo()
 		{
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_ECUINFORMATION));
 		}
 
 		public void DisableSpaces()
 		{
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_ELMSPACES_OFF));
 		}
 

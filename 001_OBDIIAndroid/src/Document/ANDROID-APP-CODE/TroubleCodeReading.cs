@@ -17,6 +17,19 @@ namespace com.cynotec.OBDIIAndroid
         public string TroubleCode { get { return GetCode(_data); } }
 
         /// <summary>
+        /// Initializes a TroubleCodeReading from the two bytes of a DTC.
+        /// </summary>
+        /// <param name="sensor">The unique sensor reference number.</param>
+        /// <param name="value">The DTC integral value.</param>
+        public TroubleCodeReading(Sensor sensor, int value)
+            : base(sensor, value)
+        {
+            _data = (ushort)value;
+            _items1 = new char[] { 'P', 'C', 'B', 'U' };
+            _items2 = new char[] { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9', 'A', 'B', 'C', 'D', 'E', 'F' };
+        }
+
+        /// <summary>
         /// Converts a DTC integral value to a its string equivalent
         /// ref: http://en.wikipedia.org/wiki/OBD-II_PIDs#Diagnostic_Trouble_Codes
         /// </summary>

@@ -136,8 +136,8 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            int num = commandState[0].duk;
-            string a = commandState[0].duq;
+            int num = commandState[0].SelectedIndex;
+            string a = commandState[0].BitThreeSupported;
             if (num != 1)
             {
                 return false;

@@ -3,6 +3,12 @@ namespace Android.Bluetooth
 {
     public partial class BluetoothAdapter : Java.Lang.Object
     {
+        internal BluetoothAdapter()
+        {
+        }
+
+        public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
+
         public virtual bool CancelDiscovery()
         {
             return true;

@@ -3,6 +3,6 @@ namespace Android.Bluetooth
 {
     public partial class BluetoothManager : Java.Lang.Object
     {
-        public BluetoothAdapter Adapter { get; protected set; }
+        public BluetoothAdapter Adapter => BluetoothAdapter.DefaultAdapter;
     }
 }

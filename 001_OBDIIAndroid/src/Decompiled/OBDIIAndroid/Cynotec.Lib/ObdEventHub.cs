@@ -14,7 +14,7 @@ namespace com.cynotec.OBDIIAndroid
 				builder.Append(data[index].ToString(StringTable.GetString(14238)));
 
 			builder.Append('\r');
-			mvo(builder.ToString());
+			SendCommand(builder.ToString());
 			string txpacket = builder.ToString().Remove(builder.Length - 1, 1);
 			DateTime now = DateTime.Now;
 			FileLogger.LogEntry(txpacket, now.ToString(StringTable.GetString(14309)));
@@ -28,7 +28,7 @@ namespace com.cynotec.OBDIIAndroid
 
 			builder.Append(StringTable.GetString(12356));
 			builder.Append('\r');
-			mvo(builder.ToString());
+			SendCommand(builder.ToString());
 			string txpacket = builder.ToString().Remove(builder.Length - 1, 1);
 			DateTime now = DateTime.Now;
 			FileLogger.LogEntry(txpacket, now.ToString(StringTable.GetString(14309)));
@@ -38,7 +38,7 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if (string.IsNullOrEmpty(this.statusMessage))
 				this.statusMessage = StringTable.GetString(12354);
-			this.mvq(string.Format(StringTable.GetString(12353), this.statusMessage));
+			this.SendCommand(string.Format(StringTable.GetString(12353), this.statusMessage));
 		}
 
 		private void CheckConnectionStatus()
@@ -66,22 +66,22 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if ((int)this.AdapterVersion < FirstCanProtocol)
 			{
-				this.headerMode = ConnectionType.dlu;
+				this.headerMode = ConnectionType.None;
 				this.canProtocol = false;
 				this.ReadStoredTroubleCodes();
 				return;
 			}
-			this.headerMode = ConnectionType.dly;
+			this.headerMode = ConnectionType.StoredTroubleCodes;
 			this.canProtocol = true;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 		}
 
 		private void ReadStoredTroubleCodes()
 		{
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_TROUBLESCODES03));
 		}
 
@@ -89,17 +89,17 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if ((int)this.AdapterVersion < FirstCanProtocol)
 				return;
-			this.headerMode = ConnectionType.dlz;
+			this.headerMode = ConnectionType.PendingTroubleCodes;
 			this.canProtocol = true;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 		}
 
 		private void ReadPendingTroubleCodes()
 		{
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_TROUBLESCODES0A));
 		}
 
@@ -111,14 +111,14 @@ namespace com.cynotec.OBDIIAndroid
 			FileLogger.LogEntry(ttxpacket, DateTime.Now.ToString(StringTable.GetString(14309)));
 			for (int index = 0; index < this.codeStore.Count; ++index)
 			{
-				byte command = this.codeStore[index].xuq;
-				FileLogger.Log(StringTable.GetString(12410) + this.codeStore[index].xuq.ToString(StringTable.GetString(14238)) + StringTable.GetString(12302) + this.deviceConnection[command].luz);
-				if (this.codeStore[index].xuq == this.deviceConnection[sensorIndex].luy)
+				byte command = this.codeStore[index].DataFormat;
+				FileLogger.Log(StringTable.GetString(12410) + this.codeStore[index].DataFormat.ToString(StringTable.GetString(14238)) + StringTable.GetString(12302) + this.deviceConnection[command].Name);
+				if (this.codeStore[index].DataFormat == this.deviceConnection[sensorIndex].CommandId)
 					this.dataItems.Add(this.codeStore[index]);
 			}
 			if (this.dataItems.Count == 0 && this.dataReceivedHandler != null)
 			{
-				this.dataReceivedHandler(this, new MessageEventArgs4(this.deviceConnection[sensorIndex].luz));
+				this.dataReceivedHandler(this, new MessageEventArgs4(this.deviceConnection[sensorIndex].Name));
 				this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_O2SENSORSCOMPLETE));
 				return;
 			}
@@ -126,26 +126,26 @@ namespace com.cynotec.OBDIIAndroid
 			FileLogger.LogEntry(ttxpacket2, DateTime.Now.ToString(StringTable.GetString(14309)));
 			for (int itemIndex = 0; itemIndex < this.dataItems.Count; ++itemIndex)
 			{
-				int index = (int)this.dataItems[itemIndex].xuq;
-				FileLogger.Log(StringTable.GetString(12410) + this.dataItems[itemIndex].xuq.ToString(StringTable.GetString(14238)) + StringTable.GetString(12309) + this.deviceConnection[index].luz);
+				int index = (int)this.dataItems[itemIndex].DataFormat;
+				FileLogger.Log(StringTable.GetString(12410) + this.dataItems[itemIndex].DataFormat.ToString(StringTable.GetString(14238)) + StringTable.GetString(12309) + this.deviceConnection[index].Name);
 			}
 			this.dataIndex = 0;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_O2SENSORS));
 		}
 
 		public void ClearTroubleCodes()
 		{
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.CLEAR_TROUBLECODES));
 		}
 
 		public void ReadMilStatus()
 		{
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_DTCSMIL));
 		}
 
@@ -153,15 +153,15 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if ((int)this.AdapterVersion < FirstCanProtocol)
 			{
-				this.headerMode = ConnectionType.dlu;
+				this.headerMode = ConnectionType.None;
 				this.canProtocol = false;
 				this.ReadOnboardMonitoring();
 				return;
 			}
-			headerMode = ConnectionType.dlv;
+			headerMode = ConnectionType.OnboardMonitoring;
 			this.canProtocol = true;
 			this.lastCommandTime = DateTime.Now;
-			mvk();
+			StopKeepAlive();
 			OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 		}
 
@@ -170,12 +170,12 @@ namespace com.cynotec.OBDIIAndroid
 			this.onboardMonitoringList = new ParameterDescriptorCollection();
 			for (int index = 0; index < this.onboardMonitorTidList.Count; ++index)
 			{
-				if (this.onboardMonitorTidList[index].xuo > 0U && this.onboardMonitorTidList[index].xur != string.Empty)
+				if (this.onboardMonitorTidList[index].ServiceMode > 0U && this.onboardMonitorTidList[index].Label != string.Empty)
 					this.onboardMonitoringList.Add(this.onboardMonitorTidList[index]);
 			}
 			this.monitorCursor = 0;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_ONBOARDMONITORING));
 		}
 
@@ -184,12 +184,12 @@ namespace com.cynotec.OBDIIAndroid
 			this.freezeFrameList = new PidDefinitionList();
 			for (int index = 0; index < this.freezeFramePidList.Count; ++index)
 			{
-				if (this.freezeFramePidList[index].gmp > 0 && this.freezeFramePidList[index].gmq != string.Empty)
+				if (this.freezeFramePidList[index].PidId > 0 && this.freezeFramePidList[index].Command != string.Empty)
 					this.freezeFrameList.Add(this.freezeFramePidList[index]);
 			}
 			this.freezeCursor = 0;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_FREEZEFRAME));
 		}
 
@@ -197,15 +197,15 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if ((int)this.AdapterVersion < FirstCanProtocol)
 			{
-				this.headerMode = ConnectionType.dlu;
+				this.headerMode = ConnectionType.None;
 				this.canProtocol = false;
 				this.ReadInfoTypes();
 				return;
 			}
-			this.headerMode = ConnectionType.dlw;
+			this.headerMode = ConnectionType.InfoTypes;
 			this.canProtocol = true;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_HEADERS_ON));
 		}
 
@@ -214,12 +214,12 @@ namespace com.cynotec.OBDIIAndroid
 			this.codeList = new InfoTypeCollection();
 			for (int index = 0; index < this.headerItems.Count; ++index)
 			{
-				if (this.headerItems[index].wuk > 0U && this.headerItems[index].wul != string.Empty)
+				if (this.headerItems[index].InfoTypeId > 0U && this.headerItems[index].Description != string.Empty)
 					this.codeList.Add(this.headerItems[index]);
 			}
 			this.codeIndex = 0;
 			this.lastCommandTime = DateTime.Now;
-			this.mvk();
+			this.StopKeepAlive();
 			OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_INFOTYPES));
 		}
 
@@ -228,12 +228,12 @@ namespace com.cynotec.OBDIIAndroid
 			this.obdFilter = new ParameterDescriptorCollection();
 			for (int index = 0; index < this.dtcRegistry.Count; ++index)
 			{
-				if (this.dtcRegistry[index].xuo > 0U && this.dtcRegistry[index].xur != string.Empty)
+				if (this.dtcRegistry[index].ServiceMode > 0U && this.dtcRegistry[index].Label != string.Empty)
 					this.obdFilter.Add(this.dtcRegistry[index]);
 			}
 			this.monitorTestCursor = 0;
 			this.lastCommandTime = DateTime.Now;
-			mvk();
+			StopKeepAlive();
 			OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_ONBOARDMONITORINGTESTS));
 		}
 	}

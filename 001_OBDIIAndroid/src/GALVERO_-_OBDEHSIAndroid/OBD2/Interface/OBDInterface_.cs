@@ -662,7 +662,7 @@ namespace com.cynotec.OBDIIAndroid
 				}
 				for (int i = 0; i < this.commandState.Count; i++)
 				{
-					num += this.commandState[i].DtcCount;
+					num += (int)this.commandState[i].DtcCount;
 				}
 				return num;
 			}

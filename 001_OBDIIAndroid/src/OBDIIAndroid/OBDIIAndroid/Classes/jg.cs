@@ -11,7 +11,7 @@ namespace com.cynotec.OBDIIAndroid
         {
             switch (currentMode)
             {
-                case OBDMode.RESET_DEVICE:
+                case OBDMode.RESET:
                     OnOBDModeChanged(new ObdModeEventArgs(OBDMode.SET_PROTOCOL));
                     break;
                 case OBDMode.SET_PROTOCOL:
@@ -227,7 +227,7 @@ namespace com.cynotec.OBDIIAndroid
                                     System.DateTime.Now.ToString(StringTable.GetString(14309)));
                                 modeIndex = 0;
 
-                                ResetO2Query();
+                                ResetFrames();
 
                                 if (frameOffset < deviceConnection.Count)
                                     OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_QUERY_O2TIDS));
@@ -270,7 +270,7 @@ namespace com.cynotec.OBDIIAndroid
                                 System.DateTime.Now.ToString(StringTable.GetString(14309)));
                             modeIndex = 0;
 
-                            ResetO2Query();
+                            ResetFrames();
 
                             if (frameOffset < deviceConnection.Count)
                                 OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_QUERY_O2TIDS));
@@ -295,7 +295,7 @@ namespace com.cynotec.OBDIIAndroid
                                 System.DateTime.Now.ToString(StringTable.GetString(14309)));
                             modeIndex = 0;
 
-                            ResetO2Query();
+                            ResetFrames();
 
                             if (frameOffset < deviceConnection.Count)
                                 OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_QUERY_O2TIDS));
@@ -320,7 +320,7 @@ namespace com.cynotec.OBDIIAndroid
                                 System.DateTime.Now.ToString(StringTable.GetString(14309)));
                             modeIndex = 0;
 
-                            ResetO2Query();
+                            ResetFrames();
 
                             if (frameOffset < deviceConnection.Count)
                                 OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_QUERY_O2TIDS));
@@ -345,7 +345,7 @@ namespace com.cynotec.OBDIIAndroid
                                 System.DateTime.Now.ToString(StringTable.GetString(14309)));
                             modeIndex = 0;
 
-                            ResetO2Query();
+                            ResetFrames();
 
                             if (frameOffset < deviceConnection.Count)
                                 OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_QUERY_O2TIDS));
@@ -534,9 +534,9 @@ namespace com.cynotec.OBDIIAndroid
                                             else
                                                 ProcessRawResponse(s);
                                         }
-                                        else if (AdapterVersion > ObdProtocol.Automatic && AdapterVersion < ObdProtocol.Iso15765Can11Bit500K)
+                                        else if (AdapterVersion > ObdProtocol.Automatic && AdapterVersion < ObdProtocol.Can11Bit500)
                                             ProcessRawResponse(s);
-                                        else if (AdapterVersion > ObdProtocol.Automatic && AdapterVersion >= ObdProtocol.Iso15765Can11Bit500K)
+                                        else if (AdapterVersion > ObdProtocol.Automatic && AdapterVersion >= ObdProtocol.Can11Bit500)
                                         {
                                             switch (currentMode)
                                             {

@@ -111,6 +111,7 @@ namespace com.cynotec.OBDIIAndroid
 		START_KEEP_ALIVE,
 		KEEP_ALIVE,
 		END_KEEP_ALIVE,
+		RESET,
 	};
 
     public enum Sensor
@@ -293,6 +294,7 @@ namespace com.cynotec.OBDIIAndroid
 
 	public enum ObdProtocol
 	{
+		Automatic = 0,
 		J1850Pwm = 1,
 		J1850Vpw = 2,
 		Iso9141 = 3,
@@ -314,6 +316,12 @@ namespace com.cynotec.OBDIIAndroid
 		Usb,
 		Serial,
 		Demo,
+		OnboardMonitoring,
+		InfoTypes,
+		OnboardMonitoringTests,
+		StoredTroubleCodes,
+		PendingTroubleCodes,
+		Can,
 	}
 
 	public enum SwitchState
@@ -738,6 +746,15 @@ namespace com.cynotec.OBDIIAndroid
 		Error,
 		Critical,
 		Fatal,
+		Low = Info,
+		Medium = Notice,
+		High = Warning,
+		Stage1 = None,
+		Stage2 = Low,
+		Stage3 = Medium,
+		Stage4 = High,
+		Stage5 = Critical,
+		Stage6 = Fatal,
 	}
 
 	public enum AdapterState

@@ -23,8 +23,8 @@ namespace com.cynotec.OBDIIAndroid
 				int result = 0;
 				switch (protocol)
 				{
-				case ObdProtocol.yhh:
-				case ObdProtocol.yhf:
+				case ObdProtocol.Can29Bit250:
+				case ObdProtocol.Can29Bit500:
 					if (shortKey)
 					{
 						result = string.Compare(first.Substring(0, 10), second.Substring(0, 10));
@@ -34,7 +34,7 @@ namespace com.cynotec.OBDIIAndroid
 						result = string.Compare(first.Substring(0, 14), second.Substring(0, 14));
 					}
 					break;
-				case ObdProtocol.yhe:
+				case ObdProtocol.Can11Bit500:
 					if (shortKey)
 					{
 						result = string.Compare(first.Substring(0, 5), second.Substring(0, 5));
@@ -51,592 +51,592 @@ namespace com.cynotec.OBDIIAndroid
 
 		protected virtual void OnCatalystTemperatureSensorReceived(TemperatureSensor2 e)
 		{
-			CatalystTemperatureSensorHandler handler = zfr;
+			CatalystTemperatureSensorHandler handler = catalystTemperatureSensor;
 			if (handler != null)
 			{
-				zfr(this, e);
+				catalystTemperatureSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.TemperatureLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.TemperatureLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnControlModuleVoltageSensorReceived(VoltageSensor e)
 		{
-			ControlModuleVoltageSensorHandler handler = zfs;
+			ControlModuleVoltageSensorHandler handler = controlModuleVoltageSensor;
 			if (handler != null)
 			{
-				zfs(this, e);
+				controlModuleVoltageSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.VoltageDisplay, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.VoltageDisplay, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAbsoluteLoadValueSensorReceived(PercentSensor2 e)
 		{
-			AbsoluteLoadValueSensorHandler handler = zft;
+			AbsoluteLoadValueSensorHandler handler = absoluteLoadValueSensor;
 			if (handler != null)
 			{
-				zft(this, e);
+				absoluteLoadValueSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.PercentDisplay, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.PercentDisplay, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnCommandedEquivalenceRatioSensorReceived(PressureSensor2 e)
 		{
-			CommandedEquivalenceRatioSensorHandler handler = zfu;
+			CommandedEquivalenceRatioSensorHandler handler = commandedEquivalenceRatioSensor;
 			if (handler != null)
 			{
-				zfu(this, e);
+				commandedEquivalenceRatioSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.PressureDisplay, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.PressureDisplay, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnRelativeThrottlePositionSensorReceived(ThrottleSensor e)
 		{
-			DataReceivedHandler6 handler = zfv;
+			DataReceivedHandler6 handler = dataReceived2;
 			if (handler != null)
 			{
-				zfv(this, e);
+				dataReceived2(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ThrottleDisplay, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ThrottleDisplay, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAmbientAirTemperatureSensorReceived(TemperatureReading2 e)
 		{
-			AmbientAirTemperatureSensorHandler handler = zfw;
+			AmbientAirTemperatureSensorHandler handler = ambientAirTemperatureSensor;
 			if (handler != null)
 			{
-				zfw(this, e);
+				ambientAirTemperatureSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.TemperatureText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.TemperatureText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAbsoluteThrottlePositionBSensorReceived(PercentSensorReading e)
 		{
-			AbsoluteThrottlePositionBSensorHandler handler = zfx;
+			AbsoluteThrottlePositionBSensorHandler handler = absoluteThrottlePositionBSensor;
 			if (handler != null)
 			{
-				zfx(this, e);
+				absoluteThrottlePositionBSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.PercentText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.PercentText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAbsoluteThrottlePositionCSensorReceived(ScaledPercentReading e)
 		{
-			AbsoluteThrottlePositionCSensorHandler handler = zfy;
+			AbsoluteThrottlePositionCSensorHandler handler = absoluteThrottlePositionCSensor;
 			if (handler != null)
 			{
-				zfy(this, e);
+				absoluteThrottlePositionCSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ScaledPercentText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ScaledPercentText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAcceleratorPedalPositionDSensorReceived(ByteRatioReading e)
 		{
-			AcceleratorPedalPositionDSensorHandler handler = zfz;
+			AcceleratorPedalPositionDSensorHandler handler = acceleratorPedalPositionDSensor;
 			if (handler != null)
 			{
-				zfz(this, e);
+				acceleratorPedalPositionDSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ByteRatioText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ByteRatioText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAcceleratorPedalPositionESensorReceived(LevelPercentReading e)
 		{
-			AcceleratorPedalPositionESensorHandler handler = zga;
+			AcceleratorPedalPositionESensorHandler handler = acceleratorPedalPositionESensor;
 			if (handler != null)
 			{
-				zga(this, e);
+				acceleratorPedalPositionESensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.LevelPercentText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.LevelPercentText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAcceleratorPedalPositionFSensorReceived(PercentageGauge e)
 		{
-			AcceleratorPedalPositionFSensorHandler handler = zgb;
+			AcceleratorPedalPositionFSensorHandler handler = acceleratorPedalPositionFSensor;
 			if (handler != null)
 			{
-				zgb(this, e);
+				acceleratorPedalPositionFSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.GaugePercentText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.GaugePercentText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnCommandedThrottleActuatorSensorReceived(PercentReading3 e)
 		{
-			CommandSentHandler handler = zgc;
+			CommandSentHandler handler = commandSent;
 			if (handler != null)
 			{
-				zgc(this, e);
+				commandSent(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ValueText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ValueText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnMinutesRunOnMILSensorReceived(DurationReading2 e)
 		{
-			DeviceFoundHandler handler = zgd;
+			DeviceFoundHandler handler = deviceFound;
 			if (handler != null)
 			{
-				zgd(this, e);
+				deviceFound(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.LongTimeText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.LongTimeText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnTimeSinceDTCsClearedSensorReceived(ClockReading e)
 		{
-			ShutdownRequestedHandler handler = zge;
+			ShutdownRequestedHandler handler = shutdownRequested;
 			if (handler != null)
 			{
-				zge(this, e);
+				shutdownRequested(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.LongClockText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.LongClockText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnPid0x4FSensorReceived(ScaledReading e)
 		{
-			zgf?.Invoke(this, e);
+			frameReceived?.Invoke(this, e);
 		}
 
 		protected virtual void OnPid0x50SensorReceived(WordReading e)
 		{
-			zgg?.Invoke(this, e);
+			connected2?.Invoke(this, e);
 		}
 
 		protected virtual void OnTypeOfFuelSensorReceived(StatusReading e)
 		{
-			DisconnectedHandler2 handler = zgh;
+			DisconnectedHandler2 handler = disconnected;
 			if (handler != null)
 			{
-				zgh(this, e);
+				disconnected(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.Description, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.Description, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAlcoholFuelPercentageSensorReceived(LevelReading e)
 		{
-			AlcoholFuelPercentageSensorHandler handler = zgi;
+			AlcoholFuelPercentageSensorHandler handler = alcoholFuelPercentageSensor;
 			if (handler != null)
 			{
-				zgi(this, e);
+				alcoholFuelPercentageSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ValueText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ValueText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAbsoluteEvapSystemVaporPressureSensorReceived(PressureReading3 e)
 		{
-			AbsoluteEvapSystemVaporPressureSensorHandler handler = zgj;
+			AbsoluteEvapSystemVaporPressureSensorHandler handler = absoluteEvapSystemVaporPressureSensor;
 			if (handler != null)
 			{
-				zgj(this, e);
+				absoluteEvapSystemVaporPressureSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ShortDisplayText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ShortDisplayText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEvapSystemVaporPressureWideRangeSensorReceived(SignedReading e)
 		{
-			EvapSystemVaporPressureWideRangeSensorHandler handler = zgk;
+			EvapSystemVaporPressureWideRangeSensorHandler handler = evapSystemVaporPressureWideRangeSensor;
 			if (handler != null)
 			{
-				zgk(this, e);
+				evapSystemVaporPressureWideRangeSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ShortDisplayText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ShortDisplayText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnShortTermSecondaryFuelTrimBank1SensorReceived(OffsetReading e)
 		{
-			ResponseReceivedHandler handler = zgl;
+			ResponseReceivedHandler handler = responseReceived;
 			if (handler != null)
 			{
-				zgl(this, e);
+				responseReceived(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ValueText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ValueText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnLongTermSecondaryFuelTrimBank1SensorReceived(FuelTrimShortB1 e)
 		{
-			LongTermSecondaryFuelTrimBank1SensorHandler handler = zgm;
+			LongTermSecondaryFuelTrimBank1SensorHandler handler = longTermSecondaryFuelTrimBank1Sensor;
 			if (handler != null)
 			{
-				zgm(this, e);
+				longTermSecondaryFuelTrimBank1Sensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.TrimLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.TrimLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnShortTermSecondaryFuelTrimBank2SensorReceived(FuelTrimLongB1 e)
 		{
-			ShortTermSecondaryFuelTrimBank2SensorHandler handler = zgn;
+			ShortTermSecondaryFuelTrimBank2SensorHandler handler = shortTermSecondaryFuelTrimBank2Sensor;
 			if (handler != null)
 			{
-				zgn(this, e);
+				shortTermSecondaryFuelTrimBank2Sensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.LongTrimLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.LongTrimLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnLongTermSecondaryFuelTrimBank2SensorReceived(FuelTrimShortB2 e)
 		{
-			CompletedHandler handler = zgo;
+			CompletedHandler handler = completed;
 			if (handler != null)
 			{
-				zgo(this, e);
+				completed(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ShortBank2Label, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ShortBank2Label, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnAbsoluteFuelRailPressureSensorReceived(FuelPressureSensor e)
 		{
-			AbsoluteFuelRailPressureSensorHandler handler = zgp;
+			AbsoluteFuelRailPressureSensorHandler handler = absoluteFuelRailPressureSensor;
 			if (handler != null)
 			{
-				zgp(this, e);
+				absoluteFuelRailPressureSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.PressureLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.PressureLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnRelativeAcceleratorPositionSensorReceived(ThrottlePositionSensor e)
 		{
-			DataReceivedHandler7 handler = zgq;
+			DataReceivedHandler7 handler = dataReceived3;
 			if (handler != null)
 			{
-				zgq(this, e);
+				dataReceived3(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.ThrottleLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.ThrottleLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnHybridEVBatteryPackRemainingChargeSensorReceived(EngineLoadSensor e)
 		{
-			ErrorOccurredHandler handler = zgr;
+			ErrorOccurredHandler handler = errorOccurred2;
 			if (handler != null)
 			{
-				zgr(this, e);
+				errorOccurred2(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.EngineLoadLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.EngineLoadLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEngineOilTemperatureSensorReceived(AirTemperatureSensor e)
 		{
-			EngineOilTemperatureSensorHandler handler = zgs;
+			EngineOilTemperatureSensorHandler handler = engineOilTemperatureSensor;
 			if (handler != null)
 			{
-				zgs(this, e);
+				engineOilTemperatureSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.TemperatureCaption, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.TemperatureCaption, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnFuelInjectionTimingSensorReceived(FuelRailPressureSensor e)
 		{
-			FuelInjectionTimingSensorHandler handler = zgt;
+			FuelInjectionTimingSensorHandler handler = fuelInjectionTimingSensor;
 			if (handler != null)
 			{
-				zgt(this, e);
+				fuelInjectionTimingSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.RailPressureLabel, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.RailPressureLabel, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEngineFuelRateSensorReceived(FuelConsumption e)
 		{
-			EngineFuelRateSensorHandler handler = zix;
+			EngineFuelRateSensorHandler handler = engineFuelRateSensor;
 			if (handler != null)
 			{
-				zix(this, e);
+				engineFuelRateSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.LocalizedVolumeText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.LocalizedVolumeText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEmissionRequirementsSensorReceived(StatusReading2 e)
 		{
-			EmissionRequirementsSensorHandler handler = zgu;
+			EmissionRequirementsSensorHandler handler = emissionRequirementsSensor;
 			if (handler != null)
 			{
-				zgu(this, e);
+				emissionRequirementsSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.StatusText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.StatusText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnDriverRequestedEngineTorqueSensorReceived(TemperatureReading3 e)
 		{
-			DriverRequestedEngineTorqueSensorHandler handler = zgv;
+			DriverRequestedEngineTorqueSensorHandler handler = driverRequestedEngineTorqueSensor;
 			if (handler != null)
 			{
-				zgv(this, e);
+				driverRequestedEngineTorqueSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.TemperatureText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.TemperatureText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnActualEngineTorqueSensorReceived(IntakeTemperatureReading e)
 		{
-			ActualEngineTorqueSensorHandler handler = zgw;
+			ActualEngineTorqueSensorHandler handler = actualEngineTorqueSensor;
 			if (handler != null)
 			{
-				zgw(this, e);
+				actualEngineTorqueSensor(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.IntakeTemperatureText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.IntakeTemperatureText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEngineReferenceTorqueSensorReceived(PressureReading4 e)
 		{
-			DeviceDetectedHandler handler = zgx;
+			DeviceDetectedHandler handler = deviceDetected;
 			if (handler != null)
 			{
-				zgx(this, e);
+				deviceDetected(this, e);
 			}
-			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.wvq, e.wvr, e.PressureDisplayText, e.wvs, DateTime.Now.ToString(StringTable.GetString(9975))));
+			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.PressureDisplayText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
 		protected virtual void OnEngineTorqueDataSensorReceived(SensorValueSet e)
 		{
-			zgy?.Invoke(this, e);
+			engineTorqueDataSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnAuxiliaryInputsOutputsSensorReceived(FlagsStatusResponse e)
 		{
-			zgz?.Invoke(this, e);
+			auxiliaryInputsOutputsSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnMassAirFlowSensorReceived(DualUnitReadingResponse e)
 		{
-			zha?.Invoke(this, e);
+			massAirFlowSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnEngineCoolantTemperatureSensorReceived(DualTemperatureResponse e)
 		{
-			zhb?.Invoke(this, e);
+			engineCoolantTemperatureSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnIntakeAirTemperatureSensorReceived(MultiTemperatureResponse e)
 		{
-			zhc?.Invoke(this, e);
+			connectionOpenedHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnCommandedEGRandEGRErrorSensorReceived(PercentageFlagsResponse e)
 		{
-			zhd?.Invoke(this, e);
+			commandedEGRandEGRErrorSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnExhaustGasRecirculationTemperatureSensorReceived(TemperatureReading4 e)
 		{
-			zhe?.Invoke(this, e);
+			exhaustGasRecirculationTemperatureSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnCommandedThrottleActuatorControlAndRelativeThrottlePositionSensorReceived(PercentReading4 e)
 		{
-			zhf?.Invoke(this, e);
+			commandSentHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnFuelPressureControlSensorReceived(ObdDataFrameA e)
 		{
-			zhg?.Invoke(this, e);
+			fuelPressureControlSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnBoostPressureControlSensorReceived(ObdDataFrameB e)
 		{
-			zhh?.Invoke(this, e);
+			boostPressureControlSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnVariableGeometryTurboControlSensorReceived(PercentPidReading e)
 		{
-			zhi?.Invoke(this, e);
+			deviceFoundHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnChargeAirCoolerTemperatureSensorReceived(TemperaturePidReading e)
 		{
-			zhj?.Invoke(this, e);
+			channel1Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnExhaustGasTemperatureBank1SensorReceived(ScaledWidePidReading e)
 		{
-			zhk?.Invoke(this, e);
+			channel2Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnExhaustGasTemperatureBank2SensorReceived(ScaledWidePidReadingAlt e)
 		{
-			zhl?.Invoke(this, e);
+			channel3Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnDieselParticulateFilterBank1SensorReceived(PressureFrame e)
 		{
-			zhm?.Invoke(this, e);
+			channel4Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnDieselParticulateFilterBank2SensorReceived(RailPressureFrame e)
 		{
-			zhn?.Invoke(this, e);
+			channel5Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnNOxSensorDataSensorReceived(QuadValueFrame e)
 		{
-			zho?.Invoke(this, e);
+			channel6Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnNOxControlSystemSensorReceived(EngineRuntimeFrame e)
 		{
-			zhp?.Invoke(this, e);
+			channel7Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnIntakeManifoldAbsolutePressureSensorReceived(SensorReadingFrame e)
 		{
-			zhq?.Invoke(this, e);
+			channel8Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnSCRInducementSystemSensorReceived(StatusMessage e)
 		{
-			zhr?.Invoke(this, e);
+			channel9Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnDieselAftertreatmentStatusSensorReceived(EngineDataMessage e)
 		{
-			zhs?.Invoke(this, e);
+			channel10Handlers?.Invoke(this, e);
 		}
 
 		protected virtual void OnRichToLeanThresholdVoltageSensorReceived(VoltageReading e)
 		{
-			zhv?.Invoke(this, e);
+			errorRaised2?.Invoke(this, e);
 		}
 
 		protected virtual void OnLeanToRichThresholdVoltageSensorReceived(PressureReading5 e)
 		{
-			zhw?.Invoke(this, e);
+			connectionOpened2?.Invoke(this, e);
 		}
 
 		protected virtual void OnLowVoltageSwitchTimeSensorReceived(TemperatureReading5 e)
 		{
-			zhx?.Invoke(this, e);
+			connectionClosed?.Invoke(this, e);
 		}
 
 		protected virtual void OnHighVoltageSwitchTimeSensorReceived(RatioReading e)
 		{
-			zhy?.Invoke(this, e);
+			highVoltageSwitchTimeSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnRichToLeanSwitchTimeSensorReceived(PackedReading004 e)
 		{
-			zhz?.Invoke(this, e);
+			richToLeanSwitchTimeSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnLeanToRichSwitchTimeSensorReceived(PackedReadingSecond004 e)
 		{
-			zia?.Invoke(this, e);
+			leanToRichSwitchTimeSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnMinimumSensorVoltageSensorReceived(PackedReading005 e)
 		{
-			zib?.Invoke(this, e);
+			minimumSensorVoltageSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnMaximumSensorVoltageSensorReceived(PackedReadingSecond005 e)
 		{
-			zic?.Invoke(this, e);
+			disconnected2?.Invoke(this, e);
 		}
 
 		protected virtual void OnTimeBetweenSensorTransitionsSensorReceived(PackedReading04 e)
 		{
-			zid?.Invoke(this, e);
+			firstHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnSensorPeriodSensorReceived(PackedReadingSecond04 e)
 		{
-			zie?.Invoke(this, e);
+			secondHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnTidSensorReceived(ReadingEventArgs e)
 		{
-			zif?.Invoke(this, e);
+			thirdHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnO2TidSensorReceived(PidDataEventArgs e)
 		{
-			zig?.Invoke(this, e);
+			fourthHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnTidMonitoringTestsSensorReceived(SensorDataEventArgs e)
 		{
-			ziu?.Invoke(this, e);
+			progressHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnDtcSensorReceived(MessageEventArgs e)
 		{
-			zhu?.Invoke(this, e);
+			dataReceived4?.Invoke(this, e);
 		}
 
 		protected virtual void OnDtcMilSensorReceived(ProtocolEventArgs e)
 		{
-			zht?.Invoke(this, e);
+			dtcMilSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnClearTroubleCodesReceived(ConnectionStateEventArgs e)
 		{
-			zih?.Invoke(this, e);
+			clearTroubleCodes?.Invoke(this, e);
 		}
 
 		protected virtual void OnFuelConsumptionReceived(FuelEconomyEventArgs e)
 		{
-			ziv?.Invoke(this, e);
+			alertHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnFuelConsumptionMAPReceived(FuelFlowArgs e)
 		{
-			ziw?.Invoke(this, e);
+			closedHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnFuelConsumption5eEngineRateReceived(FuelEconomyArgs e)
 		{
-			ziy?.Invoke(this, e);
+			fuelConsumption5eEngineRate?.Invoke(this, e);
 		}
 
 		protected virtual void OnMessageCountVinSensorReceived(ValueSensor e)
 		{
-			zii?.Invoke(this, e);
+			messageCountVinSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnVehicleIdentificationNumberSensorReceived(PackedSensor e)
 		{
-			zij?.Invoke(this, e);
+			seventhHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnMessageCountCalIDSensorReceived(IndexedSensor e)
 		{
-			zik?.Invoke(this, e);
+			eighthHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnCalibrationIdentificationsSensorReceived(HexDataResponse e)
 		{
-			zil?.Invoke(this, e);
+			calibrationIdentificationsSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnMessageCountCVNSensorReceived(BlockCountResponse e)
 		{
-			zim?.Invoke(this, e);
+			messageCountCVNSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnCalibrationVerificationNumberSensorReceived(DecimalDataResponse e)
 		{
-			zin?.Invoke(this, e);
+			calibrationVerificationNumberSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnMessageCountIPTSensorReceived(StatusResponse e)
 		{
-			zio?.Invoke(this, e);
+			disconnectedHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnInUsePerformanceTrackingSensorReceived(DeviceInfoResponse e)
 		{
-			zip?.Invoke(this, e);
+			dataHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnVehicleIdentificationCanNumberSensorReceived(SensorTextEventArgs e)
 		{
-			ziq?.Invoke(this, e);
+			errorHandler?.Invoke(this, e);
 		}
 
 		protected virtual void OnCalibrationIdentificationsCanSensorReceived(SensorRecordEventArgs e)
 		{
-			zir?.Invoke(this, e);
+			calibrationIdentificationsCanSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnCalibrationVerificationNumberCanSensorReceived(SensorBatchEventArgs e)
 		{
-			zis?.Invoke(this, e);
+			calibrationVerificationNumberCanSensor?.Invoke(this, e);
 		}
 
 		protected virtual void OnOBDMIDSensorReceived(FrameParsedEventArgs e)
 		{
-			zit?.Invoke(this, e);
+			obdmidSensor?.Invoke(this, e);
 		}
 	}
 }

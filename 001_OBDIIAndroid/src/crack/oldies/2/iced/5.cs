@@ -30,7 +30,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame01 = ReadUInt32BigEndian(frame, i + 2);
-                            flagBits01 |= ReadSupportedPids01To20(rawFrame01);
+                            flagBits01 |= AddSupportedPidsBlock1(rawFrame01);
                             FileLogger.LogEntry(StringTable.GetString(10697), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
                         case 1:
@@ -62,7 +62,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame02 = ReadUInt32BigEndian(frame, i + 2);
-                            flagBits02 |= ReadSupportedPids21To40(rawFrame02);
+                            flagBits02 |= AddSupportedPidsBlock2(rawFrame02);
                             FileLogger.LogEntry(StringTable.GetString(10711), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
                         case 64:
@@ -71,7 +71,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame03 = ReadUInt32BigEndian(frame, i + 2);
-                            flagBits03 |= ReadSupportedPids41To60(rawFrame03);
+                            flagBits03 |= AddSupportedPidsBlock3(rawFrame03);
                             FileLogger.LogEntry(StringTable.GetString(10725), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
                         case 96:
@@ -80,7 +80,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame04 = ReadUInt32BigEndian(frame, i + 2);
-                            flagBits04 |= ReadSupportedPids61To80(rawFrame04);
+                            flagBits04 |= AddSupportedPidsBlock4(rawFrame04);
                             FileLogger.LogEntry(StringTable.GetString(10739), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
                         case 128:
@@ -89,7 +89,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame05 = ReadUInt32BigEndian(frame, i + 2);
-                            flagBits05 |= ReadSupportedPids81ToA0(rawFrame05);
+                            flagBits05 |= AddSupportedPidsBlock5(rawFrame05);
                             FileLogger.LogEntry(StringTable.GetString(10625), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
                     }
@@ -146,7 +146,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame06 = ReadUInt32BigEndian(frame, i + 3);
-                            flagBits06 |= ReadPidMask0To31A(rawFrame06, frame[2]);
+                            flagBits06 |= AddSupportedParametersBlock6(rawFrame06, frame[2]);
                             measurements.Add(new StatusFlags(rawFrame06));
                             FileLogger.LogEntry(StringTable.GetString(10536), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
@@ -156,7 +156,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame07 = ReadUInt32BigEndian(frame, i + 3);
-                            flagBits07 |= ReadPidMask32To63A(rawFrame07, frame[2]);
+                            flagBits07 |= AddSupportedParametersBlock7(rawFrame07, frame[2]);
                             measurements.Add(new StatusFlags(rawFrame07));
                             FileLogger.LogEntry(StringTable.GetString(10550), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;
@@ -166,7 +166,7 @@ namespace com.cynotec.OBDIIAndroid
                                 return;
                             }
                             rawFrame08 = ReadUInt32BigEndian(frame, i + 3);
-                            flagBits08 |= ReadPidMask64To95A(rawFrame08, frame[2]);
+                            flagBits08 |= AddSupportedParametersBlock8(rawFrame08, frame[2]);
                             measurements.Add(new StatusFlags(rawFrame08));
                             FileLogger.LogEntry(StringTable.GetString(10948), DateTime.Now.ToString(StringTable.GetString(14309)));
                             return;

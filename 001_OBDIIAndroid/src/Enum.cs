@@ -1,0 +1,4 @@
+// Six readings import this namespace; they name nothing in it
+namespace com.cynotec.OBDIIAndroid.Enum
+{
+}
