@@ -31,7 +31,7 @@ namespace SkiaSharp.Views.Android
 
         public event EventHandler<SKPaintSurfaceEventArgs> PaintSurface;
 
-        /// <summary>Whether to draw in device-independent units; the stand-in's screen has a density of 1, so both ways draw in pixels.</summary>
+        /// <summary>Whether to draw in device-independent units (the canvas scaled by the screen's density) instead of pixels.</summary>
         public bool IgnorePixelScaling { get; set; }
 
         protected virtual void OnPaintSurface(SKPaintSurfaceEventArgs e)
@@ -64,7 +64,14 @@ namespace SkiaSharp.Views.Android
             using (var surface = SKSurface.Create(frame.Info, frame.GetPixels(), frame.RowBytes))
             {
                 surface.Canvas.Clear(SKColors.Transparent);
-                OnPaintSurface(new SKPaintSurfaceEventArgs(surface, frame.Info));
+                SKImageInfo info = frame.Info;
+                if (IgnorePixelScaling)
+                {
+                    float density = Resources.DisplayMetrics.Density;
+                    info = info.WithSize((int)(Width / density), (int)(Height / density));
+                    surface.Canvas.Scale(density);
+                }
+                OnPaintSurface(new SKPaintSurfaceEventArgs(surface, info));
                 surface.Canvas.Flush();
             }
         }
