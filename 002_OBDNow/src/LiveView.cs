@@ -11,7 +11,7 @@ namespace com.cynotec.OBDNow
         private void PlotFirstReading(object o, FirstReadingArgs e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -24,9 +24,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }
@@ -44,7 +44,7 @@ namespace com.cynotec.OBDNow
         private void PlotSecondReading(object o, LoadStateArgs e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -57,9 +57,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }
@@ -77,7 +77,7 @@ namespace com.cynotec.OBDNow
         private void PlotThirdReading(object o, MafArgs e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -90,9 +90,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }
@@ -110,7 +110,7 @@ namespace com.cynotec.OBDNow
         private void PlotFourthReading(object o, FourthReadingArgs e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -123,9 +123,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }
@@ -143,7 +143,7 @@ namespace com.cynotec.OBDNow
         private void PlotFifthReading(object o, FifthReadingArgs2 e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -156,9 +156,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }
@@ -176,7 +176,7 @@ namespace com.cynotec.OBDNow
         private void PlotSixthReading(object o, AmbientTempArgs e)
         {
             var bRefresh = false;
-            var sId = new ItemDetails() { Title = StringTable.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            var sId = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
             var iMetricIndex = FindAxisIndex(Plot2.Axes, sId, e.Sensor);
             if (iMetricIndex != -1)
             {
@@ -189,9 +189,9 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + StringTable.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
-            if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+            if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
             }

@@ -11,7 +11,7 @@ namespace com
 				: global::Android.Support.V4.App.Fragment
 			{
 				
-				readonly string logTag = StringTable.Lookup(12256);
+				readonly string logTag = ResourceStrings.Lookup(12256);
 				
 				internal string DeviceAddress = string.Empty;
 				
@@ -93,7 +93,7 @@ namespace com
 					fragment.RetainInstance = true;
 					
 					fragment.Arguments = new global::Android.OS.Bundle();
-					fragment.Arguments.PutString(StringTable.Lookup(13636), fileName);
+					fragment.Arguments.PutString(ResourceStrings.Lookup(13636), fileName);
 					return fragment;
 				}
 				public override global::Android.Views.View OnCreateView(global::Android.Views.LayoutInflater inflater, global::Android.Views.ViewGroup container, global::Android.OS.Bundle savedInstanceState)
@@ -121,26 +121,26 @@ namespace com
 				{
 					{
 						base.OnSaveInstanceState(outState);
-						outState.PutInt(StringTable.Lookup(12273), ByteCount);
-						outState.PutInt(StringTable.Lookup(12229), ProgressValue);
-						outState.PutBoolean(StringTable.Lookup(12252), StartItem.IsEnabled);
-						outState.PutLong(StringTable.Lookup(12078), FilePosition);
-						outState.PutBoolean(StringTable.Lookup(12090), ExportItem.IsEnabled);
-						outState.PutInt(StringTable.Lookup(12044), ProtocolSpinner.SelectedItemPosition);
-						outState.PutBoolean(StringTable.Lookup(12053), StopItem.IsEnabled);
+						outState.PutInt(ResourceStrings.Lookup(12273), ByteCount);
+						outState.PutInt(ResourceStrings.Lookup(12229), ProgressValue);
+						outState.PutBoolean(ResourceStrings.Lookup(12252), StartItem.IsEnabled);
+						outState.PutLong(ResourceStrings.Lookup(12078), FilePosition);
+						outState.PutBoolean(ResourceStrings.Lookup(12090), ExportItem.IsEnabled);
+						outState.PutInt(ResourceStrings.Lookup(12044), ProtocolSpinner.SelectedItemPosition);
+						outState.PutBoolean(ResourceStrings.Lookup(12053), StopItem.IsEnabled);
 					}
 				}
 				public override void OnViewStateRestored(global::Android.OS.Bundle savedInstanceState)
 				{
 					if (savedInstanceState != null)
 					{
-						ByteCount = savedInstanceState.GetInt(StringTable.Lookup(12273));
-						ProgressValue = savedInstanceState.GetInt(StringTable.Lookup(12229));
-						CanStart = savedInstanceState.GetBoolean(StringTable.Lookup(12252), false);
-						SelectedProtocol = savedInstanceState.GetInt(StringTable.Lookup(12044));
-						HasActiveSession = savedInstanceState.GetBoolean(StringTable.Lookup(12053), false);
-						FilePosition = savedInstanceState.GetLong(StringTable.Lookup(12078));
-						WasExportEnabled = savedInstanceState.GetBoolean(StringTable.Lookup(12090), false);
+						ByteCount = savedInstanceState.GetInt(ResourceStrings.Lookup(12273));
+						ProgressValue = savedInstanceState.GetInt(ResourceStrings.Lookup(12229));
+						CanStart = savedInstanceState.GetBoolean(ResourceStrings.Lookup(12252), false);
+						SelectedProtocol = savedInstanceState.GetInt(ResourceStrings.Lookup(12044));
+						HasActiveSession = savedInstanceState.GetBoolean(ResourceStrings.Lookup(12053), false);
+						FilePosition = savedInstanceState.GetLong(ResourceStrings.Lookup(12078));
+						WasExportEnabled = savedInstanceState.GetBoolean(ResourceStrings.Lookup(12090), false);
 					}
 					base.OnViewStateRestored(savedInstanceState);
 				}
@@ -191,7 +191,7 @@ namespace com
 					global::Android.OS.Bundle arguments = base.Arguments;
 					if (arguments != null)
 					{
-						string fileName = base.Arguments.GetString(StringTable.Lookup(13636));
+						string fileName = base.Arguments.GetString(ResourceStrings.Lookup(13636));
 						DeviceAddress = fileName;
 					}
 					ReadingsList = View.FindViewById<global::Android.Support.V7.Widget.RecyclerView>(Resource.Id.cardList);
@@ -212,7 +212,7 @@ namespace com
 						}
 						else
 						{
-							global::Android.Widget.Toast.MakeText(base.Activity, StringTable.Lookup(12134), global::Android.Widget.ToastLength.Long).Show();
+							global::Android.Widget.Toast.MakeText(base.Activity, ResourceStrings.Lookup(12134), global::Android.Widget.ToastLength.Long).Show();
 						}
 					}
 					base.OnStart();
@@ -229,7 +229,7 @@ namespace com
 							if (App.Current.OBDService.OBDInterpreter.Ecus.Count > 0)
 							{
 								ReportEcus(App.Current.OBDService.OBDInterpreter.Ecus);
-								ItemDetails header = new ItemDetails(StringTable.Lookup(11957), StringTable.Lookup(11952), string.Empty, string.Empty);
+								ItemDetails header = new ItemDetails(ResourceStrings.Lookup(11957), ResourceStrings.Lookup(11952), string.Empty, string.Empty);
 								ReportSink.AddItem(header);
 								if (App.Current.OBDService.OBDInterpreter.IsPidSupported(94))
 								{

@@ -25,7 +25,7 @@ namespace com.cynotec.OBDNow
         internal void LogDeviceInfo()
         {
             string savedAddress = string.Empty;
-            Settings.Secure.GetString(ContentResolver, StringTable.Lookup(6140));
+            Settings.Secure.GetString(ContentResolver, ResourceStrings.Lookup(6140));
             string release = Android.OS.Build.VERSION.Release;
             string brand = Android.OS.Build.Brand;
             string device = Android.OS.Build.Device;
@@ -42,7 +42,7 @@ namespace com.cynotec.OBDNow
             }
 
             SettingsStore.LoadSettings();
-            if (!string.IsNullOrEmpty(SettingsStore.SavedAddress) && SettingsStore.SavedAddress.Contains(StringTable.Lookup(3410)))
+            if (!string.IsNullOrEmpty(SettingsStore.SavedAddress) && SettingsStore.SavedAddress.Contains(ResourceStrings.Lookup(3410)))
             {
                 savedAddress = SettingsStore.SavedAddress;
             }
@@ -50,31 +50,31 @@ namespace com.cynotec.OBDNow
             Logger.Open(ConnectionState2);
             Logger.IsEnabled = IsLoggingEnabled;
 
-            Logger.Write(StringTable.Lookup(32514) + DateTime.Now.ToLocalTime().ToLongDateString() + StringTable.Lookup(12417) + DateTime.Now.ToLocalTime().ToLongTimeString(), string.Empty);
-            Logger.Write(AppLabel + StringTable.Lookup(32566) + versionName, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32649) + release, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32757) + targetSdk, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32728) + buildId, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32696) + savedAddress, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32553) + new Guid(DeviceId).ToString(StringTable.Lookup(32568)), DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32740) + manufacturer, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32522) + model, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32672) + brand, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32663) + device, DateTime.Now.ToString(StringTable.Lookup(2137)));
-            Logger.Write(StringTable.Lookup(32750) + product, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32514) + DateTime.Now.ToLocalTime().ToLongDateString() + ResourceStrings.Lookup(12417) + DateTime.Now.ToLocalTime().ToLongTimeString(), string.Empty);
+            Logger.Write(AppLabel + ResourceStrings.Lookup(32566) + versionName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32649) + release, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32757) + targetSdk, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32728) + buildId, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32696) + savedAddress, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32553) + new Guid(DeviceId).ToString(ResourceStrings.Lookup(32568)), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32740) + manufacturer, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32522) + model, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32672) + brand, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32663) + device, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32750) + product, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             if (RegionInfo.CurrentRegion.IsMetric)
             {
-                Logger.Write(StringTable.Lookup(31830), DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(31830), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             }
             else
             {
-                Logger.Write(StringTable.Lookup(32533), DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32533), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             }
-            Logger.Write(StringTable.Lookup(32637) + RegionInfo.CurrentRegion.EnglishName, DateTime.Now.ToString(StringTable.Lookup(2137)));
+            Logger.Write(ResourceStrings.Lookup(32637) + RegionInfo.CurrentRegion.EnglishName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
 
             FileExporter.Open(ConnectionState2);
             FileExporter.IsEnabled = IsRecording;
-            Android.Util.Log.Debug(LogTag, StringTable.Lookup(32627));
+            Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(32627));
         } // LogDeviceInfo
 
         internal void OnInterpreterError(object sender, ErrorEventArgs e)
@@ -82,10 +82,10 @@ namespace com.cynotec.OBDNow
             if (e.IsConnected)
             {
                 string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
-                    ? StringTable.Lookup(2367)
+                    ? ResourceStrings.Lookup(2367)
                     : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
-                Logger.Write(StringTable.Lookup(32467) + protocol, DateTime.Now.ToString(StringTable.Lookup(2137)));
-                Logger.Write(StringTable.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBluetooth);
             }
             else
@@ -99,8 +99,8 @@ namespace com.cynotec.OBDNow
                 }
                 else
                 {
-                    Android.Util.Log.Debug(LogTag, StringTable.Lookup(32604));
-                    Toast.MakeText(this, StringTable.Lookup(32388), ToastLength.Long).Show();
+                    Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(32604));
+                    Toast.MakeText(this, ResourceStrings.Lookup(32388), ToastLength.Long).Show();
                 }
             }
         } // OnInterpreterError
@@ -110,10 +110,10 @@ namespace com.cynotec.OBDNow
             if (e.IsConnected)
             {
                 string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
-                    ? StringTable.Lookup(2367)
+                    ? ResourceStrings.Lookup(2367)
                     : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
-                Logger.Write(StringTable.Lookup(32467) + protocol, DateTime.Now.ToString(StringTable.Lookup(2137)));
-                Logger.Write(StringTable.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBle);
             }
             else if (e.Status == GattStatus.Success)
@@ -132,8 +132,8 @@ namespace com.cynotec.OBDNow
         {
             if (e.IsConnected)
             {
-                Logger.Write(StringTable.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(StringTable.Lookup(2137)));
-                Logger.Write(StringTable.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(StringTable.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.Write(ResourceStrings.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedWifi);
             }
             else if (e.ErrorMessage != null)
@@ -177,14 +177,14 @@ namespace com.cynotec.OBDNow
 
         internal void OnResponseReceived(object sender, ResponseEventArgs e)
         {
-            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(StringTable.Lookup(14162));
+            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(ResourceStrings.Lookup(14162));
             if (fragment == null) return;
 
             string label = string.Empty;
             if (e.Mode == OBDMode.Reset)
             {
-                label = StringTable.Lookup(32261);
-                if (e.Response.Contains(StringTable.Lookup(32280)) || e.Response.Contains(StringTable.Lookup(32276)) || e.Response.Contains(StringTable.Lookup(32365)))
+                label = ResourceStrings.Lookup(32261);
+                if (e.Response.Contains(ResourceStrings.Lookup(32280)) || e.Response.Contains(ResourceStrings.Lookup(32276)) || e.Response.Contains(ResourceStrings.Lookup(32365)))
                 {
                     fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Response));
                 }
@@ -193,37 +193,37 @@ namespace com.cynotec.OBDNow
             if (e.Mode == OBDMode.DeviceInfo)
             {
                 if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.AdapterName)) return;
-                label = StringTable.Lookup(32360);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.AdapterName + StringTable.Lookup(2389) + App.Current.OBDService.OBDInterpreter.AdapterFirmware + StringTable.Lookup(2386));
+                label = ResourceStrings.Lookup(32360);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.AdapterName + ResourceStrings.Lookup(2389) + App.Current.OBDService.OBDInterpreter.AdapterFirmware + ResourceStrings.Lookup(2386));
                 fragment.ApplyPrimaryData(record);
                 return;
             }
             if (e.Mode == OBDMode.DescribeProtocol)
             {
-                label = StringTable.Lookup(32373);
+                label = ResourceStrings.Lookup(32373);
                 RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolText);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
             if (e.Mode == OBDMode.DescribeProtocolNumber)
             {
-                label = StringTable.Lookup(32322);
+                label = ResourceStrings.Lookup(32322);
                 RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolNumber);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
             if (e.Mode == OBDMode.ReadVoltage)
             {
-                if (e.Response.Contains(StringTable.Lookup(31144))) return;
-                label = StringTable.Lookup(31141);
+                if (e.Response.Contains(ResourceStrings.Lookup(31144))) return;
+                label = ResourceStrings.Lookup(31141);
                 RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
             if (e.Mode == OBDMode.ReadBatteryVoltage)
             {
-                if (e.Response.Contains(StringTable.Lookup(31144)) || !char.IsNumber(e.Response, 0)) return;
-                label = StringTable.Lookup(31141);
+                if (e.Response.Contains(ResourceStrings.Lookup(31144)) || !char.IsNumber(e.Response, 0)) return;
+                label = ResourceStrings.Lookup(31141);
                 RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
                 fragment.ApplyPrimaryData(record);
                 return;

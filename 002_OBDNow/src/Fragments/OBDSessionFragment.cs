@@ -4,7 +4,7 @@ namespace com.cynotec.OBDNow
     {
         internal void DetachInterpreterHandlers()
         {
-            Android.Util.Log.Debug(LogTag, StringTable.Lookup(2470));
+            Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(2470));
             App.Current.OBDService.OBDInterpreter.DiagnosticResponse -= new com.cynotec.OBDIIAndroid.DiagnosticResponseHandler(OnMode22Response);
             App.Current.OBDService.OBDInterpreter.ObdEvent22 -= new com.cynotec.OBDIIAndroid.ObdEventHandler22(OnPidResponse);
             App.Current.OBDService.OBDInterpreter.Event01 -= new com.cynotec.OBDIIAndroid.EventHandler01(OnNoOpEvent);
@@ -153,7 +153,7 @@ namespace com.cynotec.OBDNow
 
         internal void OnSensorUpdated(object sender, com.cynotec.OBDIIAndroid.ErrorEventArgs2 e)
         {
-            Display.Title = StringTable.Lookup(9414) + e.Sensor.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = string.Empty;
             Display.Detail = e.Message;
@@ -168,7 +168,7 @@ namespace com.cynotec.OBDNow
             string unit = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.UnitText.ToString();
             string code = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.CodeText.ToString();
             string note = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.NoteText.ToString();
-            Display.Title = StringTable.Lookup(9414) + e.Sensor.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
             Display.Detail = e.Description;
@@ -183,7 +183,7 @@ namespace com.cynotec.OBDNow
             string unit = com.cynotec.OBDIIAndroid.AlarmKind.UnitText.ToString();
             string code = com.cynotec.OBDIIAndroid.AlarmKind.CodeText.ToString();
             string note = com.cynotec.OBDIIAndroid.AlarmKind.NoteText.ToString();
-            Display.Title = StringTable.Lookup(9414) + e.Sensor.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
             Display.Detail = e.Description;
@@ -198,7 +198,7 @@ namespace com.cynotec.OBDNow
             string unit = com.cynotec.OBDIIAndroid.ReadingData05.UnitText.ToString();
             string code = com.cynotec.OBDIIAndroid.ReadingData05.CodeText.ToString();
             string note = com.cynotec.OBDIIAndroid.ReadingData05.NoteText.ToString();
-            Display.Title = StringTable.Lookup(9414) + e.Sensor.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
             Display.Detail = e.Description;
@@ -213,7 +213,7 @@ namespace com.cynotec.OBDNow
             string unit = com.cynotec.OBDIIAndroid.FaultEventArgs.UnitText.ToString();
             string code = com.cynotec.OBDIIAndroid.FaultEventArgs.CodeText.ToString();
             string note = com.cynotec.OBDIIAndroid.FaultEventArgs.NoteText.ToString();
-            Display.Title = StringTable.Lookup(9414) + e.Sensor.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
             Display.Detail = e.Description;

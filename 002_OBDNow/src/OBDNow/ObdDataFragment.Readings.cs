@@ -13,75 +13,75 @@ namespace com.cynotec.OBDNow
 
             if (args.HasPrimary)
             {
-                title = args.Label + StringTable.Lookup(11206);
+                title = args.Label + ResourceStrings.Lookup(11206);
                 detail = args.PrimaryField1;
-                title += StringTable.Lookup(11054);
-                detail = detail + StringTable.Lookup(10564) + args.PrimaryField2;
+                title += ResourceStrings.Lookup(11054);
+                detail = detail + ResourceStrings.Lookup(10564) + args.PrimaryField2;
                 value = args.Value;
 
                 if (args.HasPrimaryExtended)
                 {
-                    title += StringTable.Lookup(11046);
-                    detail = detail + StringTable.Lookup(10564) + args.PrimaryField3;
+                    title += ResourceStrings.Lookup(11046);
+                    detail = detail + ResourceStrings.Lookup(10564) + args.PrimaryField3;
                     value = args.ExtendedValue;
                 }
             }
 
             if (args.HasSecondary)
             {
-                title = args.Label + StringTable.Lookup(11065);
+                title = args.Label + ResourceStrings.Lookup(11065);
                 detail = args.SecondaryField1;
-                title += StringTable.Lookup(11054);
-                detail = detail + StringTable.Lookup(10564) + args.SecondaryField2;
+                title += ResourceStrings.Lookup(11054);
+                detail = detail + ResourceStrings.Lookup(10564) + args.SecondaryField2;
                 value = args.Value;
 
                 if (args.HasSecondaryExtended)
                 {
-                    title += StringTable.Lookup(11046);
-                    detail = detail + StringTable.Lookup(10564) + args.SecondaryField3;
+                    title += ResourceStrings.Lookup(11046);
+                    detail = detail + ResourceStrings.Lookup(10564) + args.SecondaryField3;
                     value = args.ExtendedValue;
                 }
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportRangeReading(object sender, BoostEventArgs args)
         {
-            string title = args.Label + StringTable.Lookup(11855);
+            string title = args.Label + ResourceStrings.Lookup(11855);
             string detail = string.Empty;
 
             if (args.HasFirst)
             {
-                title += StringTable.Lookup(11009);
+                title += ResourceStrings.Lookup(11009);
 
                 if (args.FirstHasExtra)
                 {
-                    title += StringTable.Lookup(11125);
-                    detail = string.Format(StringTable.Lookup(11085), args.FirstValueA, args.FirstValueB, args.FirstValueC);
+                    title += ResourceStrings.Lookup(11125);
+                    detail = string.Format(ResourceStrings.Lookup(11085), args.FirstValueA, args.FirstValueB, args.FirstValueC);
                 }
                 else
                 {
-                    detail = string.Format(StringTable.Lookup(11109), args.FirstValueA, args.FirstValueB);
+                    detail = string.Format(ResourceStrings.Lookup(11109), args.FirstValueA, args.FirstValueB);
                 }
             }
             else if (args.HasSecond)
             {
-                title += StringTable.Lookup(11095);
+                title += ResourceStrings.Lookup(11095);
 
                 if (args.SecondHasExtra)
                 {
-                    title += StringTable.Lookup(11125);
-                    detail = string.Format(StringTable.Lookup(11085), args.SecondValueA, args.SecondValueB, args.SecondValueC);
+                    title += ResourceStrings.Lookup(11125);
+                    detail = string.Format(ResourceStrings.Lookup(11085), args.SecondValueA, args.SecondValueB, args.SecondValueC);
                 }
                 else
                 {
-                    detail = string.Format(StringTable.Lookup(11109), args.SecondValueA, args.SecondValueB);
+                    detail = string.Format(ResourceStrings.Lookup(11109), args.SecondValueA, args.SecondValueB);
                 }
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
@@ -92,208 +92,208 @@ namespace com.cynotec.OBDNow
 
             if (args.HasFirst)
             {
-                title = args.Label + StringTable.Lookup(10939);
+                title = args.Label + ResourceStrings.Lookup(10939);
 
                 if (args.FirstHasExtra)
                 {
-                    title += StringTable.Lookup(11125);
-                    detail = args.FirstValueA + StringTable.Lookup(10564) + args.FirstValueB + StringTable.Lookup(10564) + args.FirstValueC;
+                    title += ResourceStrings.Lookup(11125);
+                    detail = args.FirstValueA + ResourceStrings.Lookup(10564) + args.FirstValueB + ResourceStrings.Lookup(10564) + args.FirstValueC;
                 }
                 else
                 {
-                    detail = args.FirstValueA + StringTable.Lookup(13638) + args.FirstValueB;
+                    detail = args.FirstValueA + ResourceStrings.Lookup(13638) + args.FirstValueB;
                 }
             }
             else if (args.HasSecond)
             {
-                title = args.Label + StringTable.Lookup(10910);
+                title = args.Label + ResourceStrings.Lookup(10910);
 
                 if (args.SecondHasExtra)
                 {
-                    title += StringTable.Lookup(11125);
-                    detail = args.SecondValueA + StringTable.Lookup(10564) + args.SecondValueB + StringTable.Lookup(10564) + args.SecondValueC;
+                    title += ResourceStrings.Lookup(11125);
+                    detail = args.SecondValueA + ResourceStrings.Lookup(10564) + args.SecondValueB + ResourceStrings.Lookup(10564) + args.SecondValueC;
                 }
                 else
                 {
-                    detail = args.SecondValueA + StringTable.Lookup(13638) + args.SecondValueB;
+                    detail = args.SecondValueA + ResourceStrings.Lookup(13638) + args.SecondValueB;
                 }
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportTimedReading(object sender, MonitorValueArgs args)
         {
             string detail = string.Empty;
-            string title = args.Label + StringTable.Lookup(11855);
+            string title = args.Label + ResourceStrings.Lookup(11855);
 
             if (args.IsFirst)
             {
-                title += StringTable.Lookup(10977);
+                title += ResourceStrings.Lookup(10977);
                 detail = args.FirstValue;
             }
             else if (args.IsSecond)
             {
-                title += StringTable.Lookup(11004);
+                title += ResourceStrings.Lookup(11004);
                 detail = args.SecondValue;
             }
             else if (args.IsThird)
             {
-                title += StringTable.Lookup(10999);
+                title += ResourceStrings.Lookup(10999);
                 detail = args.ThirdValue;
             }
             else if (args.IsFourth)
             {
-                title += StringTable.Lookup(10994);
+                title += ResourceStrings.Lookup(10994);
                 detail = args.FourthValue;
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportFormattedReading(object sender, MonitorStatusArgs args)
         {
             string detail = string.Empty;
-            string title = args.Label + StringTable.Lookup(10957);
+            string title = args.Label + ResourceStrings.Lookup(10957);
 
             if (args.HasFirst)
             {
-                title += StringTable.Lookup(10949);
+                title += ResourceStrings.Lookup(10949);
                 detail = args.FirstValue;
             }
 
             if (args.HasSecond)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10432) : StringTable.Lookup(10435);
-                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : StringTable.Lookup(10564) + args.SecondValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
+                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
             }
 
             if (args.HasThird)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10974) : StringTable.Lookup(10945);
-                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : StringTable.Lookup(10564) + args.ThirdValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10974) : ResourceStrings.Lookup(10945);
+                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : ResourceStrings.Lookup(10564) + args.ThirdValue;
             }
 
             if (args.HasFourth)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10968) : StringTable.Lookup(10971);
-                detail += string.IsNullOrEmpty(detail) ? args.FourthValue : StringTable.Lookup(10564) + args.FourthValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10968) : ResourceStrings.Lookup(10971);
+                detail += string.IsNullOrEmpty(detail) ? args.FourthValue : ResourceStrings.Lookup(10564) + args.FourthValue;
             }
 
-            int separatorIndex = title.LastIndexOf(StringTable.Lookup(10560));
+            int separatorIndex = title.LastIndexOf(ResourceStrings.Lookup(10560));
             if (separatorIndex != -1)
             {
                 title = title.Substring(0, separatorIndex);
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportCalibratedReading(object sender, MonitorTestArgs args)
         {
             string detail = string.Empty;
-            string title = args.Label + StringTable.Lookup(10957);
+            string title = args.Label + ResourceStrings.Lookup(10957);
 
             if (args.HasFirst)
             {
-                title += StringTable.Lookup(10949);
+                title += ResourceStrings.Lookup(10949);
                 detail = args.FirstValue;
             }
 
             if (args.HasSecond)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10432) : StringTable.Lookup(10435);
-                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : StringTable.Lookup(10564) + args.SecondValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
+                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
             }
 
             if (args.HasThird)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10974) : StringTable.Lookup(10945);
-                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : StringTable.Lookup(10564) + args.ThirdValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10974) : ResourceStrings.Lookup(10945);
+                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : ResourceStrings.Lookup(10564) + args.ThirdValue;
             }
 
             if (args.HasFourth)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10968) : StringTable.Lookup(10971);
-                detail += string.IsNullOrEmpty(detail) ? args.FourthValue : StringTable.Lookup(10564) + args.FourthValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10968) : ResourceStrings.Lookup(10971);
+                detail += string.IsNullOrEmpty(detail) ? args.FourthValue : ResourceStrings.Lookup(10564) + args.FourthValue;
             }
 
-            int separatorIndex = title.LastIndexOf(StringTable.Lookup(10560));
+            int separatorIndex = title.LastIndexOf(ResourceStrings.Lookup(10560));
             if (separatorIndex != -1)
             {
                 title = title.Substring(0, separatorIndex);
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportScaledReading(object sender, DtcReport args)
         {
             string detail = string.Empty;
-            string title = args.Label + StringTable.Lookup(11855);
+            string title = args.Label + ResourceStrings.Lookup(11855);
 
             if (args.HasFirst)
             {
-                title += StringTable.Lookup(10965);
+                title += ResourceStrings.Lookup(10965);
                 detail += args.FirstValue;
             }
 
             if (args.HasSecond)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10815) : StringTable.Lookup(10789);
-                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : StringTable.Lookup(10564) + args.SecondValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10815) : ResourceStrings.Lookup(10789);
+                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
             }
 
             if (args.HasThird)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10801) : StringTable.Lookup(10808);
-                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : StringTable.Lookup(10564) + args.ThirdValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10801) : ResourceStrings.Lookup(10808);
+                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : ResourceStrings.Lookup(10564) + args.ThirdValue;
             }
 
-            int separatorIndex = title.LastIndexOf(StringTable.Lookup(10560));
+            int separatorIndex = title.LastIndexOf(ResourceStrings.Lookup(10560));
             if (separatorIndex != -1)
             {
                 title = title.Substring(0, separatorIndex);
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
 
         internal void ReportOffsetReading(object sender, PendingDtcReport args)
         {
             string detail = string.Empty;
-            string title = args.Label + StringTable.Lookup(11855);
+            string title = args.Label + ResourceStrings.Lookup(11855);
 
             if (args.HasFirst)
             {
-                title += StringTable.Lookup(10965);
+                title += ResourceStrings.Lookup(10965);
                 detail += args.FirstValue;
             }
 
             if (args.HasSecond)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10815) : StringTable.Lookup(10789);
-                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : StringTable.Lookup(10564) + args.SecondValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10815) : ResourceStrings.Lookup(10789);
+                detail += string.IsNullOrEmpty(detail) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
             }
 
             if (args.HasThird)
             {
-                title += title.Contains(StringTable.Lookup(10560)) ? StringTable.Lookup(10801) : StringTable.Lookup(10808);
-                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : StringTable.Lookup(10564) + args.ThirdValue;
+                title += title.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10801) : ResourceStrings.Lookup(10808);
+                detail += string.IsNullOrEmpty(detail) ? args.ThirdValue : ResourceStrings.Lookup(10564) + args.ThirdValue;
             }
 
-            int separatorIndex = title.LastIndexOf(StringTable.Lookup(10560));
+            int separatorIndex = title.LastIndexOf(ResourceStrings.Lookup(10560));
             if (separatorIndex != -1)
             {
                 title = title.Substring(0, separatorIndex);
             }
 
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), title, args.Value, detail);
             ReportSink.UpsertItem(item);
         }
     }

@@ -14,7 +14,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + e.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.SensorName
             };
 
@@ -24,9 +24,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + StringTable.Lookup(12417) + e.ValueText;
+                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update
@@ -46,7 +46,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + e.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.SensorName
             };
 
@@ -56,9 +56,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + StringTable.Lookup(12417) + e.ValueText;
+                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update
@@ -78,7 +78,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + e.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.SensorName
             };
 
@@ -88,9 +88,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + StringTable.Lookup(12417) + e.ValueText;
+                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update
@@ -110,7 +110,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + e.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.SensorName
             };
 
@@ -120,9 +120,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + StringTable.Lookup(12417) + e.ValueText;
+                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update
@@ -142,7 +142,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + e.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.SensorName
             };
 
@@ -152,9 +152,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + StringTable.Lookup(12417) + e.ValueText;
+                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update
@@ -173,7 +173,7 @@ namespace com.cynotec.OBDNow
         {
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails() {
-                Title = StringTable.Lookup(9414) + ptost.Sensor.ToString(),
+                Title = ResourceStrings.Lookup(9414) + ptost.Sensor.ToString(),
                 Subtitle = ptost.SensorName
             };
             int idx = FindAxisIndex(Plot2.Axes, ds, ptost.Sensor);
@@ -182,9 +182,9 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = ptost.SensorName + StringTable.Lookup(12417) + ptost.ValueText;
+                lineSeries.Title = ptost.SensorName + ResourceStrings.Lookup(12417) + ptost.ValueText;
                 lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), ptost.Value));
-                if (lineSeries.YAxisKey == StringTable.Lookup(12200))
+                if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
                 // Axis update

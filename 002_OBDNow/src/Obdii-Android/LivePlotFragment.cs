@@ -21,7 +21,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -43,12 +43,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.gtx;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.gtx;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.gtw));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }
@@ -77,7 +77,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -99,12 +99,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.ajs;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.ajs;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ajp));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }
@@ -133,7 +133,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -155,12 +155,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.bja;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.bja;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.bix));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }
@@ -189,7 +189,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -211,12 +211,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.mgc;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.mgc;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.mge));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }
@@ -245,7 +245,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -267,12 +267,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.dlq;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.dlq;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.dln));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }
@@ -301,7 +301,7 @@ namespace com.cynotec.OBDNow
 
             var id = new ItemDetails
             {
-                Title = StringTable.Lookup(9414) + key.ToString(),
+                Title = ResourceStrings.Lookup(9414) + key.ToString(),
                 Subtitle = e.wvr
             };
 
@@ -323,12 +323,12 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + StringTable.Lookup(12417) + e.ixv;
+            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.ixv;
 
             // Add the data point, graph it
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ixx));
 
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 update = true;
             }

@@ -72,44 +72,44 @@ namespace com.cynotec.OBDNow
 
         public string ToLogString()
         {
-            return AutoRenewing.ToString() + StringTable.Lookup(7320) +
+            return AutoRenewing.ToString() + ResourceStrings.Lookup(7320) +
 
-            CancelReason.ToString() + StringTable.Lookup(7320) +
+            CancelReason.ToString() + ResourceStrings.Lookup(7320) +
 
-            CountryCode + StringTable.Lookup(7320) +
+            CountryCode + ResourceStrings.Lookup(7320) +
 
-            DeveloperPayload + StringTable.Lookup(7320) +
+            DeveloperPayload + ResourceStrings.Lookup(7320) +
 
-            ETag + StringTable.Lookup(7320) +
+            ETag + ResourceStrings.Lookup(7320) +
 
-            ExpiryTimeMillis.ToString() + StringTable.Lookup(7320) +
+            ExpiryTimeMillis.ToString() + ResourceStrings.Lookup(7320) +
 
-            Kind + StringTable.Lookup(7320) +
+            Kind + ResourceStrings.Lookup(7320) +
 
-            LinkedPurchaseToken + StringTable.Lookup(7320) +
+            LinkedPurchaseToken + ResourceStrings.Lookup(7320) +
 
-            OrderId + StringTable.Lookup(7320) +
+            OrderId + ResourceStrings.Lookup(7320) +
 
-            PaymentState.ToString() + StringTable.Lookup(7320) +
+            PaymentState.ToString() + ResourceStrings.Lookup(7320) +
 
-            PriceAmountMicros.ToString() + StringTable.Lookup(7320) +
+            PriceAmountMicros.ToString() + ResourceStrings.Lookup(7320) +
 
-            PriceCurrencyCode + StringTable.Lookup(7320) +
+            PriceCurrencyCode + ResourceStrings.Lookup(7320) +
 
-            PurchaseType.ToString() + StringTable.Lookup(7320) +
+            PurchaseType.ToString() + ResourceStrings.Lookup(7320) +
 
-            StartTimeMillis.ToString() + StringTable.Lookup(7320) +
+            StartTimeMillis.ToString() + ResourceStrings.Lookup(7320) +
 
-            UserCancellationTimeMillis.ToString() + StringTable.Lookup(7320) +
+            UserCancellationTimeMillis.ToString() + ResourceStrings.Lookup(7320) +
 
-            Message + StringTable.Lookup(7320) +
+            Message + ResourceStrings.Lookup(7320) +
 
             ErrorCode.ToString();
         }
 
         public string ToShortString()
         {
-            return Message + StringTable.Lookup(7320) + ErrorCode.ToString();
+            return Message + ResourceStrings.Lookup(7320) + ErrorCode.ToString();
         }
 
         //Properties

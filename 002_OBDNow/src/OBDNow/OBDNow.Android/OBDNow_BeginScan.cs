@@ -11,7 +11,7 @@ namespace com.cynotec.OBDNow
     internal partial class MainActivity : AppCompatActivity
     {
         internal void OnObdStatusChanged(object sender, ObdStatusChangedEventArgs e) {
-            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(StringTable.Lookup(14162));
+            ObdDataFragment3 fragment = (ObdDataFragment3)SupportFragmentManager.FindFragmentByTag(ResourceStrings.Lookup(14162));
 
             if (fragment == null) {
                 return;
@@ -22,7 +22,7 @@ namespace com.cynotec.OBDNow
             OBDMode mode = e.Mode;
 
             if (mode == OBDMode.NotConnected) {
-                record = new RequestRecord(Device2.Status, StringTable.Lookup(31170), e.Id);
+                record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31170), e.Id);
                 fragment.ApplySecondaryData(record);
                 return;
             }
@@ -31,7 +31,7 @@ namespace com.cynotec.OBDNow
                 case OBDMode.Connected:
                 case OBDMode.Reconnected:
                 case OBDMode.ConnectedToVehicle:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31157), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31157), e.Id);
                     fragment.ApplySecondaryData(record);
                     if (e.Mode == OBDMode.Connected) {
                         DismissDetailsDialog();
@@ -39,17 +39,17 @@ namespace com.cynotec.OBDNow
                     break;
 
                 case OBDMode.NoAdapter:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31110), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31110), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.Timeout:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31124), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31124), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.AdapterError:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31225), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31225), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
@@ -59,31 +59,31 @@ namespace com.cynotec.OBDNow
                 case OBDMode.ProtocolJ1850Pwm:
                 case OBDMode.ProtocolJ1850Vpw:
                 case OBDMode.ProtocolIso15765:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31189), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31189), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.NoData:
                 case OBDMode.NoResponse:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31027), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31027), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.BusError:
                 case OBDMode.BusBusy:
                 case OBDMode.BusInitError:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31005), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31005), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.Connecting:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31073), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31073), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
                 case OBDMode.Initializing:
                 case OBDMode.Reinitializing:
-                    record = new RequestRecord(Device2.Status, StringTable.Lookup(31052), e.Id);
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31052), e.Id);
                     fragment.ApplySecondaryData(record);
                     break;
 
@@ -100,11 +100,11 @@ namespace com.cynotec.OBDNow
         }
 
         internal void OnToastRequested(object sender, ToastRequestedEventArgs e) {
-            Toast.MakeText(this, e.Message + StringTable.Lookup(31060), ToastLength.Long).Show();
+            Toast.MakeText(this, e.Message + ResourceStrings.Lookup(31060), ToastLength.Long).Show();
         }
 
         internal void OnServiceConnected(object sender, ServiceConnectedEventArgs e) {
-            Android.Util.Log.Debug(LogTag, StringTable.Lookup(30898));
+            Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(30898));
             App.Current.OBDService.InstantiateOBDInterpreter();
         }
 
@@ -123,7 +123,7 @@ namespace com.cynotec.OBDNow
         internal ServerEndpoint ParseEndpoint(string text) {
             ServerEndpoint endpoint = new ServerEndpoint();
 
-            int separatorIndex = text.IndexOf(StringTable.Lookup(15740));
+            int separatorIndex = text.IndexOf(ResourceStrings.Lookup(15740));
 
             if (separatorIndex == -1) {
                 return endpoint;
@@ -161,7 +161,7 @@ namespace com.cynotec.OBDNow
         internal int GetStatusBarHeight() {
             int height = 0;
 
-            int resourceId = Resources.GetIdentifier(StringTable.Lookup(30957), StringTable.Lookup(30971), StringTable.Lookup(30965));
+            int resourceId = Resources.GetIdentifier(ResourceStrings.Lookup(30957), ResourceStrings.Lookup(30971), ResourceStrings.Lookup(30965));
 
             if (resourceId > 0) {
                 height = Resources.GetDimensionPixelSize(resourceId);
@@ -172,7 +172,7 @@ namespace com.cynotec.OBDNow
 
         internal void OnSessionChecked(object sender, TimeFetchedEventArgs e) {
             if (e.Error != null) {
-                Android.Util.Log.Debug(LogTag, StringTable.Lookup(30823) + e.Error.ToString() + StringTable.Lookup(30795) + e.Time.ToString());
+                Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(30823) + e.Error.ToString() + ResourceStrings.Lookup(30795) + e.Time.ToString());
                 return;
             }
 
@@ -181,14 +181,14 @@ namespace com.cynotec.OBDNow
 
                 if (elapsed.Days >= MaxRetries) {
                     IsLogging = true;
-                    Android.Util.Log.Debug(LogTag, StringTable.Lookup(30925));
+                    Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(30925));
                 }
             }
             else {
                 IsLogging = false;
             }
 
-            Android.Util.Log.Debug(LogTag, StringTable.Lookup(30772) + IsLogging.ToString());
+            Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(30772) + IsLogging.ToString());
         }
 
         internal bool ShouldRefresh() {
@@ -198,11 +198,11 @@ namespace com.cynotec.OBDNow
                 DateTime now = DateTime.UtcNow;
                 TimeSpan elapsed = now.Subtract(LastSeenTime);
                 isDue = elapsed.Days >= MaxRetries;
-                Android.Util.Log.Debug(LogTag, StringTable.Lookup(30788) + isDue.ToString());
+                Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(30788) + isDue.ToString());
             }
             else {
                 isDue = false;
-                Android.Util.Log.Debug(LogTag, StringTable.Lookup(31670) + isDue.ToString());
+                Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(31670) + isDue.ToString());
             }
 
             bool limitReached = ConnectionRetries >= MaxRecords;
@@ -221,10 +221,10 @@ namespace com.cynotec.OBDNow
         internal void IncrementLaunchCount() {
             ConnectionRetries++;
 
-            Android.Util.Log.Debug(LogTag, StringTable.Lookup(31726) + ConnectionRetries.ToString());
+            Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(31726) + ConnectionRetries.ToString());
 
             ISharedPreferencesEditor editor = PreferenceManager.GetDefaultSharedPreferences(this).Edit();
-            editor.PutInt(StringTable.Lookup(31732), ConnectionRetries);
+            editor.PutInt(ResourceStrings.Lookup(31732), ConnectionRetries);
             editor.Commit();
         }
 
@@ -244,7 +244,7 @@ namespace com.cynotec.OBDNow
         internal string GetInstallerName(Context context) {
             string installer = context.PackageManager.GetInstallerPackageName(context.PackageName);
 
-            installer = !string.IsNullOrEmpty(installer) ? installer : StringTable.Lookup(2367);
+            installer = !string.IsNullOrEmpty(installer) ? installer : ResourceStrings.Lookup(2367);
 
             return installer;
         }

@@ -206,7 +206,7 @@ namespace com.cynotec.OBDNow
         }
         private void OnDeviceError(object sender, ErrorEventArgs2 e)
         {
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.cee);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.cee);
             this.ReportSink.UpsertItem(item);
         }
         private void OnStatusChanged(object sender, EngineLoadEventArgs e)
@@ -214,7 +214,7 @@ namespace com.cynotec.OBDNow
             string first = EngineLoadEventArgs.iqd.ToString();
             string second = EngineLoadEventArgs.iqc.ToString();
             string third = EngineLoadEventArgs.iqe.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.iqf, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.iqf, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnAlarmRaised(object sender, AlarmKind e)
@@ -222,7 +222,7 @@ namespace com.cynotec.OBDNow
             string first = AlarmKind.mqv.ToString();
             string second = AlarmKind.mqu.ToString();
             string third = AlarmKind.mqw.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mqx, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mqx, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnWarningRaised(object sender, ReadingData05 e)
@@ -230,7 +230,7 @@ namespace com.cynotec.OBDNow
             string first = ReadingData05.jhk.ToString();
             string second = ReadingData05.jhj.ToString();
             string third = ReadingData05.jhl.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.jhg, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.jhg, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnFaultRaised(object sender, FaultEventArgs e)
@@ -238,7 +238,7 @@ namespace com.cynotec.OBDNow
             string first = FaultEventArgs.fks.ToString();
             string second = FaultEventArgs.fkr.ToString();
             string third = FaultEventArgs.fkt.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.fko, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.fko, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnValueChanged(object sender, ReadingData07 e)
@@ -246,7 +246,7 @@ namespace com.cynotec.OBDNow
             string first = ReadingData07.mil.ToString();
             string second = ReadingData07.mik.ToString();
             string third = ReadingData07.mim.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mih, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mih, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnThresholdReached(object sender, ReadingData08 e)
@@ -254,7 +254,7 @@ namespace com.cynotec.OBDNow
             string first = ReadingData08.utt.ToString();
             string second = ReadingData08.uts.ToString();
             string third = ReadingData08.utu.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.utp, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.utp, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnLimitExceeded(object sender, DiagnosticArgs e)
@@ -262,7 +262,7 @@ namespace com.cynotec.OBDNow
             string first = DiagnosticArgs.nga.ToString();
             string second = DiagnosticArgs.nfz.ToString();
             string third = DiagnosticArgs.ngb.ToString();
-            ItemDetails item = new ItemDetails(StringTable.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.nfv, first, second, third);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.nfv, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
     }

@@ -13,7 +13,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -26,9 +26,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 
@@ -45,7 +45,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -58,9 +58,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 
@@ -77,7 +77,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -90,9 +90,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 
@@ -109,7 +109,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -122,9 +122,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 
@@ -141,7 +141,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -154,9 +154,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 
@@ -173,7 +173,7 @@ namespace com.cynotec.OBDNow
         {
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
-            details.Title = StringTable.Lookup(9414) + reading.Sensor.ToString();
+            details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
             details.Subtitle = reading.SensorName;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
@@ -186,9 +186,9 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + StringTable.Lookup(12417) + reading.Units;
+            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), (double)reading.Value));
-            if (series.YAxisKey == StringTable.Lookup(12200))
+            if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
 

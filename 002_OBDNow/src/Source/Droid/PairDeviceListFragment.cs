@@ -66,7 +66,7 @@ namespace com.cynotec.OBDNow
             //Accessing Resources from the List Items
             var item = items[position];
 
-            holder.Label.Text = item.FirstText + StringTable.Lookup(12417) + item.SecondText;
+            holder.Label.Text = item.FirstText + ResourceStrings.Lookup(12417) + item.SecondText;
             
             return retView;
         }

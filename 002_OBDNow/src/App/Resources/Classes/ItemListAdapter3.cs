@@ -78,7 +78,7 @@ namespace com.cynotec.OBDNow
 
         public List<LabelPair> Items { get { return Entries; } }
 
-        protected readonly string Caption = StringTable.Lookup(6963);
+        protected readonly string Caption = ResourceStrings.Lookup(6963);
         internal PairListAdapter()
         {
             Entries = new List<LabelPair>();
@@ -162,15 +162,15 @@ namespace com.cynotec.OBDNow
 
             if (IsUnlimited && Info != null)
             {
-                infoText.Text = Info.RecordKey + StringTable.Lookup(6935) + Info.CreatedAt.ToString(StringTable.Lookup(14275));
+                infoText.Text = Info.RecordKey + ResourceStrings.Lookup(6935) + Info.CreatedAt.ToString(ResourceStrings.Lookup(14275));
             }
             else if (IsUnlimited && Info == null)
             {
-                infoText.Text = StringTable.Lookup(7019);
+                infoText.Text = ResourceStrings.Lookup(7019);
             }
             else if (ExpiryDate != DateTime.MinValue)
             {
-                captionText.Text = StringTable.Lookup(6980);
+                captionText.Text = ResourceStrings.Lookup(6980);
 
                 TimeSpan validity = new TimeSpan(ValidHours, 0, 0);
                 System.DateTime now = DateTime.UtcNow;
@@ -180,20 +180,20 @@ namespace com.cynotec.OBDNow
                 string remainingText = string.Empty;
 
                 if (remaining.Days > 1)
-                    remainingText = String.Format(StringTable.Lookup(6839), remaining.Days, remaining.Hours, remaining.Minutes);
+                    remainingText = String.Format(ResourceStrings.Lookup(6839), remaining.Days, remaining.Hours, remaining.Minutes);
                 else if (remaining.Days > 0)
-                    remainingText = String.Format(StringTable.Lookup(6992), remaining.Days, remaining.Hours, remaining.Minutes);
+                    remainingText = String.Format(ResourceStrings.Lookup(6992), remaining.Days, remaining.Hours, remaining.Minutes);
                 else
                 {
                     if (remaining.Days == 0 && remaining.Hours > 0)
-                        remainingText = String.Format(remaining.Hours > 1 ? StringTable.Lookup(6893) : StringTable.Lookup(6813), remaining.Hours, remaining.Minutes);
+                        remainingText = String.Format(remaining.Hours > 1 ? ResourceStrings.Lookup(6893) : ResourceStrings.Lookup(6813), remaining.Hours, remaining.Minutes);
                     else if (remaining.Days == 0 && remaining.Hours == 0 && remaining.Minutes > 0)
-                        remainingText = String.Format(remaining.Minutes > 1 ? StringTable.Lookup(6900) : StringTable.Lookup(6908), remaining.Minutes);
+                        remainingText = String.Format(remaining.Minutes > 1 ? ResourceStrings.Lookup(6900) : ResourceStrings.Lookup(6908), remaining.Minutes);
                     else
-                        remainingText = StringTable.Lookup(6859);
+                        remainingText = ResourceStrings.Lookup(6859);
                 }
 
-                infoText.Text = StringTable.Lookup(6876) + remainingText;
+                infoText.Text = ResourceStrings.Lookup(6876) + remainingText;
             }
             else
                 infoText.Text = string.Empty;

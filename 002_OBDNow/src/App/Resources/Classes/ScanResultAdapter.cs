@@ -15,7 +15,7 @@ namespace com.cynotec.OBDNow
 
         internal event EventHandler<int> ItemClick;
 
-        protected readonly string TagText = StringTable.Lookup(7160);
+        protected readonly string TagText = ResourceStrings.Lookup(7160);
         internal TypedValue ThemeValue = new TypedValue();
 
         internal ScanResultAdapter(Activity activity, DisplayMode mode)
@@ -57,7 +57,7 @@ namespace com.cynotec.OBDNow
             }
             else if (Mode == DisplayMode.Detailed)
             {
-                viewHolder.SecondText.Text = item.title + StringTable.Lookup(12417) + item.Subtitle;
+                viewHolder.SecondText.Text = item.title + ResourceStrings.Lookup(12417) + item.Subtitle;
             }
             viewHolder.FourthText.Text = item.Detail;
             if (viewHolder.FifthText != null && !string.IsNullOrEmpty(item.Code))
@@ -107,15 +107,15 @@ namespace com.cynotec.OBDNow
             Items[index].Detail = item.Detail;
             if (Mode == DisplayMode.Normal)
             {
-                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? item.Code : StringTable.Lookup(10560);
-                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? item.Unit : StringTable.Lookup(10560);
-                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? item.Note : StringTable.Lookup(10560);
+                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? item.Code : ResourceStrings.Lookup(10560);
+                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? item.Unit : ResourceStrings.Lookup(10560);
+                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? item.Note : ResourceStrings.Lookup(10560);
             }
             else if (Mode == DisplayMode.Detailed)
             {
-                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? StringTable.Lookup(7123) + item.Code : StringTable.Lookup(7130);
-                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? StringTable.Lookup(6950) + item.Unit : StringTable.Lookup(6957);
-                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? StringTable.Lookup(6969) + item.Note : StringTable.Lookup(6944);
+                Items[index].Code = !string.IsNullOrEmpty(item.Code) ? ResourceStrings.Lookup(7123) + item.Code : ResourceStrings.Lookup(7130);
+                Items[index].Unit = !string.IsNullOrEmpty(item.Unit) ? ResourceStrings.Lookup(6950) + item.Unit : ResourceStrings.Lookup(6957);
+                Items[index].Note = !string.IsNullOrEmpty(item.Note) ? ResourceStrings.Lookup(6969) + item.Note : ResourceStrings.Lookup(6944);
             }
             NotifyItemChanged(index);
         }

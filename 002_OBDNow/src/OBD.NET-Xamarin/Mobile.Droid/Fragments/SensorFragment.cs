@@ -31,7 +31,7 @@ namespace com.cynotec.OBDNow
 		string unitPreference;
 		DisplayMode displayMode;
 
-		protected readonly string LogTag = StringTable.Lookup(3105);
+		protected readonly string LogTag = ResourceStrings.Lookup(3105);
 		internal ItemDetails Display = new ItemDetails();
 
 		/// <summary>
@@ -47,7 +47,7 @@ namespace com.cynotec.OBDNow
 			};
 
 			Bundle args = new Bundle();
-			args.PutInt(StringTable.Lookup(11295), sectionNumber);
+			args.PutInt(ResourceStrings.Lookup(11295), sectionNumber);
 			fragment.Arguments = args;
 			return fragment;
 		}
@@ -65,8 +65,8 @@ namespace com.cynotec.OBDNow
 		{
 			base.OnCreateView(inflater, container, savedInstanceState);
 			ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(Activity);
-			unitPreference = prefs.GetString(StringTable.Lookup(7262), StringTable.Lookup(13934));
-			displayMode = unitPreference == StringTable.Lookup(13934) ? DisplayMode.Compact : DisplayMode.Full;
+			unitPreference = prefs.GetString(ResourceStrings.Lookup(7262), ResourceStrings.Lookup(13934));
+			displayMode = unitPreference == ResourceStrings.Lookup(13934) ? DisplayMode.Compact : DisplayMode.Full;
 			View rootView = inflater.Inflate(displayMode == DisplayMode.Compact ? Resource.Layout.main : Resource.Layout.main_list, container, false);
 			HasOptionsMenu = true;
 			return rootView;
@@ -79,7 +79,7 @@ namespace com.cynotec.OBDNow
 		{
 			base.OnStart();
 			ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(Activity);
-			showHints = prefs.GetBoolean(StringTable.Lookup(3083), true);
+			showHints = prefs.GetBoolean(ResourceStrings.Lookup(3083), true);
 
 			if (displayMode == DisplayMode.Compact)
 			{
@@ -130,7 +130,7 @@ namespace com.cynotec.OBDNow
 			base.OnStop();
 			clearOnStop = false;
 			ISharedPreferencesEditor editor = PreferenceManager.GetDefaultSharedPreferences(Activity).Edit();
-			editor.PutBoolean(StringTable.Lookup(13088), clearOnStop);
+			editor.PutBoolean(ResourceStrings.Lookup(13088), clearOnStop);
 			editor.Commit();
 		}
 
@@ -140,7 +140,7 @@ namespace com.cynotec.OBDNow
 			base.OnPause();
 			StartSession();
 			DetachInterpreterHandlers();
-			Log.Verbose(LogTag, StringTable.Lookup(3103));
+			Log.Verbose(LogTag, ResourceStrings.Lookup(3103));
 		}
 
 
@@ -155,7 +155,7 @@ namespace com.cynotec.OBDNow
 				if (App.Current.OBDService.OBDInterpreter != null)
 				{
 					isLive = true;
-					Log.Debug(LogTag, StringTable.Lookup(3148));
+					Log.Debug(LogTag, ResourceStrings.Lookup(3148));
 					if (App.Current.OBDService.OBDInterpreter.StoredCodes != null && App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0)
 					{
 						backupEcus = FilterFaults(App.Current.OBDService.OBDInterpreter.StoredCodes);
@@ -170,13 +170,13 @@ namespace com.cynotec.OBDNow
 			}
 			else
 			{
-				Log.Debug(LogTag, StringTable.Lookup(4010));
+				Log.Debug(LogTag, ResourceStrings.Lookup(4010));
 			}
 
 			EndSession();
 			SubscribeEvents();
 			ISharedPreferences prefs = PreferenceManager.GetDefaultSharedPreferences(Activity);
-			clearOnStop = prefs.GetBoolean(StringTable.Lookup(13088), false);
+			clearOnStop = prefs.GetBoolean(ResourceStrings.Lookup(13088), false);
 			if ((wasSaved || clearOnStop) && isLive && App.Current.OBDService.OBDInterpreter.IsConnected)
 			{
 				ExportEcuData();
@@ -209,7 +209,7 @@ namespace com.cynotec.OBDNow
 
 					if (!hasStoredCodes && !hasPendingCodes)
 					{
-						Toast.MakeText(Activity, StringTable.Lookup(11337), ToastLength.Short).Show();
+						Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
 					}
 					else if (!hasStoredCodes)
 					{
@@ -218,7 +218,7 @@ namespace com.cynotec.OBDNow
 							if (isLive)
 								ExportEcuData();
 							else
-								Toast.MakeText(Activity, StringTable.Lookup(4034), ToastLength.Long).Show();
+								Toast.MakeText(Activity, ResourceStrings.Lookup(4034), ToastLength.Long).Show();
 						}
 					}
 					else if (App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0)
@@ -226,7 +226,7 @@ namespace com.cynotec.OBDNow
 						if (isLive)
 							ExportEcuData();
 						else
-							Toast.MakeText(Activity, StringTable.Lookup(3938), ToastLength.Long).Show();
+							Toast.MakeText(Activity, ResourceStrings.Lookup(3938), ToastLength.Long).Show();
 					}
 					break;
 				case Resource.Id.clear_codes:
@@ -242,7 +242,7 @@ namespace com.cynotec.OBDNow
 		public override void OnSaveInstanceState(Bundle outState)
 		{
 			base.OnSaveInstanceState(outState);
-			outState.PutBoolean(StringTable.Lookup(3745), wasSaved);
+			outState.PutBoolean(ResourceStrings.Lookup(3745), wasSaved);
 		}
 
 		public override void OnViewStateRestored(Bundle savedInstanceState)
@@ -250,7 +250,7 @@ namespace com.cynotec.OBDNow
 			base.OnViewStateRestored(savedInstanceState);
 			if (savedInstanceState != null)
 			{
-				wasSaved = savedInstanceState.GetBoolean(StringTable.Lookup(3745));
+				wasSaved = savedInstanceState.GetBoolean(ResourceStrings.Lookup(3745));
 			}
 		}
 
@@ -265,13 +265,13 @@ namespace com.cynotec.OBDNow
 
 			if (!IsNotInLowPidList(pid[0]))
 			{
-				Toast.MakeText(Activity, StringTable.Lookup(3765) + clickedItem.Title + StringTable.Lookup(12417) + clickedItem.Subtitle + StringTable.Lookup(3720), ToastLength.Long).Show();
+				Toast.MakeText(Activity, ResourceStrings.Lookup(3765) + clickedItem.Title + ResourceStrings.Lookup(12417) + clickedItem.Subtitle + ResourceStrings.Lookup(3720), ToastLength.Long).Show();
 				return;
 			}
 
 			if (!IsNotInHighPidList(pid[0]))
 			{
-				Toast.MakeText(Activity, StringTable.Lookup(3836), ToastLength.Long).Show();
+				Toast.MakeText(Activity, ResourceStrings.Lookup(3836), ToastLength.Long).Show();
 				return;
 			}
 
@@ -280,19 +280,19 @@ namespace com.cynotec.OBDNow
 			if (((MainActivity)Activity).AnalyticsEnabled)
 			{
 				SettingsStore.LoadSettings();
-				string user = string.IsNullOrEmpty(SettingsStore.SavedSecret) ? StringTable.Lookup(12970) : SettingsStore.SavedSecret;
+				string user = string.IsNullOrEmpty(SettingsStore.SavedSecret) ? ResourceStrings.Lookup(12970) : SettingsStore.SavedSecret;
 				var pidProperties = new Dictionary<string, string>
 				{
-					{ StringTable.Lookup(12986), user },
-					{ StringTable.Lookup(12175), clickedItem.Subtitle },
+					{ ResourceStrings.Lookup(12986), user },
+					{ ResourceStrings.Lookup(12175), clickedItem.Subtitle },
 				};
-				Analytics.TrackEvent(StringTable.Lookup(3609), pidProperties);
+				Analytics.TrackEvent(ResourceStrings.Lookup(3609), pidProperties);
 			}
 
 			((MainActivity)Activity).OnDataReceived(pid);
 
 			var graphIntent = new Intent(Activity, typeof(PidGraphActivity));
-			graphIntent.PutExtra(StringTable.Lookup(3711), clickedItem.Title);
+			graphIntent.PutExtra(ResourceStrings.Lookup(3711), clickedItem.Title);
 			StartActivity(graphIntent);
 			wasSaved = true;
 		}
@@ -326,7 +326,7 @@ namespace com.cynotec.OBDNow
 			if (codes.Length != 0)
 				((MainActivity)Activity).OnDataReceived(codes);
 			else
-				Toast.MakeText(Activity, StringTable.Lookup(4034), ToastLength.Long).Show();
+				Toast.MakeText(Activity, ResourceStrings.Lookup(4034), ToastLength.Long).Show();
 		}
 
 		void NotifyActivityConnected()
@@ -346,9 +346,9 @@ namespace com.cynotec.OBDNow
 		{
 			if (displayMode == DisplayMode.Compact && showHints)
 			{
-				int index = statusText.Text.IndexOf(StringTable.Lookup(15740));
+				int index = statusText.Text.IndexOf(ResourceStrings.Lookup(15740));
 				string text = statusText.Text.Substring(0, index + 1);
-				text = text + StringTable.Lookup(12417) + args.Value + StringTable.Lookup(3705);
+				text = text + ResourceStrings.Lookup(12417) + args.Value + ResourceStrings.Lookup(3705);
 				statusText.Text = text;
 			}
 		}
@@ -357,7 +357,7 @@ namespace com.cynotec.OBDNow
 		{
 			if (displayMode == DisplayMode.Compact && showHints)
 			{
-				statusText.Text = StringTable.Lookup(3663);
+				statusText.Text = ResourceStrings.Lookup(3663);
 			}
 		}
 
@@ -378,7 +378,7 @@ namespace com.cynotec.OBDNow
 					continue;
 
 				byte pid = Ecus.get_ecu(i).Pid;
-				var details = new ItemDetails(StringTable.Lookup(12481) + pid.ToString(StringTable.Lookup(12510)), Ecus.get_ecu(i).Description, string.Empty, string.Empty);
+				var details = new ItemDetails(ResourceStrings.Lookup(12481) + pid.ToString(ResourceStrings.Lookup(12510)), Ecus.get_ecu(i).Description, string.Empty, string.Empty);
 				Logger.AddItem(details);
 			}
 		}

@@ -16,7 +16,7 @@ namespace com.cynotec.OBDNow
         internal ItemListAdapter2 listAdapter;
         internal ListView listView;
 
-        protected readonly string logTag = StringTable.Lookup (1613);
+        protected readonly string logTag = ResourceStrings.Lookup (1613);
 
         internal ObdDataFragment2 ()
         {
@@ -25,7 +25,7 @@ namespace com.cynotec.OBDNow
         internal static ObdDataFragment2 CreateInstance (int sectionNumber)
         {
             var fragment = new ObdDataFragment2 { RetainInstance = true, Arguments = new Bundle () };
-            fragment.Arguments.PutInt (StringTable.Lookup (11295), sectionNumber);
+            fragment.Arguments.PutInt (ResourceStrings.Lookup (11295), sectionNumber);
             return fragment;
         }
 
@@ -58,14 +58,14 @@ namespace com.cynotec.OBDNow
                 var interpreter = App.Current.OBDService.OBDInterpreter;
 
                 if (interpreter.Ecus == null || interpreter.Ecus.Count <= 0) {
-                    Toast.MakeText (Activity, StringTable.Lookup (11337), ToastLength.Short).Show ();
+                    Toast.MakeText (Activity, ResourceStrings.Lookup (11337), ToastLength.Short).Show ();
                     break;
                 }
 
                 if (interpreter.DataCount > 0 && interpreter.DataRecords != null && interpreter.DataRecords.Count > 0)
                     ClearReadings ();
                 else
-                    Toast.MakeText (Activity, StringTable.Lookup (1623), ToastLength.Long).Show ();
+                    Toast.MakeText (Activity, ResourceStrings.Lookup (1623), ToastLength.Long).Show ();
 
                 break;
             default:
@@ -111,13 +111,13 @@ namespace com.cynotec.OBDNow
 
         internal void LogPaused ()
         {
-            Log.Debug (logTag, StringTable.Lookup (511));
+            Log.Debug (logTag, ResourceStrings.Lookup (511));
             ((MainActivity)Activity).UnregisterInterpreterHandlers ();
         }
 
         internal void LogResumed ()
         {
-            Log.Debug (logTag, StringTable.Lookup (1916));
+            Log.Debug (logTag, ResourceStrings.Lookup (1916));
             ((MainActivity)Activity).ToggleCommandEvents ();
         }
 
@@ -130,7 +130,7 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading01 (object sender, ReadingData01 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, string.Empty, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, string.Empty, args.Value));
         }
 
         internal void HandleReading02 (object sender, ErrorEventArgs2 args)
@@ -139,82 +139,82 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading03 (object sender, EngineLoadEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading04 (object sender, AlarmKind args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading05 (object sender, ReadingData05 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading06 (object sender, FaultEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading07 (object sender, ReadingData07 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading08 (object sender, ReadingData08 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading09 (object sender, DiagnosticArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading10 (object sender, BoostPressureEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading11 (object sender, RpmEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading12 (object sender, SpeedEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading13 (object sender, IgnitionTimingArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading14 (object sender, AirIntakeEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading15 (object sender, AirFlowEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading16 (object sender, FifthReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading17 (object sender, DeviceArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading18 (object sender, ProtocolArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading19 (object sender, ReadingData19 args)
@@ -223,237 +223,237 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading20 (object sender, FuelLevelArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading21 (object sender, OdometerArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading22 (object sender, ReadingData22 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading23 (object sender, ErrorArgs2 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading24 (object sender, FuelRailPressureData args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading25 (object sender, ReadingData25 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading26 (object sender, ReadingChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading27 (object sender, LoadArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading28 (object sender, BatteryArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading29 (object sender, FuelLevelData args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading30 (object sender, CoolantArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading31 (object sender, AirFlowArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading32 (object sender, OxygenArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading33 (object sender, AlertArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading34 (object sender, FuelStateArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading35 (object sender, SensorEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading36 (object sender, ControlModuleVoltageData args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading37 (object sender, AbsoluteLoadEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading38 (object sender, ReadingData38 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading39 (object sender, EmissionStateArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading40 (object sender, AmbientAirTemperatureArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading41 (object sender, IntakeTempArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading42 (object sender, PressureStateArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading43 (object sender, FirstReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading44 (object sender, LoadStateArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading45 (object sender, MafArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading46 (object sender, FourthReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading47 (object sender, ReadingData47 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading48 (object sender, ReadingData48 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading49 (object sender, CoolantChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading50 (object sender, FifthReadingArgs2 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading51 (object sender, AmbientTempArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading52 (object sender, BarometricPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading53 (object sender, EvapPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading54 (object sender, FuelPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading55 (object sender, FuelChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading56 (object sender, IntakeChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading57 (object sender, ReadingData57 args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading58 (object sender, DistanceArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading59 (object sender, ObdEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading60 (object sender, EngineOilTemperatureData args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading61 (object sender, EngineRpmKeys args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading62 (object sender, FuelEventArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading63 (object sender, O2TestArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading64 (object sender, CoolantKeys args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading65 (object sender, ActualTorqueData args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading66 (object sender, FaultRaisedArgs args)
         {
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
         }
 
         internal void HandleReading67 (object sender, IdleArgs args)
@@ -463,36 +463,36 @@ namespace com.cynotec.OBDNow
         internal void HandleReading68 (object sender, FormattedArgs args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasFirst) {
-                label += StringTable.Lookup (10569);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += ResourceStrings.Lookup (10569);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10412) : StringTable.Lookup (10590);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10412) : ResourceStrings.Lookup (10590);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10376) : StringTable.Lookup (10425);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10376) : ResourceStrings.Lookup (10425);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
             if (args.HasFourth) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10476) : StringTable.Lookup (10390);
-                value += string.IsNullOrEmpty (value) ? args.FourthText : StringTable.Lookup (10564) + args.FourthText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10476) : ResourceStrings.Lookup (10390);
+                value += string.IsNullOrEmpty (value) ? args.FourthText : ResourceStrings.Lookup (10564) + args.FourthText;
             }
             if (args.HasFifth) {
-                label += StringTable.Lookup (10465);
-                value += string.IsNullOrEmpty (value) ? args.FifthText : StringTable.Lookup (10564) + args.FifthText;
+                label += ResourceStrings.Lookup (10465);
+                value += string.IsNullOrEmpty (value) ? args.FifthText : ResourceStrings.Lookup (10564) + args.FifthText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         internal void HandleReading69 (object sender, LimitReachedArgs args)
@@ -501,22 +501,22 @@ namespace com.cynotec.OBDNow
             string label = string.Empty;
 
             if (args.HasFirst) {
-                label = args.Name + StringTable.Lookup (10446);
+                label = args.Name + ResourceStrings.Lookup (10446);
                 value = args.FirstText;
             }
 
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10432) : StringTable.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         internal void HandleReading70 (object sender, LabelArgs args)
@@ -534,9 +534,9 @@ namespace com.cynotec.OBDNow
                 if (args.HasFirstC)
                     third = args.ValueC;
 
-                label = args.Name + StringTable.Lookup (10297);
-                value = string.Format (StringTable.Lookup (10271), first, second, third);
-                AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+                label = args.Name + ResourceStrings.Lookup (10297);
+                value = string.Format (ResourceStrings.Lookup (10271), first, second, third);
+                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
             } else if (args.HasSecond) {
                 first = args.SecondValueA;
                 if (args.HasSecondB)
@@ -544,9 +544,9 @@ namespace com.cynotec.OBDNow
                 if (args.HasSecondC)
                     third = args.ValueC;
 
-                label = args.Name + StringTable.Lookup (10297);
-                value = string.Format (StringTable.Lookup (10271), first, second, third);
-                AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+                label = args.Name + ResourceStrings.Lookup (10297);
+                value = string.Format (ResourceStrings.Lookup (10271), first, second, third);
+                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
             }
         }
 
@@ -558,40 +558,40 @@ namespace com.cynotec.OBDNow
             if (args.HasFirstA || args.HasFirstB) {
                 value = args.FirstText;
                 if (args.HasFirstA) {
-                    label = args.Name + StringTable.Lookup (10348);
+                    label = args.Name + ResourceStrings.Lookup (10348);
                 } else if (args.HasFirstB) {
-                    label = args.Name + StringTable.Lookup (10363);
+                    label = args.Name + ResourceStrings.Lookup (10363);
                 }
             }
 
             if (args.HasSecondA || args.HasSecondB) {
                 value = args.SecondText;
                 if (args.HasSecondA) {
-                    label = args.Name + StringTable.Lookup (10311);
+                    label = args.Name + ResourceStrings.Lookup (10311);
                 } else {
-                    label = args.Name + StringTable.Lookup (10326);
+                    label = args.Name + ResourceStrings.Lookup (10326);
                 }
             }
 
             if (args.HasThirdA || args.HasThirdB) {
                 value = args.ThirdText;
                 if (args.HasThirdA) {
-                    label = args.Name + StringTable.Lookup (11170);
+                    label = args.Name + ResourceStrings.Lookup (11170);
                 } else if (args.HasThirdB) {
-                    label = args.Name + StringTable.Lookup (11185);
+                    label = args.Name + ResourceStrings.Lookup (11185);
                 }
             }
 
             if (args.HasFourthA || args.HasFourthB) {
                 value = args.FourthText;
                 if (args.HasFourthA) {
-                    label = args.Name + StringTable.Lookup (11165);
+                    label = args.Name + ResourceStrings.Lookup (11165);
                 } else if (args.HasFourthB) {
-                    label = args.Name + StringTable.Lookup (11244);
+                    label = args.Name + ResourceStrings.Lookup (11244);
                 }
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         internal void HandleReading72 (object sender, ReadingData72 args)
@@ -601,66 +601,66 @@ namespace com.cynotec.OBDNow
             string units = string.Empty;
 
             if (args.HasFirst) {
-                label = args.Name + StringTable.Lookup (11206);
+                label = args.Name + ResourceStrings.Lookup (11206);
                 value = args.FirstText;
 
                 if (args.HasFirstDetail) {
-                    label += StringTable.Lookup (11054);
-                    value = value + StringTable.Lookup (10564) + args.FirstDetailText;
+                    label += ResourceStrings.Lookup (11054);
+                    value = value + ResourceStrings.Lookup (10564) + args.FirstDetailText;
                     units = args.Units;
                 }
 
                 if (args.HasFirstExtra) {
-                    label += StringTable.Lookup (11046);
-                    value = value + StringTable.Lookup (10564) + args.FirstExtraText;
+                    label += ResourceStrings.Lookup (11046);
+                    value = value + ResourceStrings.Lookup (10564) + args.FirstExtraText;
                     units = args.AlternateUnits;
                 }
             }
 
             if (args.HasSecond) {
-                label = args.Name + StringTable.Lookup (11065);
+                label = args.Name + ResourceStrings.Lookup (11065);
                 value = args.SecondText;
 
                 if (args.HasSecondDetail) {
-                    label += StringTable.Lookup (11054);
-                    value = value + StringTable.Lookup (10564) + args.SecondDetailText;
+                    label += ResourceStrings.Lookup (11054);
+                    value = value + ResourceStrings.Lookup (10564) + args.SecondDetailText;
                     units = args.Units;
                 }
 
                 if (args.HasSecondExtra) {
-                    label += StringTable.Lookup (11046);
-                    value = value + StringTable.Lookup (10564) + args.SecondExtraText;
+                    label += ResourceStrings.Lookup (11046);
+                    value = value + ResourceStrings.Lookup (10564) + args.SecondExtraText;
                     units = args.AlternateUnits;
                 }
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, units, value));
         }
 
         internal void HandleReading73 (object sender, BoostEventArgs args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasFirst) {
-                label += StringTable.Lookup (11009);
+                label += ResourceStrings.Lookup (11009);
                 if (args.HasFirstDetail) {
-                    label += StringTable.Lookup (11125);
-                    value = string.Format (StringTable.Lookup (11085), args.FirstValueA, args.FirstValueB, args.FirstValueC);
+                    label += ResourceStrings.Lookup (11125);
+                    value = string.Format (ResourceStrings.Lookup (11085), args.FirstValueA, args.FirstValueB, args.FirstValueC);
                 } else {
-                    value = string.Format (StringTable.Lookup (11109), args.FirstValueA, args.FirstValueB);
+                    value = string.Format (ResourceStrings.Lookup (11109), args.FirstValueA, args.FirstValueB);
                 }
             } else if (args.HasSecond) {
-                label += StringTable.Lookup (11095);
+                label += ResourceStrings.Lookup (11095);
                 if (args.HasSecondDetail) {
-                    label += StringTable.Lookup (11125);
-                    value = string.Format (StringTable.Lookup (11085), args.SecondValueA, args.SecondValueB, args.SecondValueC);
+                    label += ResourceStrings.Lookup (11125);
+                    value = string.Format (ResourceStrings.Lookup (11085), args.SecondValueA, args.SecondValueB, args.SecondValueC);
                 } else {
-                    value = string.Format (StringTable.Lookup (11109), args.SecondValueA, args.SecondValueB);
+                    value = string.Format (ResourceStrings.Lookup (11109), args.SecondValueA, args.SecondValueB);
                 }
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading74 (object sender, PendingCodeArgs args)
@@ -669,269 +669,269 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
 
             if (args.HasFirst) {
-                label = args.Name + StringTable.Lookup (10939);
+                label = args.Name + ResourceStrings.Lookup (10939);
                 if (args.HasFirstDetail) {
-                    label += StringTable.Lookup (11125);
-                    value = args.FirstValueA + StringTable.Lookup (10564) + args.FirstValueB + StringTable.Lookup (10564) + args.FirstValueC;
+                    label += ResourceStrings.Lookup (11125);
+                    value = args.FirstValueA + ResourceStrings.Lookup (10564) + args.FirstValueB + ResourceStrings.Lookup (10564) + args.FirstValueC;
                 } else {
-                    value = args.FirstValueA + StringTable.Lookup (13638) + args.FirstValueB;
+                    value = args.FirstValueA + ResourceStrings.Lookup (13638) + args.FirstValueB;
                 }
             } else if (args.HasSecond) {
-                label = args.Name + StringTable.Lookup (10910);
+                label = args.Name + ResourceStrings.Lookup (10910);
                 if (args.HasSecondDetail) {
-                    label += StringTable.Lookup (11125);
-                    value = args.SecondValueA + StringTable.Lookup (10564) + args.SecondValueB + StringTable.Lookup (10564) + args.SecondValueC;
+                    label += ResourceStrings.Lookup (11125);
+                    value = args.SecondValueA + ResourceStrings.Lookup (10564) + args.SecondValueB + ResourceStrings.Lookup (10564) + args.SecondValueC;
                 } else {
-                    value = args.SecondValueA + StringTable.Lookup (13638) + args.SecondValueB;
+                    value = args.SecondValueA + ResourceStrings.Lookup (13638) + args.SecondValueB;
                 }
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading75 (object sender, MonitorStatusArgs args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (10957);
+            string label = args.Name + ResourceStrings.Lookup (10957);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10949);
+                label += ResourceStrings.Lookup (10949);
                 value = args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10432) : StringTable.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10974) : StringTable.Lookup (10945);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10974) : ResourceStrings.Lookup (10945);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10968) : StringTable.Lookup (10971);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10968) : ResourceStrings.Lookup (10971);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading76 (object sender, MonitorTestArgs args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (10957);
+            string label = args.Name + ResourceStrings.Lookup (10957);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10949);
+                label += ResourceStrings.Lookup (10949);
                 value = args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10432) : StringTable.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10974) : StringTable.Lookup (10945);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10974) : ResourceStrings.Lookup (10945);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10968) : StringTable.Lookup (10971);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10968) : ResourceStrings.Lookup (10971);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading77 (object sender, DtcReport args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10965);
+                label += ResourceStrings.Lookup (10965);
                 value += args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10815) : StringTable.Lookup (10789);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10815) : ResourceStrings.Lookup (10789);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10801) : StringTable.Lookup (10808);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10801) : ResourceStrings.Lookup (10808);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading78 (object sender, PendingDtcReport args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10965);
+                label += ResourceStrings.Lookup (10965);
                 value += args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10815) : StringTable.Lookup (10789);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10815) : ResourceStrings.Lookup (10789);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10801) : StringTable.Lookup (10808);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10801) : ResourceStrings.Lookup (10808);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading79 (object sender, FreezeFrameReport args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10761);
+                label += ResourceStrings.Lookup (10761);
                 value = args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (312) : StringTable.Lookup (10311);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (312) : ResourceStrings.Lookup (10311);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (263) : StringTable.Lookup (11170);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (263) : ResourceStrings.Lookup (11170);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (278) : StringTable.Lookup (11165);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (278) : ResourceStrings.Lookup (11165);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading80 (object sender, EngineLoadEventArgs2 args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (10818);
+                label += ResourceStrings.Lookup (10818);
                 value = args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (10833) : StringTable.Lookup (10840);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10833) : ResourceStrings.Lookup (10840);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5566) : StringTable.Lookup (5545);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5566) : ResourceStrings.Lookup (5545);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5505) : StringTable.Lookup (5554);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5505) : ResourceStrings.Lookup (5554);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading81 (object sender, CapabilityReport args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.IsSupported) {
-                label += StringTable.Lookup (5615);
+                label += ResourceStrings.Lookup (5615);
             } else {
-                label += StringTable.Lookup (5608);
+                label += ResourceStrings.Lookup (5608);
             }
 
-            label += StringTable.Lookup (5629);
+            label += ResourceStrings.Lookup (5629);
             value = args.Summary;
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
 
         private void HandleReading82 (object sender, LiveDataReport args)
         {
             string value = string.Empty;
-            string label = args.Name + StringTable.Lookup (11855);
+            string label = args.Name + ResourceStrings.Lookup (11855);
 
             if (args.HasHeader) {
-                label += StringTable.Lookup (5589);
-                value += string.IsNullOrEmpty (value) ? args.HeaderText : StringTable.Lookup (10564) + args.HeaderText;
+                label += ResourceStrings.Lookup (5589);
+                value += string.IsNullOrEmpty (value) ? args.HeaderText : ResourceStrings.Lookup (10564) + args.HeaderText;
             }
 
             if (args.HasFirst) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5436) : StringTable.Lookup (5415);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : StringTable.Lookup (10564) + args.FirstText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5436) : ResourceStrings.Lookup (5415);
+                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
             }
             if (args.HasSecond) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5379) : StringTable.Lookup (5424);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : StringTable.Lookup (10564) + args.SecondText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5379) : ResourceStrings.Lookup (5424);
+                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
             }
             if (args.HasThird) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5479) : StringTable.Lookup (5397);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : StringTable.Lookup (10564) + args.ThirdText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5479) : ResourceStrings.Lookup (5397);
+                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
             }
             if (args.HasFourth) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5446) : StringTable.Lookup (5496);
-                value += string.IsNullOrEmpty (value) ? args.FourthText : StringTable.Lookup (10564) + args.FourthText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5446) : ResourceStrings.Lookup (5496);
+                value += string.IsNullOrEmpty (value) ? args.FourthText : ResourceStrings.Lookup (10564) + args.FourthText;
             }
             if (args.HasFifth) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5311) : StringTable.Lookup (5459);
-                value += string.IsNullOrEmpty (value) ? args.FifthText : StringTable.Lookup (10564) + args.FifthText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5311) : ResourceStrings.Lookup (5459);
+                value += string.IsNullOrEmpty (value) ? args.FifthText : ResourceStrings.Lookup (10564) + args.FifthText;
             }
             if (args.HasSixth) {
-                label += label.Contains (StringTable.Lookup (10560)) ? StringTable.Lookup (5266) : StringTable.Lookup (5258);
-                value += string.IsNullOrEmpty (value) ? args.SixthText : StringTable.Lookup (10564) + args.SixthText;
+                label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5266) : ResourceStrings.Lookup (5258);
+                value += string.IsNullOrEmpty (value) ? args.SixthText : ResourceStrings.Lookup (10564) + args.SixthText;
             }
 
-            int lastSeparator = label.LastIndexOf (StringTable.Lookup (10560));
+            int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
 
             if (lastSeparator != -1) {
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (StringTable.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
         }
         #endregion
 

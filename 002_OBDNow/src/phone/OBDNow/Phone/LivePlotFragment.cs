@@ -29,7 +29,7 @@ namespace com.cynotec.OBDNow
 			LivePlotFragment fragment = new LivePlotFragment();
 			fragment.RetainInstance = true;
 			fragment.Arguments = new Bundle();
-			fragment.Arguments.PutInt(StringTable.Lookup(11295), itemIndex);
+			fragment.Arguments.PutInt(ResourceStrings.Lookup(11295), itemIndex);
 			return fragment; }
 		
 		public override void OnCreate(Bundle savedInstanceState)
@@ -69,12 +69,12 @@ namespace com.cynotec.OBDNow
 						}
 						else
 						{
-							Toast.MakeText(Activity, StringTable.Lookup(11337), ToastLength.Short).Show();
+							Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
 						}
 					}
 					else
 					{
-						Toast.MakeText(Activity, StringTable.Lookup(11337), ToastLength.Short).Show();
+						Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
 					}
 					return true;
 				case Resource.Id.clearplot:
@@ -94,11 +94,11 @@ namespace com.cynotec.OBDNow
 						|| App.Current.OBDService.OBDInterpreter.consumptionAverages.Count <= 0
 						|| !App.Current.OBDService.OBDInterpreter.IsDataLoggingOn)
 					{
-						Toast.MakeText(Activity, StringTable.Lookup(11337), ToastLength.Short).Show();
+						Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
 					}
 					else if (Frame == null || Frame.Length != 2 || Frame[0] == 0 || Frame[1] == 0)
 					{
-						Toast.MakeText(Activity, StringTable.Lookup(11286), ToastLength.Short).Show();
+						Toast.MakeText(Activity, ResourceStrings.Lookup(11286), ToastLength.Short).Show();
 					}
 					else
 					{

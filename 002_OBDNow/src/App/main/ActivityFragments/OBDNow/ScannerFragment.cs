@@ -152,7 +152,7 @@ namespace com.cynotec.OBDNow
         {
             InfoDialogFragment dialog = InfoDialogFragment.CreateWithInfo(record);
             dialog.Cancelable = false;
-            dialog.Show(Activity.SupportFragmentManager, StringTable.Lookup(617));
+            dialog.Show(Activity.SupportFragmentManager, ResourceStrings.Lookup(617));
         }
 
         private void OnPageUnselected()

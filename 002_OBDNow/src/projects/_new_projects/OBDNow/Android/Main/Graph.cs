@@ -23,7 +23,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -39,9 +39,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
@@ -62,7 +62,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -78,9 +78,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
@@ -101,7 +101,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -117,9 +117,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
@@ -140,7 +140,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -156,9 +156,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
@@ -179,7 +179,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -195,9 +195,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
@@ -218,7 +218,7 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = StringTable.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
             int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
@@ -234,9 +234,9 @@ namespace com.cynotec.OBDNow
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + StringTable.Lookup(12417) + e.DisplayValue;
+                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
                 Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
-                if (Series.YAxisKey == StringTable.Lookup(12200))
+                if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
                 }
