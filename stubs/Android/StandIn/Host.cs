@@ -17,6 +17,12 @@ namespace Android.StandIn
         /// <summary>Whether ConnectivityManager reports a connected (Wi-Fi) network.</summary>
         public static bool NetworkAvailable { get; set; } = true;
 
+        /// <summary>The device's id (Settings.Secure "android_id").</summary>
+        public static string DeviceId { get; set; } = "standin0000000001";
+
+        /// <summary>Where the app's HTTP requests (Java.Net.URL) go: this host (default loopback) keeps the URL's port and path.</summary>
+        public static string HttpHost { get; set; } = "127.0.0.1";
+
         /// <summary>Folder of the app's Resources (layout, menu, xml, values, raw); default: beside the app assembly.</summary>
         public static string ResourcesFolder { get; set; }
 

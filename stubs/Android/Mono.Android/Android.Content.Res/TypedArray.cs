@@ -1,16 +1,17 @@
-// Stand-in for Mono.Android: Android.Content.Res.TypedArray, theme attribute values (the stand-in's theme has none).
+// Stand-in for Mono.Android: Android.Content.Res.TypedArray, attribute values (a preference's android:defaultValue;
+// the stand-in's theme has no values).
 namespace Android.Content.Res
 {
     public partial class TypedArray : Java.Lang.Object
     {
-        readonly int[] attrs;
+        readonly string[] values;
 
-        internal TypedArray(int[] attrs)
+        internal TypedArray(string[] values)
         {
-            this.attrs = attrs;
+            this.values = values;
         }
 
-        public string GetString(int index) => null;
+        public string GetString(int index) => index >= 0 && index < values.Length ? values[index] : null;
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int index) => null;
 

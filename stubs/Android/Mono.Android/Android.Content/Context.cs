@@ -29,7 +29,7 @@ namespace Android.Content
 
         public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
 
-        public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(attrs);
+        public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(new string[attrs.Length]);
 
         /// <summary>"connectivity" and "bluetooth" are the services the code asks for.</summary>
         public virtual Java.Lang.Object GetSystemService(string name)

@@ -42,3 +42,17 @@ namespace Android.Runtime
         }
     }
 }
+
+namespace Android.Runtime
+{
+    /// <summary>What every Java object is (Java.Lang.Object implements it).</summary>
+    public partial interface IJavaObject
+    {
+    }
+
+    public static partial class Extensions
+    {
+        /// <summary>Android's checked cast of a Java object.</summary>
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject => (TResult)instance;
+    }
+}

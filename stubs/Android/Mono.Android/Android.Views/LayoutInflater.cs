@@ -14,8 +14,6 @@ namespace Android.Views
 {
     public partial class LayoutInflater : Java.Lang.Object
     {
-        static readonly Dictionary<string, Type> types = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
-
         LayoutInflater(Context context)
         {
             Context = context;
@@ -67,20 +65,8 @@ namespace Android.Views
 
         View Build(XElement e)
         {
-            var attrs = new XmlAttributeSet(e);
-            var type = Find(e.Name.LocalName) ?? (e.HasElements ? typeof(FrameLayout) : typeof(View));
-            var ctor = type.GetConstructor(new[] { typeof(Context), typeof(IAttributeSet) });
-            View view;
-            try
-            {
-                view = ctor != null
-                    ? (View)ctor.Invoke(new object[] { Context, attrs })
-                    : (View)Activator.CreateInstance(type, Context);
-            }
-            catch (TargetInvocationException x)
-            {
-                throw new InvalidOperationException("Binary XML: error inflating class " + e.Name.LocalName, x.InnerException);
-            }
+            var type = Types.Find(e.Name.LocalName, typeof(View), "Android.Widget", "Android.Views") ?? (e.HasElements ? typeof(FrameLayout) : typeof(View));
+            var view = Types.Create<View>(type, Context, e);
             Apply(view, e);
             if (view is ViewGroup group)
             {
@@ -89,35 +75,10 @@ namespace Android.Views
             return view;
         }
 
-        static Type Find(string tag)
-        {
-            lock (types)
-            {
-                if (types.TryGetValue(tag, out var known))
-                {
-                    return known;
-                }
-                Type found;
-                if (!tag.Contains('.'))
-                {
-                    var own = typeof(View).Assembly;
-                    found = own.GetType("Android.Widget." + tag) ?? own.GetType("Android.Views." + tag);
-                }
-                else
-                {
-                    found = AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException x) { return x.Types.Where(t => t != null); } })
-                        .FirstOrDefault(t => string.Equals(t.FullName, tag, StringComparison.OrdinalIgnoreCase) && typeof(View).IsAssignableFrom(t));
-                }
-                types[tag] = found != null && typeof(View).IsAssignableFrom(found) ? found : null;
-                return types[tag];
-            }
-        }
-
         /// <summary>Sets what the XML says of the view: id, size, visibility, text, hint, checked, enabled.</summary>
         static void Apply(View view, XElement e)
         {
-            string A(string name) => (string)e.Attribute(ResourceTable.AndroidNs + name);
+            string A(string name) => Types.Attr(e, name);
             if (A("id") != null)
             {
                 view.Id = ResourceTable.Id(A("id"));
@@ -172,19 +133,6 @@ namespace Android.Views
             }
             var number = new string(value.TakeWhile(c => char.IsDigit(c) || c == '.').ToArray());
             return number.Length > 0 ? (int)(double.Parse(number, System.Globalization.CultureInfo.InvariantCulture) * (value.EndsWith("px") ? 1 : 3)) : ViewGroup.LayoutParams.WrapContent;
-        }
-
-        /// <summary>The attributes of a layout element, handed to a view's (Context, IAttributeSet) constructor.</summary>
-        sealed class XmlAttributeSet : Java.Lang.Object, IAttributeSet
-        {
-            readonly XElement element;
-
-            public XmlAttributeSet(XElement element)
-            {
-                this.element = element;
-            }
-
-            public override string ToString() => element.ToString();
         }
     }
 }

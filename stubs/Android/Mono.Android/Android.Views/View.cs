@@ -162,17 +162,25 @@ namespace Android.Views
             }
         }
 
-        internal bool HasClickHandler => click != null;
+        /// <summary>What a click does while the app set no Click handler (a dialog's button presses and dismisses).</summary>
+        internal Action DefaultClick;
+
+        internal bool HasClickHandler => click != null || DefaultClick != null;
 
         /// <summary>Calls the view's click handler, as a tap would.</summary>
         public virtual bool PerformClick()
         {
-            if (click == null)
+            if (click != null)
             {
-                return false;
+                click(this, EventArgs.Empty);
+                return true;
             }
-            click(this, EventArgs.Empty);
-            return true;
+            if (DefaultClick != null)
+            {
+                DefaultClick();
+                return true;
+            }
+            return false;
         }
 
         public View FindViewById(int id) => FindViewTraversal(id);
@@ -215,6 +223,9 @@ namespace Android.Views
 
         /// <summary>The views a screen dump shows under this one (a ViewPager shows its current page only...).</summary>
         internal virtual IEnumerable<View> ScreenChildren => Array.Empty<View>();
+
+        /// <summary>The text a tap by text finds the view by (a TextView's text).</summary>
+        internal virtual string Label => null;
 
         /// <summary>What a screen dump says of this view after its class and id: its text, state...</summary>
         internal virtual string ScreenText => null;

@@ -40,6 +40,8 @@ namespace Android.Widget
 
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
 
+        internal override string Label => Text;
+
         internal override string ScreenText => Text.Length > 0 || Hint == null ? "\"" + Text + "\"" : "hint \"" + Hint + "\"";
     }
 }

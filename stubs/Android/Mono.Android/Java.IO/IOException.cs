@@ -1,14 +1,11 @@
-// Stand-in for Mono.Android: Java.IO.IOException, a failed read or write of a stream or socket.
+// Stand-in for Mono.Android: Java.IO.IOException, an input/output failure reported by Android.
+using System;
+
 namespace Java.IO
 {
-    public partial class IOException : System.Exception
+    public partial class IOException : Exception
     {
-        public IOException()
-        {
-        }
-
-        public IOException(string message)
-            : base(message)
+        public IOException(string message) : base(message)
         {
         }
     }

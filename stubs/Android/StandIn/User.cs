@@ -1,0 +1,159 @@
+// Stand-in for the user's touches (host-only): each runs on the UI thread as a touch would, then waits until the app
+// is idle; a touch that finds nothing to touch throws InvalidOperationException saying why.
+using System;
+using System.Linq;
+using Android.App;
+using Android.Support.V4.Widget;
+using Android.Support.V7.App;
+using Android.Support.V7.Widget;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.StandIn
+{
+    public static class User
+    {
+        static void Touch(Action action) => Host.Run(() =>
+        {
+            Frames.Run();
+            action();
+        });
+
+        static Exception Nothing(string what) => new InvalidOperationException(what);
+
+        static View[] VisibleViews() => Screen.Windows().SelectMany(Screen.Visible).ToArray();
+
+        /// <summary>The visible view with that id name, else the one whose text is that text (any case), else whose text contains it;
+        /// the top window is searched first.</summary>
+        public static View Find(string idOrText)
+        {
+            var views = VisibleViews();
+            int id = ResourceTable.Id("id", idOrText);
+            return views.FirstOrDefault(v => id != 0 && v.Id == id)
+                ?? views.FirstOrDefault(v => string.Equals(v.Label, idOrText, StringComparison.OrdinalIgnoreCase))
+                ?? views.FirstOrDefault(v => !string.IsNullOrEmpty(v.Label) && v.Label.IndexOf(idOrText, StringComparison.OrdinalIgnoreCase) >= 0);
+        }
+
+        /// <summary>Opens the navigation drawer and taps its n-th item (from 0).</summary>
+        public static void Drawer(int n) => Touch(() =>
+        {
+            var drawer = Screen.Windows().SelectMany(Screen.Visible).OfType<DrawerLayout>().FirstOrDefault() ?? throw Nothing("no drawer on the screen");
+            drawer.OpenDrawer(Android.Support.V4.View.GravityCompat.Start);
+            Frames.Run();
+            var list = Screen.Visible(drawer.GetChildAt(1)).OfType<AdapterView>().FirstOrDefault() ?? throw Nothing("the drawer holds no list");
+            ClickItem(list, n);
+        });
+
+        /// <summary>Taps the n-th item (from 0) of the list, spinner or recycler view with that id name.</summary>
+        public static void Item(string listId, int n) => Touch(() =>
+        {
+            var view = Find(listId) ?? throw Nothing("no view " + listId + " on the screen");
+            switch (view)
+            {
+                case Spinner spinner:
+                    if (n < 0 || spinner.Adapter == null || n >= spinner.Adapter.Count)
+                    {
+                        throw Nothing(listId + " has no choice " + n);
+                    }
+                    spinner.SetSelection(n);
+                    break;
+                case AdapterView list:
+                    ClickItem(list, n);
+                    break;
+                case RecyclerView recycler:
+                    var item = recycler.GetChildAt(n) ?? throw Nothing(listId + " has no item " + n);
+                    Click(item);
+                    break;
+                default:
+                    throw Nothing(listId + " is a " + view.GetType().Name + ", not a list");
+            }
+        });
+
+        static void ClickItem(AdapterView list, int n)
+        {
+            list.FillIfChanged();
+            var child = list.GetChildAt(n) ?? throw Nothing("the list has no item " + n);
+            if (!list.PerformItemClick(child, n, list.Items.GetItemId(n)))
+            {
+                throw Nothing("nothing listens to the list's item clicks");
+            }
+        }
+
+        /// <summary>Taps the view with that id name or text: the nearest view that takes clicks gets it (a list item
+        /// reaches its list's ItemClick).</summary>
+        public static void Tap(string idOrText) => Touch(() => Click(Find(idOrText) ?? throw Nothing("no view \"" + idOrText + "\" on the screen")));
+
+        static void Click(View view)
+        {
+            for (var v = view; v != null; v = v.Parent as View)
+            {
+                if (!v.Enabled)
+                {
+                    throw Nothing(Describe(v) + " is disabled");
+                }
+                if (v.Parent is AdapterView list && !(list is Spinner))
+                {
+                    int n = list.IndexOfChild(v);
+                    list.PerformItemClick(v, n, list.Items.GetItemId(n));
+                    return;
+                }
+                if (v.HasClickHandler || v is CompoundButton)
+                {
+                    v.PerformClick();
+                    return;
+                }
+            }
+            throw Nothing("tapping " + Describe(view) + " does nothing");
+        }
+
+        static string Describe(View v) => v.GetType().Name + (v.Id != 0 ? " #" + ResourceTable.Name(v.Id, "id") : "") + (v.Label != null ? " \"" + v.Label + "\"" : "");
+
+        /// <summary>Chooses the options-menu item with that id name (or title); "home" is the action bar's home button.</summary>
+        public static void Menu(string idOrTitle) => Touch(() =>
+        {
+            var top = Activities.Top ?? throw Nothing("no activity");
+            int id = string.Equals(idOrTitle, "home", StringComparison.OrdinalIgnoreCase) ? Android.Resource.Id.Home : ResourceTable.Id("id", idOrTitle);
+            string complaint = Activities.ChooseMenuItem(top, id, idOrTitle);
+            if (complaint != null)
+            {
+                throw Nothing(complaint);
+            }
+        });
+
+        /// <summary>Types a text into the field with that id name (replacing its text).</summary>
+        public static void Type(string fieldId, string text) => Touch(() =>
+        {
+            var field = Find(fieldId) as TextView ?? throw Nothing("no text field " + fieldId + " on the screen");
+            if (!field.Enabled)
+            {
+                throw Nothing(fieldId + " is disabled");
+            }
+            field.Text = text;
+        });
+
+        /// <summary>Presses the button with that text in the top dialog (else any button with that text on the screen).</summary>
+        public static void Button(string text) => Touch(() =>
+        {
+            var dialog = Dialog.Shown.LastOrDefault() as AlertDialog;
+            var button = dialog?.Buttons.FirstOrDefault(b => string.Equals(b.Text, text, StringComparison.OrdinalIgnoreCase))
+                ?? VisibleViews().OfType<Button>().FirstOrDefault(b => string.Equals(b.Text, text, StringComparison.OrdinalIgnoreCase))
+                ?? throw Nothing("no button \"" + text + "\"");
+            Click(button);
+        });
+
+        /// <summary>The back key: cancels the top dialog if it may be cancelled, else goes to the activity's OnBackPressed.</summary>
+        public static void Back() => Touch(() =>
+        {
+            var dialog = Dialog.Shown.LastOrDefault();
+            if (dialog != null)
+            {
+                if (dialog.Cancelable)
+                {
+                    dialog.Cancel();
+                }
+                return;
+            }
+            (Activities.Top ?? throw Nothing("no activity")).OnBackPressed();
+        });
+    }
+}
