@@ -1,11 +1,14 @@
-// Stand-in for Mono.Android: Java.IO.IOException, an input/output failure reported by Android.
-using System;
-
+// Stand-in for Mono.Android: Java.IO.IOException, a failed read or write of a stream or socket.
 namespace Java.IO
 {
-    public partial class IOException : Exception
+    public partial class IOException : System.Exception
     {
-        public IOException(string message) : base(message)
+        public IOException()
+        {
+        }
+
+        public IOException(string message)
+            : base(message)
         {
         }
     }
