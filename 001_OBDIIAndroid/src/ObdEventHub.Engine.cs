@@ -195,7 +195,7 @@ namespace com.cynotec.OBDIIAndroid
 		// the operation is complete: the engine waits for the next request
 		private void mvj()
 		{
-			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.OBD_READY));
+			this.currentMode = OBDMode.OBD_READY;
 		}
 
 		// the keep-alive request must be answered before the timer runs out, else the adapter is reported lost
