@@ -13,13 +13,36 @@ namespace Android.StandIn
 {
     public static class User
     {
-        static void Touch(Action action) => Host.Run(() =>
+        /// <summary>Runs a touch on the UI thread; a complaint (nothing to touch) comes back to the caller, an app crash as Host.Run says.</summary>
+        static void Touch(Action action)
         {
-            Frames.Run();
-            action();
-        });
+            Complaint complaint = null;
+            Host.Run(() =>
+            {
+                try
+                {
+                    Frames.Run();
+                    action();
+                }
+                catch (Complaint c)
+                {
+                    complaint = c;
+                }
+            });
+            if (complaint != null)
+            {
+                throw new InvalidOperationException(complaint.Message);
+            }
+        }
 
-        static Exception Nothing(string what) => new InvalidOperationException(what);
+        sealed class Complaint : Exception
+        {
+            public Complaint(string message) : base(message)
+            {
+            }
+        }
+
+        static Exception Nothing(string what) => new Complaint(what);
 
         static View[] VisibleViews() => Screen.Windows().SelectMany(Screen.Visible).ToArray();
 

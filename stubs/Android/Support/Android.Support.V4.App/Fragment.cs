@@ -50,7 +50,24 @@ namespace Android.Support.V4.App
 
         public View View { get; internal set; }
 
-        public bool HasOptionsMenu { get; set; }
+        /// <summary>Whether the fragment adds to the options menu; a change rebuilds the menu.</summary>
+        public bool HasOptionsMenu
+        {
+            get => hasOptionsMenu;
+            set
+            {
+                if (hasOptionsMenu != value)
+                {
+                    hasOptionsMenu = value;
+                    if (IsAdded)
+                    {
+                        Activity.InvalidateOptionsMenu();
+                    }
+                }
+            }
+        }
+
+        bool hasOptionsMenu;
 
         public bool RetainInstance { get; set; }
 

@@ -87,6 +87,10 @@ namespace Android.Support.V4.App
             }
             f.Removing = true;
             MoveToState(f, Initializing);
+            if (f.HasOptionsMenu)
+            {
+                activity.InvalidateOptionsMenu();
+            }
         }
 
         /// <summary>The host (activity or parent fragment) reached a state: every fragment follows.</summary>

@@ -101,7 +101,7 @@ namespace Android.Support.V7.Preferences
 
         void AddRows(Preference p, ViewGroup parent)
         {
-            parent.AddView(new Row(Activity, this, p));
+            parent.AddView(new PreferenceView(Activity, this, p));
             if (p is PreferenceGroup group)
             {
                 var children = new LinearLayout(Activity);
@@ -114,11 +114,11 @@ namespace Android.Support.V7.Preferences
         }
 
         /// <summary>A preference's row: shows its title and summary as they are now; a tap on an enabled row clicks it.</summary>
-        sealed class Row : View
+        sealed class PreferenceView : View
         {
             readonly Preference preference;
 
-            public Row(Android.Content.Context context, PreferenceFragmentCompat fragment, Preference preference) : base(context)
+            public PreferenceView(Android.Content.Context context, PreferenceFragmentCompat fragment, Preference preference) : base(context)
             {
                 this.preference = preference;
                 DefaultClick = () =>
