@@ -28,6 +28,35 @@ namespace Android.StandIn
         /// <summary>Intents for outside apps (send, view, chooser) that the app started.</summary>
         public static IReadOnlyList<Intent> OutsideIntents { get { lock (outside) return outside.ToList(); } }
 
+        internal static void DestroyAll()
+        {
+            foreach (var a in Enumerable.Reverse(stack.ToList()))
+            {
+                a.IsFinishing = true;
+                if (a.State == ActivityState.Resumed)
+                {
+                    Pause(a);
+                }
+                if (a.State != ActivityState.Stopped)
+                {
+                    Stop(a, false);
+                }
+                a.PerformDestroy();
+                a.State = ActivityState.Destroyed;
+                Frames.Detach(a.Window.DecorView);
+                stack.Remove(a);
+            }
+        }
+
+        internal static void Clear()
+        {
+            lock (outside)
+            {
+                outside.Clear();
+            }
+            InBackground = false;
+        }
+
         internal static void Start(Context from, Intent intent, int requestCode)
         {
             if (intent.Component == null)

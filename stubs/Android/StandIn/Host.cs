@@ -147,6 +147,7 @@ namespace Android.StandIn
                 PackageName = resource.Namespace;
             }
             ResourcesFolder = ResourcesFolder ?? Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
+            ResourceTable.Forget();
             Directory.CreateDirectory(DataFolder);
             StartUiThread();
             Run(() =>
@@ -163,6 +164,33 @@ namespace Android.StandIn
                 Label = ResourceTable.Resolve(main.GetCustomAttribute<Android.App.ActivityAttribute>().Label) ?? main.Name;
                 Application.StartActivity(new Android.Content.Intent(Application, main));
             });
+        }
+
+        /// <summary>Ends the app, as Android does when the user removes it from the recent apps: destroys its activities
+        /// (top first) and services, closes its dialogs, and forgets its toasts, crashes and outside intents, so that
+        /// <see cref="Launch"/> can start it again (with other settings). The UI thread keeps running.</summary>
+        public static void Stop()
+        {
+            if (Ui == null)
+            {
+                return;
+            }
+            Run(() =>
+            {
+                Activities.DestroyAll();
+                Services.DestroyAll();
+                Android.App.Dialog.DismissAll();
+            });
+            Screen.Clear();
+            Activities.Clear();
+            SharedPreferences.Forget();
+            ResourceTable.Forget();
+            lock (crashes)
+            {
+                crashes.Clear();
+            }
+            Application = null;
+            Android.App.Application.Context = null;
         }
 
         /// <summary>Creates an Android class as Android would: through its default constructor, else (IntPtr, JniHandleOwnership).</summary>

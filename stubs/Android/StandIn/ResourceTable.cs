@@ -29,6 +29,15 @@ namespace Android.StandIn
             ["Boolean"] = "bool", ["Mipmap"] = "mipmap", ["Interpolator"] = "interpolator", ["Plurals"] = "plurals",
         };
 
+        /// <summary>Forgets what was read (the next use reads the app's Resource class and values again).</summary>
+        internal static void Forget()
+        {
+            lock (gate)
+            {
+                byId = null;
+            }
+        }
+
         static void Load()
         {
             lock (gate)

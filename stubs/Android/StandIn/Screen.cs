@@ -20,6 +20,15 @@ namespace Android.StandIn
         /// <summary>Every toast the app showed, oldest first.</summary>
         public static IReadOnlyList<string> Toasts { get { lock (toasts) return toasts.ToList(); } }
 
+        internal static void Clear()
+        {
+            lock (toasts)
+            {
+                toasts.Clear();
+                toastsSeen = 0;
+            }
+        }
+
         internal static void AddToast(string text)
         {
             lock (toasts)

@@ -144,6 +144,20 @@ namespace Android.StandIn
             });
         }
 
+        internal static void DestroyAll()
+        {
+            List<Record> all;
+            lock (running)
+            {
+                all = running.Values.ToList();
+                running.Clear();
+            }
+            foreach (var r in all)
+            {
+                r.Service.OnDestroy();
+            }
+        }
+
         static void DestroyIfUnused(Type type)
         {
             Record r;

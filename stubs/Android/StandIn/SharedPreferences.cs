@@ -54,6 +54,15 @@ namespace Android.StandIn
             }
         }
 
+        /// <summary>Forgets the open stores (they are read again from the data folder).</summary>
+        internal static void Forget()
+        {
+            lock (open)
+            {
+                open.Clear();
+            }
+        }
+
         public static SharedPreferences Default => Get(Host.PackageName + "_preferences");
 
         public bool Contains(string key)

@@ -164,7 +164,8 @@ namespace Android.StandIn
             Click(button);
         });
 
-        /// <summary>The back key: cancels the top dialog if it may be cancelled, else goes to the activity's OnBackPressed.</summary>
+        /// <summary>The back key: cancels the top dialog if it may be cancelled, else closes an open drawer (DrawerLayout takes the
+        /// key then), else goes to the activity's OnBackPressed.</summary>
         public static void Back() => Touch(() =>
         {
             var dialog = Dialog.Shown.LastOrDefault();
@@ -174,6 +175,12 @@ namespace Android.StandIn
                 {
                     dialog.Cancel();
                 }
+                return;
+            }
+            var drawer = Screen.Windows().SelectMany(Screen.Visible).OfType<DrawerLayout>().FirstOrDefault(d => d.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
+            if (drawer != null)
+            {
+                drawer.CloseDrawer(Android.Support.V4.View.GravityCompat.Start);
                 return;
             }
             (Activities.Top ?? throw Nothing("no activity")).OnBackPressed();

@@ -90,6 +90,14 @@ namespace Android.App
             Dismiss();
         }
 
+        internal static void DismissAll()
+        {
+            foreach (var d in shown.ToArray())
+            {
+                d.Dismiss();
+            }
+        }
+
         internal static void DismissAllOf(Activity activity)
         {
             foreach (var d in shown.Where(d => d.Owner == activity).ToArray())

@@ -115,10 +115,6 @@ namespace Android.Views
             {
                 button.Checked = true;
             }
-            if (view is LinearLayout linear && A("orientation") == "horizontal")
-            {
-                linear.Orientation = Orientation.Horizontal;
-            }
         }
 
         static int Size(string value)

@@ -189,15 +189,17 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
 
-        public void Invalidate()
-        {
-            StandIn.Frames.Schedule();
-        }
+        public void Invalidate() => RequestLayout();
 
+        /// <summary>Asks for a layout pass; as on Android, only the UI thread may touch a view that is in a window.</summary>
         public void RequestLayout()
         {
             if (IsAttachedToWindow)
             {
+                if (!StandIn.Host.OnUiThread)
+                {
+                    throw new InvalidOperationException("Only the original thread that created a view hierarchy can touch its views.");
+                }
                 StandIn.Frames.Schedule();
             }
         }

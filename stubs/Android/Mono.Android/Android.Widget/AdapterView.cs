@@ -51,7 +51,7 @@ namespace Android.Widget
         void MarkDirty()
         {
             dirty = true;
-            StandIn.Frames.Schedule();
+            RequestLayout();
         }
 
         /// <summary>Fills the view now if its adapter changed since the last fill.</summary>

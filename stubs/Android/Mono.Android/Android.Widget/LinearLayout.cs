@@ -14,7 +14,5 @@ namespace Android.Widget
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public Orientation Orientation { get; set; } = Orientation.Vertical;
     }
 }

@@ -26,6 +26,7 @@ namespace Android.Widget
             set
             {
                 text = value ?? "";
+                RequestLayout();
                 AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(new Editable(text)));
             }
         }

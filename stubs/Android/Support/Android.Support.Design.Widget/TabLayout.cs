@@ -14,12 +14,10 @@ namespace Android.Support.Design.Widget
 
         public TabLayout(Context context) : base(context)
         {
-            Orientation = Orientation.Horizontal;
         }
 
         public TabLayout(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            Orientation = Orientation.Horizontal;
         }
 
         public int TabGravity { get; set; }

@@ -38,6 +38,12 @@ namespace Android.Support.V4.App
             SupportFragmentManager.DispatchState(FragmentManager.Started);
         }
 
+        protected override void OnSaveInstanceState(Bundle outState)
+        {
+            base.OnSaveInstanceState(outState);
+            SupportFragmentManager.DispatchSaveInstanceState();
+        }
+
         protected override void OnStop()
         {
             base.OnStop();

@@ -107,6 +107,16 @@ namespace Android.Support.V4.App
             }
         }
 
+        /// <summary>The host saves its state: each fragment (and its children) saves its own.</summary>
+        internal void DispatchSaveInstanceState()
+        {
+            foreach (var f in added.ToArray())
+            {
+                f.OnSaveInstanceState(new Android.OS.Bundle());
+                f.ChildManagerIfAny?.DispatchSaveInstanceState();
+            }
+        }
+
         void MoveToState(Fragment f, int target)
         {
             while (f.State < target)

@@ -59,7 +59,7 @@ namespace Android.Support.V7.Widget
         void MarkDirty()
         {
             dirty = true;
-            StandIn.Frames.Schedule();
+            RequestLayout();
         }
 
         /// <summary>Binds every item: holders are kept by position and made anew when the item's view type differs.</summary>
