@@ -4,7 +4,7 @@ using Android.Media;
 namespace com.cynotec.OBDIIAndroid
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
-    public class AppResources
+    public class IdRegistry
     {
         public class AttributeIds
         {
@@ -32,7 +32,21 @@ namespace com.cynotec.OBDIIAndroid
             private DrawableIds() { }
         }
 
-        static AppResources()
+        public class String
+        {
+            public static int ApplicationName;
+
+            public static int Hello;
+
+            static String()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private String() { }
+        }
+
+        static IdRegistry()
         {
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
         }
