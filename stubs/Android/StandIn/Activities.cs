@@ -37,7 +37,7 @@ namespace Android.StandIn
                 {
                     Pause(a);
                 }
-                if (a.State != ActivityState.Stopped)
+                if (a.State == ActivityState.Paused || a.State == ActivityState.Started)
                 {
                     Stop(a, false);
                 }
@@ -180,7 +180,7 @@ namespace Android.StandIn
             {
                 DeliverResult(a, a.Caller);
             }
-            if (a.State == ActivityState.Paused || a.State == ActivityState.Started || a.State == ActivityState.Created)
+            if (a.State == ActivityState.Paused || a.State == ActivityState.Started)
             {
                 Stop(a, false);
             }

@@ -14,7 +14,7 @@ namespace Android.StandIn
 
         static int scheduled;
 
-        /// <summary>Roots of the windows the host shows: the activity's decor view, then the dialogs above it.</summary>
+        /// <summary>Roots of the windows attached (activities not yet destroyed, dialogs shown); only the shown ones are laid out.</summary>
         internal static readonly List<View> Windows = new List<View>();
 
         internal static void Schedule()
@@ -29,7 +29,7 @@ namespace Android.StandIn
         public static void Run()
         {
             Interlocked.Exchange(ref scheduled, 0);
-            foreach (var root in Windows.ToArray())
+            foreach (var root in Screen.Windows().ToArray())
             {
                 Layout(root, 0, 0, ScreenWidth, ScreenHeight);
             }

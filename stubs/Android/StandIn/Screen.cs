@@ -139,6 +139,10 @@ namespace Android.StandIn
                 {
                     text.Append(" (disabled)");
                 }
+                if (view.Activated)
+                {
+                    text.Append(" (checked)");
+                }
                 text.AppendLine();
                 depth++;
             }

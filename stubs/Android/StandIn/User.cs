@@ -44,10 +44,19 @@ namespace Android.StandIn
 
         static Exception Nothing(string what) => new Complaint(what);
 
-        static View[] VisibleViews() => Screen.Windows().SelectMany(Screen.Visible).ToArray();
+        /// <summary>The views the user can touch: those of the top window (a dialog covers the activity).</summary>
+        static View[] VisibleViews() => Screen.Windows().Take(1).SelectMany(Screen.Visible).ToArray();
 
-        /// <summary>The visible view with that id name, else the one whose text is that text (any case), else whose text contains it;
-        /// the top window is searched first.</summary>
+        static void NoDialog()
+        {
+            if (Dialog.Shown.Count > 0)
+            {
+                throw Nothing("a dialog covers the screen");
+            }
+        }
+
+        /// <summary>The visible view of the top window with that id name, else the one whose text is that text (any case),
+        /// else whose text contains it.</summary>
         public static View Find(string idOrText)
         {
             var views = VisibleViews();
@@ -60,7 +69,8 @@ namespace Android.StandIn
         /// <summary>Opens the navigation drawer and taps its n-th item (from 0).</summary>
         public static void Drawer(int n) => Touch(() =>
         {
-            var drawer = Screen.Windows().SelectMany(Screen.Visible).OfType<DrawerLayout>().FirstOrDefault() ?? throw Nothing("no drawer on the screen");
+            NoDialog();
+            var drawer = VisibleViews().OfType<DrawerLayout>().FirstOrDefault() ?? throw Nothing("no drawer on the screen");
             drawer.OpenDrawer(Android.Support.V4.View.GravityCompat.Start);
             Frames.Run();
             var list = Screen.Visible(drawer.GetChildAt(1)).OfType<AdapterView>().FirstOrDefault() ?? throw Nothing("the drawer holds no list");
@@ -135,6 +145,7 @@ namespace Android.StandIn
         public static void Menu(string idOrTitle) => Touch(() =>
         {
             var top = Activities.Top ?? throw Nothing("no activity");
+            NoDialog();
             int id = string.Equals(idOrTitle, "home", StringComparison.OrdinalIgnoreCase) ? Android.Resource.Id.Home : ResourceTable.Id("id", idOrTitle);
             string complaint = Activities.ChooseMenuItem(top, id, idOrTitle);
             if (complaint != null)
@@ -154,7 +165,7 @@ namespace Android.StandIn
             field.Text = text;
         });
 
-        /// <summary>Presses the button with that text in the top dialog (else any button with that text on the screen).</summary>
+        /// <summary>Presses the button with that text in the top dialog (else a button with that text in the top window).</summary>
         public static void Button(string text) => Touch(() =>
         {
             var dialog = Dialog.Shown.LastOrDefault() as AlertDialog;
@@ -177,7 +188,7 @@ namespace Android.StandIn
                 }
                 return;
             }
-            var drawer = Screen.Windows().SelectMany(Screen.Visible).OfType<DrawerLayout>().FirstOrDefault(d => d.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
+            var drawer = VisibleViews().OfType<DrawerLayout>().FirstOrDefault(d => d.IsDrawerOpen(Android.Support.V4.View.GravityCompat.Start));
             if (drawer != null)
             {
                 drawer.CloseDrawer(Android.Support.V4.View.GravityCompat.Start);

@@ -40,7 +40,14 @@ namespace Android.Widget
             }
         }
 
-        public bool IsItemChecked(int position) => checkedItems.Contains(position);
+        internal override void Fill()
+        {
+            base.Fill();
+            for (int i = 0; i < ChildCount; i++)
+            {
+                GetChildAt(i).Activated = checkedItems.Contains(i);
+            }
+        }
 
         public override bool PerformItemClick(View view, int position, long id)
         {

@@ -12,7 +12,17 @@ namespace Android.Support.V4.App
     {
         bool dismissed;
 
-        public bool Cancelable { get; set; } = true;
+        bool cancelable = true;
+
+        public bool Cancelable
+        {
+            get => cancelable;
+            set
+            {
+                cancelable = value;
+                Dialog?.SetCancelable(value);
+            }
+        }
 
         public Dialog Dialog { get; private set; }
 
@@ -45,15 +55,23 @@ namespace Android.Support.V4.App
         {
         }
 
+        /// <summary>Shown with Show (no container) it is a dialog; put in a container it is a plain fragment, as on Android.</summary>
         internal override View PerformCreateView(ViewGroup container)
         {
-            Dialog = OnCreateDialog(null);
+            if (ContainerId == 0)
+            {
+                Dialog = OnCreateDialog(null);
+            }
             return base.PerformCreateView(container);
         }
 
         internal override void PerformActivityCreated()
         {
             base.PerformActivityCreated();
+            if (Dialog == null)
+            {
+                return;
+            }
             if (View != null)
             {
                 Dialog.SetContentView(View);
