@@ -64,15 +64,15 @@ namespace Android.StandIn
             if (view is ViewGroup group)
             {
                 var shown = group.Children.Where(c => c.Visibility != ViewStates.Gone).ToList();
-                int innerWidth = width - view.PaddingLeft - view.PaddingRight;
-                int innerHeight = height - view.PaddingTop - view.PaddingBottom;
-                int y = top + view.PaddingTop;
+                int innerWidth = width;
+                int innerHeight = height;
+                int y = top;
                 foreach (var child in group.Children.ToArray())
                 {
                     var lp = child.LayoutParameters;
                     int w = lp != null && lp.Width > 0 ? lp.Width : innerWidth;
                     int h = lp != null && lp.Height > 0 ? lp.Height : lp != null && lp.Height == ViewGroup.LayoutParams.MatchParent || shown.Count == 0 ? innerHeight : innerHeight / shown.Count;
-                    Layout(child, left + view.PaddingLeft, y, w, h);
+                    Layout(child, left, y, w, h);
                 }
             }
         }

@@ -34,9 +34,6 @@ namespace Android.App
         /// <summary>Called once the dialog was dismissed (a DialogFragment removes itself then).</summary>
         internal Action Dismissed;
 
-        /// <summary>Called when the user cancels the dialog (back key).</summary>
-        internal Action Canceled;
-
         /// <summary>The dialogs shown, oldest first.</summary>
         public static IReadOnlyList<Dialog> Shown => shown.ToList();
 
@@ -84,11 +81,7 @@ namespace Android.App
             Dismissed?.Invoke();
         }
 
-        public void Cancel()
-        {
-            Canceled?.Invoke();
-            Dismiss();
-        }
+        public void Cancel() => Dismiss();
 
         internal static void DismissAll()
         {

@@ -17,8 +17,6 @@ namespace Android.Content.Res
         public string GetString(int id) => ResourceTable.GetString(id);
 
 
-        public string[] GetStringArray(int id) => ResourceTable.GetStringArray(id);
-
         public Android.Graphics.Color GetColor(int id) => new Android.Graphics.Color(ResourceTable.GetColor(id));
 
         public int GetDimensionPixelSize(int id) => (int)Math.Round(ResourceTable.GetDimension(id) * DisplayMetrics.Density);

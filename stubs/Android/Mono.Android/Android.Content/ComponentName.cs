@@ -3,14 +3,13 @@ namespace Android.Content
 {
     public sealed partial class ComponentName : Java.Lang.Object
     {
+        readonly string name;
+
         public ComponentName(string pkg, string cls)
         {
-            PackageName = pkg;
-            ClassName = cls;
+            name = pkg + "/" + cls;
         }
 
-        public string PackageName { get; }
-
-        public string ClassName { get; }
+        public override string ToString() => name;
     }
 }

@@ -27,7 +27,7 @@ namespace Android.Content
         public string GetString(int resId) => Resources.GetString(resId);
 
 
-        public Android.Graphics.Color GetColor(int id) => Resources.GetColor(id);
+        public int GetColor(int id) => Resources.GetColor(id);
 
         public TypedArray ObtainStyledAttributes(int[] attrs) => new TypedArray(new string[attrs.Length]);
 

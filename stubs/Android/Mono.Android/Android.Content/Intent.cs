@@ -8,12 +8,11 @@ namespace Android.Content
     public partial class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionView = "android.intent.action.VIEW";
-        public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
-        public const string ExtraIntent = "android.intent.extra.INTENT";
-        public const string ExtraTitle = "android.intent.extra.TITLE";
+        internal const string ActionChooser = "android.intent.action.CHOOSER";
+        internal const string ExtraIntent = "android.intent.extra.INTENT";
+        internal const string ExtraTitle = "android.intent.extra.TITLE";
 
         /// <summary>The activity or service class the intent names (explicit intent); null for an action.</summary>
         public Type Component { get; private set; }

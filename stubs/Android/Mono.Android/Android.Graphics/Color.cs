@@ -15,14 +15,9 @@ namespace Android.Graphics
             argb = (a << 24) | (r << 16) | (g << 8) | b;
         }
 
-        public byte A => (byte)(argb >> 24);
-        public byte R => (byte)(argb >> 16);
-        public byte G => (byte)(argb >> 8);
-        public byte B => (byte)argb;
-
         public int ToArgb() => argb;
 
-        public static Color Argb(int alpha, int red, int green, int blue) => new Color((byte)red, (byte)green, (byte)blue, (byte)alpha);
+        public static Color Argb(int alpha, int red, int green, int blue) => new Color(((alpha & 0xff) << 24) | ((red & 0xff) << 16) | ((green & 0xff) << 8) | (blue & 0xff));
 
         public static Color Rgb(int red, int green, int blue) => Argb(255, red, green, blue);
 

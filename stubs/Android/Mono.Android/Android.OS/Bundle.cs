@@ -18,9 +18,7 @@ namespace Android.OS
 
         T Get<T>(string key, T defaultValue) => map.TryGetValue(key, out object v) && v is T t ? t : defaultValue;
 
-        public int Size() => map.Count;
-
-        public bool ContainsKey(string key) => map.ContainsKey(key);
+        internal int Size() => map.Count;
 
         public void PutBoolean(string key, bool value) => map[key] = value;
         public void PutInt(string key, int value) => map[key] = value;

@@ -6,10 +6,6 @@ namespace Android.Util
     public partial class DisplayMetrics : Java.Lang.Object
     {
         public float Density => 3f;
-
-        public int WidthPixels => StandIn.Frames.ScreenWidth;
-
-        public int HeightPixels => StandIn.Frames.ScreenHeight;
     }
 
     public partial class TypedValue : Java.Lang.Object

@@ -44,19 +44,6 @@ namespace Android.Views
 
         public IViewParent Parent { get; internal set; }
 
-        public View RootView
-        {
-            get
-            {
-                View v = this;
-                while (v.Parent is View p)
-                {
-                    v = p;
-                }
-                return v;
-            }
-        }
-
         public virtual ViewStates Visibility
         {
             get => visibility;
@@ -94,24 +81,16 @@ namespace Android.Views
 
         public StatusBarVisibility SystemUiVisibility { get; set; }
 
-        public int PaddingLeft { get; private set; }
-        public int PaddingTop { get; private set; }
-        public int PaddingRight { get; private set; }
-        public int PaddingBottom { get; private set; }
-
-        public void SetPadding(int left, int top, int right, int bottom)
-        {
-            PaddingLeft = left;
-            PaddingTop = top;
-            PaddingRight = right;
-            PaddingBottom = bottom;
-        }
+        /// <summary>The stand-in's views have no padding.</summary>
+        public int PaddingLeft => 0;
+        public int PaddingTop => 0;
+        public int PaddingRight => 0;
+        public int PaddingBottom => 0;
 
         public int Width { get; private set; }
         public int Height { get; private set; }
         public int Left { get; private set; }
         public int Top { get; private set; }
-        public int Right => Left + Width;
         public int Bottom => Top + Height;
 
         /// <summary>Gives the view its place (the stand-in's layout pass); tells it when its size changed.</summary>
@@ -140,7 +119,6 @@ namespace Android.Views
             IsAttachedToWindow = attached;
             if (attached)
             {
-                OnAttachedToWindow();
                 RequestLayout();
             }
             else
@@ -209,10 +187,6 @@ namespace Android.Views
         }
 
         public virtual bool OnTouchEvent(MotionEvent e) => false;
-
-        protected virtual void OnAttachedToWindow()
-        {
-        }
 
         protected virtual void OnDetachedFromWindow()
         {

@@ -51,10 +51,6 @@ namespace Android.Support.V4.App
             Dismiss();
         }
 
-        public virtual void OnCancel(IDialogInterface dialog)
-        {
-        }
-
         /// <summary>Shown with Show (no container) it is a dialog; put in a container it is a plain fragment, as on Android.</summary>
         internal override View PerformCreateView(ViewGroup container)
         {
@@ -79,7 +75,6 @@ namespace Android.Support.V4.App
             Dialog.SetCancelable(Cancelable);
             var dialog = Dialog;
             dialog.Dismissed = () => { if (Dialog == dialog) OnDismiss(dialog); };
-            dialog.Canceled = () => OnCancel(dialog);
         }
 
         internal override void PerformStart()

@@ -71,9 +71,7 @@ namespace Android.Support.V4.App
 
         public bool RetainInstance { get; set; }
 
-        public bool IsAdded => Activity != null && !Removing;
-
-        public bool IsResumed => State == FragmentManager.Resumed;
+        internal bool IsAdded => Activity != null && !Removing;
 
         public bool IsVisible => IsAdded && View != null && View.IsAttachedToWindow && View.Visibility == ViewStates.Visible;
 
@@ -101,10 +99,6 @@ namespace Android.Support.V4.App
         }
 
         // --- lifecycle, called by the FragmentManager
-        public virtual void OnAttach(Context context)
-        {
-        }
-
         public virtual void OnCreate(Bundle savedInstanceState)
         {
         }

@@ -29,13 +29,11 @@ namespace Android.Support.V4.App
         }
 
         /// <summary>The fragments added, in the order they were added.</summary>
-        public IList<Fragment> Fragments => added.ToList();
+        internal IList<Fragment> Fragments => added.ToList();
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         public Fragment FindFragmentByTag(string tag) => added.LastOrDefault(f => f.Tag == tag && tag != null);
-
-        public Fragment FindFragmentById(int id) => added.LastOrDefault(f => f.ContainerId == id);
 
         internal void Enqueue(FragmentTransaction transaction)
         {
@@ -127,7 +125,6 @@ namespace Android.Support.V4.App
                         f.Activity = activity;
                         f.FragmentManager = this;
                         f.ParentFragment = parent;
-                        f.OnAttach(activity);
                         f.OnCreate(null);
                         break;
                     case Created:

@@ -33,7 +33,7 @@ namespace Android.Support.V7.App
 
         public Context ThemedContext { get; }
 
-        public bool IsShowing { get; private set; } = true;
+        internal bool IsShowing { get; private set; } = true;
 
         internal bool HomeAsUp { get; private set; }
 

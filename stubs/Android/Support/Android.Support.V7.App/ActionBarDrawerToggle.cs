@@ -21,8 +21,6 @@ namespace Android.Support.V7.App
             }
         }
 
-        public bool DrawerIndicatorEnabled { get; set; } = true;
-
         public void SyncState()
         {
         }
@@ -34,7 +32,7 @@ namespace Android.Support.V7.App
         /// <summary>True when the item is the home button: the drawer opens or closes.</summary>
         public bool OnOptionsItemSelected(IMenuItem item)
         {
-            if (item == null || item.ItemId != Android.Resource.Id.Home || !DrawerIndicatorEnabled)
+            if (item == null || item.ItemId != Android.Resource.Id.Home)
             {
                 return false;
             }

@@ -53,7 +53,7 @@ namespace Android.Support.V7.Preferences
 
         public void SetEntries(string[] entries) => this.entries = entries ?? new string[0];
 
-        public string[] GetEntryValues() => entryValues;
+        internal string[] GetEntryValues() => entryValues;
 
         public void SetEntryValues(string[] entryValues) => this.entryValues = entryValues ?? new string[0];
 

@@ -27,12 +27,10 @@ namespace Android.Support.V7.Widget
 
         public bool HasFixedSize { get; set; }
 
-        public LayoutManager GetLayoutManager() => layoutManager;
-        LayoutManager layoutManager;
-
-        public void SetLayoutManager(LayoutManager layout) => layoutManager = layout;
-
-        public Adapter GetAdapter() => adapter;
+        /// <summary>The stand-in lays items out one under the other whatever the layout manager.</summary>
+        public void SetLayoutManager(LayoutManager layout)
+        {
+        }
 
         public void SetAdapter(Adapter adapter)
         {
