@@ -1,5 +1,6 @@
 // Stand-in for Android's view root (host-only): the layout pass, run on the UI thread after a view asks for it.
 // It gives each view of the shown windows a size (OnSizeChanged) and lets list views ask their adapters for their items.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -53,6 +54,11 @@ namespace Android.StandIn
             }
         }
 
+        /// <summary>The height of a text row, a toolbar or a bar (48 dp).</summary>
+        const int RowHeight = 144;
+
+        /// <summary>Gives a view its frame, then its children theirs: in a FrameLayout, DrawerLayout or ViewPager they lie on top of
+        /// each other; elsewhere they stand in a column, text rows and bars one row high, the other views sharing the rest.</summary>
         static void Layout(View view, int left, int top, int width, int height)
         {
             if (view.Visibility == ViewStates.Gone)
@@ -61,19 +67,38 @@ namespace Android.StandIn
             }
             view.SetFrame(left, top, width, height);
             view.OnLayoutPass();
-            if (view is ViewGroup group)
+            if (!(view is ViewGroup group))
             {
-                var shown = group.Children.Where(c => c.Visibility != ViewStates.Gone).ToList();
-                int innerWidth = width;
-                int innerHeight = height;
-                int y = top;
-                foreach (var child in group.Children.ToArray())
+                return;
+            }
+            var children = group.Children.ToArray();
+            if (group is Android.Widget.FrameLayout || group is Android.Support.V4.Widget.DrawerLayout || group is Android.Support.V4.View.ViewPager)
+            {
+                foreach (var child in children)
                 {
                     var lp = child.LayoutParameters;
-                    int w = lp != null && lp.Width > 0 ? lp.Width : innerWidth;
-                    int h = lp != null && lp.Height > 0 ? lp.Height : lp != null && lp.Height == ViewGroup.LayoutParams.MatchParent || shown.Count == 0 ? innerHeight : innerHeight / shown.Count;
-                    Layout(child, left, y, w, h);
+                    Layout(child, left, top, lp != null && lp.Width > 0 ? lp.Width : width, lp != null && lp.Height > 0 ? lp.Height : height);
                 }
+                return;
+            }
+            int Row(View c)
+            {
+                var lp = c.LayoutParameters;
+                return c.Visibility == ViewStates.Gone ? 0
+                    : lp != null && lp.Height > 0 ? lp.Height
+                    : c is Android.Widget.TextView || c is Android.Widget.ProgressBar || c is Android.Widget.Spinner || c is Android.Support.V7.Widget.Toolbar ? RowHeight
+                    : -1;
+            }
+            int fixedHeight = children.Select(Row).Where(h => h >= 0).Sum();
+            int flexible = children.Count(c => Row(c) < 0);
+            int share = flexible > 0 ? Math.Max(0, height - fixedHeight) / flexible : 0;
+            int y = top;
+            foreach (var child in children)
+            {
+                int h = Row(child) >= 0 ? Row(child) : share;
+                var lp = child.LayoutParameters;
+                Layout(child, left, y, lp != null && lp.Width > 0 ? lp.Width : width, h);
+                y += h;
             }
         }
     }

@@ -56,8 +56,14 @@ namespace Android.StandIn
         }
 
         /// <summary>The visible view of the top window with that id name, else the one whose text is that text (any case),
-        /// else whose text contains it.</summary>
-        public static View Find(string idOrText)
+        /// else whose text contains it; null when there is none (found on the UI thread after a layout pass).</summary>
+        public static View Find(string idOrText) => Host.Run(() =>
+        {
+            Frames.Run();
+            return FindHere(idOrText);
+        });
+
+        static View FindHere(string idOrText)
         {
             var views = VisibleViews();
             int id = ResourceTable.Id("id", idOrText);
@@ -80,7 +86,7 @@ namespace Android.StandIn
         /// <summary>Taps the n-th item (from 0) of the list, spinner or recycler view with that id name.</summary>
         public static void Item(string listId, int n) => Touch(() =>
         {
-            var view = Find(listId) ?? throw Nothing("no view " + listId + " on the screen");
+            var view = FindHere(listId) ?? throw Nothing("no view " + listId + " on the screen");
             switch (view)
             {
                 case Spinner spinner:
@@ -114,7 +120,7 @@ namespace Android.StandIn
 
         /// <summary>Taps the view with that id name or text: the nearest view that takes clicks gets it (a list item
         /// reaches its list's ItemClick).</summary>
-        public static void Tap(string idOrText) => Touch(() => Click(Find(idOrText) ?? throw Nothing("no view \"" + idOrText + "\" on the screen")));
+        public static void Tap(string idOrText) => Touch(() => Click(FindHere(idOrText) ?? throw Nothing("no view \"" + idOrText + "\" on the screen")));
 
         static void Click(View view)
         {
@@ -157,7 +163,7 @@ namespace Android.StandIn
         /// <summary>Types a text into the field with that id name (replacing its text).</summary>
         public static void Type(string fieldId, string text) => Touch(() =>
         {
-            var field = Find(fieldId) as TextView ?? throw Nothing("no text field " + fieldId + " on the screen");
+            var field = FindHere(fieldId) as TextView ?? throw Nothing("no text field " + fieldId + " on the screen");
             if (!field.Enabled)
             {
                 throw Nothing(fieldId + " is disabled");
