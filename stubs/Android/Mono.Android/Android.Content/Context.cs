@@ -1,5 +1,4 @@
 // Stand-in for Mono.Android: Android.Content.Context, the app's handle on the host.
-using System;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.StandIn;
@@ -39,7 +38,7 @@ namespace Android.Content
                 case "connectivity":
                     return new Android.Net.ConnectivityManager();
                 case BluetoothService:
-                    return (Java.Lang.Object)Activator.CreateInstance(Type.GetType("Android.Bluetooth.BluetoothManager"), true);
+                    return new Android.Bluetooth.BluetoothManager();
             }
             return null;
         }
