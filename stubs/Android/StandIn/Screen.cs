@@ -37,10 +37,17 @@ namespace Android.StandIn
             }
         }
 
+        /// <summary>The dialogs shown over the top activity, oldest first.</summary>
+        internal static IEnumerable<Dialog> Dialogs()
+        {
+            var top = Activities.Top;
+            return Activities.InBackground ? Enumerable.Empty<Dialog>() : Dialog.Shown.Where(d => d.Owner == null || d.Owner == top);
+        }
+
         /// <summary>The windows shown, the top one first: the dialogs (newest first), then the top activity's decor view.</summary>
         internal static IEnumerable<View> Windows()
         {
-            foreach (var d in Dialog.Shown.Reverse())
+            foreach (var d in Dialogs().Reverse())
             {
                 yield return d.Root;
             }
@@ -92,7 +99,7 @@ namespace Android.StandIn
                 }
                 Dump(top.Window.DecorView, 0, text);
             }
-            foreach (var d in Dialog.Shown)
+            foreach (var d in Dialogs())
             {
                 text.AppendLine("-- dialog" + (d.ScreenTitle != null ? " \"" + d.ScreenTitle + "\"" : "") + " --");
                 Dump(d.Root, 1, text);

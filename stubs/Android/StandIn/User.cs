@@ -49,7 +49,7 @@ namespace Android.StandIn
 
         static void NoDialog()
         {
-            if (Dialog.Shown.Count > 0)
+            if (Screen.Dialogs().Any())
             {
                 throw Nothing("a dialog covers the screen");
             }
@@ -174,7 +174,7 @@ namespace Android.StandIn
         /// <summary>Presses the button with that text in the top dialog (else a button with that text in the top window).</summary>
         public static void Button(string text) => Touch(() =>
         {
-            var dialog = Dialog.Shown.LastOrDefault() as AlertDialog;
+            var dialog = Screen.Dialogs().LastOrDefault() as AlertDialog;
             var button = dialog?.Buttons.FirstOrDefault(b => string.Equals(b.Text, text, StringComparison.OrdinalIgnoreCase))
                 ?? VisibleViews().OfType<Button>().FirstOrDefault(b => string.Equals(b.Text, text, StringComparison.OrdinalIgnoreCase))
                 ?? throw Nothing("no button \"" + text + "\"");
@@ -185,7 +185,7 @@ namespace Android.StandIn
         /// key then), else goes to the activity's OnBackPressed.</summary>
         public static void Back() => Touch(() =>
         {
-            var dialog = Dialog.Shown.LastOrDefault();
+            var dialog = Screen.Dialogs().LastOrDefault();
             if (dialog != null)
             {
                 if (dialog.Cancelable)
