@@ -60,7 +60,7 @@ namespace Launcher
             {
                 Console.WriteLine("! the app did not start: " + e.Message);
             }
-            Screen.Print();
+            PrintScreen();
             string line;
             while ((line = Console.ReadLine()) != null)
             {
@@ -121,13 +121,26 @@ namespace Launcher
                             continue;
                     }
                 }
-                catch (Exception e) when (e is InvalidOperationException || e is FormatException || e is IndexOutOfRangeException)
+                catch (Exception e) when (e is InvalidOperationException || e is TimeoutException || e is FormatException || e is IndexOutOfRangeException)
                 {
                     Console.WriteLine("! " + e.Message);
                 }
-                Screen.Print();
+                PrintScreen();
             }
             return 0;
+        }
+
+        /// <summary>Prints the screen; what went wrong on the way (the app crashed meanwhile, the UI thread is stuck) is said instead.</summary>
+        static void PrintScreen()
+        {
+            try
+            {
+                Screen.Print();
+            }
+            catch (Exception e) when (e is InvalidOperationException || e is TimeoutException)
+            {
+                Console.WriteLine("! " + e.Message);
+            }
         }
     }
 }

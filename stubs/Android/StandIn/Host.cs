@@ -101,11 +101,15 @@ namespace Android.StandIn
                 return;
             }
             Ui.Post(action);
-            WaitIdle(timeoutMillis);
+            bool idle = WaitIdle(timeoutMillis);
             var now = Crashes;
             if (now.Count > before)
             {
                 throw new InvalidOperationException("The app crashed on the UI thread: " + now[before].Message, now[before]);
+            }
+            if (!idle)
+            {
+                throw new TimeoutException("The UI thread is still busy after " + timeoutMillis + " ms");
             }
         }
 
