@@ -163,15 +163,6 @@ namespace Android.StandIn
             }
         }
 
-        public static string Kind(int id)
-        {
-            Load();
-            lock (gate)
-            {
-                return byId.TryGetValue(id, out var list) ? list[0].Kind : null;
-            }
-        }
-
         /// <summary>The file of a resource: Resources/&lt;folder&gt;/&lt;name&gt;.xml (or any extension for raw).</summary>
         public static string FileOf(string folder, int id)
         {
