@@ -44,7 +44,7 @@ namespace com.cynotec.OBDIIAndroid
 			InnerList.Sort(Comparer<object>.Create((first, second) => ((PidDefinition)first).PidId.CompareTo(((PidDefinition)second).PidId)));
 		}
 
-		private int FindIndex(byte id) // return index of entry by ID
+		public int FindIndex(byte id) // return index of entry by ID
 		{
 			int i = 0;
 			while (i < List.Count)

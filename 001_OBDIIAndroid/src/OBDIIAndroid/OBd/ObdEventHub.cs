@@ -61,7 +61,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return onboardMonitorTidList[32] != null;
+            return onboardMonitorTidList[(byte)32] != null;
         }
         private bool HasRequestSlot64()
         {
@@ -69,7 +69,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return onboardMonitorTidList[64] != null;
+            return onboardMonitorTidList[(byte)64] != null;
         }
         private bool HasRequestSlot96()
         {
@@ -77,7 +77,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return onboardMonitorTidList[96] != null;
+            return onboardMonitorTidList[(byte)96] != null;
         }
         private bool HasRequestSlot128()
         {
@@ -85,7 +85,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return onboardMonitorTidList[128] != null;
+            return onboardMonitorTidList[(byte)128] != null;
         }
         private bool HasRequestSlot160()
         {
@@ -93,7 +93,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return onboardMonitorTidList[160] != null;
+            return onboardMonitorTidList[(byte)160] != null;
         }
         private bool HasResponseSlot32()
         {
@@ -101,7 +101,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return freezeFramePidList[32] != null;
+            return freezeFramePidList[(byte)32] != null;
         }
         private bool HasResponseSlot64()
         {
@@ -109,12 +109,12 @@ namespace com.cynotec.OBDIIAndroid
             {
                 return false;
             }
-            return freezeFramePidList[64] != null;
+            return freezeFramePidList[(byte)64] != null;
         }
         public bool ApplyLinkSettings()
         {
             new PidDefinition();
-            if (pidList[6] != null && pidList[14] != null)
+            if (pidList[(byte)6] != null && pidList[(byte)14] != null)
             {
                 linkEstablished = linkRequested;
                 return false;
@@ -124,11 +124,11 @@ namespace com.cynotec.OBDIIAndroid
         }
         public bool HasPendingConnection()
         {
-            if (pidList[19] == null)
+            if (pidList[(byte)19] == null)
             {
                 return false;
             }
-            return pidList[29] != null;
+            return pidList[(byte)29] != null;
         }
         public bool IsFirstFrameMatching()
         {

@@ -541,6 +541,9 @@ namespace com.cynotec.OBDIIAndroid
                                             switch (currentMode)
                                             {
                                                 case OBDMode.READ_SENSORS:
+                                                case OBDMode.READ_TROUBLESCODES03:
+                                                case OBDMode.READ_TROUBLESCODES07:
+                                                case OBDMode.READ_TROUBLESCODES0A:
                                                 case OBDMode.READ_TERMINAL:
                                                 case OBDMode.READ_DEVICE_IDENTIFIER:
                                                 case OBDMode.READ_MANUFACTURER:

@@ -49,6 +49,20 @@ namespace com.cynotec.OBDIIAndroid
 			}
 		}
 
+		// PID 5E: the engine fuel rate
+		public event EngineFuelRateSensorHandler EngineFuelRateSensorReceived
+		{
+			add { Subscribe(ref engineFuelRateSensor, value); }
+			remove { Unsubscribe(ref engineFuelRateSensor, value); }
+		}
+
+		// fuel economy from the engine fuel rate (PID 5E) and the vehicle speed
+		public event StatusChangedHandler FuelConsumption5eEngineRateReceived
+		{
+			add { Subscribe(ref fuelConsumption5eEngineRate, value); }
+			remove { Unsubscribe(ref fuelConsumption5eEngineRate, value); }
+		}
+
 		protected virtual void OnCatalystTemperatureSensorReceived(TemperatureSensor2 e)
 		{
 			CatalystTemperatureSensorHandler handler = catalystTemperatureSensor;
