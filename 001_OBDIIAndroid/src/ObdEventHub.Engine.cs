@@ -89,6 +89,7 @@ namespace com.cynotec.OBDIIAndroid
 		/// </summary>
 		public void CreateTransport(ConnectionType connectionType)
 		{
+			this.logger = connectionType;
 			if (connectionType == ConnectionType.Bluetooth)
 			{
 				ObdBluetoothConnection connection = new ObdBluetoothConnection();
@@ -187,9 +188,21 @@ namespace com.cynotec.OBDIIAndroid
 			}
 		}
 
+		/// <summary>
+		/// Resets the adapter (ATZ); it has to answer before the keep-alive timer runs out, else it is reported lost.
+		/// </summary>
 		public void ResetAdapter()
 		{
 			this.SendCommand("ATZ\r");
+			this.StartKeepAlive();
+		}
+
+		/// <summary>
+		/// Initializes the adapter again, from its reset on (ATZ, ATSP0, ATE0 ...).
+		/// </summary>
+		public void RetryConnection()
+		{
+			this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.RESET));
 		}
 
 		// the operation is complete: the engine waits for the next request
@@ -220,7 +233,7 @@ namespace com.cynotec.OBDIIAndroid
 
 		private void KeepAliveElapsed(object sender, System.Timers.ElapsedEventArgs e)
 		{
-			StatusEventArgs failure = new StatusEventArgs(string.Empty, OBDMode.KEEP_ALIVE);
+			StatusEventArgs failure = new StatusEventArgs(string.Empty, this.currentMode);
 			if (this.syncContext != null)
 			{
 				this.syncContext.Post(state => this.OnOBDProtocolFailureReceived(failure), null);

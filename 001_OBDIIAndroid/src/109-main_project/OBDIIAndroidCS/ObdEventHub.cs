@@ -357,6 +357,7 @@ namespace com.cynotec.OBDIIAndroid
 
 		private void HandleTextReceived(object sender, MessageEventArgs3 e)
 		{
+			this.StopKeepAlive();
 			this.responseQueue.Enqueue(e.Message);
 			if (this.responseQueue.Count > 0)
 			{

@@ -8,7 +8,7 @@ namespace Android.Bluetooth
         readonly List<BluetoothGattDescriptor> descriptors = new List<BluetoothGattDescriptor>();
         byte[] value;
 
-        public BluetoothGattCharacteristic(Java.Util.UUID uuid)
+        internal BluetoothGattCharacteristic(Java.Util.UUID uuid)
         {
             Uuid = uuid;
         }
@@ -29,6 +29,11 @@ namespace Android.Bluetooth
         public BluetoothGattDescriptor GetDescriptor(Java.Util.UUID uuid)
         {
             return descriptors.Find(d => d.Uuid.Equals(uuid));
+        }
+
+        internal void Add(BluetoothGattDescriptor descriptor)
+        {
+            descriptors.Add(descriptor);
         }
     }
 }

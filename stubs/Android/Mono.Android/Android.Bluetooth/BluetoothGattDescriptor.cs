@@ -9,7 +9,7 @@ namespace Android.Bluetooth
 
         public static IList<byte> EnableNotificationValue => new byte[] { 0x01, 0x00 };
 
-        public BluetoothGattDescriptor(Java.Util.UUID uuid, BluetoothGattCharacteristic characteristic)
+        internal BluetoothGattDescriptor(Java.Util.UUID uuid, BluetoothGattCharacteristic characteristic)
         {
             Uuid = uuid;
             Characteristic = characteristic;
@@ -18,6 +18,14 @@ namespace Android.Bluetooth
         public Java.Util.UUID Uuid { get; }
 
         public BluetoothGattCharacteristic Characteristic { get; }
+
+        // the value the device holds, once written through BluetoothGatt.WriteDescriptor
+        internal byte[] Written { get; set; }
+
+        public byte[] GetValue()
+        {
+            return value;
+        }
 
         public bool SetValue(byte[] value)
         {

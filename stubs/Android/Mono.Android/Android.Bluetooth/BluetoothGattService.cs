@@ -7,7 +7,7 @@ namespace Android.Bluetooth
     {
         readonly List<BluetoothGattCharacteristic> characteristics = new List<BluetoothGattCharacteristic>();
 
-        public BluetoothGattService(Java.Util.UUID uuid)
+        internal BluetoothGattService(Java.Util.UUID uuid)
         {
             Uuid = uuid;
         }
@@ -15,5 +15,10 @@ namespace Android.Bluetooth
         public Java.Util.UUID Uuid { get; }
 
         public IList<BluetoothGattCharacteristic> Characteristics => characteristics;
+
+        internal void Add(BluetoothGattCharacteristic characteristic)
+        {
+            characteristics.Add(characteristic);
+        }
     }
 }

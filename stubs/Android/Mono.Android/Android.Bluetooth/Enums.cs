@@ -23,4 +23,20 @@ namespace Android.Bluetooth
         Bredr = 1,
         Le = 2,
     }
+
+    public enum BluetoothDeviceType
+    {
+        Unknown = 0,
+        Classic = 1,
+        Le = 2,
+        Dual = 3,
+    }
+
+    public enum State
+    {
+        Off = 10,
+        TurningOn = 11,
+        On = 12,
+        TurningOff = 13,
+    }
 }

@@ -227,7 +227,7 @@ namespace com.cynotec.OBDIIAndroid
 
 		internal System.Timers.Timer timer;
 
-		internal LogLevel logger;
+		internal ConnectionType logger;
 
 		private SynchronizationContext syncContext;
 
@@ -987,7 +987,7 @@ namespace com.cynotec.OBDIIAndroid
 			return false;
 		}
 
-		public LogLevel Logger
+		public ConnectionType Logger
 		{
 			get
 			{
