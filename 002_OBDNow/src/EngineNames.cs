@@ -239,3 +239,5 @@ global using StatusChangedHandler = com.cynotec.OBDIIAndroid.MessageCountVinSens
 global using StatusHandler = com.cynotec.OBDIIAndroid.FrameReceivedHandler;
 global using ThrottlePositionHandler = com.cynotec.OBDIIAndroid.AbsoluteThrottlePositionSensorHandler;
 global using TroubleCodeHandler = com.cynotec.OBDIIAndroid.DataReceivedHandler;
+global using ReadingData19 = com.cynotec.OBDIIAndroid.FuelTypeReading;
+global using IdleArgs = com.cynotec.OBDIIAndroid.SensorValueSet;

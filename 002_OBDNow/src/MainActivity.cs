@@ -205,12 +205,6 @@ namespace com.cynotec.OBDNow
             return base.OnOptionsItemSelected(item);
         }
 
-        protected override async void OnResume()
-        {
-            base.OnResume();
-            await App.Current.CargarOpciones();
-        }
-
         protected override void OnPostResume()
         {
             base.OnPostResume();

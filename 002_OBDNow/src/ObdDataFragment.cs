@@ -37,9 +37,9 @@ namespace com
 				
 				internal global::System.Threading.ManualResetEvent ResumeSignal;
 				
-				internal global::com.cynotec.OBDIIAndroid.EcuCollection Adapter;
+				internal EcuCollection Adapter;
 				
-				internal global::com.cynotec.OBDIIAndroid.FrameCache Catalog;
+				internal global::com.cynotec.OBDIIAndroid.ObdMessageTable Catalog;
 				
 				internal global::Android.Views.IMenuItem StartItem;
 				
@@ -223,7 +223,7 @@ namespace com
 						base.OnResume();
 						RegisterHandlers();
 						ProtocolSpinner.ItemSelected += OnRateSelected;
-						global::com.cynotec.OBDIIAndroid.EcuCollection ecus = App.Current.OBDService.OBDInterpreter.Ecus;
+						EcuCollection ecus = App.Current.OBDService.OBDInterpreter.Ecus;
 						if (ecus != null)
 						{
 							if (App.Current.OBDService.OBDInterpreter.Ecus.Count > 0)

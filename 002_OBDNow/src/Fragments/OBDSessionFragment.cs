@@ -134,7 +134,7 @@ namespace com.cynotec.OBDNow
             return true;
         }
 
-        internal void OnMode22Response(object sender, com.cynotec.OBDIIAndroid.ModeEventArgs e)
+        internal void OnMode22Response(object sender, ModeEventArgs e)
         {
             if (e.Mode == com.cynotec.OBDIIAndroid.OBDMode.Mode22)
             {
@@ -142,16 +142,16 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        internal void OnPidResponse(object sender, com.cynotec.OBDIIAndroid.PidEventArgs e)
+        internal void OnPidResponse(object sender, PidEventArgs e)
         {
             UpdateStatusText(e);
         }
 
-        internal void OnNoOpEvent(object sender, com.cynotec.OBDIIAndroid.ReadingData01 e)
+        internal void OnNoOpEvent(object sender, ReadingData01 e)
         {
         }
 
-        internal void OnSensorUpdated(object sender, com.cynotec.OBDIIAndroid.ErrorEventArgs2 e)
+        internal void OnSensorUpdated(object sender, ErrorEventArgs2 e)
         {
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
@@ -163,11 +163,11 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void OnVehicleDataUpdated(object sender, com.cynotec.OBDIIAndroid.EngineLoadEventArgs e)
+        internal void OnVehicleDataUpdated(object sender, EngineLoadEventArgs e)
         {
-            string unit = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.UnitText.ToString();
-            string code = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.CodeText.ToString();
-            string note = com.cynotec.OBDIIAndroid.EngineLoadEventArgs.NoteText.ToString();
+            string unit = EngineLoadEventArgs.UnitText.ToString();
+            string code = EngineLoadEventArgs.CodeText.ToString();
+            string note = EngineLoadEventArgs.NoteText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
@@ -178,11 +178,11 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void OnEngineDataUpdated(object sender, com.cynotec.OBDIIAndroid.AlarmKind e)
+        internal void OnEngineDataUpdated(object sender, AlarmKind e)
         {
-            string unit = com.cynotec.OBDIIAndroid.AlarmKind.UnitText.ToString();
-            string code = com.cynotec.OBDIIAndroid.AlarmKind.CodeText.ToString();
-            string note = com.cynotec.OBDIIAndroid.AlarmKind.NoteText.ToString();
+            string unit = AlarmKind.UnitText.ToString();
+            string code = AlarmKind.CodeText.ToString();
+            string note = AlarmKind.NoteText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
@@ -193,11 +193,11 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void OnFuelDataUpdated(object sender, com.cynotec.OBDIIAndroid.ReadingData05 e)
+        internal void OnFuelDataUpdated(object sender, ReadingData05 e)
         {
-            string unit = com.cynotec.OBDIIAndroid.ReadingData05.UnitText.ToString();
-            string code = com.cynotec.OBDIIAndroid.ReadingData05.CodeText.ToString();
-            string note = com.cynotec.OBDIIAndroid.ReadingData05.NoteText.ToString();
+            string unit = ReadingData05.UnitText.ToString();
+            string code = ReadingData05.CodeText.ToString();
+            string note = ReadingData05.NoteText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;
@@ -208,11 +208,11 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void OnFaultDataUpdated(object sender, com.cynotec.OBDIIAndroid.FaultEventArgs e)
+        internal void OnFaultDataUpdated(object sender, FaultEventArgs e)
         {
-            string unit = com.cynotec.OBDIIAndroid.FaultEventArgs.UnitText.ToString();
-            string code = com.cynotec.OBDIIAndroid.FaultEventArgs.CodeText.ToString();
-            string note = com.cynotec.OBDIIAndroid.FaultEventArgs.NoteText.ToString();
+            string unit = FaultEventArgs.UnitText.ToString();
+            string code = FaultEventArgs.CodeText.ToString();
+            string note = FaultEventArgs.NoteText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
             Display.Subtitle = e.Caption;
             Display.Summary = e.Summary;

@@ -24,6 +24,7 @@ using Xamarin.InAppBilling;
 using OBDIIAndroid;
 
 using System.Diagnostics;
+using Activity = Android.App.Activity;
 using Newtonsoft.Json;
 using SkiaSharp;
 

@@ -4,13 +4,13 @@ namespace com.cynotec.OBDNow
 {
     internal partial class SensorFragment : Android.Support.V4.App.Fragment
     {
-        internal void ShowSensorDetails(object sender, com.cynotec.OBDIIAndroid.AlertArgs args)
+        internal void ShowSensorDetails(object sender, AlertArgs args)
         {
             string status, unit;
             String label;
-            label = com.cynotec.OBDIIAndroid.AlertArgs.AlertLabel.ToString();
-            status = com.cynotec.OBDIIAndroid.AlertArgs.AlertStatus.ToString();
-            unit = com.cynotec.OBDIIAndroid.AlertArgs.AlertUnit.ToString();
+            label = AlertArgs.AlertLabel.ToString();
+            status = AlertArgs.AlertStatus.ToString();
+            unit = AlertArgs.AlertUnit.ToString();
             Display.Summary = args.Description;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -21,7 +21,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
         
-        internal void ClearSensorValue(object sender, com.cynotec.OBDIIAndroid.FuelStateArgs args)
+        internal void ClearSensorValue(object sender, FuelStateArgs args)
         {
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Summary = args.Description;
@@ -33,12 +33,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorStatus(object sender, com.cynotec.OBDIIAndroid.SensorEventArgs args)
+        internal void ShowSensorStatus(object sender, SensorEventArgs args)
         {
             String status, label, unit;
-            label = com.cynotec.OBDIIAndroid.SensorEventArgs.SensorLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.SensorEventArgs.SensorUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.SensorEventArgs.SensorStatus.ToString();
+            label = SensorEventArgs.SensorLabel.ToString();
+            unit = SensorEventArgs.SensorUnit.ToString();
+            status = SensorEventArgs.SensorStatus.ToString();
             Display.Summary = args.Description;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -49,12 +49,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorRange(object sender, com.cynotec.OBDIIAndroid.ControlModuleVoltageData args)
+        internal void ShowSensorRange(object sender, ControlModuleVoltageData args)
         {
             string unit, status, label;
-            label = com.cynotec.OBDIIAndroid.ControlModuleVoltageData.ModuleVoltageLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.ControlModuleVoltageData.ModuleVoltageUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.ControlModuleVoltageData.ModuleVoltageStatus.ToString();
+            label = ControlModuleVoltageData.ModuleVoltageLabel.ToString();
+            unit = ControlModuleVoltageData.ModuleVoltageUnit.ToString();
+            status = ControlModuleVoltageData.ModuleVoltageStatus.ToString();
             Display.Summary = args.Description;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -65,12 +65,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorLimits(object sender, com.cynotec.OBDIIAndroid.AbsoluteLoadEventArgs args)
+        internal void ShowSensorLimits(object sender, AbsoluteLoadEventArgs args)
         {
             string status, unit, label;
-            label = com.cynotec.OBDIIAndroid.AbsoluteLoadEventArgs.AbsoluteLoadLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.AbsoluteLoadEventArgs.AbsoluteLoadUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.AbsoluteLoadEventArgs.AbsoluteLoadStatus.ToString();
+            label = AbsoluteLoadEventArgs.AbsoluteLoadLabel.ToString();
+            unit = AbsoluteLoadEventArgs.AbsoluteLoadUnit.ToString();
+            status = AbsoluteLoadEventArgs.AbsoluteLoadStatus.ToString();
             Display.Summary = args.Description;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -80,12 +80,12 @@ namespace com.cynotec.OBDNow
             Display.Note = status;
             AddItemToAdapter(Display);
         }
-        internal void ShowSensorUnits(object sender, com.cynotec.OBDIIAndroid.ReadingData38 args)
+        internal void ShowSensorUnits(object sender, ReadingData38 args)
         {
             String status, label, unit;
-            label = com.cynotec.OBDIIAndroid.ReadingData38.VoltageLabel.ToString();
-            status = com.cynotec.OBDIIAndroid.ReadingData38.VoltageStatus.ToString();
-            unit = com.cynotec.OBDIIAndroid.ReadingData38.VoltageUnit.ToString();
+            label = ReadingData38.VoltageLabel.ToString();
+            status = ReadingData38.VoltageStatus.ToString();
+            unit = ReadingData38.VoltageUnit.ToString();
             Display.Code = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -96,12 +96,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorCode(object sender, com.cynotec.OBDIIAndroid.EmissionStateArgs args)
+        internal void ShowSensorCode(object sender, EmissionStateArgs args)
         {
             String unit, label, status;
-            label = com.cynotec.OBDIIAndroid.EmissionStateArgs.EngineLoadLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.EmissionStateArgs.EngineLoadUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.EmissionStateArgs.EngineLoadStatus.ToString();
+            label = EmissionStateArgs.EngineLoadLabel.ToString();
+            unit = EmissionStateArgs.EngineLoadUnit.ToString();
+            status = EmissionStateArgs.EngineLoadStatus.ToString();
             Display.Code = status;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -112,12 +112,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorMetadata(object sender, com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs args)
+        internal void ShowSensorMetadata(object sender, AmbientAirTemperatureArgs args)
         {
             String unit, label, status;
-            label = com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs.CoolantTempLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs.CoolantTempUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs.CoolantTempStatus.ToString();
+            label = AmbientAirTemperatureArgs.CoolantTempLabel.ToString();
+            unit = AmbientAirTemperatureArgs.CoolantTempUnit.ToString();
+            status = AmbientAirTemperatureArgs.CoolantTempStatus.ToString();
             Display.Code = status;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -128,12 +128,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorFormula(object sender, com.cynotec.OBDIIAndroid.IntakeTempArgs args)
+        internal void ShowSensorFormula(object sender, IntakeTempArgs args)
         {
             string unit, status, label;
-            label = com.cynotec.OBDIIAndroid.IntakeTempArgs.IntakeTempLabel.ToString();
-            unit = com.cynotec.OBDIIAndroid.IntakeTempArgs.IntakeTempUnit.ToString();
-            status = com.cynotec.OBDIIAndroid.IntakeTempArgs.IntakeTempStatus.ToString();
+            label = IntakeTempArgs.IntakeTempLabel.ToString();
+            unit = IntakeTempArgs.IntakeTempUnit.ToString();
+            status = IntakeTempArgs.IntakeTempStatus.ToString();
             Display.Code = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Subtitle = args.Caption;
@@ -144,12 +144,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorCommand(object sender, com.cynotec.OBDIIAndroid.PressureStateArgs args)
+        internal void ShowSensorCommand(object sender, PressureStateArgs args)
         {
             string status, unit, label;
-            status = com.cynotec.OBDIIAndroid.PressureStateArgs.ThrottleStatus.ToString();
-            unit = com.cynotec.OBDIIAndroid.PressureStateArgs.ThrottleUnit.ToString();
-            label = com.cynotec.OBDIIAndroid.PressureStateArgs.ThrottleLabel.ToString();
+            status = PressureStateArgs.ThrottleStatus.ToString();
+            unit = PressureStateArgs.ThrottleUnit.ToString();
+            label = PressureStateArgs.ThrottleLabel.ToString();
             Display.Code = status;
             Display.Unit = label;
             Display.Note = unit;
@@ -160,12 +160,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
 
         }
-        internal void ShowSensorReply(object sender, com.cynotec.OBDIIAndroid.FirstReadingArgs args)
+        internal void ShowSensorReply(object sender, FirstReadingArgs args)
         {
             string unit, label, status;
-            label = com.cynotec.OBDIIAndroid.FirstReadingArgs.FuelLevelLabel.ToString();
-            status = com.cynotec.OBDIIAndroid.FirstReadingArgs.FuelLevelStatus.ToString();
-            unit = com.cynotec.OBDIIAndroid.FirstReadingArgs.FuelLevelUnit.ToString();
+            label = FirstReadingArgs.FuelLevelLabel.ToString();
+            status = FirstReadingArgs.FuelLevelStatus.ToString();
+            unit = FirstReadingArgs.FuelLevelUnit.ToString();
             Display.Unit = label;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
             Display.Summary = args.Description;
@@ -176,12 +176,12 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(Display);
         }
 
-        internal void ShowSensorSource(object sender, com.cynotec.OBDIIAndroid.LoadStateArgs args)
+        internal void ShowSensorSource(object sender, LoadStateArgs args)
         {
             string status, unit, label;
-            label = com.cynotec.OBDIIAndroid.LoadStateArgs.OxygenSensorLabel.ToString();
-            status = com.cynotec.OBDIIAndroid.LoadStateArgs.OxygenSensorStatus.ToString();
-            unit = com.cynotec.OBDIIAndroid.LoadStateArgs.OxygenSensorUnit.ToString();
+            label = LoadStateArgs.OxygenSensorLabel.ToString();
+            status = LoadStateArgs.OxygenSensorStatus.ToString();
+            unit = LoadStateArgs.OxygenSensorUnit.ToString();
             Display.Code = status;
             Display.Unit = label;
             Display.Note = unit;

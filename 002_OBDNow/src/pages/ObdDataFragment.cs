@@ -125,7 +125,7 @@ namespace com.cynotec.OBDNow
 		internal int ParseLogFile(string fileName)
 		{
 			Adapter = new EcuCollection();
-			Catalog = new FrameCache();
+			Catalog = new ObdMessageTable();
 			var fileIn= new FileInfo(fileName);
 			LogReader = new ByteCountingReader(fileIn.FullName);
 			{

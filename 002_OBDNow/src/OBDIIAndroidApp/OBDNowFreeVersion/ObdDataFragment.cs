@@ -24,122 +24,114 @@ namespace com.cynotec.OBDNow
 {
     partial class ObdDataFragment : Android.Support.V4.App.Fragment
     {
-        internal void OnConnectionStateChanged(object sender, OBDIIAndroid.BoostPressureEventArgs e)
+        internal void OnConnectionStateChanged(object sender, BoostPressureEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.BoostPressureEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.BoostPressureEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.BoostPressureEventArgs.Threshold.ToString();
+            str1 = BoostPressureEventArgs.Maximum.ToString();
+            str2 = BoostPressureEventArgs.Minimum.ToString();
+            str3 = BoostPressureEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        private void OnDataReceived(object sender, OBDIIAndroid.RpmEventArgs e)
+        private void OnDataReceived(object sender, RpmEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.RpmEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.RpmEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.RpmEventArgs.Threshold.ToString();
+            str1 = RpmEventArgs.Maximum.ToString();
+            str2 = RpmEventArgs.Minimum.ToString();
+            str3 = RpmEventArgs.Threshold.ToString();
 
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnDeviceStatusChanged(object sender, OBDIIAndroid.SpeedEventArgs e)
+        internal void OnDeviceStatusChanged(object sender, SpeedEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.SpeedEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.SpeedEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.SpeedEventArgs.Threshold.ToString();
+            str1 = SpeedEventArgs.Maximum.ToString();
+            str2 = SpeedEventArgs.Minimum.ToString();
+            str3 = SpeedEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnProtocolChanged(object sender, OBDIIAndroid.IgnitionTimingArgs e)
+        internal void OnProtocolChanged(object sender, IgnitionTimingArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.IgnitionTimingArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.IgnitionTimingArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.IgnitionTimingArgs.Threshold.ToString();
+            str1 = IgnitionTimingArgs.Maximum.ToString();
+            str2 = IgnitionTimingArgs.Minimum.ToString();
+            str3 = IgnitionTimingArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnVoltageChanged(object sender, OBDIIAndroid.AirIntakeEventArgs e)
+        internal void OnVoltageChanged(object sender, AirIntakeEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.AirIntakeEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.AirIntakeEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.AirIntakeEventArgs.Threshold.ToString();
+            str1 = AirIntakeEventArgs.Maximum.ToString();
+            str2 = AirIntakeEventArgs.Minimum.ToString();
+            str3 = AirIntakeEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnTemperatureChanged(object sender, OBDIIAndroid.AirFlowEventArgs e)
+        internal void OnTemperatureChanged(object sender, AirFlowEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.AirFlowEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.AirFlowEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.AirFlowEventArgs.Threshold.ToString();
+            str1 = AirFlowEventArgs.Maximum.ToString();
+            str2 = AirFlowEventArgs.Minimum.ToString();
+            str3 = AirFlowEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnPressureChanged(object sender, OBDIIAndroid.FifthReadingArgs e)
+        internal void OnPressureChanged(object sender, FifthReadingArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.FifthReadingArgs.Maximum.ToString();
+            str1 = FifthReadingArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.FifthReadingArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.FifthReadingArgs.Threshold.ToString();
+            str2 = FifthReadingArgs.Minimum.ToString();
+            str3 = FifthReadingArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnSpeedChanged(object sender, OBDIIAndroid.DeviceArgs e)
+        internal void OnSpeedChanged(object sender, DeviceArgs e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnRpmChanged(object sender, OBDIIAndroid.ProtocolArgs e)
-        {
-            ItemDetails ych;
-
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
-            ReportSink.UpsertItem(ych);
-
-        }
-        internal void OnFuelLevelChanged(object sender, OBDIIAndroid.FuelLevelArgs e)
+        internal void OnRpmChanged(object sender, ProtocolArgs e)
         {
             ItemDetails ych;
 
@@ -147,7 +139,7 @@ namespace com.cynotec.OBDNow
             ReportSink.UpsertItem(ych);
 
         }
-        internal void OnOdometerChanged(object sender, OBDIIAndroid.OdometerArgs e)
+        internal void OnFuelLevelChanged(object sender, FuelLevelArgs e)
         {
             ItemDetails ych;
 
@@ -155,36 +147,44 @@ namespace com.cynotec.OBDNow
             ReportSink.UpsertItem(ych);
 
         }
-        internal void OnThrottleChanged(object sender, OBDIIAndroid.ReadingData22 e)
+        internal void OnOdometerChanged(object sender, OdometerArgs e)
+        {
+            ItemDetails ych;
+
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ReportSink.UpsertItem(ych);
+
+        }
+        internal void OnThrottleChanged(object sender, ReadingData22 e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnErrorOccurred(object sender, OBDIIAndroid.ErrorArgs2 e)
+        internal void OnErrorOccurred(object sender, ErrorArgs2 e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.ErrorArgs2.Maximum.ToString();
-            str2 = OBDIIAndroid.ErrorArgs2.Minimum.ToString();
-            str3 = OBDIIAndroid.ErrorArgs2.Threshold.ToString();
+            str1 = ErrorArgs2.Maximum.ToString();
+            str2 = ErrorArgs2.Minimum.ToString();
+            str3 = ErrorArgs2.Threshold.ToString();
 
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnTimeoutOccurred(object sender, OBDIIAndroid.FuelRailPressureData e)
+        internal void OnTimeoutOccurred(object sender, FuelRailPressureData e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnSessionStarted(object sender, OBDIIAndroid.ReadingData25 e)
+        internal void OnSessionStarted(object sender, ReadingData25 e)
         {
             ItemDetails ych;
 
@@ -192,35 +192,35 @@ namespace com.cynotec.OBDNow
             ReportSink.UpsertItem(ych);
             Log.Verbose(logTag,  ResourceStrings.Lookup(11865) + e.Value);
         }
-        internal void OnSessionEnded(object sender, OBDIIAndroid.ReadingChangedArgs e)
+        internal void OnSessionEnded(object sender, ReadingChangedArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.ReadingChangedArgs.Maximum.ToString();
+            str1 = ReadingChangedArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.ReadingChangedArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.ReadingChangedArgs.Threshold.ToString();
+            str2 = ReadingChangedArgs.Minimum.ToString();
+            str3 = ReadingChangedArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnLoadChanged(object sender, OBDIIAndroid.LoadArgs e)
+        internal void OnLoadChanged(object sender, LoadArgs e)
         {
             string str1;
             string str2;
             string str3;
 
-            str1 = OBDIIAndroid.LoadArgs.Maximum.ToString();
+            str1 = LoadArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.LoadArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.LoadArgs.Threshold.ToString();
+            str2 = LoadArgs.Minimum.ToString();
+            str3 = LoadArgs.Threshold.ToString();
 
             ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
         }
-        internal void OnBatteryChanged(object sender, OBDIIAndroid.BatteryArgs e)
+        internal void OnBatteryChanged(object sender, BatteryArgs e)
         {
 
             string str1;
@@ -228,116 +228,116 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.BatteryArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.BatteryArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.BatteryArgs.Threshold.ToString();
+            str1 = BatteryArgs.Maximum.ToString();
+            str2 = BatteryArgs.Minimum.ToString();
+            str3 = BatteryArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnIntakeChanged(object sender, OBDIIAndroid.FuelLevelData e)
+        internal void OnIntakeChanged(object sender, FuelLevelData e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.FuelLevelData.Maximum.ToString();
+            str1 = FuelLevelData.Maximum.ToString();
 
-            str2 = OBDIIAndroid.FuelLevelData.Minimum.ToString();
-            str3 = OBDIIAndroid.FuelLevelData.Threshold.ToString();
+            str2 = FuelLevelData.Minimum.ToString();
+            str3 = FuelLevelData.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnCoolantChanged(object sender, OBDIIAndroid.CoolantArgs e)
+        internal void OnCoolantChanged(object sender, CoolantArgs e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnAirFlowChanged(object sender, OBDIIAndroid.AirFlowArgs e)
+        internal void OnAirFlowChanged(object sender, AirFlowArgs e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnOxygenChanged(object sender, OBDIIAndroid.OxygenArgs e)
+        internal void OnOxygenChanged(object sender, OxygenArgs e)
         {
             string str1;
             string str2;
             string str3;
 
-            str1 = OBDIIAndroid.OxygenArgs.Maximum.ToString();
+            str1 = OxygenArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.OxygenArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.OxygenArgs.Threshold.ToString();
+            str2 = OxygenArgs.Minimum.ToString();
+            str3 = OxygenArgs.Threshold.ToString();
 
             ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
         }
-        internal void OnTimingChanged(object sender, OBDIIAndroid.AlertArgs e)
+        internal void OnTimingChanged(object sender, AlertArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.AlertArgs.Maximum.ToString();
+            str1 = AlertArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.AlertArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.AlertArgs.Threshold.ToString();
+            str2 = AlertArgs.Minimum.ToString();
+            str3 = AlertArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnLambdaChanged(object sender, OBDIIAndroid.FuelStateArgs e)
+        internal void OnLambdaChanged(object sender, FuelStateArgs e)
         {
             ItemDetails ych;
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
             ReportSink.UpsertItem(ych);
         }
-        internal void OnTripChanged(object sender, OBDIIAndroid.SensorEventArgs e)
+        internal void OnTripChanged(object sender, SensorEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.SensorEventArgs.Maximum.ToString();
+            str1 = SensorEventArgs.Maximum.ToString();
 
-            str2 = OBDIIAndroid.SensorEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.SensorEventArgs.Threshold.ToString();
+            str2 = SensorEventArgs.Minimum.ToString();
+            str3 = SensorEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);
 
         }
-        internal void OnFaultCodeChanged(object sender, OBDIIAndroid.ControlModuleVoltageData e)
+        internal void OnFaultCodeChanged(object sender, ControlModuleVoltageData e)
         {
             string str1;
             string str2;
             string str3;
 
-            str1 = OBDIIAndroid.ControlModuleVoltageData.Maximum.ToString();
+            str1 = ControlModuleVoltageData.Maximum.ToString();
 
-            str2 = OBDIIAndroid.ControlModuleVoltageData.Minimum.ToString();
-            str3 = OBDIIAndroid.ControlModuleVoltageData.Threshold.ToString();
+            str2 = ControlModuleVoltageData.Minimum.ToString();
+            str3 = ControlModuleVoltageData.Threshold.ToString();
 
             ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
         }
-        internal void OnEmissionChanged(object sender, OBDIIAndroid.AbsoluteLoadEventArgs e)
+        internal void OnEmissionChanged(object sender, AbsoluteLoadEventArgs e)
         {
             string str1;
             string str2;
             string str3;
             ItemDetails ych;
 
-            str1 = OBDIIAndroid.AbsoluteLoadEventArgs.Maximum.ToString();
-            str2 = OBDIIAndroid.AbsoluteLoadEventArgs.Minimum.ToString();
-            str3 = OBDIIAndroid.AbsoluteLoadEventArgs.Threshold.ToString();
+            str1 = AbsoluteLoadEventArgs.Maximum.ToString();
+            str2 = AbsoluteLoadEventArgs.Minimum.ToString();
+            str3 = AbsoluteLoadEventArgs.Threshold.ToString();
 
             ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
             ReportSink.UpsertItem(ych);

@@ -56,9 +56,9 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        internal com.cynotec.OBDIIAndroid.EcuCollection SourceEcus { get; set; }
-        internal static com.cynotec.OBDIIAndroid.EcuCollection SelectedEcus = null;
-        internal com.cynotec.OBDIIAndroid.EcuCollection PendingEcus { get; set; }
+        internal EcuCollection SourceEcus { get; set; }
+        internal static EcuCollection SelectedEcus = null;
+        internal EcuCollection PendingEcus { get; set; }
 
         private static byte[] ecuIds { get; set; } = null;
         public static byte[] EcuIds
@@ -401,9 +401,9 @@ namespace com.cynotec.OBDNow
             this.decorView.SystemUiVisibility = (StatusBarVisibility)uiOptions;
         }
 
-        private com.cynotec.OBDIIAndroid.EcuCollection FilterEcus(com.cynotec.OBDIIAndroid.EcuCollection ecus)
+        private EcuCollection FilterEcus(EcuCollection ecus)
         {
-            var result = new com.cynotec.OBDIIAndroid.EcuCollection();
+            var result = new EcuCollection();
 
             for (int index = 0; index < ecus.Count; index++)
             {
@@ -416,14 +416,14 @@ namespace com.cynotec.OBDNow
             return result;
         }
 
-        private com.cynotec.OBDIIAndroid.EcuCollection SelectSupportedEcus(com.cynotec.OBDIIAndroid.EcuCollection ecus)
+        private EcuCollection SelectSupportedEcus(EcuCollection ecus)
         {
             var pidList = new byte[] { 0x04, 0x06, 0x07, 0x08, 0x09, 0x0B,
                 0x0C, 0x0D, 0x0F, 0x10, 0x14, 0x15, 0x16, 0x17, 0x18, 0x19, 0x1A, 0x1B, 0x24, 0x25,
                 0x26, 0x27, 0x28, 0x29, 0x2A, 0x2B, 0x34, 0x35, 0x36, 0x37, 0x38, 0x39, 0x3A, 0x3B,
                 0x43, 0x44, 0x4F, 0x5E, 0x68, 0x87 };
 
-            GaugeSettingsFragment.SelectedEcus = new com.cynotec.OBDIIAndroid.EcuCollection();
+            GaugeSettingsFragment.SelectedEcus = new EcuCollection();
 
             if (ecus != null && ecus.Count > 0)
             {

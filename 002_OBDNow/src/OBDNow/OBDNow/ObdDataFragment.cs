@@ -87,12 +87,12 @@ namespace com.cynotec.OBDNow
                 uint mask = 1u << (0x20 - this.ByteBlockOne[index]);
                 if ((0x00 != (bitmap & mask)))
                 {
-                    int position = this.Catalog.ckh.IndexOfKey((int)this.ByteBlockOne[index]);
+                    int position = this.Catalog.Messages.IndexOfKey((int)this.ByteBlockOne[index]);
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
                         request.gmp = this.ByteBlockOne[index];
-                        request.gmq = (string)this.Catalog.ckh.GetByIndex(position);
+                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
                         request.gms = true;
                         if (null == this.Adapter.get_ecu(request.gmp))
                         {
@@ -112,12 +112,12 @@ namespace com.cynotec.OBDNow
                 uint mask = 1u << (0x40 - this.ByteBlockTwo[index]);
                 if ((0x00 != (bitmap & mask)))
                 {
-                    int position = this.Catalog.ckh.IndexOfKey((int)this.ByteBlockTwo[index]);
+                    int position = this.Catalog.Messages.IndexOfKey((int)this.ByteBlockTwo[index]);
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
                         request.gmp = this.ByteBlockTwo[index];
-                        request.gmq = (string)this.Catalog.ckh.GetByIndex(position);
+                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
                         request.gms = true;
                         if (null == this.Adapter.get_ecu(request.gmp))
                         {
@@ -137,12 +137,12 @@ namespace com.cynotec.OBDNow
                 uint mask = 1u << (0x60 - this.ByteBlockThree[index]);
                 if ((0x00 != (bitmap & mask)))
                 {
-                    int position = this.Catalog.ckh.IndexOfKey((int)this.ByteBlockThree[index]);
+                    int position = this.Catalog.Messages.IndexOfKey((int)this.ByteBlockThree[index]);
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
                         request.gmp = this.ByteBlockThree[index];
-                        request.gmq = (string)this.Catalog.ckh.GetByIndex(position);
+                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
                         request.gms = true;
                         if (null == this.Adapter.get_ecu(request.gmp))
                         {
@@ -162,12 +162,12 @@ namespace com.cynotec.OBDNow
                 uint mask = 1u << (0x80 - this.ByteBlockFour[index]);
                 if ((0x00 != (bitmap & mask)))
                 {
-                    int position = this.Catalog.ckh.IndexOfKey((int)this.ByteBlockFour[index]);
+                    int position = this.Catalog.Messages.IndexOfKey((int)this.ByteBlockFour[index]);
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
                         request.gmp = this.ByteBlockFour[index];
-                        request.gmq = (string)this.Catalog.ckh.GetByIndex(position);
+                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
                         request.gms = true;
                         if (null == this.Adapter.get_ecu(request.gmp))
                         {
@@ -187,12 +187,12 @@ namespace com.cynotec.OBDNow
                 uint mask = 1u << (0xa0 - this.ByteBlockFive[index]);
                 if ((0x00 != (bitmap & mask)))
                 {
-                    int position = this.Catalog.ckh.IndexOfKey((int)this.ByteBlockFive[index]);
+                    int position = this.Catalog.Messages.IndexOfKey((int)this.ByteBlockFive[index]);
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
                         request.gmp = this.ByteBlockFive[index];
-                        request.gmq = (string)this.Catalog.ckh.GetByIndex(position);
+                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
                         request.gms = true;
                         if (null == this.Adapter.get_ecu(request.gmp))
                         {

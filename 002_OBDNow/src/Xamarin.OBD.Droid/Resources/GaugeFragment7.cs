@@ -740,7 +740,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnFuelPressureValue(object sender, 
-            com.cynotec.OBDIIAndroid.DiagnosticArgs e)
+            DiagnosticArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -753,7 +753,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnFuelPressureRelativeValue(object sender, 
-            com.cynotec.OBDIIAndroid.ErrorArgs2 e)
+            ErrorArgs2 e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -766,7 +766,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		public void OnRailPressureValue(object sender,
-			com.cynotec.OBDIIAndroid.FuelRailPressureData e)
+			FuelRailPressureData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -780,7 +780,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnFuelLevelValue(object sender, 
-            com.cynotec.OBDIIAndroid.FuelLevelData e)
+            FuelLevelData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -793,7 +793,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnAmbientAirTemperatureValue(object sender, 
-            com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs e)
+            AmbientAirTemperatureArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -806,7 +806,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnBarometricPressureValue(object sender, 
-            com.cynotec.OBDIIAndroid.AlertArgs e)
+            AlertArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -819,7 +819,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnCatalystTemperatureValue(object sender, 
-            com.cynotec.OBDIIAndroid.SensorEventArgs e)
+            SensorEventArgs e)
 		{
 			if (((SensorReading)e).wvq == Sensor.CatalystTemperatureBank1Sensor1)
 			{ 
@@ -850,7 +850,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnEngineOilTemperatureValue(object sender, 
-            com.cynotec.OBDIIAndroid.EngineOilTemperatureData e)
+            EngineOilTemperatureData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -863,7 +863,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnBoostValue(object sender, 
-            com.cynotec.OBDIIAndroid.BoostEventArgs e)
+            BoostEventArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -877,7 +877,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnDemandedTorqueValue(object sender, 
-            com.cynotec.OBDIIAndroid.CoolantKeys e)
+            CoolantKeys e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
@@ -890,7 +890,7 @@ namespace com.cynotec.OBDNow
 		}
 
 		private void OnActualTorqueValue(object sender, 
-            com.cynotec.OBDIIAndroid.ActualTorqueData e)
+            ActualTorqueData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{

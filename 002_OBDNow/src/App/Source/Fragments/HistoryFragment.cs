@@ -4,7 +4,7 @@ namespace com.cynotec.OBDNow
 {
     internal partial class SensorFragment : Android.Support.V4.App.Fragment
     {
-        internal void ShowDtcStatus(object sender, com.cynotec.OBDIIAndroid.DtcStatusArgs args)
+        internal void ShowDtcStatus(object sender, DtcStatusArgs args)
         {
             string description = string.Empty;
             string value = string.Empty;
@@ -65,7 +65,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
         }
 
-        private void ShowLiveData(object sender, com.cynotec.OBDIIAndroid.DiagnosticRaisedArgs args)
+        private void ShowLiveData(object sender, DiagnosticRaisedArgs args)
         {
             string description = string.Empty;
             string value = string.Empty;
@@ -87,7 +87,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
         }
 
-        internal void ShowTripInfo(object sender, com.cynotec.OBDIIAndroid.ReadingData72 args)
+        internal void ShowTripInfo(object sender, ReadingData72 args)
         {
             string description = string.Empty;
             string value = string.Empty;
@@ -128,7 +128,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, detail, value));
         }
 
-        internal void ShowFreezeFrame(object sender, com.cynotec.OBDIIAndroid.BoostEventArgs args)
+        internal void ShowFreezeFrame(object sender, BoostEventArgs args)
         {
             string tmpPendingDTC = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(11855);
 
@@ -166,7 +166,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), tmpPendingDTC, ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs, tmpValue));
         }
 
-        private void ShowPendingCodes(object sender, com.cynotec.OBDIIAndroid.PendingCodeArgs args)
+        private void ShowPendingCodes(object sender, PendingCodeArgs args)
         {
             string description = string.Empty;
             string value = string.Empty;
@@ -203,7 +203,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs, value));
         }
 
-        private void ShowMonitorValues(object sender, com.cynotec.OBDIIAndroid.MonitorValueArgs args)
+        private void ShowMonitorValues(object sender, MonitorValueArgs args)
         {
             string description = args.wvr + ResourceStrings.Lookup(11855);
             string value = string.Empty;
@@ -236,7 +236,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
         }
 
-        private void ShowMonitorStatus(object sender, com.cynotec.OBDIIAndroid.MonitorStatusArgs args)
+        private void ShowMonitorStatus(object sender, MonitorStatusArgs args)
         {
             string description = args.wvr + ResourceStrings.Lookup(10957);
             string value = string.Empty;
@@ -279,7 +279,7 @@ namespace com.cynotec.OBDNow
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
         }
 
-        private void ShowMonitorTests(object sender, com.cynotec.OBDIIAndroid.MonitorTestArgs args)
+        private void ShowMonitorTests(object sender, MonitorTestArgs args)
         {
             string description = args.wvr + ResourceStrings.Lookup(10957);
             string value = string.Empty;

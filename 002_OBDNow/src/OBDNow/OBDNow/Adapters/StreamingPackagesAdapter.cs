@@ -71,7 +71,7 @@ namespace com.cynotec.OBDNow
             get { return messages[position]; }
         }
 
-        internal void AddMessage(MessageCatalog source, string firstText, string secondText)
+        internal void AddMessage(Device2 source, string firstText, string secondText)
         {
             RequestRecord record = new RequestRecord(source, firstText, secondText);
             messages.Add(record);

@@ -98,7 +98,7 @@ namespace com.cynotec.OBDNow {
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(28895));
         }
 
-        internal void ShowSessionStatus(com.cynotec.OBDIIAndroid.ErrorEventArgs pArgs) {
+        internal void ShowSessionStatus(ErrorEventArgs pArgs) {
             DetailsDialogFragment newFragment = DetailsDialogFragment.CreateWithPrimaryDetails(pArgs);
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(28719));

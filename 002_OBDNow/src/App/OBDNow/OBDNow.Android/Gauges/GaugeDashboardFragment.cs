@@ -453,7 +453,7 @@ namespace com.cynotec.OBDNow
         }
 
 
-        private void Averager_EngineCoolantTempUpdated(object sender, com.cynotec.OBDIIAndroid.AlarmKind e)
+        private void Averager_EngineCoolantTempUpdated(object sender, AlarmKind e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -466,7 +466,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_IntakeAirTempUpdated(object sender, com.cynotec.OBDIIAndroid.AirIntakeEventArgs e)
+        private void Averager_IntakeAirTempUpdated(object sender, AirIntakeEventArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -479,7 +479,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_AmbientAirTempUpdated(object sender, com.cynotec.OBDIIAndroid.AmbientAirTemperatureArgs e)
+        private void Averager_AmbientAirTempUpdated(object sender, AmbientAirTemperatureArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -492,7 +492,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_BarometricPressureUpdated(object sender, com.cynotec.OBDIIAndroid.AlertArgs e)
+        private void Averager_BarometricPressureUpdated(object sender, AlertArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -505,7 +505,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_EngineLoadUpdated(object sender, com.cynotec.OBDIIAndroid.EngineLoadEventArgs e)
+        private void Averager_EngineLoadUpdated(object sender, EngineLoadEventArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -518,7 +518,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_IntakeManifoldPressureUpdated(object sender, com.cynotec.OBDIIAndroid.BoostPressureEventArgs e)
+        private void Averager_IntakeManifoldPressureUpdated(object sender, BoostPressureEventArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -531,7 +531,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_ThrottlePositionUpdated(object sender, com.cynotec.OBDIIAndroid.FifthReadingArgs e)
+        private void Averager_ThrottlePositionUpdated(object sender, FifthReadingArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -544,7 +544,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_ControlModuleVoltageUpdated(object sender, com.cynotec.OBDIIAndroid.ControlModuleVoltageData e)
+        private void Averager_ControlModuleVoltageUpdated(object sender, ControlModuleVoltageData e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -557,7 +557,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_MassAirFlowUpdated(object sender, com.cynotec.OBDIIAndroid.AirFlowEventArgs e)
+        private void Averager_MassAirFlowUpdated(object sender, AirFlowEventArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
@@ -570,7 +570,7 @@ namespace com.cynotec.OBDNow
             }
         }
 
-        private void Averager_TimingAdvanceUpdated(object sender, com.cynotec.OBDIIAndroid.IgnitionTimingArgs e)
+        private void Averager_TimingAdvanceUpdated(object sender, IgnitionTimingArgs e)
         {
 
             if (_velocity == GaugeAnimationSpeed.Immediately)

@@ -1,0 +1,7 @@
+namespace com.cynotec.OBDNow
+{
+    internal enum EntryStatus
+    {
+        Normal, Highlighted
+    }
+}

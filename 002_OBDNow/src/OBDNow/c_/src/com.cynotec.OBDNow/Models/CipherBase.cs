@@ -1,0 +1,6 @@
+namespace com.cynotec.OBDNow
+{
+    abstract class CipherBase
+    {
+    }
+}

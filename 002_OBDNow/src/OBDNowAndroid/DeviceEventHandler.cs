@@ -1,0 +1,4 @@
+namespace com.cynotec.OBDNow
+{
+	delegate void DeviceEventHandler(object sender, TimeFetchedEventArgs e);
+}
