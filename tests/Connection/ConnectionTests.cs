@@ -23,6 +23,7 @@ namespace OBDNow.Tests.Connection
         ObdEventHub engine;
         readonly TaskCompletionSource<bool> ready = new TaskCompletionSource<bool>();
         readonly TaskCompletionSource<StatusEventArgs> failure = new TaskCompletionSource<StatusEventArgs>();
+        readonly TaskCompletionSource<string> refused = new TaskCompletionSource<string>();
 
         public ConnectionTests()
         {
@@ -40,10 +41,14 @@ namespace OBDNow.Tests.Connection
 
         // the service creates the engine; the activity chooses the transport, sets the address, hooks the result, connects,
         // and on success starts the initialisation
-        void Connect(ConnectionType transport, string vehicle = "")
+        void Connect(ConnectionType transport, string vehicle = "", bool listening = true)
         {
             adapter = new Elm327Server(File.ReadAllText(CarFile) + vehicle);
             adapter.Start();
+            if (!listening)
+            {
+                adapter.Stop();
+            }
             Bluetooth.Pair("OBDII", ClassicAddress, BluetoothKind.Classic, adapter.Port);
             Bluetooth.Pair("OBDII BLE", LeAddress, BluetoothKind.Le, adapter.Port).Manufacturer = "Microchip";
             Host.Run(() =>
@@ -54,13 +59,13 @@ namespace OBDNow.Tests.Connection
                 {
                     engine.RemoteAddress = IPAddress.Loopback;
                     engine.RemotePort = adapter.Port;
-                    engine.OperationCompleted += (s, e) => { if (e.Connected) engine.StartInitialization(); };
+                    engine.OperationCompleted += (s, e) => { if (e.Connected) engine.StartInitialization(); else refused.TrySetResult(e.Reason); };
                 }
                 else
                 {
                     engine.DeviceAddress = transport == ConnectionType.Bluetooth ? ClassicAddress : LeAddress;
-                    engine.ReadingReceived += (s, e) => { if (e.Success) engine.StartInitialization(); };
-                    engine.StatusChanged += (s, e) => { if (e.Success) engine.StartInitialization(); };
+                    engine.ReadingReceived += (s, e) => { if (e.Success) engine.StartInitialization(); else refused.TrySetResult(e.Error?.GetType().FullName); };
+                    engine.StatusChanged += (s, e) => { if (e.Success) engine.StartInitialization(); else refused.TrySetResult("GATT " + (int)e.Status); };
                 }
                 engine.ConnectionOpened += (s, e) => { if (e.Mode == OBDMode.PIDS_HAVEBEENREAD) ready.TrySetResult(true); };
                 engine.ResponseReceived += (s, e) => failure.TrySetResult(e);
@@ -84,6 +89,19 @@ namespace OBDNow.Tests.Connection
             Assert.Equal(new byte[] { 0x01, 0x04, 0x05, 0x0C, 0x0D, 0x0F, 0x10, 0x11, 0x13, 0x1C, 0x20, 0x2F, 0x40, 0x42, 0x5C },
                 engine.ActiveSession.Cast<PidDefinition>().Select(p => p.PidId));
             Assert.Equal(transport == ConnectionType.BluetoothLe ? "Microchip" : "", engine.NetworkName);
+        }
+
+        // the failed connection comes back on the transport's result event, with what the app shows of it
+        [Theory]
+        [InlineData(ConnectionType.Bluetooth, "Java.IO.IOException")]
+        [InlineData(ConnectionType.BluetoothLe, "GATT 133")]
+        [InlineData(ConnectionType.Wifi, "Connect failed: ConnectionRefused (10061) ")]
+        public void AdapterNotListeningFailsTheConnection(ConnectionType transport, string shown)
+        {
+            Connect(transport, listening: false);
+            Assert.True(refused.Task.Wait(Timeout));
+            Assert.StartsWith(shown, refused.Task.Result);
+            Assert.False(engine.IsConnected);
         }
 
         // below v1.3 the engine flags the adapter (the app's gvj): the app then refuses every request
