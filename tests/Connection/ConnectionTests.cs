@@ -11,6 +11,7 @@ using Xunit;
 namespace OBDNow.Tests.Connection
 {
     // The engine created and connected as the app's service and main activity do, over each transport, to the ELM327 stand-in
+    [Collection("Android host")]
     public class ConnectionTests : IDisposable
     {
         const string ClassicAddress = "00:1D:A5:00:00:01";
@@ -89,6 +90,23 @@ namespace OBDNow.Tests.Connection
             Assert.Equal(new byte[] { 0x01, 0x04, 0x05, 0x0C, 0x0D, 0x0F, 0x10, 0x11, 0x13, 0x1C, 0x20, 0x2F, 0x40, 0x42, 0x5C },
                 engine.ActiveSession.Cast<PidDefinition>().Select(p => p.PidId));
             Assert.Equal(transport == ConnectionType.BluetoothLe ? "Microchip" : "", engine.NetworkName);
+        }
+
+        // once ready the app starts its queries: the engine collects the ECUs that answer; without them it flags a clone (the app's gwl)
+        [Fact]
+        public void QueriesAfterReadyCollectTheEcus()
+        {
+            Connect(ConnectionType.Wifi);
+            Assert.True(ready.Task.Wait(Timeout));
+            var collected = new TaskCompletionSource<bool>();
+            Host.Run(() =>
+            {
+                engine.ConnectionOpened += (s, e) => { if (e.Mode == OBDMode.READ_ECUINFORMATION_COMPLETED) collected.TrySetResult(true); };
+                engine.InitializeAdapter();
+            });
+            Assert.True(collected.Task.Wait(Timeout), string.Join(" ", adapter.Commands));
+            Assert.False(engine.IsQueueEmpty);
+            Assert.Equal(1, engine.QueueCount);
         }
 
         // the failed connection comes back on the transport's result event, with what the app shows of it
