@@ -241,3 +241,5 @@ global using ThrottlePositionHandler = com.cynotec.OBDIIAndroid.AbsoluteThrottle
 global using TroubleCodeHandler = com.cynotec.OBDIIAndroid.DataReceivedHandler;
 global using ReadingData19 = com.cynotec.OBDIIAndroid.FuelTypeReading;
 global using IdleArgs = com.cynotec.OBDIIAndroid.SensorValueSet;
+global using Logger = com.cynotec.OBDIIAndroid.FileLogger;
+global using FileExporter = com.cynotec.OBDIIAndroid.TraceLogger;

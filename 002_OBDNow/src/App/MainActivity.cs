@@ -47,30 +47,30 @@ namespace com.cynotec.OBDNow
                 savedAddress = SettingsStore.SavedAddress;
             }
 
-            Logger.Open(ConnectionState2);
-            Logger.IsEnabled = IsLoggingEnabled;
+            Logger.SetLogDirectory(ConnectionState2);
+            Logger.Enabled = IsLoggingEnabled;
 
-            Logger.Write(ResourceStrings.Lookup(32514) + DateTime.Now.ToLocalTime().ToLongDateString() + ResourceStrings.Lookup(12417) + DateTime.Now.ToLocalTime().ToLongTimeString(), string.Empty);
-            Logger.Write(AppLabel + ResourceStrings.Lookup(32566) + versionName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32649) + release, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32757) + targetSdk, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32728) + buildId, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32696) + savedAddress, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32553) + new Guid(DeviceId).ToString(ResourceStrings.Lookup(32568)), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32740) + manufacturer, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32522) + model, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32672) + brand, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32663) + device, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-            Logger.Write(ResourceStrings.Lookup(32750) + product, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32514) + DateTime.Now.ToLocalTime().ToLongDateString() + ResourceStrings.Lookup(12417) + DateTime.Now.ToLocalTime().ToLongTimeString(), string.Empty);
+            Logger.LogEntry(AppLabel + ResourceStrings.Lookup(32566) + versionName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32649) + release, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32757) + targetSdk, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32728) + buildId, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32696) + savedAddress, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32553) + new Guid(DeviceId).ToString(ResourceStrings.Lookup(32568)), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32740) + manufacturer, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32522) + model, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32672) + brand, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32663) + device, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32750) + product, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             if (RegionInfo.CurrentRegion.IsMetric)
             {
-                Logger.Write(ResourceStrings.Lookup(31830), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(31830), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             }
             else
             {
-                Logger.Write(ResourceStrings.Lookup(32533), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32533), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
             }
-            Logger.Write(ResourceStrings.Lookup(32637) + RegionInfo.CurrentRegion.EnglishName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+            Logger.LogEntry(ResourceStrings.Lookup(32637) + RegionInfo.CurrentRegion.EnglishName, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
 
             FileExporter.Open(ConnectionState2);
             FileExporter.IsEnabled = IsRecording;
@@ -84,8 +84,8 @@ namespace com.cynotec.OBDNow
                 string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
                     ? ResourceStrings.Lookup(2367)
                     : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
-                Logger.Write(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-                Logger.Write(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBluetooth);
             }
             else
@@ -112,8 +112,8 @@ namespace com.cynotec.OBDNow
                 string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
                     ? ResourceStrings.Lookup(2367)
                     : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
-                Logger.Write(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-                Logger.Write(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBle);
             }
             else if (e.Status == GattStatus.Success)
@@ -132,8 +132,8 @@ namespace com.cynotec.OBDNow
         {
             if (e.IsConnected)
             {
-                Logger.Write(ResourceStrings.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-                Logger.Write(ResourceStrings.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedWifi);
             }
             else if (e.ErrorMessage != null)

@@ -102,8 +102,8 @@ namespace com.cynotec.OBDNow {
 			adapter.AddItem (item);
 			Log.Verbose (LogTag, ResourceStrings.Lookup (2165) + interpreter.nbq ().ToString ());
 			Log.Verbose (LogTag, ResourceStrings.Lookup (2991) + interpreter.nbo ().ToString ());
-			Logger.xxj (ResourceStrings.Lookup (2165) + interpreter.nbq ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
-			Logger.xxj (ResourceStrings.Lookup (2991) + interpreter.nbo ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
+			Logger.LogEntry (ResourceStrings.Lookup (2165) + interpreter.nbq ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
+			Logger.LogEntry (ResourceStrings.Lookup (2991) + interpreter.nbo ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
 			item = new InfoItem (ResourceStrings.Lookup (3005), interpreter.gvx.Count > 1 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
 			item = new InfoItem (ResourceStrings.Lookup (2968), interpreter.gwd.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));

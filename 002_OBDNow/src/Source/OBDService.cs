@@ -98,7 +98,7 @@ namespace com.cynotec.OBDNow
             }
 
             _OBDInterpreter = null;
-            Logger.Flush();
+            Logger.Close2();
             FileExporter.Flush();
             Log.Debug(_logTag, ResourceStrings.Lookup(28334));
 
@@ -128,7 +128,7 @@ namespace com.cynotec.OBDNow
             }
 
             _OBDInterpreter = null;
-            Logger.Flush();
+            Logger.Close2();
             FileExporter.Flush();
             InstantiateOBDInterpreter();
             Log.Debug(_logTag, ResourceStrings.Lookup(28260));

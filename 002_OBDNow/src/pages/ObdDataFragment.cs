@@ -179,8 +179,8 @@ namespace com.cynotec.OBDNow
 				LastPosition = LogReader.ByteOffset;
 				FileLength = LogReader.BaseStream.Length;
 				ByteCount = (int)FileLength;
-				Logger.crr = false;
-				FileExporter.wwe = false;
+				Logger.Enabled = false;
+				FileExporter.IsEnabled = false;
 
 				App.Current.OBDService.OBDInterpreter.gwq = (ConnectionState2)FrameSizeValue;
 				App.Current.OBDService.OBDInterpreter.gvj = true;

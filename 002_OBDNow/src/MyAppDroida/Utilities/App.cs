@@ -104,7 +104,7 @@ namespace com.cynotec.OBDNow
 		protected void CurrentDomain_UnhandledException(object sender, System.UnhandledExceptionEventArgs args)
 		{
 			Exception e = (Exception)args.ExceptionObject;
-			Logger.xxk();
+			Logger.Close2();
 			if (e != null){
 				FileInfo fi;
 				StreamWriter errorlog;
