@@ -24,8 +24,8 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
-            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.ByteRatioText;
+            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.ByteRatioNumber));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
@@ -57,8 +57,8 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
-            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.LevelPercentText;
+            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.LevelPercentNumber));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
@@ -90,8 +90,8 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
-            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.GaugePercentText;
+            lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.GaugePercentNumber));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 bRefresh = true;
@@ -123,7 +123,7 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.ValueText;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -156,7 +156,7 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.ValueText;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -189,7 +189,7 @@ namespace com.cynotec.OBDNow
             }
             var dtNow = DateTime.Now;
             var lineSeries = Plot2.Series[iMetricIndex] as LineSeries;
-            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayValue;
+            lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.ShortDisplayText;
             lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dtNow), e.Value));
             if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {

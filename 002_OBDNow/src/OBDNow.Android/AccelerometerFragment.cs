@@ -5,6 +5,7 @@ using Android.Widget;
 using com.cynotec.OBDIIAndroid;
 using OxyPlot;
 using OxyPlot.Axes;
+using OxyPlot.Legends;
 using OxyPlot.Series;
 using OxyPlot.Xamarin.Android;
 using System;
@@ -80,114 +81,114 @@ namespace com.cynotec.OBDNow
 
         internal void SubscribeToSensors()
         {
-            App.Current.OBDService.OBDInterpreter.EngineLoadChanged += new EngineLoadHandler(OnEngineLoadChanged);
-            App.Current.OBDService.OBDInterpreter.CoolantTemperatureChanged += new CoolantTemperatureHandler(OnCoolantTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.Reading05Changed += new EventHandler13(OnReading05Changed);
-            App.Current.OBDService.OBDInterpreter.FaultChanged += new EventHandler70(OnFaultChanged);
-            App.Current.OBDService.OBDInterpreter.Reading07Changed += new EventHandler71(OnReading07Changed);
-            App.Current.OBDService.OBDInterpreter.Reading08Changed += new EventHandler72(OnReading08Changed);
-            App.Current.OBDService.OBDInterpreter.FuelPressureChanged += new FuelPressureHandler(OnFuelPressureChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeManifoldPressureChanged += new IntakeManifoldPressureHandler(OnIntakeManifoldPressureChanged);
-            App.Current.OBDService.OBDInterpreter.RpmChanged += new EventHandler80(OnRpmChanged);
-            App.Current.OBDService.OBDInterpreter.SpeedChanged += new EventHandler81(OnSpeedChanged);
-            App.Current.OBDService.OBDInterpreter.IgnitionTimingChanged += new IgnitionTimingHandler(OnIgnitionTimingChanged);
-            App.Current.OBDService.OBDInterpreter.AirIntakeTemperatureChanged += new AirIntakeTemperatureHandler(OnAirIntakeTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.AirFlowChanged += new AirFlowHandler(OnAirFlowChanged);
-            App.Current.OBDService.OBDInterpreter.ThrottlePositionChanged += new ThrottlePositionHandler(OnThrottlePositionChanged);
-            App.Current.OBDService.OBDInterpreter.ProtocolChanged += new EventHandler46(OnProtocolChanged);
-            App.Current.OBDService.OBDInterpreter.ErrorChanged += new EventHandler39(OnErrorChanged);
-            App.Current.OBDService.OBDInterpreter.FuelRailPressureChanged += new EventHandler40(OnFuelRailPressureChanged);
-            App.Current.OBDService.OBDInterpreter.Reading25Changed += new EventHandler41(OnReading25Changed);
-            App.Current.OBDService.OBDInterpreter.ReadingChanged += new EventHandler18(OnReadingChanged);
-            App.Current.OBDService.OBDInterpreter.LoadChanged += new EventHandler19(OnLoadChanged);
-            App.Current.OBDService.OBDInterpreter.BatteryChanged += new EventHandler20(OnBatteryChanged);
-            App.Current.OBDService.OBDInterpreter.FuelLevelChanged += new FuelLevelHandler(OnFuelLevelChanged);
-            App.Current.OBDService.OBDInterpreter.OxygenChanged += new EventHandler32(OnOxygenChanged);
-            App.Current.OBDService.OBDInterpreter.BarometricPressureChanged += new BarometricPressureHandler(OnBarometricPressureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelStateChanged += new EventHandler54(OnFuelStateChanged);
-            App.Current.OBDService.OBDInterpreter.SensorDataChanged += new SensorDataHandler(OnSensorDataChanged);
-            App.Current.OBDService.OBDInterpreter.ControlModuleVoltageChanged += new ControlModuleVoltageHandler(OnControlModuleVoltageChanged);
-            App.Current.OBDService.OBDInterpreter.AbsoluteLoadChanged += new AbsoluteLoadHandler(OnAbsoluteLoadChanged);
-            App.Current.OBDService.OBDInterpreter.Reading38Changed += new EventHandler66(OnReading38Changed);
-            App.Current.OBDService.OBDInterpreter.EmissionStateChanged += new EventHandler67(OnEmissionStateChanged);
-            App.Current.OBDService.OBDInterpreter.AmbientAirTemperatureChanged += new AmbientAirTemperatureHandler(OnAmbientAirTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeTempChanged += new EventHandler68(OnIntakeTempChanged);
-            App.Current.OBDService.OBDInterpreter.PressureStateChanged += new EventHandler34(OnPressureStateChanged);
-            App.Current.OBDService.OBDInterpreter.FirstReadingChanged += new EventHandler35(OnFirstReadingChanged);
-            App.Current.OBDService.OBDInterpreter.LoadStateChanged += new EventHandler36(OnLoadStateChanged);
-            App.Current.OBDService.OBDInterpreter.MafChanged += new EventHandler37(OnMafChanged);
-            App.Current.OBDService.OBDInterpreter.FourthReadingChanged += new EventHandler14(OnFourthReadingChanged);
-            App.Current.OBDService.OBDInterpreter.FifthReading2Changed += new EventHandler58(OnFifthReading2Changed);
-            App.Current.OBDService.OBDInterpreter.AmbientTempChanged += new EventHandler59(OnAmbientTempChanged);
-            App.Current.OBDService.OBDInterpreter.BarometricReadingChanged += new EventHandler60(OnBarometricReadingChanged);
-            App.Current.OBDService.OBDInterpreter.EvapPressureChanged += new EventHandler61(OnEvapPressureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelChanged += new EventHandler62(OnFuelChanged);
-            App.Current.OBDService.OBDInterpreter.FuelPressureReadingChanged += new EventHandler63(OnFuelPressureReadingChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeChanged += new EventHandler64(OnIntakeChanged);
-            App.Current.OBDService.OBDInterpreter.Reading57Changed += new EventHandler65(OnReading57Changed);
-            App.Current.OBDService.OBDInterpreter.DistanceChanged += new EventHandler02(OnDistanceChanged);
-            App.Current.OBDService.OBDInterpreter.ObdValueChanged += new EventHandler03(OnObdValueChanged);
-            App.Current.OBDService.OBDInterpreter.EngineOilTemperatureChanged += new EngineOilTemperatureHandler(OnEngineOilTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelValueChanged += new EventHandler05(OnFuelValueChanged);
-            App.Current.OBDService.OBDInterpreter.EngineRpmChanged += new EventHandler50(OnEngineRpmChanged);
-            App.Current.OBDService.OBDInterpreter.DemandedTorqueChanged += new DemandedTorqueHandler(OnDemandedTorqueChanged);
-            App.Current.OBDService.OBDInterpreter.ActualTorqueChanged += new ActualTorqueHandler(OnActualTorqueChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 += new EngineLoadHandler(OnEngineLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged += new CoolantTemperatureHandler(OnCoolantTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseParsed += new EventHandler13(OnReading05Changed);
+            App.Current.OBDService.OBDInterpreter.PollCompleted += new EventHandler70(OnFaultChanged);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound += new EventHandler71(OnReading07Changed);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated += new EventHandler72(OnReading08Changed);
+            App.Current.OBDService.OBDInterpreter.SessionStarted += new FuelPressureHandler(OnFuelPressureChanged);
+            App.Current.OBDService.OBDInterpreter.SessionEnded += new IntakeManifoldPressureHandler(OnIntakeManifoldPressureChanged);
+            App.Current.OBDService.OBDInterpreter.DataReceived2 += new EventHandler80(OnRpmChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 += new EventHandler81(OnSpeedChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred += new IgnitionTimingHandler(OnIgnitionTimingChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += new AirIntakeTemperatureHandler(OnAirIntakeTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.Connected += new AirFlowHandler(OnAirFlowChanged);
+            App.Current.OBDService.OBDInterpreter.Disconnected += new ThrottlePositionHandler(OnThrottlePositionChanged);
+            App.Current.OBDService.OBDInterpreter.RequestSent += new EventHandler46(OnProtocolChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived3 += new EventHandler39(OnErrorChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged3 += new EventHandler40(OnFuelRailPressureChanged);
+            App.Current.OBDService.OBDInterpreter.Completed += new EventHandler41(OnReading25Changed);
+            App.Current.OBDService.OBDInterpreter.Cancelled += new EventHandler18(OnReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResultReady += new EventHandler19(OnLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised3 += new EventHandler20(OnBatteryChanged);
+            App.Current.OBDService.OBDInterpreter.DataReceived4 += new FuelLevelHandler(OnFuelLevelChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged4 += new EventHandler32(OnOxygenChanged);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += new BarometricPressureHandler(OnBarometricPressureChanged);
+            App.Current.OBDService.OBDInterpreter.CommandCompleted += new EventHandler54(OnFuelStateChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += new SensorDataHandler(OnSensorDataChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived4 += new ControlModuleVoltageHandler(OnControlModuleVoltageChanged);
+            App.Current.OBDService.OBDInterpreter.AdapterChanged += new AbsoluteLoadHandler(OnAbsoluteLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged2 += new EventHandler66(OnReading38Changed);
+            App.Current.OBDService.OBDInterpreter.DataReceived5 += new EventHandler67(OnEmissionStateChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += new AmbientAirTemperatureHandler(OnAmbientAirTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised5 += new EventHandler68(OnIntakeTempChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged4 += new EventHandler34(OnPressureStateChanged);
+            App.Current.OBDService.OBDInterpreter.TimedOut2 += new EventHandler35(OnFirstReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived5 += new EventHandler36(OnLoadStateChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged5 += new EventHandler37(OnMafChanged);
+            App.Current.OBDService.OBDInterpreter.CommandSent += new EventHandler14(OnFourthReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised6 += new EventHandler58(OnFifthReading2Changed);
+            App.Current.OBDService.OBDInterpreter.DataReady += new EventHandler59(OnAmbientTempChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged5 += new EventHandler60(OnBarometricReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived6 += new EventHandler61(OnEvapPressureChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged6 += new EventHandler62(OnFuelChanged);
+            App.Current.OBDService.OBDInterpreter.TimedOut3 += new EventHandler63(OnFuelPressureReadingChanged);
+            App.Current.OBDService.OBDInterpreter.Completed2 += new EventHandler64(OnIntakeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged4 += new EventHandler65(OnReading57Changed);
+            App.Current.OBDService.OBDInterpreter.DataReceived6 += new EventHandler02(OnDistanceChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred2 += new EventHandler03(OnObdValueChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += new EngineOilTemperatureHandler(OnEngineOilTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived += new EventHandler05(OnFuelValueChanged);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated3 += new EventHandler50(OnEngineRpmChanged);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += new DemandedTorqueHandler(OnDemandedTorqueChanged);
+            App.Current.OBDService.OBDInterpreter.SensorValueUpdated += new ActualTorqueHandler(OnActualTorqueChanged);
         }
 
         internal void UnsubscribeFromSensors()
         {
-            App.Current.OBDService.OBDInterpreter.EngineLoadChanged -= new EngineLoadHandler(OnEngineLoadChanged);
-            App.Current.OBDService.OBDInterpreter.CoolantTemperatureChanged -= new CoolantTemperatureHandler(OnCoolantTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.Reading05Changed -= new EventHandler13(OnReading05Changed);
-            App.Current.OBDService.OBDInterpreter.FaultChanged -= new EventHandler70(OnFaultChanged);
-            App.Current.OBDService.OBDInterpreter.Reading07Changed -= new EventHandler71(OnReading07Changed);
-            App.Current.OBDService.OBDInterpreter.Reading08Changed -= new EventHandler72(OnReading08Changed);
-            App.Current.OBDService.OBDInterpreter.FuelPressureChanged -= new FuelPressureHandler(OnFuelPressureChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeManifoldPressureChanged -= new IntakeManifoldPressureHandler(OnIntakeManifoldPressureChanged);
-            App.Current.OBDService.OBDInterpreter.RpmChanged -= new EventHandler80(OnRpmChanged);
-            App.Current.OBDService.OBDInterpreter.SpeedChanged -= new EventHandler81(OnSpeedChanged);
-            App.Current.OBDService.OBDInterpreter.IgnitionTimingChanged -= new IgnitionTimingHandler(OnIgnitionTimingChanged);
-            App.Current.OBDService.OBDInterpreter.AirIntakeTemperatureChanged -= new AirIntakeTemperatureHandler(OnAirIntakeTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.AirFlowChanged -= new AirFlowHandler(OnAirFlowChanged);
-            App.Current.OBDService.OBDInterpreter.ThrottlePositionChanged -= new ThrottlePositionHandler(OnThrottlePositionChanged);
-            App.Current.OBDService.OBDInterpreter.ProtocolChanged -= new EventHandler46(OnProtocolChanged);
-            App.Current.OBDService.OBDInterpreter.ErrorChanged -= new EventHandler39(OnErrorChanged);
-            App.Current.OBDService.OBDInterpreter.FuelRailPressureChanged -= new EventHandler40(OnFuelRailPressureChanged);
-            App.Current.OBDService.OBDInterpreter.Reading25Changed -= new EventHandler41(OnReading25Changed);
-            App.Current.OBDService.OBDInterpreter.ReadingChanged -= new EventHandler18(OnReadingChanged);
-            App.Current.OBDService.OBDInterpreter.LoadChanged -= new EventHandler19(OnLoadChanged);
-            App.Current.OBDService.OBDInterpreter.BatteryChanged -= new EventHandler20(OnBatteryChanged);
-            App.Current.OBDService.OBDInterpreter.FuelLevelChanged -= new FuelLevelHandler(OnFuelLevelChanged);
-            App.Current.OBDService.OBDInterpreter.OxygenChanged -= new EventHandler32(OnOxygenChanged);
-            App.Current.OBDService.OBDInterpreter.BarometricPressureChanged -= new BarometricPressureHandler(OnBarometricPressureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelStateChanged -= new EventHandler54(OnFuelStateChanged);
-            App.Current.OBDService.OBDInterpreter.SensorDataChanged -= new SensorDataHandler(OnSensorDataChanged);
-            App.Current.OBDService.OBDInterpreter.ControlModuleVoltageChanged -= new ControlModuleVoltageHandler(OnControlModuleVoltageChanged);
-            App.Current.OBDService.OBDInterpreter.AbsoluteLoadChanged -= new AbsoluteLoadHandler(OnAbsoluteLoadChanged);
-            App.Current.OBDService.OBDInterpreter.Reading38Changed -= new EventHandler66(OnReading38Changed);
-            App.Current.OBDService.OBDInterpreter.EmissionStateChanged -= new EventHandler67(OnEmissionStateChanged);
-            App.Current.OBDService.OBDInterpreter.AmbientAirTemperatureChanged -= new AmbientAirTemperatureHandler(OnAmbientAirTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeTempChanged -= new EventHandler68(OnIntakeTempChanged);
-            App.Current.OBDService.OBDInterpreter.PressureStateChanged -= new EventHandler34(OnPressureStateChanged);
-            App.Current.OBDService.OBDInterpreter.FirstReadingChanged -= new EventHandler35(OnFirstReadingChanged);
-            App.Current.OBDService.OBDInterpreter.LoadStateChanged -= new EventHandler36(OnLoadStateChanged);
-            App.Current.OBDService.OBDInterpreter.MafChanged -= new EventHandler37(OnMafChanged);
-            App.Current.OBDService.OBDInterpreter.FourthReadingChanged -= new EventHandler14(OnFourthReadingChanged);
-            App.Current.OBDService.OBDInterpreter.FifthReading2Changed -= new EventHandler58(OnFifthReading2Changed);
-            App.Current.OBDService.OBDInterpreter.AmbientTempChanged -= new EventHandler59(OnAmbientTempChanged);
-            App.Current.OBDService.OBDInterpreter.BarometricReadingChanged -= new EventHandler60(OnBarometricReadingChanged);
-            App.Current.OBDService.OBDInterpreter.EvapPressureChanged -= new EventHandler61(OnEvapPressureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelChanged -= new EventHandler62(OnFuelChanged);
-            App.Current.OBDService.OBDInterpreter.FuelPressureReadingChanged -= new EventHandler63(OnFuelPressureReadingChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeChanged -= new EventHandler64(OnIntakeChanged);
-            App.Current.OBDService.OBDInterpreter.Reading57Changed -= new EventHandler65(OnReading57Changed);
-            App.Current.OBDService.OBDInterpreter.DistanceChanged -= new EventHandler02(OnDistanceChanged);
-            App.Current.OBDService.OBDInterpreter.ObdValueChanged -= new EventHandler03(OnObdValueChanged);
-            App.Current.OBDService.OBDInterpreter.EngineOilTemperatureChanged -= new EngineOilTemperatureHandler(OnEngineOilTemperatureChanged);
-            App.Current.OBDService.OBDInterpreter.FuelValueChanged -= new EventHandler05(OnFuelValueChanged);
-            App.Current.OBDService.OBDInterpreter.EngineRpmChanged -= new EventHandler50(OnEngineRpmChanged);
-            App.Current.OBDService.OBDInterpreter.DemandedTorqueChanged -= new DemandedTorqueHandler(OnDemandedTorqueChanged);
-            App.Current.OBDService.OBDInterpreter.ActualTorqueChanged -= new ActualTorqueHandler(OnActualTorqueChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= new EngineLoadHandler(OnEngineLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged -= new CoolantTemperatureHandler(OnCoolantTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseParsed -= new EventHandler13(OnReading05Changed);
+            App.Current.OBDService.OBDInterpreter.PollCompleted -= new EventHandler70(OnFaultChanged);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound -= new EventHandler71(OnReading07Changed);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated -= new EventHandler72(OnReading08Changed);
+            App.Current.OBDService.OBDInterpreter.SessionStarted -= new FuelPressureHandler(OnFuelPressureChanged);
+            App.Current.OBDService.OBDInterpreter.SessionEnded -= new IntakeManifoldPressureHandler(OnIntakeManifoldPressureChanged);
+            App.Current.OBDService.OBDInterpreter.DataReceived2 -= new EventHandler80(OnRpmChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 -= new EventHandler81(OnSpeedChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred -= new IgnitionTimingHandler(OnIgnitionTimingChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= new AirIntakeTemperatureHandler(OnAirIntakeTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.Connected -= new AirFlowHandler(OnAirFlowChanged);
+            App.Current.OBDService.OBDInterpreter.Disconnected -= new ThrottlePositionHandler(OnThrottlePositionChanged);
+            App.Current.OBDService.OBDInterpreter.RequestSent -= new EventHandler46(OnProtocolChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= new EventHandler39(OnErrorChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= new EventHandler40(OnFuelRailPressureChanged);
+            App.Current.OBDService.OBDInterpreter.Completed -= new EventHandler41(OnReading25Changed);
+            App.Current.OBDService.OBDInterpreter.Cancelled -= new EventHandler18(OnReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResultReady -= new EventHandler19(OnLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised3 -= new EventHandler20(OnBatteryChanged);
+            App.Current.OBDService.OBDInterpreter.DataReceived4 -= new FuelLevelHandler(OnFuelLevelChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged4 -= new EventHandler32(OnOxygenChanged);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= new BarometricPressureHandler(OnBarometricPressureChanged);
+            App.Current.OBDService.OBDInterpreter.CommandCompleted -= new EventHandler54(OnFuelStateChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= new SensorDataHandler(OnSensorDataChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= new ControlModuleVoltageHandler(OnControlModuleVoltageChanged);
+            App.Current.OBDService.OBDInterpreter.AdapterChanged -= new AbsoluteLoadHandler(OnAbsoluteLoadChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged2 -= new EventHandler66(OnReading38Changed);
+            App.Current.OBDService.OBDInterpreter.DataReceived5 -= new EventHandler67(OnEmissionStateChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= new AmbientAirTemperatureHandler(OnAmbientAirTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised5 -= new EventHandler68(OnIntakeTempChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged4 -= new EventHandler34(OnPressureStateChanged);
+            App.Current.OBDService.OBDInterpreter.TimedOut2 -= new EventHandler35(OnFirstReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived5 -= new EventHandler36(OnLoadStateChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged5 -= new EventHandler37(OnMafChanged);
+            App.Current.OBDService.OBDInterpreter.CommandSent -= new EventHandler14(OnFourthReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised6 -= new EventHandler58(OnFifthReading2Changed);
+            App.Current.OBDService.OBDInterpreter.DataReady -= new EventHandler59(OnAmbientTempChanged);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged5 -= new EventHandler60(OnBarometricReadingChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived6 -= new EventHandler61(OnEvapPressureChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged6 -= new EventHandler62(OnFuelChanged);
+            App.Current.OBDService.OBDInterpreter.TimedOut3 -= new EventHandler63(OnFuelPressureReadingChanged);
+            App.Current.OBDService.OBDInterpreter.Completed2 -= new EventHandler64(OnIntakeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged4 -= new EventHandler65(OnReading57Changed);
+            App.Current.OBDService.OBDInterpreter.DataReceived6 -= new EventHandler02(OnDistanceChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred2 -= new EventHandler03(OnObdValueChanged);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= new EngineOilTemperatureHandler(OnEngineOilTemperatureChanged);
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived -= new EventHandler05(OnFuelValueChanged);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated3 -= new EventHandler50(OnEngineRpmChanged);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= new DemandedTorqueHandler(OnDemandedTorqueChanged);
+            App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= new ActualTorqueHandler(OnActualTorqueChanged);
         }
         readonly string logTag = "OxyTest";
         readonly double targetTime = 10;
@@ -196,7 +197,7 @@ namespace com.cynotec.OBDNow
             model = new PlotModel
             {
                 Title = string.Empty,
-                LegendOrientation = LegendOrientation.Horizontal,
+                Legends = { new Legend { LegendOrientation = LegendOrientation.Horizontal } },
                 TitleFontSize = 14
             };
 
@@ -242,10 +243,10 @@ namespace com.cynotec.OBDNow
         {
             var yAxis = model.Axes[1];
             yAxis.Title = string.Empty;
-            yAxis.Maximum = reading.MaxValue;
-            yAxis.Minimum = reading.MinValue;
-            yAxis.AbsoluteMaximum = reading.MaxValue;
-            yAxis.AbsoluteMinimum = reading.MinValue;
+            yAxis.Maximum = reading.scaleMaximum;
+            yAxis.Minimum = reading.scaleMinimum;
+            yAxis.AbsoluteMaximum = reading.scaleMaximum;
+            yAxis.AbsoluteMinimum = reading.scaleMinimum;
         }
 
         void trimDataPoints(LineSeries line, DateTime datetime)
@@ -253,12 +254,12 @@ namespace com.cynotec.OBDNow
             if (ShowMarkers)
             {
                 line.MarkerType = MarkerType.Circle;
-                line.Smooth = false;
+                line.InterpolationAlgorithm = null;
             }
             else
             {
                 line.MarkerType = MarkerType.None;
-                line.Smooth = true;
+                line.InterpolationAlgorithm = InterpolationAlgorithms.CanonicalSpline;
             }
 
             var lower = DateTimeAxis.ToDouble(datetime.AddSeconds(targetTime * -1));
@@ -291,7 +292,7 @@ namespace com.cynotec.OBDNow
 
         void plotValue(SensorReading reading, double value)
         {
-            model.Title = ResourceStrings.Lookup(11319) + reading.SensorType.ToString() + ResourceStrings.Lookup(11313) + reading.Name + ResourceStrings.Lookup(11313) + reading.Units;
+            model.Title = ResourceStrings.Lookup(11319) + reading.Sensor.ToString() + ResourceStrings.Lookup(11313) + reading.Name + ResourceStrings.Lookup(11313) + reading.Unit;
 
             adjustValueAxis(reading);
 
@@ -308,22 +309,22 @@ namespace com.cynotec.OBDNow
 
         private void OnEngineLoadChanged(object sender, EngineLoadEventArgs e)
         {
-            plotValue(e, (double)e.Value);
+            plotValue(e, (double)e.PercentValue);
         }
 
         private void OnCoolantTemperatureChanged(object sender, AlarmKind e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.Celsius : (double)e.Fahrenheit);
         }
 
         private void OnReading05Changed(object sender, ReadingData05 e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ShortTermTrim);
         }
 
         private void OnFaultChanged(object sender, FaultEventArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LongTermTrim);
         }
 
         private void OnReading07Changed(object sender, ReadingData07 e)
@@ -333,87 +334,87 @@ namespace com.cynotec.OBDNow
 
         private void OnReading08Changed(object sender, ReadingData08 e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LongValue);
         }
 
         private void OnFuelPressureChanged(object sender, DiagnosticArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricPressure : (double)e.ImperialPressure);
         }
 
         private void OnIntakeManifoldPressureChanged(object sender, BoostPressureEventArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricPressure : (double)e.ImperialPressure);
         }
 
         private void OnRpmChanged(object sender, RpmEventArgs e)
         {
-            plotValue(e, (double)e.Value);
+            plotValue(e, (double)e.Rpm);
         }
 
         private void OnSpeedChanged(object sender, SpeedEventArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.PreferredSpeed);
         }
 
         private void OnIgnitionTimingChanged(object sender, IgnitionTimingArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.AdvanceDegrees);
         }
 
         private void OnAirIntakeTemperatureChanged(object sender, AirIntakeEventArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.MetricValue : e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.Celsius : e.Fahrenheit);
         }
 
         private void OnAirFlowChanged(object sender, AirFlowEventArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.PressureKpa : (double)e.PressureInHg);
         }
 
         private void OnThrottlePositionChanged(object sender, FifthReadingArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.Percent);
         }
 
         private void OnProtocolChanged(object sender, ProtocolArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.Voltage);
         }
 
         private void OnErrorChanged(object sender, ErrorArgs2 e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.Kilopascal : (double)e.Psi);
         }
 
         private void OnFuelRailPressureChanged(object sender, FuelRailPressureData e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.PressureKpa : (double)e.PressurePsi);
         }
 
         private void OnReading25Changed(object sender, ReadingData25 e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LowWordNumeric);
         }
 
         private void OnReadingChanged(object sender, ReadingChangedArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.Percent);
         }
 
         private void OnLoadChanged(object sender, LoadArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.TrimValue);
         }
 
         private void OnBatteryChanged(object sender, BatteryArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LoadValue);
         }
 
         private void OnFuelLevelChanged(object sender, FuelLevelData e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.Percent);
         }
 
         private void OnOxygenChanged(object sender, OxygenArgs e)
@@ -433,57 +434,57 @@ namespace com.cynotec.OBDNow
 
         private void OnSensorDataChanged(object sender, SensorEventArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.CelsiusValue : (double)e.FahrenheitValue);
         }
 
         private void OnControlModuleVoltageChanged(object sender, ControlModuleVoltageData e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.VoltageValue);
         }
 
         private void OnAbsoluteLoadChanged(object sender, AbsoluteLoadEventArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.PercentValue);
         }
 
         private void OnReading38Changed(object sender, ReadingData38 e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.PressureValue);
         }
 
         private void OnEmissionStateChanged(object sender, EmissionStateArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ThrottleValue);
         }
 
         private void OnAmbientAirTemperatureChanged(object sender, AmbientAirTemperatureArgs e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.MetricValue : (double)e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? (double)e.Celsius : (double)e.Fahrenheit);
         }
 
         private void OnIntakeTempChanged(object sender, IntakeTempArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.PercentNumber);
         }
 
         private void OnPressureStateChanged(object sender, PressureStateArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ScaledPercentNumber);
         }
 
         private void OnFirstReadingChanged(object sender, FirstReadingArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ByteRatioNumber);
         }
 
         private void OnLoadStateChanged(object sender, LoadStateArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LevelPercentNumber);
         }
 
         private void OnMafChanged(object sender, MafArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.GaugePercentNumber);
         }
 
         private void OnFourthReadingChanged(object sender, FourthReadingArgs e)
@@ -513,37 +514,37 @@ namespace com.cynotec.OBDNow
 
         private void OnFuelChanged(object sender, FuelChangedArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.LongTrimPercent);
         }
 
         private void OnFuelPressureReadingChanged(object sender, FuelPressureArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.TrimPercent);
         }
 
         private void OnIntakeChanged(object sender, IntakeChangedArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ShortBank2Percent);
         }
 
         private void OnReading57Changed(object sender, ReadingData57 e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.MetricValue : e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.KpaReading : e.PsiReading);
         }
 
         private void OnDistanceChanged(object sender, DistanceArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.ThrottleReading);
         }
 
         private void OnObdValueChanged(object sender, ObdEventArgs e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.EngineLoadReading);
         }
 
         private void OnEngineOilTemperatureChanged(object sender, EngineOilTemperatureData e)
         {
-            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.MetricValue : e.ImperialValue);
+            plotValue(e, RegionInfo.CurrentRegion.IsMetric ? e.Celsius : e.Fahrenheit);
         }
 
         private void OnFuelValueChanged(object sender, FuelEventArgs e)
@@ -551,26 +552,26 @@ namespace com.cynotec.OBDNow
             double value;
 
             if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
-                value = e.UsValue;
+                value = e.UsGallonsVolumeValue;
             else
-                value = RegionInfo.CurrentRegion.IsMetric ? e.MetricValue : e.ImperialValue;
+                value = RegionInfo.CurrentRegion.IsMetric ? e.BaseVolumeValue : e.ImperialGallonsVolumeValue;
 
             plotValue(e, value);
         }
 
         private void OnEngineRpmChanged(object sender, EngineRpmKeys e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.RailPressureReading);
         }
 
         private void OnDemandedTorqueChanged(object sender, CoolantKeys e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.TemperatureValue);
         }
 
         private void OnActualTorqueChanged(object sender, ActualTorqueData e)
         {
-            plotValue(e, e.Value);
+            plotValue(e, e.IntakeTemperatureValue);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace com.cynotec.OBDNow
             ItemDetails ds = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
-                Subtitle = e.SensorName
+                Subtitle = e.Name
             };
 
             int idx = FindAxisIndex(Plot2.Axes, ds, e.Sensor);
@@ -24,8 +24,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
+                lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.PreferredSpeedText;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.PreferredSpeed));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
@@ -47,7 +47,7 @@ namespace com.cynotec.OBDNow
             ItemDetails ds = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
-                Subtitle = e.SensorName
+                Subtitle = e.Name
             };
 
             int idx = FindAxisIndex(Plot2.Axes, ds, e.Sensor);
@@ -56,8 +56,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
+                lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.AdvanceDisplay;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.AdvanceDegrees));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
@@ -79,7 +79,7 @@ namespace com.cynotec.OBDNow
             ItemDetails ds = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
-                Subtitle = e.SensorName
+                Subtitle = e.Name
             };
 
             int idx = FindAxisIndex(Plot2.Axes, ds, e.Sensor);
@@ -88,8 +88,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
+                lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.TemperatureDisplay;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.PreferredTemperature));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
@@ -111,7 +111,7 @@ namespace com.cynotec.OBDNow
             ItemDetails ds = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
-                Subtitle = e.SensorName
+                Subtitle = e.Name
             };
 
             int idx = FindAxisIndex(Plot2.Axes, ds, e.Sensor);
@@ -120,8 +120,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
+                lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.PressureDisplay;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.PreferredPressure));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
@@ -143,7 +143,7 @@ namespace com.cynotec.OBDNow
             ItemDetails ds = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
-                Subtitle = e.SensorName
+                Subtitle = e.Name
             };
 
             int idx = FindAxisIndex(Plot2.Axes, ds, e.Sensor);
@@ -152,8 +152,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Value));
+                lineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.PercentLabel;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), e.Percent));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);
@@ -174,7 +174,7 @@ namespace com.cynotec.OBDNow
             bool bDataAdded = false;
             ItemDetails ds = new ItemDetails() {
                 Title = ResourceStrings.Lookup(9414) + ptost.Sensor.ToString(),
-                Subtitle = ptost.SensorName
+                Subtitle = ptost.Name
             };
             int idx = FindAxisIndex(Plot2.Axes, ds, ptost.Sensor);
             if (idx != -1) { ApplyAxisRange(idx, ptost); }
@@ -182,8 +182,8 @@ namespace com.cynotec.OBDNow
             if (idx != -1) {
                 DateTime m_pidMeasDate = DateTime.Now;
                 LineSeries lineSeries = Plot2.Series[idx] as LineSeries; // fetch the line series
-                lineSeries.Title = ptost.SensorName + ResourceStrings.Lookup(12417) + ptost.ValueText;
-                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), ptost.Value));
+                lineSeries.Title = ptost.Name + ResourceStrings.Lookup(12417) + ptost.DisplayText;
+                lineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(m_pidMeasDate), ptost.Voltage));
                 if (lineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     bDataAdded = true;
                 TrimOldPoints(lineSeries, m_pidMeasDate);

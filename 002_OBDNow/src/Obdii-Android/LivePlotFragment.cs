@@ -16,13 +16,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorValueUpdate(object sender, FuelLevelData e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -43,10 +43,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.gtx;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.PercentDisplay;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.gtw));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Percent));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -72,13 +72,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorStateChange(object sender, OxygenArgs e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -99,10 +99,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.ajs;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayText;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ajp));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -128,13 +128,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorAlert(object sender, AlertArgs e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -155,10 +155,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.bja;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayText;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.bix));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -184,13 +184,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorSeriesAdded(object sender, FuelStateArgs e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -211,10 +211,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.mgc;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.DisplayText;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.mge));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -240,13 +240,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorReadingCleared(object sender, SensorEventArgs e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -267,10 +267,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.dlq;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.LocalizedTemperatureText;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.dln));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.LocalTemperature));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {
@@ -296,13 +296,13 @@ namespace com.cynotec.OBDNow
         /// </summary>
         private void PlotSensorTimeout(object sender, ControlModuleVoltageData e)
         {
-            Sensor key = e.wvq;
+            Sensor key = e.Sensor;
             var update = false;
 
             var id = new ItemDetails
             {
                 Title = ResourceStrings.Lookup(9414) + key.ToString(),
-                Subtitle = e.wvr
+                Subtitle = e.Name
             };
 
             var index = FindAxisIndex(Plot2.Axes, id, key);
@@ -323,10 +323,10 @@ namespace com.cynotec.OBDNow
             var series = Plot2.Series[index] as LineSeries;
 
             // Show the sensor name and the current value
-            series.Title = e.wvr + ResourceStrings.Lookup(12417) + e.ixv;
+            series.Title = e.Name + ResourceStrings.Lookup(12417) + e.VoltageText;
 
             // Add the data point, graph it
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ixx));
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.VoltageValue));
 
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
             {

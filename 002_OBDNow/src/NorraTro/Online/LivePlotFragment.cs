@@ -8,6 +8,7 @@ using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Axes;
 using OxyPlot.Annotations;
+using OxyPlot.Legends;
 using Android.App;
 using Android.Content;
 using Android.OS;
@@ -32,11 +33,11 @@ namespace com.cynotec.OBDNow
         {
             Plot2 = new PlotModel
             {
-                LegendTitle = string.Empty,
+                Legends = { new Legend { LegendTitle = string.Empty,
                 LegendOrientation = LegendOrientation.Horizontal,
                 LegendPlacement = LegendPlacement.Inside,
                 LegendPosition = LegendPosition.LeftTop,
-                LegendFontSize = 14.0,
+                LegendFontSize = 14.0, } },
             };
 
             var primaryMap = new LineSeries
@@ -169,10 +170,10 @@ namespace com.cynotec.OBDNow
         void ApplyAxisRange(int axisIndex, SensorReading reading)
         {
             Plot2.Axes[axisIndex].Title = string.Empty;
-            Plot2.Axes[axisIndex].AbsoluteMaximum = reading.Max;
-            Plot2.Axes[axisIndex].AbsoluteMinimum = reading.Min;
-            Plot2.Axes[axisIndex].Maximum = reading.Max;
-            Plot2.Axes[axisIndex].Minimum = reading.Min;
+            Plot2.Axes[axisIndex].AbsoluteMaximum = reading.scaleMaximum;
+            Plot2.Axes[axisIndex].AbsoluteMinimum = reading.scaleMinimum;
+            Plot2.Axes[axisIndex].Maximum = reading.scaleMaximum;
+            Plot2.Axes[axisIndex].Minimum = reading.scaleMinimum;
         }
 
         int FindSeriesIndex(OxyPlot.ElementCollection<Series> seriesList, ItemDetails details, Sensor sensor)
@@ -205,11 +206,11 @@ namespace com.cynotec.OBDNow
 
             ItemDetails details = new ItemDetails
             {
-                Title = ResourceStrings.Lookup(9414) + e.Id.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.Name
             };
 
-            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Id);
+            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Sensor);
             if (axisIndex != -1)
             {
                 ApplyAxisRange(axisIndex, e);
@@ -217,12 +218,12 @@ namespace com.cynotec.OBDNow
 
             var timestamp = DateTime.Now;
 
-            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Id);
+            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Sensor);
             if (seriesIndex != -1)
             {
                 var series = Plot2.Series[seriesIndex] as LineSeries;
                 series.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
-                var tmp = (double)e.Value;
+                var tmp = (double)e.PercentValue;
                 series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(timestamp), tmp));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
@@ -247,11 +248,11 @@ namespace com.cynotec.OBDNow
 
             ItemDetails details = new ItemDetails
             {
-                Title = ResourceStrings.Lookup(9414) + e.Id.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.Name
             };
 
-            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Id);
+            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Sensor);
             if (axisIndex != -1)
             {
                 ApplyAxisRange(axisIndex, e);
@@ -259,12 +260,12 @@ namespace com.cynotec.OBDNow
 
             var timestamp = DateTime.Now;
 
-            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Id);
+            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Sensor);
             if (seriesIndex != -1)
             {
                 var series = Plot2.Series[seriesIndex] as LineSeries;
                 series.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(timestamp), e.Value));
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(timestamp), e.Temperature));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     updateGraph = true;
@@ -288,11 +289,11 @@ namespace com.cynotec.OBDNow
 
             ItemDetails details = new ItemDetails
             {
-                Title = ResourceStrings.Lookup(9414) + e.Id.ToString(),
+                Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(),
                 Subtitle = e.Name
             };
 
-            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Id);
+            var axisIndex = FindAxisIndex(Plot2.Axes, details, e.Sensor);
             if (axisIndex != -1)
             {
                 ApplyAxisRange(axisIndex, e);
@@ -300,12 +301,12 @@ namespace com.cynotec.OBDNow
 
             var timestamp = DateTime.Now;
 
-            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Id);
+            var seriesIndex = FindSeriesIndex(Plot2.Series, details, e.Sensor);
             if (seriesIndex != -1)
             {
                 var series = Plot2.Series[seriesIndex] as LineSeries;
                 series.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(timestamp), e.Value));
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(timestamp), e.ShortTermTrim));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     updateGraph = true;

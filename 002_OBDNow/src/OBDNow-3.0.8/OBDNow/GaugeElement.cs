@@ -33,8 +33,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.PercentValue));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;
@@ -70,8 +70,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.PressureValue));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;
@@ -107,8 +107,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ThrottleValue));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;
@@ -144,8 +144,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.DisplayValue));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;
@@ -181,8 +181,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.PercentNumber));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;
@@ -218,8 +218,8 @@ namespace com.cynotec.OBDNow
 
                 var myLineSeries = Plot2.Series[index] as LineSeries;
 
-                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Units;
-                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.Value));
+                myLineSeries.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                myLineSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), e.ScaledPercentNumber));
 
                 if (myLineSeries.YAxisKey == ResourceStrings.Lookup(12200))
                     update = true;

@@ -14,7 +14,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -26,8 +26,8 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.LongTermTrim));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
@@ -46,7 +46,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -58,7 +58,7 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
             series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
@@ -78,7 +78,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -90,8 +90,8 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.LongValue));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
@@ -110,7 +110,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -122,8 +122,8 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.LocalizedPressure));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
@@ -142,7 +142,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -154,8 +154,8 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.Value));
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), reading.LocalizedPressure));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);
@@ -174,7 +174,7 @@ namespace com.cynotec.OBDNow
             bool invalidate = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + reading.Sensor.ToString();
-            details.Subtitle = reading.SensorName;
+            details.Subtitle = reading.Name;
 
             int index = FindAxisIndex(Plot2.Axes, details, reading.Sensor);
             if (index != -1)
@@ -186,8 +186,8 @@ namespace com.cynotec.OBDNow
 
             DateTime now = DateTime.Now;
             LineSeries series = Plot2.Series[index] as LineSeries;
-            series.Title = reading.SensorName + ResourceStrings.Lookup(12417) + reading.Units;
-            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), (double)reading.Value));
+            series.Title = reading.Name + ResourceStrings.Lookup(12417) + reading.Unit;
+            series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(now), (double)reading.Rpm));
             if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 invalidate = true;
             TrimOldPoints(series, now);

@@ -33,7 +33,7 @@ namespace com.cynotec.OBDNow
             var varItem = e;
             ItemDetails nodeNatural = new ItemDetails();
             nodeNatural.Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString();
-            nodeNatural.Subtitle = varItem.SensorName;
+            nodeNatural.Subtitle = varItem.Name;
 
             int idxAxis = FindAxisIndex(Plot2.Axes, nodeNatural, varItem.Sensor);
             if (idxAxis != -1)
@@ -46,8 +46,8 @@ namespace com.cynotec.OBDNow
             {
                 date = System.DateTime.Now;
                 series = Plot2.Series[idxSeries] as LineSeries;
-                series.Title = varItem.SensorName + ResourceStrings.Lookup(12417) + varItem.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), varItem.Value));
+                series.Title = varItem.Name + ResourceStrings.Lookup(12417) + varItem.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), varItem.EngineLoadReading));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;
@@ -69,7 +69,7 @@ namespace com.cynotec.OBDNow
         {
             var varItem = e;
             bool generated = false;
-            var VarNamey = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.SensorName };
+            var VarNamey = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.Name };
 
             int varIndex = FindAxisIndex(Plot2.Axes, VarNamey, varItem.Sensor);
             if (varIndex != -1)
@@ -82,8 +82,8 @@ namespace com.cynotec.OBDNow
             {
                 var varDate = System.DateTime.Now;
                 var series = Plot2.Series[float1] as LineSeries;
-                series.Title = varItem.SensorName + ResourceStrings.Lookup(12417) + varItem.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(varDate), varItem.Value));
+                series.Title = varItem.Name + ResourceStrings.Lookup(12417) + varItem.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(varDate), varItem.TemperatureValue));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;
@@ -105,7 +105,7 @@ namespace com.cynotec.OBDNow
         {
             var varItem = e;
             bool generated = false;
-            ItemDetails varName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.SensorName };
+            ItemDetails varName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.Name };
 
             int dataSourcePidIndex = FindAxisIndex(Plot2.Axes, varName, varItem.Sensor);
             if (dataSourcePidIndex != -1)
@@ -118,8 +118,8 @@ namespace com.cynotec.OBDNow
             {
                 var date = System.DateTime.Now;
                 var series = Plot2.Series[pidIndex] as LineSeries;
-                series.Title = varItem.SensorName + ResourceStrings.Lookup(12417) + varItem.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), varItem.Value));
+                series.Title = varItem.Name + ResourceStrings.Lookup(12417) + varItem.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), varItem.RailPressureReading));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;
@@ -141,7 +141,7 @@ namespace com.cynotec.OBDNow
         {
             var varItem = e;
             bool generated = false;
-            var varNameAsNatura = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.SensorName };
+            var varNameAsNatura = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.Name };
 
             int idTest = FindAxisIndex(Plot2.Axes, varNameAsNatura, varItem.Sensor);
             if (idTest != -1)
@@ -154,8 +154,8 @@ namespace com.cynotec.OBDNow
             {
                 var dateGet = System.DateTime.Now;
                 var series = Plot2.Series[idTest1] as LineSeries;
-                series.Title = varItem.SensorName + ResourceStrings.Lookup(12417) + varItem.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateGet), varItem.Value));
+                series.Title = varItem.Name + ResourceStrings.Lookup(12417) + varItem.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateGet), varItem.LocalizedVolume));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;
@@ -177,7 +177,7 @@ namespace com.cynotec.OBDNow
         {
             var varItem = e;
             bool generated = false;
-            var naturaVarName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.SensorName };
+            var naturaVarName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + varItem.Sensor.ToString(), Subtitle = varItem.Name };
 
             int idTest = FindAxisIndex(Plot2.Axes, naturaVarName, varItem.Sensor);
             if (idTest != -1)
@@ -190,8 +190,8 @@ namespace com.cynotec.OBDNow
             {
                 var dateGet = System.DateTime.Now;
                 var series = Plot2.Series[idTest1] as LineSeries;
-                series.Title = varItem.SensorName + ResourceStrings.Lookup(12417) + varItem.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateGet), varItem.Value));
+                series.Title = varItem.Name + ResourceStrings.Lookup(12417) + varItem.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(dateGet), varItem.TemperatureValue));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;
@@ -213,7 +213,7 @@ namespace com.cynotec.OBDNow
         {
             bool generated = false;
 
-            var varName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.SensorName };
+            var varName = new ItemDetails { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
 
             int iii3 = FindAxisIndex(Plot2.Axes, varName, e.Sensor);
             if (iii3 != -1)
@@ -226,8 +226,8 @@ namespace com.cynotec.OBDNow
             {
                 var date = System.DateTime.Now;
                 var series = Plot2.Series[iii4] as LineSeries;
-                series.Title = e.SensorName + ResourceStrings.Lookup(12417) + e.Units;
-                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), e.Value));
+                series.Title = e.Name + ResourceStrings.Lookup(12417) + e.Unit;
+                series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(date), e.IntakeTemperatureValue));
                 if (series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     generated = true;

@@ -61,9 +61,9 @@ namespace com.cynotec.OBDNow
 			switch (item.ItemId)
 			{
 				case Resource.Id.resetzoom:
-					if (App.Current.OBDService.OBDInterpreter.consumptionAverages != null)
+					if (App.Current.OBDService.OBDInterpreter.ActiveSession != null)
 					{
-						if (App.Current.OBDService.OBDInterpreter.consumptionAverages.Count > 0)
+						if (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 						{
 							ShowProgressDialog();
 						}
@@ -78,9 +78,9 @@ namespace com.cynotec.OBDNow
 					}
 					return true;
 				case Resource.Id.clearplot:
-					if (App.Current.OBDService.OBDInterpreter.consumptionAverages != null)
+					if (App.Current.OBDService.OBDInterpreter.ActiveSession != null)
 					{
-						if (App.Current.OBDService.OBDInterpreter.consumptionAverages.Count > 0)
+						if (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 						{
 							if (App.Current.OBDService.OBDInterpreter.IsDataLoggingOn)
 							{
@@ -90,8 +90,8 @@ namespace com.cynotec.OBDNow
 					}
 					return true;
 				case Resource.Id.plotframe:
-					if (App.Current.OBDService.OBDInterpreter.consumptionAverages == null
-						|| App.Current.OBDService.OBDInterpreter.consumptionAverages.Count <= 0
+					if (App.Current.OBDService.OBDInterpreter.ActiveSession == null
+						|| App.Current.OBDService.OBDInterpreter.ActiveSession.Count <= 0
 						|| !App.Current.OBDService.OBDInterpreter.IsDataLoggingOn)
 					{
 						Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
@@ -137,113 +137,113 @@ namespace com.cynotec.OBDNow
 		}
 		internal void SubscribeEvents()
 		{
-			App.Current.OBDService.OBDInterpreter.OnDecodedEngineLoad += UpdateChartWithJct;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPATotal += OnReadingReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPALph += OnFuelTrimReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPALp100km += OnEngineRpmReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPG += OnSecondaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPGCount += OnTertiaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPGKM += OnQuaternaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAF += UpdateChartWithJcu;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAFCount += UpdateChartWithJcv;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAFKPL += OnPrimaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPH += OnQuinaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPHCount += OnSenaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPHKPL += HandleFirstReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPH += PlotSecondReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHCount += PlotThirdReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHMPG += PlotFourthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPH += PlotFifthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPHCount += PlotSixthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPHMPG += OnSensorValueUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPA += PlotSensorTwo;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPACount += PlotSensorThree;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPAKPL += PlotSensorFour;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPH += OnSensorSampleUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPHCount += OnSensorStateUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPHKPL += OnSensorPeakUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKm += PlotSensorFive;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKmCount += PlotSensorSix;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKPL += PlotFirstReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLph += OnReadingRemoved;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLphCount += OnSeriesCreated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLphSeconds += OnReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100km += HandleFifthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100kmCount += HandleSixthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100kmSeconds += OnReadingAdded;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpg += PlotSensorReadingCleared;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpgCount += PlotSensorTimeout;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpgSeconds += PlotSensorOne;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpL += OnSensorRangeUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpLCount += OnSensorLevelUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpLSeconds += OnSensorTrendUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPL += OnRangeReset;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPLCount += OnSensorStopped;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPLSeconds += PlotSensorValueUpdate;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPH += HandleSecondReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPHCount += HandleThirdReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPHSeconds += HandleFourthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KM += PlotSensorStateChange;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KMCount += PlotSensorAlert;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KMSeconds += PlotSensorSeriesAdded;
-			App.Current.OBDService.OBDInterpreter.OnDecodedReferenceTorque += OnThrottleReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedDemandedTorque += OnCoolantReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedActualTorque += OnBoostReceived;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised2 += UpdateChartWithJct;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred2 += OnReadingReceived;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += OnFuelTrimReceived;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated3 += OnEngineRpmReceived;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound += OnSecondaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated += OnTertiaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.SessionStarted += OnQuaternaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged += UpdateChartWithJcu;
+			App.Current.OBDService.OBDInterpreter.ResponseParsed += UpdateChartWithJcv;
+			App.Current.OBDService.OBDInterpreter.PollCompleted += OnPrimaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.SessionEnded += OnQuinaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived2 += OnSenaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged2 += HandleFirstReading;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived5 += PlotSecondReading;
+			App.Current.OBDService.OBDInterpreter.StatusChanged5 += PlotThirdReading;
+			App.Current.OBDService.OBDInterpreter.CommandSent += PlotFourthReading;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised6 += PlotFifthReading;
+			App.Current.OBDService.OBDInterpreter.DataReady += PlotSixthReading;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged5 += OnSensorValueUpdated;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged2 += PlotSensorTwo;
+			App.Current.OBDService.OBDInterpreter.DataReceived5 += PlotSensorThree;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += PlotSensorFour;
+			App.Current.OBDService.OBDInterpreter.Completed2 += OnSensorSampleUpdated;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged4 += OnSensorStateUpdated;
+			App.Current.OBDService.OBDInterpreter.DataReceived6 += OnSensorPeakUpdated;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised5 += PlotSensorFive;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged4 += PlotSensorSix;
+			App.Current.OBDService.OBDInterpreter.TimedOut2 += PlotFirstReading;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged3 += OnReadingRemoved;
+			App.Current.OBDService.OBDInterpreter.Completed += OnSeriesCreated;
+			App.Current.OBDService.OBDInterpreter.Cancelled += OnReadingChanged;
+			App.Current.OBDService.OBDInterpreter.Disconnected += HandleFifthReading;
+			App.Current.OBDService.OBDInterpreter.RequestSent += HandleSixthReading;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived3 += OnReadingAdded;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += PlotSensorReadingCleared;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived4 += PlotSensorTimeout;
+			App.Current.OBDService.OBDInterpreter.AdapterChanged += PlotSensorOne;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived6 += OnSensorRangeUpdated;
+			App.Current.OBDService.OBDInterpreter.StatusChanged6 += OnSensorLevelUpdated;
+			App.Current.OBDService.OBDInterpreter.TimedOut3 += OnSensorTrendUpdated;
+			App.Current.OBDService.OBDInterpreter.ResultReady += OnRangeReset;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised3 += OnSensorStopped;
+			App.Current.OBDService.OBDInterpreter.DataReceived4 += PlotSensorValueUpdate;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred += HandleSecondReading;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += HandleThirdReading;
+			App.Current.OBDService.OBDInterpreter.Connected += HandleFourthReading;
+			App.Current.OBDService.OBDInterpreter.StatusChanged4 += PlotSensorStateChange;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += PlotSensorAlert;
+			App.Current.OBDService.OBDInterpreter.CommandCompleted += PlotSensorSeriesAdded;
+			App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived += OnThrottleReceived;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += OnCoolantReceived;
+			App.Current.OBDService.OBDInterpreter.SensorValueUpdated += OnBoostReceived;
 		}
 		internal void UnsubscribeEvents()
 		{
-			App.Current.OBDService.OBDInterpreter.OnDecodedEngineLoad -= UpdateChartWithJct;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPATotal -= OnReadingReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPALph -= OnFuelTrimReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPALp100km -= OnEngineRpmReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPG -= OnSecondaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPGCount -= OnTertiaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPGKM -= OnQuaternaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAF -= UpdateChartWithJcu;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAFCount -= UpdateChartWithJcv;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMAFKPL -= OnPrimaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPH -= OnQuinaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPHCount -= OnSenaryReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPHKPL -= HandleFirstReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPH -= PlotSecondReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHCount -= PlotThirdReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHMPG -= PlotFourthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPH -= PlotFifthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPHCount -= PlotSixthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageMPHMPG -= OnSensorValueUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPA -= PlotSensorTwo;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPACount -= PlotSensorThree;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPAKPL -= PlotSensorFour;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPH -= OnSensorSampleUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPHCount -= OnSensorStateUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedRunningAverageKPHKPL -= OnSensorPeakUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKm -= PlotSensorFive;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKmCount -= PlotSensorSix;
-			App.Current.OBDService.OBDInterpreter.OnDecodedMPHKPL -= PlotFirstReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLph -= OnReadingRemoved;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLphCount -= OnSeriesCreated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLphSeconds -= OnReadingChanged;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100km -= HandleFifthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100kmCount -= HandleSixthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionLp100kmSeconds -= OnReadingAdded;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpg -= PlotSensorReadingCleared;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpgCount -= PlotSensorTimeout;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionMpgSeconds -= PlotSensorOne;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpL -= OnSensorRangeUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpLCount -= OnSensorLevelUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedFuelConsumptionKpLSeconds -= OnSensorTrendUpdated;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPL -= OnRangeReset;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPLCount -= OnSensorStopped;
-			App.Current.OBDService.OBDInterpreter.OnDecodedKPLSeconds -= PlotSensorValueUpdate;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPH -= HandleSecondReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPHCount -= HandleThirdReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLPHSeconds -= HandleFourthReading;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KM -= PlotSensorStateChange;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KMCount -= PlotSensorAlert;
-			App.Current.OBDService.OBDInterpreter.OnDecodedLP100KMSeconds -= PlotSensorSeriesAdded;
-			App.Current.OBDService.OBDInterpreter.OnDecodedReferenceTorque -= OnThrottleReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedDemandedTorque -= OnCoolantReceived;
-			App.Current.OBDService.OBDInterpreter.OnDecodedActualTorque -= OnBoostReceived;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= UpdateChartWithJct;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred2 -= OnReadingReceived;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= OnFuelTrimReceived;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated3 -= OnEngineRpmReceived;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound -= OnSecondaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated -= OnTertiaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.SessionStarted -= OnQuaternaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged -= UpdateChartWithJcu;
+			App.Current.OBDService.OBDInterpreter.ResponseParsed -= UpdateChartWithJcv;
+			App.Current.OBDService.OBDInterpreter.PollCompleted -= OnPrimaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.SessionEnded -= OnQuinaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived2 -= OnSenaryReadingChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged2 -= HandleFirstReading;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived5 -= PlotSecondReading;
+			App.Current.OBDService.OBDInterpreter.StatusChanged5 -= PlotThirdReading;
+			App.Current.OBDService.OBDInterpreter.CommandSent -= PlotFourthReading;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised6 -= PlotFifthReading;
+			App.Current.OBDService.OBDInterpreter.DataReady -= PlotSixthReading;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged5 -= OnSensorValueUpdated;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged2 -= PlotSensorTwo;
+			App.Current.OBDService.OBDInterpreter.DataReceived5 -= PlotSensorThree;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= PlotSensorFour;
+			App.Current.OBDService.OBDInterpreter.Completed2 -= OnSensorSampleUpdated;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged4 -= OnSensorStateUpdated;
+			App.Current.OBDService.OBDInterpreter.DataReceived6 -= OnSensorPeakUpdated;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised5 -= PlotSensorFive;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged4 -= PlotSensorSix;
+			App.Current.OBDService.OBDInterpreter.TimedOut2 -= PlotFirstReading;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= OnReadingRemoved;
+			App.Current.OBDService.OBDInterpreter.Completed -= OnSeriesCreated;
+			App.Current.OBDService.OBDInterpreter.Cancelled -= OnReadingChanged;
+			App.Current.OBDService.OBDInterpreter.Disconnected -= HandleFifthReading;
+			App.Current.OBDService.OBDInterpreter.RequestSent -= HandleSixthReading;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= OnReadingAdded;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= PlotSensorReadingCleared;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= PlotSensorTimeout;
+			App.Current.OBDService.OBDInterpreter.AdapterChanged -= PlotSensorOne;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived6 -= OnSensorRangeUpdated;
+			App.Current.OBDService.OBDInterpreter.StatusChanged6 -= OnSensorLevelUpdated;
+			App.Current.OBDService.OBDInterpreter.TimedOut3 -= OnSensorTrendUpdated;
+			App.Current.OBDService.OBDInterpreter.ResultReady -= OnRangeReset;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised3 -= OnSensorStopped;
+			App.Current.OBDService.OBDInterpreter.DataReceived4 -= PlotSensorValueUpdate;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred -= HandleSecondReading;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= HandleThirdReading;
+			App.Current.OBDService.OBDInterpreter.Connected -= HandleFourthReading;
+			App.Current.OBDService.OBDInterpreter.StatusChanged4 -= PlotSensorStateChange;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= PlotSensorAlert;
+			App.Current.OBDService.OBDInterpreter.CommandCompleted -= PlotSensorSeriesAdded;
+			App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived -= OnThrottleReceived;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= OnCoolantReceived;
+			App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= OnBoostReceived;
 		}
 		internal OxyPlot.Xamarin.Android.PlotView Plot;
 		

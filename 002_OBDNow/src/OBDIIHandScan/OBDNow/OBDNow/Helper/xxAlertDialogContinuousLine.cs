@@ -56,45 +56,45 @@ namespace com.cynotec.OBDNow
 			if (adapterSourceUS == null)
 				adapterSourceUS = new ItemListAdapter(Activity);
 
-			if (App.Current.OBDService.OBDInterpreter.Ecus != null && App.Current.OBDService.OBDInterpreter.Ecus.Count > 0)
+			if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 			{
-				filteredEcus = FilterDetectedEcus(App.Current.OBDService.OBDInterpreter.Ecus);
-				App.Current.OBDService.OBDInterpreter.Ecus = filteredEcus;
+				filteredEcus = FilterDetectedEcus(App.Current.OBDService.OBDInterpreter.ReplySession);
+				App.Current.OBDService.OBDInterpreter.ReplySession = filteredEcus;
 
-				for (var i = 0; i < App.Current.OBDService.OBDInterpreter.Ecus.Count; i++)
+				for (var i = 0; i < App.Current.OBDService.OBDInterpreter.ReplySession.Count; i++)
 				{
-					if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.Ecus.GetEcu(i).EcuName))
+					if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ReplySession[i].Command))
 						continue;
 
-					if (!IsUnderstood(App.Current.OBDService.OBDInterpreter.Ecus.GetEcu(i).ProtocolByte))
+					if (!IsUnderstood(App.Current.OBDService.OBDInterpreter.ReplySession[i].PidId))
 						continue;
-					if (IsOldLincoln(App.Current.OBDService.OBDInterpreter.Ecus.GetEcu(i).ProtocolByte))
+					if (IsOldLincoln(App.Current.OBDService.OBDInterpreter.ReplySession[i].PidId))
 						continue;
 					ItemDetails ecu = new ItemDetails()
 					{
-						Title = "ECU " + App.Current.OBDService.OBDInterpreter.Ecus.GetEcu(i).ProtocolByte.ToString("X2"),
-						Subtitle = App.Current.OBDService.OBDInterpreter.Ecus.GetEcu(i).EcuName
+						Title = "ECU " + App.Current.OBDService.OBDInterpreter.ReplySession[i].PidId.ToString("X2"),
+						Subtitle = App.Current.OBDService.OBDInterpreter.ReplySession[i].Command
 					};
 					adapterSourceUS.AddItem(ecu);
 				}
 			}
 			//Now load the known useful ecus
-			else if (App.Current.OBDService.OBDInterpreter.ResponsiveEcus != null && App.Current.OBDService.OBDInterpreter.ResponsiveEcus.Count > 0)
+			else if (App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 			{
-				for (var i = 0; i < App.Current.OBDService.OBDInterpreter.ResponsiveEcus.Count; i++)
+				for (var i = 0; i < App.Current.OBDService.OBDInterpreter.ActiveSession.Count; i++)
 				{
-					if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ResponsiveEcus.GetEcu(i).EcuName))
+					if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ActiveSession[i].Command))
 						continue;
 
-					if (!IsUnderstood(App.Current.OBDService.OBDInterpreter.ResponsiveEcus.GetEcu(i).ProtocolByte))
+					if (!IsUnderstood(App.Current.OBDService.OBDInterpreter.ActiveSession[i].PidId))
 						continue;
-					if (IsOldLincoln(App.Current.OBDService.OBDInterpreter.ResponsiveEcus.GetEcu(i).ProtocolByte))
+					if (IsOldLincoln(App.Current.OBDService.OBDInterpreter.ActiveSession[i].PidId))
 						continue;
 
 					ItemDetails ecu = new ItemDetails()
 					{
-						Title = "ECU " + App.Current.OBDService.OBDInterpreter.ResponsiveEcus.GetEcu(i).ProtocolByte.ToString("X2"),
-						Subtitle = App.Current.OBDService.OBDInterpreter.ResponsiveEcus.GetEcu(i).EcuName
+						Title = "ECU " + App.Current.OBDService.OBDInterpreter.ActiveSession[i].PidId.ToString("X2"),
+						Subtitle = App.Current.OBDService.OBDInterpreter.ActiveSession[i].Command
 					};
 					adapterSourceUS.AddItem(ecu);
 				}
@@ -160,8 +160,8 @@ namespace com.cynotec.OBDNow
 
 			for (var i = 0; i < ecus.Count; i++)
 			{
-				if (ecus.GetEcu(i).DetectedEcu || ecus.GetEcu(i).IsResponding)
-					newEcus.Add(ecus.GetEcu(i));
+				if (ecus[i].IsSupported || ecus[i].IsReadOnly)
+					newEcus.Add(ecus[i]);
 			}
 
 			return newEcus;

@@ -23,8 +23,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -33,14 +33,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.PressureText;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.PressureValue));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
@@ -62,8 +62,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -72,14 +72,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.PressureReadout;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.PressureForRegion));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
@@ -101,8 +101,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -111,14 +111,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.WordsText;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.LowWordNumeric));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
@@ -140,8 +140,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -150,14 +150,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.PercentFormatted;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Percent));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
@@ -179,8 +179,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -189,14 +189,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.TrimFormatted;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.TrimValue));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;
@@ -218,8 +218,8 @@ namespace com.cynotec.OBDNow
         {
             bool Changed = false;
             System.DateTime LastTime;
-            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.TheSensor.ToString(), Subtitle = e.ReportName };
-            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.TheSensor);
+            ItemDetails itemDetails = new ItemDetails() { Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString(), Subtitle = e.Name };
+            int index = FindAxisIndex(Plot2.Axes, itemDetails, e.Sensor);
             int i;
             OxyPlot.Series.LineSeries Series = null;
 
@@ -228,14 +228,14 @@ namespace com.cynotec.OBDNow
                 ApplyAxisRange(index, e);
             }
 
-            i = FindSeriesIndex(Plot2.Series, itemDetails, e.TheSensor);
+            i = FindSeriesIndex(Plot2.Series, itemDetails, e.Sensor);
 
             if (i != -1)
             {
                 LastTime = System.DateTime.Now;
                 Series = Plot2.Series[i] as OxyPlot.Series.LineSeries;
-                Series.Title = e.ReportName + ResourceStrings.Lookup(12417) + e.DisplayValue;
-                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.Value));
+                Series.Title = e.Name + ResourceStrings.Lookup(12417) + e.LoadFormatted;
+                Series.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LastTime), e.LoadValue));
                 if (Series.YAxisKey == ResourceStrings.Lookup(12200))
                 {
                     Changed = true;

@@ -17,7 +17,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -30,7 +30,7 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.ShortDisplayText;
 
             CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
@@ -52,7 +52,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -65,7 +65,7 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.ValueText;
 
             CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
@@ -87,7 +87,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -100,9 +100,9 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.TrimLabel;
 
-            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
+            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.TrimPercent));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 updateNeeded = true;
@@ -122,7 +122,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -135,9 +135,9 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.LongTrimLabel;
 
-            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
+            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.LongTrimPercent));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 updateNeeded = true;
@@ -157,7 +157,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -170,9 +170,9 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.ShortBank2Label;
 
-            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
+            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.ShortBank2Percent));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 updateNeeded = true;
@@ -192,7 +192,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -205,9 +205,9 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.PressureLabel;
 
-            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
+            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.PressureValue));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 updateNeeded = true;
@@ -227,7 +227,7 @@ namespace com.cynotec.OBDNow
             bool updateNeeded = false;
             ItemDetails details = new ItemDetails();
             details.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            details.Subtitle = args.Units;
+            details.Subtitle = args.Unit;
             int axisIndex = FindAxisIndex(Plot2.Axes, details, args.Sensor);
             if (axisIndex != -1)
             {
@@ -240,9 +240,9 @@ namespace com.cynotec.OBDNow
             }
             DateTime time = DateTime.Now;
             LineSeries CurrentSeries = Plot2.Series[seriesIndex] as LineSeries;
-            CurrentSeries.Title = args.Units + ResourceStrings.Lookup(12417) + args.DisplayValue;
+            CurrentSeries.Title = args.Unit + ResourceStrings.Lookup(12417) + args.ThrottleLabel;
 
-            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.Value));//adds the sample to the series
+            CurrentSeries.Points.Add(new DataPoint(DateTimeAxis.ToDouble(time), args.ThrottleReading));//adds the sample to the series
             if (CurrentSeries.YAxisKey == ResourceStrings.Lookup(12200))
             {
                 updateNeeded = true;
