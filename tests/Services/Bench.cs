@@ -12,7 +12,7 @@ namespace OBDNow.Tests.Services
 {
     // The engine as the app drives it: made and called on one UI thread, connected over Wi-Fi to the ELM327 stand-in
     // on a loopback port, with the replies coming back on that thread; the modes it goes through are recorded.
-    [CollectionDefinition("Adapter")]
+    [CollectionDefinition("Adapter", DisableParallelization = true)]
     public class AdapterCollection { }
 
     public sealed class Bench : IDisposable
@@ -127,9 +127,13 @@ namespace OBDNow.Tests.Services
 
             public override void Post(SendOrPostCallback d, object state)
             {
-                if (!queue.IsAddingCompleted)
+                try
                 {
                     queue.Add(() => d(state));
+                }
+                catch (InvalidOperationException)
+                {
+                    // the bench is closed: nothing runs any more
                 }
             }
 

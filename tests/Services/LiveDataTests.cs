@@ -25,7 +25,7 @@ namespace OBDNow.Tests.Services
                 bench.Engine.RunPollLoop();
             });
             bench.Until(() => rpm.Count >= 2 && speed.Count >= 2);
-            bench.Run(() => bench.Engine.CancelRead());
+            bench.Do(() => bench.Engine.CancelRead(), OBDMode.SET_HEADERS_OFFCOMPLETE);
             Assert.Equal(1726.0, rpm[0]);
             Assert.Equal(50, speed[0]);
             Assert.Equal(new[] { "ATH1", "ATCRA7E8", "010C1", "010D1", "010C1" }, bench.CommandsSince(sent).Take(5));
@@ -44,7 +44,7 @@ namespace OBDNow.Tests.Services
                 bench.Engine.RunPollLoop();
             });
             bench.Until(() => readings >= 3);
-            bench.Run(() => bench.Engine.CancelRead());
+            bench.Do(() => bench.Engine.CancelRead(), OBDMode.SET_HEADERS_OFFCOMPLETE);
             Assert.Equal(new[] { "010C1" }, bench.CommandsSince(sent).Where(c => c.StartsWith("01")).Distinct());
         }
 

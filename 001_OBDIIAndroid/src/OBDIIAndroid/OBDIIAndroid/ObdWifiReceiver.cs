@@ -355,6 +355,10 @@ namespace com.cynotec.OBDIIAndroid
                     statusHandler?.Invoke(this, new SocketEventArgs(TcpConnection.Connected, message));
                 }
             }
+            catch (ObjectDisposedException)
+            {
+                // CloseStream closed the socket while the thread was reading: it ends here
+            }
         }
     }
 }
