@@ -41,6 +41,7 @@ namespace OBDNow.Tests.Services
             Check(connected.Wait(5000), "no connection");
             Run(() => Engine.StartInitialization());
             WaitFor(OBDMode.PIDS_HAVEBEENREAD);
+            // ready to query: spaces off (the header parser of v1.3+ adapters counts on it), then the ECU addresses
             Run(() => Engine.DisableSpaces());
             WaitFor(OBDMode.SET_ELMSPACES_OFF_COMPLETED);
             Run(() => Engine.InitializeAdapter());
