@@ -326,77 +326,77 @@ namespace com.cynotec.OBDNow
 		{
 			if (TheGaugeNumber == GaugeNumber.Four)
 			{
-				App.Current.OBDService.OBDInterpreter.SensorValueChanged += WireUpA_Sensors;
+				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += WireUpA_Sensors;
 			}
 			else if (TheGaugeNumber == GaugeNumber.Six)
 			{
-				App.Current.OBDService.OBDInterpreter.ThrottlePositionChanged += WireUpB_ThrottlePosition;
-				App.Current.OBDService.OBDInterpreter.ControlModuleVoltageChanged += WireUpB_ControlVoltage;
+				App.Current.OBDService.OBDInterpreter.Disconnected += WireUpB_ThrottlePosition;
+				App.Current.OBDService.OBDInterpreter.ResponseReceived4 += WireUpB_ControlVoltage;
 			}
 		}
 		internal void UnsubscribeSensorEvents()
 		{
 			if (TheGaugeNumber == GaugeNumber.Four)
 			{
-				App.Current.OBDService.OBDInterpreter.SensorValueChanged -= WireUpA_Sensors;
+				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= WireUpA_Sensors;
 			}
 			else if (TheGaugeNumber == GaugeNumber.Six)
 			{
-				App.Current.OBDService.OBDInterpreter.ThrottlePositionChanged -= WireUpB_ThrottlePosition;
-				App.Current.OBDService.OBDInterpreter.ControlModuleVoltageChanged -= WireUpB_ControlVoltage;
+				App.Current.OBDService.OBDInterpreter.Disconnected -= WireUpB_ThrottlePosition;
+				App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= WireUpB_ControlVoltage;
 			}
 		}
 		void WireUpA_Sensors(Object s, SensorEventArgs e)
 		{
 			Sensor sn = e.Sensor;
-			if (sn == Sensor.CatalystTemperatureB1S1)
+			if (sn == Sensor.x3C)
 			{
 				gauge1.Description = Resources.GetString(Resource.Color.catalystTemperatureB1S1);
 				if (SlowAnimation == 0)
 				{
-					gauge1.GaugeValue = (float)e.Value;
+					gauge1.GaugeValue = (float)e.LocalTemperature;
 				}
 				else
 				{
-					gauge1.UpdateValue((float)e.Value);
+					gauge1.UpdateValue((float)e.LocalTemperature);
 				}
 			}
-			else if (e.Sensor == Sensor.CatalystTemperatureB1S2)
+			else if (e.Sensor == Sensor.x3E)
 			{
 				gauge2.Description = Resources.GetString(Resource.Color.catalystTemperatureB1S2);
 				if (SlowAnimation == 0)
 				{
-					gauge2.GaugeValue = (float)e.Value;
+					gauge2.GaugeValue = (float)e.LocalTemperature;
 				}
 				else
 				{
-					gauge2.UpdateValue((float)e.Value);
+					gauge2.UpdateValue((float)e.LocalTemperature);
 				}
 			}
-			else if (e.Sensor == Sensor.CatalystTemperatureB2S1 || e.Sensor == Sensor.CatalystTemperatureB2S2)
+			else if (e.Sensor == Sensor.x3D || e.Sensor == Sensor.x3F)
 			{
-				if (e.Sensor == Sensor.CatalystTemperatureB2S1)
+				if (e.Sensor == Sensor.x3D)
 				{
 					gauge3.Description = Resources.GetString(Resource.Color.catalystTemperatureB2S1);
 					if (SlowAnimation == 0)
 					{
-						gauge3.GaugeValue = (float)e.Value;
+						gauge3.GaugeValue = (float)e.LocalTemperature;
 					}
 					else
 					{
-						gauge3.UpdateValue((float)e.Value);
+						gauge3.UpdateValue((float)e.LocalTemperature);
 					}
 				}
-				else if (e.Sensor == Sensor.CatalystTemperatureB2S2)
+				else if (e.Sensor == Sensor.x3F)
 				{
 					gauge4.Description = Resources.GetString(Resource.Color.catalystTemperatureB2S2);
 					if (SlowAnimation == 0)
 					{
-						gauge4.GaugeValue = (float)e.Value;
+						gauge4.GaugeValue = (float)e.LocalTemperature;
 					}
 					else
 					{
-						gauge4.UpdateValue((float)e.Value);
+						gauge4.UpdateValue((float)e.LocalTemperature);
 					}
 				}
 			}
@@ -405,11 +405,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (SlowAnimation == 0)
 			{
-				gauge5.GaugeValue = (float)e.Value;
+				gauge5.GaugeValue = (float)e.Percent;
 			}
 			else
 			{
-				gauge5.UpdateValue((float)e.Value);
+				gauge5.UpdateValue((float)e.Percent);
 			}
 
 		}
@@ -417,11 +417,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (SlowAnimation == 0)
 			{
-				gauge6.GaugeValue = (float)e.Value;
+				gauge6.GaugeValue = (float)e.VoltageValue;
 			}
 			else
 			{
-				gauge6.UpdateValue((float)e.Value);
+				gauge6.UpdateValue((float)e.VoltageValue);
 			}
 		}
 	}

@@ -174,18 +174,18 @@ namespace com.cynotec.OBDNow
             {
                 return;
             }
-            if ((App.Current.OBDService.OBDInterpreter.consolidatedECUs != null) && (App.Current.OBDService.OBDInterpreter.consolidatedECUs.Count > 0))
+            if ((App.Current.OBDService.OBDInterpreter.ReplySession != null) && (App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0))
             {
-                selectedEcus = GetValidLoggingData(App.Current.OBDService.OBDInterpreter.consolidatedECUs);
-                App.Current.OBDService.OBDInterpreter.consolidatedECUs = selectedEcus;
+                selectedEcus = GetValidLoggingData(App.Current.OBDService.OBDInterpreter.ReplySession);
+                App.Current.OBDService.OBDInterpreter.ReplySession = selectedEcus;
             }
-            if ((App.Current.OBDService.OBDInterpreter.consolidatedECUs != null) && (App.Current.OBDService.OBDInterpreter.consolidatedECUs.Count > 0))
+            if ((App.Current.OBDService.OBDInterpreter.ReplySession != null) && (App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0))
             {
-                ecus = App.Current.OBDService.OBDInterpreter.consolidatedECUs;
+                ecus = App.Current.OBDService.OBDInterpreter.ReplySession;
             }
-            else if ((App.Current.OBDService.OBDInterpreter.Messages != null) && (App.Current.OBDService.OBDInterpreter.Messages.Count > 0))
+            else if ((App.Current.OBDService.OBDInterpreter.ActiveSession != null) && (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0))
             {
-                ecus = App.Current.OBDService.OBDInterpreter.Messages;
+                ecus = App.Current.OBDService.OBDInterpreter.ActiveSession;
             }
             filteredEcus = GetValidMyEcuList(ecus);
             if (filteredEcus == null)
@@ -199,7 +199,7 @@ namespace com.cynotec.OBDNow
             myMessageID = new byte[filteredEcus.Count];
             for (int i = 0; i < filteredEcus.Count; i++)
             {
-                myMessageID[i] = (byte)filteredEcus[i].IDbyte;
+                myMessageID[i] = (byte)filteredEcus[i].PidId;
             }
         }
 
@@ -254,7 +254,7 @@ namespace com.cynotec.OBDNow
         {
             base.OnActivityCreated(savedInstanceState);
             statusBarView = Activity.Window.DecorView;
-            if (back == BackgroundType.Light)
+            if (back == BackgroundType.CarbonFibre)
             {
                 bg = SKColors.Transparent;
                 var statusBar = ContextCompat.GetDrawable(Activity, Resource.Drawable.grey_panel_background_primary);
@@ -265,7 +265,7 @@ namespace com.cynotec.OBDNow
                 bg = SKColor.Parse("#FF636363");
                 statusBarView.SetBackgroundColor(bg.ToColor());
             }
-            else if (back == BackgroundType.Red)
+            else if (back == BackgroundType.Light)
             {
                 bg = SKColor.Parse(Resources.GetString(Resource.String.background_color));
                 statusBarView.SetBackgroundColor(bg.ToColor());
@@ -276,7 +276,7 @@ namespace com.cynotec.OBDNow
         public override void OnStop()
         {
             base.OnStop();
-            if (App.Current.OBDService.OBDInterpreter.inErrorState)
+            if (App.Current.OBDService.OBDInterpreter.IsConnected)
             {
                 var postIndefinitelyChange = PreferenceManager.GetDefaultSharedPreferences(Activity).Edit();
                 postIndefinitelyChange.PutBoolean("pref_post_detebase_error", dontPostAgain);
@@ -343,7 +343,7 @@ namespace com.cynotec.OBDNow
             {
                 return;
             }
-            if (!App.Current.OBDService.OBDInterpreter.inErrorState)
+            if (!App.Current.OBDService.OBDInterpreter.IsConnected)
             {
                 return;
             }
@@ -389,8 +389,8 @@ namespace com.cynotec.OBDNow
             EcuCollection loggeableList = new EcuCollection();
             for (int i = 0; i < ecu.Count; i++)
             {
-                bool isNotLoggeable = ecu[i].IsNotLoggable;
-                bool isPostable = ecu[i].IsPostable;
+                bool isNotLoggeable = ecu[i].IsSupported;
+                bool isPostable = ecu[i].IsReadOnly;
                 if (!isNotLoggeable && !isPostable)
                 {
                     continue;
@@ -460,7 +460,7 @@ namespace com.cynotec.OBDNow
             }
             for (int i = 0; i < supportedPids.Length; i++)
             {
-                int index = logPIDList.IndexOf(supportedPids[i]);
+                int index = logPIDList.FindIndex(supportedPids[i]);
                 if (index != -1)
                 {
                     filteredEcus.Add(logPIDList[index]);

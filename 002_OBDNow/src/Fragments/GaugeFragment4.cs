@@ -222,7 +222,7 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.One)
             {
-                App.Current.OBDService.OBDInterpreter.SensorDataReady += new SensorDataHandler(ECU_SensorDataReady);
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += new SensorDataHandler(ECU_SensorDataReady);
             }
         }
 
@@ -234,7 +234,7 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.One)
             {
-                App.Current.OBDService.OBDInterpreter.SensorDataReady -= new SensorDataHandler(ECU_SensorDataReady);
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= new SensorDataHandler(ECU_SensorDataReady);
             }
         }
 
@@ -247,22 +247,22 @@ namespace com.cynotec.OBDNow
 
             CircularGauge circularGauge;
 
-            if (response.Sensor == Sensor.CatalystTemperatureB1S1)
+            if (response.Sensor == Sensor.x3C)
             {
                 circularGauge = _circularGauge1;
                 circularGauge.Description += ResourceStrings.Lookup(8541);
             }
-            else if (response.Sensor == Sensor.CatalystTemperatureB2S1)
+            else if (response.Sensor == Sensor.x3D)
             {
                 circularGauge = _circularGauge1;
                 circularGauge.Description += ResourceStrings.Lookup(8355);
             }
-            else if (response.Sensor == Sensor.CatalystTemperatureB1S2)
+            else if (response.Sensor == Sensor.x3E)
             {
                 circularGauge = _circularGauge2;
                 circularGauge.Description += ResourceStrings.Lookup(8329);
             }
-            else if (response.Sensor == Sensor.CatalystTemperatureB2S2)
+            else if (response.Sensor == Sensor.x3F)
             {
                 circularGauge = _circularGauge2;
                 circularGauge.Description += ResourceStrings.Lookup(8431);
@@ -274,11 +274,11 @@ namespace com.cynotec.OBDNow
 
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.Off)
             {
-                circularGauge.GaugeValue = (float)response.Value;
+                circularGauge.GaugeValue = (float)e.LocalTemperature;
             }
             else
             {
-                circularGauge.UpdateValue((float)response.Value);
+                circularGauge.UpdateValue((float)e.LocalTemperature);
             }
         }
         #endregion

@@ -203,8 +203,8 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.GaugeOne)
             {
-                App.Current.OBDService.OBDInterpreter.MeasuredFuelPressureRelative += OBDInterpreter_MeasuredFuelPressureRelative;
-                App.Current.OBDService.OBDInterpreter.MeasuredFuelPressure += OBDInterpreter_MeasuredFuelPressure;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived3 += OBDInterpreter_MeasuredFuelPressureRelative;
+                App.Current.OBDService.OBDInterpreter.SessionStarted += OBDInterpreter_MeasuredFuelPressure;
             }
         }
 
@@ -212,25 +212,25 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.GaugeOne)
             {
-                App.Current.OBDService.OBDInterpreter.MeasuredFuelPressureRelative -= OBDInterpreter_MeasuredFuelPressureRelative;
-                App.Current.OBDService.OBDInterpreter.MeasuredFuelPressure -= OBDInterpreter_MeasuredFuelPressure;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= OBDInterpreter_MeasuredFuelPressureRelative;
+                App.Current.OBDService.OBDInterpreter.SessionStarted -= OBDInterpreter_MeasuredFuelPressure;
             }
         }
 
         private void OBDInterpreter_MeasuredFuelPressureRelative(object sender, ErrorArgs2 e)
         {
             if (animationSpeed == default(GaugeAnimationSpeed))
-                relativeFuelPressureGauge.GaugeValue = (float)e.MeasuredFuelPressureRelative;
+                relativeFuelPressureGauge.GaugeValue = (float)e.PressureValue;
             else
-                relativeFuelPressureGauge.UpdateValue((float)e.MeasuredFuelPressureRelative);
+                relativeFuelPressureGauge.UpdateValue((float)e.PressureValue);
         }
 
         private void OBDInterpreter_MeasuredFuelPressure(object sender, DiagnosticArgs e)
         {
             if (animationSpeed == default(GaugeAnimationSpeed))
-                fuelPressureGauge.GaugeValue = (float)e.MeasuredFuelPressure;
+                fuelPressureGauge.GaugeValue = (float)e.LocalizedPressure;
             else
-                fuelPressureGauge.UpdateValue((float)e.MeasuredFuelPressure);
+                fuelPressureGauge.UpdateValue((float)e.LocalizedPressure);
         }
     }
 }

@@ -255,8 +255,8 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.FirstGauge)
             {
-                App.Current.OBDService.OBDInterpreter.DemandedTorque += OnDemandedTorqueChangedEvent;
-                App.Current.OBDService.OBDInterpreter.ActualTorque += OnActualTorqueChangedEvent;
+                App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += OnDemandedTorqueChangedEvent;
+                App.Current.OBDService.OBDInterpreter.SensorValueUpdated += OnActualTorqueChangedEvent;
 
             }
         }
@@ -265,8 +265,8 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.FirstGauge)
             {
-                App.Current.OBDService.OBDInterpreter.DemandedTorque -= OnDemandedTorqueChangedEvent;
-                App.Current.OBDService.OBDInterpreter.ActualTorque -= OnActualTorqueChangedEvent;
+                App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= OnDemandedTorqueChangedEvent;
+                App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= OnActualTorqueChangedEvent;
 
             }
         }
@@ -275,22 +275,22 @@ namespace com.cynotec.OBDNow
         {
             if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Off)
             {
-                this.RPMGauge.GaugeValue = (float)demandedTorqueResult.Value;
+                this.RPMGauge.GaugeValue = (float)demandedTorqueResult.TemperatureValue;
             }
             else
             {
-                this.RPMGauge.UpdateValue((float)demandedTorqueResult.Value);
+                this.RPMGauge.UpdateValue((float)demandedTorqueResult.TemperatureValue);
             }
         }
         private void OnActualTorqueChangedEvent(Object sender, ActualTorqueData actualTorqueResult)
         {
             if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Off)
             {
-                this.BoostGauge.GaugeValue = (float)actualTorqueResult.percent;
+                this.BoostGauge.GaugeValue = (float)actualTorqueResult.IntakeTemperatureValue;
             }
             else
             {
-                this.BoostGauge.UpdateValue((float)actualTorqueResult.percent);
+                this.BoostGauge.UpdateValue((float)actualTorqueResult.IntakeTemperatureValue);
             }
         }
         #endregion Events

@@ -272,42 +272,42 @@ namespace com.cynotec.OBDNow
         internal void SubscribeToSensorData()
         {
             if(_gaugeId == GaugeNumber.One)
-                App.Current.OBDService.OBDInterpreter.SensorUpdated += OBDInterpreter_SensorUpdated;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += OBDInterpreter_SensorUpdated;
         }
 
         internal void UnsubscribeFromSensorData()
         {
             if(_gaugeId == GaugeNumber.One)
-                App.Current.OBDService.OBDInterpreter.SensorUpdated -= OBDInterpreter_SensorUpdated;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= OBDInterpreter_SensorUpdated;
         }
 
         void OBDInterpreter_SensorUpdated(object sender, SensorEventArgs Reading)
         {
 
-            if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S1 || Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S1)
+            if(Reading.Sensor == OBDIIAndroid.Sensor.x3C || Reading.Sensor == OBDIIAndroid.Sensor.x3D)
             {
-                if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S1)
+                if(Reading.Sensor == OBDIIAndroid.Sensor.x3C)
                 {
                     _first.Description = _first.Description + "/TST";
                 }
-                else if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S1)
+                else if(Reading.Sensor == OBDIIAndroid.Sensor.x3D)
                 {
                     _first.Description += ResourceStrings.Lookup(8355);
                 }
 
                 if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Normal)
-                    _first.GaugeValue = (float)Reading.Value;
+                    _first.GaugeValue = (float)Reading.LocalTemperature;
                 else
-                    _first.UpdateValue((float)Reading.Value);
+                    _first.UpdateValue((float)Reading.LocalTemperature);
 
                 return;
             }
 
-            if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB1S2)
+            if(Reading.Sensor == OBDIIAndroid.Sensor.x3E)
             {
                 _second.Description += "/SPD";
             }
-            else if(Reading.Sensor == OBDIIAndroid.Sensor.CatalystTemperatureB2S2)
+            else if(Reading.Sensor == OBDIIAndroid.Sensor.x3F)
             {
                 _second.Description += "/COO";
             }
@@ -318,9 +318,9 @@ namespace com.cynotec.OBDNow
 
            
             if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Normal)
-                _second.GaugeValue = (float)Reading.Value;
+                _second.GaugeValue = (float)Reading.LocalTemperature;
             else
-                _second.UpdateValue((float)Reading.Value);
+                _second.UpdateValue((float)Reading.LocalTemperature);
         }
     }
 }

@@ -4,6 +4,7 @@ using Android.Support.V4.Content;
 using Android.Views;
 using com.cynotec.OBDIIAndroid;
 using SkiaSharp;
+using SkiaSharp.Views.Android;
 using System;
 using System.Globalization;
 
@@ -179,52 +180,52 @@ namespace com.cynotec.OBDNow
 
 		internal void SubscribeToObd()
 		{
-			App.Current.OBDService.OBDInterpreter.OnVehicleSpeedChanged += CircularGaugeFragment_OnVehicleSpeedChanged;
-			App.Current.OBDService.OBDInterpreter.OnEngineRPMChanged += CircularGaugeFragment_OnEngineRPMChanged;
-			App.Current.OBDService.OBDInterpreter.OnEngineLoadChanged += CircularGaugeFragment_OnEngineLoadChanged;
-			App.Current.OBDService.OBDInterpreter.OnIntakeManifoldPressureChanged += CircularGaugeFragment_OnIntakeManifoldPressureChanged;
-			App.Current.OBDService.OBDInterpreter.OnEngineCoolantTemperatureChanged += CircularGaugeFragment_OnEngineCoolantTemperatureChanged;
-			App.Current.OBDService.OBDInterpreter.OnAirIntakeTemperatureChanged += CircularGaugeFragment_OnAirIntakeTemperatureChanged;
-			App.Current.OBDService.OBDInterpreter.OnAmbientAirTemperatureChanged += CircularGaugeFragment_OnAmbientAirTemperatureChanged;
-			App.Current.OBDService.OBDInterpreter.OnBarometricPressureChanged += CircularGaugeFragment_OnBarometricPressureChanged;
-			App.Current.OBDService.OBDInterpreter.OnAbsoluteThrottlePositionChanged += CircularGaugeFragment_OnAbsoluteThrottlePositionChanged;
-			App.Current.OBDService.OBDInterpreter.OnControlModuleVoltageChanged += CircularGaugeFragment_OnControlModuleVoltageChanged;
-			App.Current.OBDService.OBDInterpreter.OnMassAirFlowChanged += CircularGaugeFragment_OnMassAirFlowChanged;
-			App.Current.OBDService.OBDInterpreter.OnTimingAdvanceChanged += CircularGaugeFragment_OnTimingAdvanceChanged;
-			App.Current.OBDService.OBDInterpreter.OnFuelPressureChanged += CircularGaugeFragment_OnFuelPressureChanged;
-			App.Current.OBDService.OBDInterpreter.OnFuelPressureReducedChanged += CircularGaugeFragment_OnFuelPressureReducedChanged;
-			App.Current.OBDService.OBDInterpreter.OnFuelRailPressureChanged += CircularGaugeFragment_OnFuelRailPressureChanged;
-			App.Current.OBDService.OBDInterpreter.OnFuelLevelChanged += CircularGaugeFragment_OnFuelLevelChanged;
-			App.Current.OBDService.OBDInterpreter.OnCatalystTemperatureB1S1Changed += CircularGaugeFragment_OnCatalystTemperatureB1S1Changed;
-			App.Current.OBDService.OBDInterpreter.OnEngineOilTemperatureChanged += CircularGaugeFragment_OnEngineOilTemperatureChanged;
-			App.Current.OBDService.OBDInterpreter.OnAirIntakePressureChanged += CircularGaugeFragment_OnAirIntakePressureChanged;
-			App.Current.OBDService.OBDInterpreter.OnDemandedTorqueChanged += CircularGaugeFragment_OnDemandedTorqueChanged;
-			App.Current.OBDService.OBDInterpreter.OnActualTorqueChanged += CircularGaugeFragment_OnActualTorqueChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged2 += CircularGaugeFragment_OnVehicleSpeedChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived2 += CircularGaugeFragment_OnEngineRPMChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised2 += CircularGaugeFragment_OnEngineLoadChanged;
+			App.Current.OBDService.OBDInterpreter.SessionEnded += CircularGaugeFragment_OnIntakeManifoldPressureChanged;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged += CircularGaugeFragment_OnEngineCoolantTemperatureChanged;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += CircularGaugeFragment_OnAirIntakeTemperatureChanged;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += CircularGaugeFragment_OnAmbientAirTemperatureChanged;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += CircularGaugeFragment_OnBarometricPressureChanged;
+			App.Current.OBDService.OBDInterpreter.Disconnected += CircularGaugeFragment_OnAbsoluteThrottlePositionChanged;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived4 += CircularGaugeFragment_OnControlModuleVoltageChanged;
+			App.Current.OBDService.OBDInterpreter.Connected += CircularGaugeFragment_OnMassAirFlowChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred += CircularGaugeFragment_OnTimingAdvanceChanged;
+			App.Current.OBDService.OBDInterpreter.SessionStarted += CircularGaugeFragment_OnFuelPressureChanged;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived3 += CircularGaugeFragment_OnFuelPressureReducedChanged;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged3 += CircularGaugeFragment_OnFuelRailPressureChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived4 += CircularGaugeFragment_OnFuelLevelChanged;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += CircularGaugeFragment_OnCatalystTemperatureB1S1Changed;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += CircularGaugeFragment_OnEngineOilTemperatureChanged;
+			App.Current.OBDService.OBDInterpreter.TimeoutRaised += CircularGaugeFragment_OnAirIntakePressureChanged;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += CircularGaugeFragment_OnDemandedTorqueChanged;
+			App.Current.OBDService.OBDInterpreter.SensorValueUpdated += CircularGaugeFragment_OnActualTorqueChanged;
 		}
 
         internal void UnsubscribeFromObd()
         {
-            App.Current.OBDService.OBDInterpreter.OnVehicleSpeedChanged -= CircularGaugeFragment_OnVehicleSpeedChanged;
-			App.Current.OBDService.OBDInterpreter.OnFuelRailPressureChanged -= CircularGaugeFragment_OnFuelRailPressureChanged;
-            App.Current.OBDService.OBDInterpreter.OnEngineLoadChanged -= CircularGaugeFragment_OnEngineLoadChanged;
-            App.Current.OBDService.OBDInterpreter.OnCatalystTemperatureB1S1Changed -= CircularGaugeFragment_OnCatalystTemperatureB1S1Changed;
-            App.Current.OBDService.OBDInterpreter.OnEngineOilTemperatureChanged -= CircularGaugeFragment_OnEngineOilTemperatureChanged;
-            App.Current.OBDService.OBDInterpreter.OnBarometricPressureChanged -= CircularGaugeFragment_OnBarometricPressureChanged;
-            App.Current.OBDService.OBDInterpreter.OnDemandedTorqueChanged -= CircularGaugeFragment_OnDemandedTorqueChanged;
-            App.Current.OBDService.OBDInterpreter.OnMassAirFlowChanged -= CircularGaugeFragment_OnMassAirFlowChanged;
-            App.Current.OBDService.OBDInterpreter.OnIntakeManifoldPressureChanged -= CircularGaugeFragment_OnIntakeManifoldPressureChanged;
-            App.Current.OBDService.OBDInterpreter.OnAbsoluteThrottlePositionChanged -= CircularGaugeFragment_OnAbsoluteThrottlePositionChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelLevelChanged -= CircularGaugeFragment_OnFuelLevelChanged;
-            App.Current.OBDService.OBDInterpreter.OnAirIntakeTemperatureChanged -= CircularGaugeFragment_OnAirIntakeTemperatureChanged;
-            App.Current.OBDService.OBDInterpreter.OnControlModuleVoltageChanged -= CircularGaugeFragment_OnControlModuleVoltageChanged;
-            App.Current.OBDService.OBDInterpreter.OnAirIntakePressureChanged -= CircularGaugeFragment_OnAirIntakePressureChanged;
-            App.Current.OBDService.OBDInterpreter.OnAmbientAirTemperatureChanged -= CircularGaugeFragment_OnAmbientAirTemperatureChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelPressureChanged -= CircularGaugeFragment_OnFuelPressureChanged;
-            App.Current.OBDService.OBDInterpreter.OnActualTorqueChanged -= CircularGaugeFragment_OnActualTorqueChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelPressureReducedChanged -= CircularGaugeFragment_OnFuelPressureReducedChanged;
-            App.Current.OBDService.OBDInterpreter.OnEngineRPMChanged -= CircularGaugeFragment_OnEngineRPMChanged;
-            App.Current.OBDService.OBDInterpreter.OnTimingAdvanceChanged -= CircularGaugeFragment_OnTimingAdvanceChanged;
-            App.Current.OBDService.OBDInterpreter.OnEngineCoolantTemperatureChanged -= CircularGaugeFragment_OnEngineCoolantTemperatureChanged;
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 -= CircularGaugeFragment_OnVehicleSpeedChanged;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= CircularGaugeFragment_OnFuelRailPressureChanged;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= CircularGaugeFragment_OnEngineLoadChanged;
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= CircularGaugeFragment_OnCatalystTemperatureB1S1Changed;
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= CircularGaugeFragment_OnEngineOilTemperatureChanged;
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= CircularGaugeFragment_OnBarometricPressureChanged;
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= CircularGaugeFragment_OnDemandedTorqueChanged;
+            App.Current.OBDService.OBDInterpreter.Connected -= CircularGaugeFragment_OnMassAirFlowChanged;
+            App.Current.OBDService.OBDInterpreter.SessionEnded -= CircularGaugeFragment_OnIntakeManifoldPressureChanged;
+            App.Current.OBDService.OBDInterpreter.Disconnected -= CircularGaugeFragment_OnAbsoluteThrottlePositionChanged;
+            App.Current.OBDService.OBDInterpreter.DataReceived4 -= CircularGaugeFragment_OnFuelLevelChanged;
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= CircularGaugeFragment_OnAirIntakeTemperatureChanged;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= CircularGaugeFragment_OnControlModuleVoltageChanged;
+            App.Current.OBDService.OBDInterpreter.TimeoutRaised -= CircularGaugeFragment_OnAirIntakePressureChanged;
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= CircularGaugeFragment_OnAmbientAirTemperatureChanged;
+            App.Current.OBDService.OBDInterpreter.SessionStarted -= CircularGaugeFragment_OnFuelPressureChanged;
+            App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= CircularGaugeFragment_OnActualTorqueChanged;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= CircularGaugeFragment_OnFuelPressureReducedChanged;
+            App.Current.OBDService.OBDInterpreter.DataReceived2 -= CircularGaugeFragment_OnEngineRPMChanged;
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred -= CircularGaugeFragment_OnTimingAdvanceChanged;
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged -= CircularGaugeFragment_OnEngineCoolantTemperatureChanged;
         }
 
 		#region Initialisation voids
@@ -1017,9 +1018,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.Speedo)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.PreferredSpeed;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.PreferredSpeed);
 		    }
 		}
 
@@ -1028,9 +1029,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.Tacho)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		          circularGauge.GaugeValue = e.value / 1000f;
+		          circularGauge.GaugeValue = e.Rpm / 1000f;
                 else
-                  circularGauge.UpdateValue(e.value / 1000f);
+                  circularGauge.UpdateValue(e.Rpm / 1000f);
             }
 		}
 
@@ -1039,9 +1040,9 @@ namespace com.cynotec.OBDNow
             if (circularGauge.CircularGaugeType == CircularGaugeType.EngineLoad)
             {
                 if (circularGauge.GaugeAnimationSpeed == 0)
-                  circularGauge.GaugeValue = e.value;
+                  circularGauge.GaugeValue = e.PercentValue;
                 else
-                  circularGauge.UpdateValue(e.value);
+                  circularGauge.UpdateValue(e.PercentValue);
             }
         }
 
@@ -1050,9 +1051,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.IntakeManifoldPressure)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.LocalizedPressure;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.LocalizedPressure);
 		    }
 		}
 
@@ -1062,9 +1063,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.EngineCoolantTemperature)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.Temperature;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.Temperature);
 		    }
 		}
 
@@ -1073,9 +1074,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.AirIntakeTemperature)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.PreferredTemperature;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.PreferredTemperature);
 		    }
 		}
 
@@ -1084,9 +1085,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.AmbientAirTemperature)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.DisplayValue;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.DisplayValue);
 		    }
 		}
 
@@ -1095,9 +1096,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.BarometricPressure)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.Value;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.Value);
 		    }
 		}
 
@@ -1106,9 +1107,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.AbsoluteThrottlePosition)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.Percent;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.Percent);
 		    }
 		}
 
@@ -1117,9 +1118,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.ControlModuleVoltage)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.VoltageValue;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.VoltageValue);
 		    }
 		}
 
@@ -1128,9 +1129,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.MassAirFlow)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.PreferredPressure;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.PreferredPressure);
 		    }
 		}
 
@@ -1139,9 +1140,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.IgnitionTiming)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.AdvanceDegrees;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.AdvanceDegrees);
 		    }
 		}
 
@@ -1150,9 +1151,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.FuelPressure)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.LocalizedPressure;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.LocalizedPressure);
 		    }
 		}
 
@@ -1161,9 +1162,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.FuelPressureRelative)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.PressureValue;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.PressureValue);
 		    }
 		}
 
@@ -1172,9 +1173,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.FuelRailPressure)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value / 1000f;
+		            circularGauge.GaugeValue = (float)e.PressureForRegion / 1000f;
 		        else
-		            circularGauge.UpdateValue((float)e.value / 1000f);
+		            circularGauge.UpdateValue((float)e.PressureForRegion / 1000f);
 		    }
 		}
 
@@ -1183,9 +1184,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.FuelLevel)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.value;
+		            circularGauge.GaugeValue = (float)e.Percent;
 		        else
-		            circularGauge.UpdateValue((float)e.value);
+		            circularGauge.UpdateValue((float)e.Percent);
 		    }
 		}
 
@@ -1197,9 +1198,9 @@ namespace com.cynotec.OBDNow
                 circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB2S2)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (float)e.Value;
+		            circularGauge.GaugeValue = (float)e.LocalTemperature;
 		        else
-		            circularGauge.UpdateValue((float)e.Value);
+		            circularGauge.UpdateValue((float)e.LocalTemperature);
 		    }
 		}
 
@@ -1208,9 +1209,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.EngineOilTemperature)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-					circularGauge.GaugeValue = (float)e.value;
+					circularGauge.GaugeValue = (float)e.TemperatureValue;
 				else
-					circularGauge.UpdateValue((float)e.value);
+					circularGauge.UpdateValue((float)e.TemperatureValue);
 			}
 		}
 
@@ -1219,9 +1220,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.BoostPressure)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-		            circularGauge.GaugeValue = (RegionInfo.CurrentRegion.IsMetric) ? (float)e.value / 10 : (float)e.value;
+		            circularGauge.GaugeValue = (RegionInfo.CurrentRegion.IsMetric) ? (float)e.PrimaryValueA / 10 : (float)e.PrimaryValueA;
 		        else
-		            circularGauge.UpdateValue((RegionInfo.CurrentRegion.IsMetric) ? (float)e.value / 10 : (float)e.value);
+		            circularGauge.UpdateValue((RegionInfo.CurrentRegion.IsMetric) ? (float)e.PrimaryValueA / 10 : (float)e.PrimaryValueA);
 		    }
 		}
 
@@ -1230,9 +1231,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.DemandedTorque)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-					circularGauge.GaugeValue = (float)e.value;
+					circularGauge.GaugeValue = (float)e.TemperatureValue;
 				else
-					circularGauge.UpdateValue((float)e.value);
+					circularGauge.UpdateValue((float)e.TemperatureValue);
 			}
 		}
 
@@ -1241,9 +1242,9 @@ namespace com.cynotec.OBDNow
 		    if (circularGauge.CircularGaugeType == CircularGaugeType.ActualTorque)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
-					circularGauge.GaugeValue = (float)e.value;
+					circularGauge.GaugeValue = (float)e.IntakeTemperatureValue;
 				else
-					circularGauge.UpdateValue((float)e.value);
+					circularGauge.UpdateValue((float)e.IntakeTemperatureValue);
 			}
 		}
 

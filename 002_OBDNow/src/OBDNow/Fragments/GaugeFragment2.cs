@@ -124,18 +124,18 @@ namespace com.cynotec.OBDNow
         }
         internal void SubscribeToObd()
         {
-            App.Current.OBDService.OBDInterpreter.OnFuelRateMafChanged += On_OBDIntepreter_FuelRateMafChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelRateMapChanged += On_OBDIntepreter_FuelRateMapChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelChanged += On_OBDIntepreter_FuelChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelRate5EChanged += On_OBDIntepreter_FuelRate5EChanged;
+            App.Current.OBDService.OBDInterpreter.AlertRaised += On_OBDIntepreter_FuelRateMafChanged;
+            App.Current.OBDService.OBDInterpreter.Closed += On_OBDIntepreter_FuelRateMapChanged;
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived += On_OBDIntepreter_FuelChanged;
+            App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived += On_OBDIntepreter_FuelRate5EChanged;
         }
 
         internal void UnsubscribeFromObd()
         {
-            App.Current.OBDService.OBDInterpreter.OnFuelRateMafChanged -= On_OBDIntepreter_FuelRateMafChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelRateMapChanged -= On_OBDIntepreter_FuelRateMapChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelChanged -= On_OBDIntepreter_FuelChanged;
-            App.Current.OBDService.OBDInterpreter.OnFuelRate5EChanged -= On_OBDIntepreter_FuelRate5EChanged;
+            App.Current.OBDService.OBDInterpreter.AlertRaised -= On_OBDIntepreter_FuelRateMafChanged;
+            App.Current.OBDService.OBDInterpreter.Closed -= On_OBDIntepreter_FuelRateMapChanged;
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived -= On_OBDIntepreter_FuelChanged;
+            App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived -= On_OBDIntepreter_FuelRate5EChanged;
         }
         void On_OBDIntepreter_FuelRateMafChanged(object sender, FuelRateMafEventArgs args)
         {
@@ -143,16 +143,16 @@ namespace com.cynotec.OBDNow
 
             if (IsInAmerica == true)
             {
-                _Gauge.UpdateValue((float)args.GallonsUS);
+                _Gauge.UpdateValue((float)args.InstantMpgUs);
                 return;
             }
             if (RegionInfo.CurrentRegion.IsMetric == true)
             {
-                _Gauge.UpdateValue((float)args.LitresPerHundred);
+                _Gauge.UpdateValue((float)args.InstantLitresPer100Km);
             }
             else
             {
-                _Gauge.UpdateValue((float)args.GallonsUK);
+                _Gauge.UpdateValue((float)args.InstantMpgUk);
             }
         }
 
@@ -162,16 +162,16 @@ namespace com.cynotec.OBDNow
 
             if (IsInAmerica == true)
             {
-                _Gauge.UpdateValue((float)args.GallonsUS);
+                _Gauge.UpdateValue((float)args.InstantUsMpgFlow);
                 return;
             }
             if (RegionInfo.CurrentRegion.IsMetric == true)
             {
-                _Gauge.UpdateValue((float)args.LitresPerHundred);
+                _Gauge.UpdateValue((float)args.InstantPer100Flow);
             }
             else
             {
-                _Gauge.UpdateValue((float)args.GallonsUK);
+                _Gauge.UpdateValue((float)args.InstantImperialMpgFlow);
             }
         }
 
@@ -181,16 +181,16 @@ namespace com.cynotec.OBDNow
 
             if (IsInAmerica == true)
             {
-                _Gauge.UpdateValue((float)args.GallonsUS);
+                _Gauge.UpdateValue((float)args.InstantUsMpg);
                 return;
             }
             if (RegionInfo.CurrentRegion.IsMetric == true)
             {
-                _Gauge.UpdateValue((float)args.LitresPerHundred);
+                _Gauge.UpdateValue((float)args.InstantPer100);
             }
             else
             {
-                _Gauge.UpdateValue((float)args.GallonsUK);
+                _Gauge.UpdateValue((float)args.InstantImperialMpg);
             }
         }
 
@@ -200,16 +200,16 @@ namespace com.cynotec.OBDNow
 
             if (IsInAmerica == true)
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.CurrentGallonsUS);
+                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageLitersPer100);
                 return;
             }
             if (RegionInfo.CurrentRegion.IsMetric == true)
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.CurrentLitresPerHundred);
+                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageFlowProp);
             }
             else
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.CurrentGallonsUK);
+                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageKmPerLiter);
             }
         }
     }

@@ -209,19 +209,19 @@ namespace com.cynotec.OBDNow
 
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (App.Current.OBDService.OBDInterpreter.gwn != null && App.Current.OBDService.OBDInterpreter.gwn.Count > 0)
+                if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
                 {
-                    this.PendingEcus = FilterEcus(App.Current.OBDService.OBDInterpreter.gwn);
-                    App.Current.OBDService.OBDInterpreter.gwn = this.PendingEcus;
+                    this.PendingEcus = FilterEcus(App.Current.OBDService.OBDInterpreter.ReplySession);
+                    App.Current.OBDService.OBDInterpreter.ReplySession = this.PendingEcus;
                 }
 
-                if (App.Current.OBDService.OBDInterpreter.gwn != null && App.Current.OBDService.OBDInterpreter.gwn.Count > 0)
+                if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
                 {
-                    this.SourceEcus = App.Current.OBDService.OBDInterpreter.gwn;
+                    this.SourceEcus = App.Current.OBDService.OBDInterpreter.ReplySession;
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gvp != null && App.Current.OBDService.OBDInterpreter.gvp.Count > 0)
+                else if (App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
                 {
-                    this.SourceEcus = App.Current.OBDService.OBDInterpreter.gvp;
+                    this.SourceEcus = App.Current.OBDService.OBDInterpreter.ActiveSession;
                 }
 
                 GaugeSettingsFragment.SelectedEcus = SelectSupportedEcus(this.SourceEcus);
@@ -231,7 +231,7 @@ namespace com.cynotec.OBDNow
 
                     for (int index = 0; index < GaugeSettingsFragment.SelectedEcus.Count; index++)
                     {
-                        GaugeSettingsFragment.ecuIds[index] = GaugeSettingsFragment.SelectedEcus.get_ecu(index).gmp;
+                        GaugeSettingsFragment.ecuIds[index] = GaugeSettingsFragment.SelectedEcus[index].PidId;
                     }
                 }
             }
@@ -294,7 +294,7 @@ namespace com.cynotec.OBDNow
         {
             base.OnStop();
 
-            if (App.Current.OBDService.OBDInterpreter.gvl)
+            if (App.Current.OBDService.OBDInterpreter.IsConnected)
             {
                 var editor = PreferenceManager.GetDefaultSharedPreferences(base.Activity).Edit();
                 editor.PutBoolean("pref_ten_seconds_rule", this.interpreterSettingsApplied);
@@ -351,20 +351,20 @@ namespace com.cynotec.OBDNow
         {
             if (this.interpreterSettingsApplied == false)
             {
-                if (App.Current.OBDService.OBDInterpreter.gvl == true)
+                if (App.Current.OBDService.OBDInterpreter.IsConnected == true)
                 {
                     if (GaugeSettingsFragment.ecuIds != null && GaugeSettingsFragment.ecuIds.Length > 0)
                     {
                         if (this.fuelCalculationMethod != FuelConsumptionCalculationMethod.None)
                         {
-                            App.Current.OBDService.OBDInterpreter.gwz = this.fuelCalculationMethod;
+                            App.Current.OBDService.OBDInterpreter.FuelMode = (com.cynotec.OBDIIAndroid.AdapterState)this.fuelCalculationMethod;
                         }
 
-                        com.cynotec.OBDIIAndroid.FuelRateMafEventArgs.pre();
+                        FuelRateMafEventArgs.Reset();
 
-                        AdapterVersionArgs.ewu();
-                        FuelEventArgs.air();
-                        FuelRate5EEventArgs.ggq();
+                        AdapterVersionArgs.ResetStatics();
+                        FuelEventArgs.ResetStatistics();
+                        FuelRate5EEventArgs.ResetStatics();
                         (base.Activity as MainActivity).OnDataReceived(GaugeSettingsFragment.ecuIds);
 
                         this.interpreterSettingsApplied = true;
@@ -407,9 +407,9 @@ namespace com.cynotec.OBDNow
 
             for (int index = 0; index < ecus.Count; index++)
             {
-                if (ecus.get_ecu(index).gmr || ecus.get_ecu(index).gmt)
+                if (ecus[index].IsSupported || ecus[index].IsReadOnly)
                 {
-                    result.tri(ecus.get_ecu(index));
+                    result.Add(ecus[index]);
                 }
             }
 
@@ -429,10 +429,10 @@ namespace com.cynotec.OBDNow
             {
                 for (int pidIndex = 0; pidIndex < pidList.Length; pidIndex++)
                 {
-                    int index = ecus.trn(pidList[pidIndex]);
+                    int index = ecus.FindIndex(pidList[pidIndex]);
                     if (index != -1)
                     {
-                        GaugeSettingsFragment.SelectedEcus.tri(ecus.get_ecu(index));
+                        GaugeSettingsFragment.SelectedEcus.Add(ecus[index]);
                     }
                 }
             }

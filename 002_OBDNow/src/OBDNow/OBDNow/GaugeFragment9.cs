@@ -288,14 +288,14 @@ namespace com.cynotec.OBDNow
 			switch (gaugeNumber)
 			{
 				case GaugeNumber.Four:
-					App.Current.OBDService.OBDInterpreter.qdx += OnEngineOilTemperature;
-					App.Current.OBDService.OBDInterpreter.qem += OnBoost;
-					App.Current.OBDService.OBDInterpreter.qea += OnDemandedTorque;
-					App.Current.OBDService.OBDInterpreter.qeb += OnActualTorque;
+					App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += OnEngineOilTemperature;
+					App.Current.OBDService.OBDInterpreter.TimeoutRaised += OnBoost;
+					App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += OnDemandedTorque;
+					App.Current.OBDService.OBDInterpreter.SensorValueUpdated += OnActualTorque;
 					break;
 				case GaugeNumber.One:
-					App.Current.OBDService.OBDInterpreter.qca += OnAirFlow;
-					App.Current.OBDService.OBDInterpreter.qby += OnIgnitionTiming;
+					App.Current.OBDService.OBDInterpreter.Connected += OnAirFlow;
+					App.Current.OBDService.OBDInterpreter.ErrorOccurred += OnIgnitionTiming;
 					break;
 			}
 		}
@@ -305,14 +305,14 @@ namespace com.cynotec.OBDNow
 			switch (gaugeNumber)
 			{
 				case GaugeNumber.Four:
-					App.Current.OBDService.OBDInterpreter.qdx -= OnEngineOilTemperature;
-					App.Current.OBDService.OBDInterpreter.qem -= OnBoost;
-					App.Current.OBDService.OBDInterpreter.qea -= OnDemandedTorque;
-					App.Current.OBDService.OBDInterpreter.qeb -= OnActualTorque;
+					App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= OnEngineOilTemperature;
+					App.Current.OBDService.OBDInterpreter.TimeoutRaised -= OnBoost;
+					App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= OnDemandedTorque;
+					App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= OnActualTorque;
 					break;
 				case GaugeNumber.One:
-					App.Current.OBDService.OBDInterpreter.qca -= OnAirFlow;
-					App.Current.OBDService.OBDInterpreter.qby -= OnIgnitionTiming;
+					App.Current.OBDService.OBDInterpreter.Connected -= OnAirFlow;
+					App.Current.OBDService.OBDInterpreter.ErrorOccurred -= OnIgnitionTiming;
 					break;
 			}
 		}
@@ -320,49 +320,49 @@ namespace com.cynotec.OBDNow
 		private void OnEngineOilTemperature(object sender, EngineOilTemperatureData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				engineOilTemperatureGauge.GaugeValue = e.guk;
+				engineOilTemperatureGauge.GaugeValue = (float)e.TemperatureValue;
 			else
-				engineOilTemperatureGauge.UpdateValue(e.guk);
+				engineOilTemperatureGauge.UpdateValue((float)e.TemperatureValue);
 		}
 
 		private void OnBoost(object sender, BoostEventArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				boostGauge.GaugeValue = RegionInfo.CurrentRegion.IsMetric ? (float) e.gjt/10 : (float) e.gjt;
+				boostGauge.GaugeValue = RegionInfo.CurrentRegion.IsMetric ? (float) e.PrimaryValueA/10 : (float) e.PrimaryValueA;
 			else
-				boostGauge.UpdateValue(RegionInfo.CurrentRegion.IsMetric ? (float)e.gjt / 10 : (float)e.gjt);
+				boostGauge.UpdateValue(RegionInfo.CurrentRegion.IsMetric ? (float)e.PrimaryValueA / 10 : (float)e.PrimaryValueA);
 		}
 
 		private void OnDemandedTorque(object sender, CoolantKeys e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				demandedTorqueGauge.GaugeValue = e.bvs;
+				demandedTorqueGauge.GaugeValue = (float)e.TemperatureValue;
 			else
-				demandedTorqueGauge.UpdateValue(e.bvs);
+				demandedTorqueGauge.UpdateValue((float)e.TemperatureValue);
 		}
 
 		private void OnActualTorque(object sender, ActualTorqueData e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				actualTorqueGauge.GaugeValue = e.jxt;
+				actualTorqueGauge.GaugeValue = (float)e.IntakeTemperatureValue;
 			else
-				actualTorqueGauge.UpdateValue(e.jxt);
+				actualTorqueGauge.UpdateValue((float)e.IntakeTemperatureValue);
 		}
 
 		private void OnAirFlow(object sender, AirFlowEventArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				massAirFlowGauge.GaugeValue = e.lrn;
+				massAirFlowGauge.GaugeValue = (float)e.PreferredPressure;
 			else
-				massAirFlowGauge.UpdateValue(e.lrn);
+				massAirFlowGauge.UpdateValue((float)e.PreferredPressure);
 		}
 
 		private void OnIgnitionTiming(object sender, IgnitionTimingArgs e)
 		{
 			if (animationSpeed == GaugeAnimationSpeed.None)
-				ignitionTimingGauge.GaugeValue = e.umi;
+				ignitionTimingGauge.GaugeValue = (float)e.AdvanceDegrees;
 			else
-				ignitionTimingGauge.UpdateValue(e.umi);
+				ignitionTimingGauge.UpdateValue((float)e.AdvanceDegrees);
 		}
 	}
 }

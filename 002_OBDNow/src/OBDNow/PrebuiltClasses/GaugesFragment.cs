@@ -237,8 +237,8 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.Gauge1)
             {
-                App.Current.OBDService.OBDInterpreter.EngineOilTemperatureReceived += OnEngineOilTemperatureReceived;
-                App.Current.OBDService.OBDInterpreter.BoostReceived += OnBoostReceived;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += OnEngineOilTemperatureReceived;
+                App.Current.OBDService.OBDInterpreter.TimeoutRaised += OnBoostReceived;
             }
         }
 
@@ -249,8 +249,8 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.Gauge1)
             {
-                App.Current.OBDService.OBDInterpreter.EngineOilTemperatureReceived -= OnEngineOilTemperatureReceived;
-                App.Current.OBDService.OBDInterpreter.BoostReceived -= OnBoostReceived;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= OnEngineOilTemperatureReceived;
+                App.Current.OBDService.OBDInterpreter.TimeoutRaised -= OnBoostReceived;
             }
         }
 
@@ -258,11 +258,11 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.SlowAnimated)
             {
-                circularGauge1.GaugeValue = (float)e.Value;
+                circularGauge1.GaugeValue = (float)e.TemperatureValue;
             }
             else
             {
-                circularGauge1.UpdateValue((float)e.Value);
+                circularGauge1.UpdateValue((float)e.TemperatureValue);
             }
         }
 
@@ -271,16 +271,16 @@ namespace com.cynotec.OBDNow
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.SlowAnimated)
             {
                 if(System.Globalization.RegionInfo.CurrentRegion.IsMetric)
-                    circularGauge2.GaugeValue = (float)e.Value / 10f;
+                    circularGauge2.GaugeValue = (float)e.PrimaryValueA / 10f;
                 else
-                    circularGauge2.GaugeValue = (float)e.Value;
+                    circularGauge2.GaugeValue = (float)e.PrimaryValueA;
             }
             else
             {
                 if (System.Globalization.RegionInfo.CurrentRegion.IsMetric)
-                    circularGauge2.UpdateValue((float)e.Value / 10f);
+                    circularGauge2.UpdateValue((float)e.PrimaryValueA / 10f);
                 else
-                    circularGauge2.UpdateValue((float)e.Value);
+                    circularGauge2.UpdateValue((float)e.PrimaryValueA);
             }
         }
     }

@@ -673,33 +673,33 @@ namespace com.cynotec.OBDNow
 		{
 			if (gaugeNumber == GaugeNumber.Six)
 			{
-				App.Current.OBDService.OBDInterpreter.qcw +=
+				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 +=
 					OnCatalystTemperatureValue;
-				App.Current.OBDService.OBDInterpreter.qdx +=
+				App.Current.OBDService.OBDInterpreter.ProtocolChanged3 +=
 					OnEngineOilTemperatureValue;
-				App.Current.OBDService.OBDInterpreter.qem +=
+				App.Current.OBDService.OBDInterpreter.TimeoutRaised +=
 					OnBoostValue;
-				App.Current.OBDService.OBDInterpreter.qea +=
+				App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 +=
 					OnDemandedTorqueValue;
-				App.Current.OBDService.OBDInterpreter.qeb +=
+				App.Current.OBDService.OBDInterpreter.SensorValueUpdated +=
 					OnActualTorqueValue;
 			}
 			else if (gaugeNumber == GaugeNumber.Four)
 			{
-				App.Current.OBDService.OBDInterpreter.qbu +=
+				App.Current.OBDService.OBDInterpreter.SessionStarted +=
 					OnFuelPressureValue;
-				App.Current.OBDService.OBDInterpreter.qck +=
+				App.Current.OBDService.OBDInterpreter.ResponseReceived3 +=
 					OnFuelPressureRelativeValue;
-				App.Current.OBDService.OBDInterpreter.qcl +=
+				App.Current.OBDService.OBDInterpreter.ProgressChanged3 +=
 					OnRailPressureValue;
-				App.Current.OBDService.OBDInterpreter.qcq +=
+				App.Current.OBDService.OBDInterpreter.DataReceived4 +=
 					OnFuelLevelValue;
 			}
 			else if (gaugeNumber == GaugeNumber.Two)
 			{
-				App.Current.OBDService.OBDInterpreter.qcu +=
+				App.Current.OBDService.OBDInterpreter.ReadingUpdated2 +=
 					OnBarometricPressureValue;
-				App.Current.OBDService.OBDInterpreter.qdb +=
+				App.Current.OBDService.OBDInterpreter.ConnectionChanged3 +=
 					OnAmbientAirTemperatureValue;
 			}
 		}
@@ -708,33 +708,33 @@ namespace com.cynotec.OBDNow
 		{
 			if (gaugeNumber == GaugeNumber.Six)
 			{
-				App.Current.OBDService.OBDInterpreter.qcw -=
+				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -=
 				    OnCatalystTemperatureValue;
-				App.Current.OBDService.OBDInterpreter.qdx -=
+				App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -=
 				    OnEngineOilTemperatureValue;
-				App.Current.OBDService.OBDInterpreter.qem -=
+				App.Current.OBDService.OBDInterpreter.TimeoutRaised -=
 				    OnBoostValue;
-				App.Current.OBDService.OBDInterpreter.qea -=
+				App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -=
 				    OnDemandedTorqueValue;
-				App.Current.OBDService.OBDInterpreter.qeb -=
+				App.Current.OBDService.OBDInterpreter.SensorValueUpdated -=
 				    OnActualTorqueValue;
 			}
 			else if (gaugeNumber == GaugeNumber.Four)
 			{
-				App.Current.OBDService.OBDInterpreter.qbu -=
+				App.Current.OBDService.OBDInterpreter.SessionStarted -=
 				    OnFuelPressureValue;
-				App.Current.OBDService.OBDInterpreter.qck -=
+				App.Current.OBDService.OBDInterpreter.ResponseReceived3 -=
 				    OnFuelPressureRelativeValue;
-				App.Current.OBDService.OBDInterpreter.qcl -=
+				App.Current.OBDService.OBDInterpreter.ProgressChanged3 -=
 				    OnRailPressureValue;
-				App.Current.OBDService.OBDInterpreter.qcq -=
+				App.Current.OBDService.OBDInterpreter.DataReceived4 -=
 				    OnFuelLevelValue;
 			}
 			else if (gaugeNumber == GaugeNumber.Two)
 			{
-				App.Current.OBDService.OBDInterpreter.qcu -=
+				App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -=
 				    OnBarometricPressureValue;
-				App.Current.OBDService.OBDInterpreter.qdb -=
+				App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -=
 				    OnAmbientAirTemperatureValue;
 			}
 		}
@@ -744,11 +744,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				fuelPressureGauge.GaugeValue = e.nfu;
+				fuelPressureGauge.GaugeValue = (float)e.LocalizedPressure;
 			}
 			else
 			{
-				fuelPressureGauge.UpdateValue(e.nfu);
+				fuelPressureGauge.UpdateValue((float)e.LocalizedPressure);
 			}
 		}
 
@@ -757,11 +757,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				fuelPressureRelativeGauge.GaugeValue = e.qbs;
+				fuelPressureRelativeGauge.GaugeValue = (float)e.PressureValue;
 			}
 			else
 			{
-				fuelPressureRelativeGauge.UpdateValue(e.qbs);
+				fuelPressureRelativeGauge.UpdateValue((float)e.PressureValue);
 			}
 		}
 
@@ -770,11 +770,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				fuelRailPressureGauge.GaugeValue = e.pyz / 1000f;
+				fuelRailPressureGauge.GaugeValue = (float)e.PressureForRegion / 1000f;
 			}
 			else
 			{
-				fuelRailPressureGauge.UpdateValue(e.pyz / 1000f);
+				fuelRailPressureGauge.UpdateValue((float)e.PressureForRegion / 1000f);
 			}
 
 		}
@@ -784,11 +784,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				fuelLevelGauge.GaugeValue = e.gtw;
+				fuelLevelGauge.GaugeValue = (float)e.Percent;
 			}
 			else
 			{
-				fuelLevelGauge.UpdateValue(e.gtw);
+				fuelLevelGauge.UpdateValue((float)e.Percent);
 			}
 		}
 
@@ -797,11 +797,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				ambientAirTemperatureGauge.GaugeValue = e.lzb;
+				ambientAirTemperatureGauge.GaugeValue = (float)e.DisplayValue;
 			}
 			else
 			{
-				ambientAirTemperatureGauge.UpdateValue(e.lzb);
+				ambientAirTemperatureGauge.UpdateValue((float)e.DisplayValue);
 			}
 		}
 
@@ -810,41 +810,41 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				barometricPressureGauge.GaugeValue = e.bix;
+				barometricPressureGauge.GaugeValue = (float)e.Value;
 			}
 			else
 			{
-				barometricPressureGauge.UpdateValue(e.bix);
+				barometricPressureGauge.UpdateValue((float)e.Value);
 			}
 		}
 
 		private void OnCatalystTemperatureValue(object sender, 
             SensorEventArgs e)
 		{
-			if (((SensorReading)e).wvq == Sensor.CatalystTemperatureBank1Sensor1)
+			if (((SensorReading)e).Sensor == Sensor.x3C)
 			{ 
 				catalystTemperatureB2S1Gauge.Description = ResourceStrings.Lookup(9156);
 
 				if (animationSpeed == GaugeAnimationSpeed.Default)
 				{
-					catalystTemperatureB2S1Gauge.GaugeValue = e.dln;
+					catalystTemperatureB2S1Gauge.GaugeValue = (float)e.LocalTemperature;
 				}
 				else
 				{
-					catalystTemperatureB2S1Gauge.UpdateValue(e.dln);
+					catalystTemperatureB2S1Gauge.UpdateValue((float)e.LocalTemperature);
 				}
 			}
-			else if (((SensorReading)e).wvq == Sensor.CatalystTemperatureBank1Sensor2)
+			else if (((SensorReading)e).Sensor == Sensor.x3E)
 			{
 				catalystTemperatureB2S2Gauge.Description = ResourceStrings.Lookup(8997);
 
 				if (animationSpeed == GaugeAnimationSpeed.Default)
 				{
-					catalystTemperatureB2S2Gauge.GaugeValue = e.dln;
+					catalystTemperatureB2S2Gauge.GaugeValue = (float)e.LocalTemperature;
 				}
 				else
 				{
-					catalystTemperatureB2S2Gauge.UpdateValue(e.dln);
+					catalystTemperatureB2S2Gauge.UpdateValue((float)e.LocalTemperature);
 				}
 			}
 		}
@@ -854,11 +854,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				engineOilTemperatureGauge.GaugeValue = e.guk;
+				engineOilTemperatureGauge.GaugeValue = (float)e.TemperatureValue;
 			}
 			else
 			{
-				engineOilTemperatureGauge.UpdateValue(e.guk);
+				engineOilTemperatureGauge.UpdateValue((float)e.TemperatureValue);
 			}
 		}
 
@@ -867,12 +867,12 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				boostPressureGauge.GaugeValue = System.Globalization.RegionInfo.CurrentRegion.IsMetric ? e.gjt / 10f : e.gjt;
+				boostPressureGauge.GaugeValue = System.Globalization.RegionInfo.CurrentRegion.IsMetric ? (float)e.PrimaryValueA / 10f : (float)e.PrimaryValueA;
 			}
 			else
 			{
 				boostPressureGauge.UpdateValue(System.Globalization.RegionInfo.CurrentRegion.IsMetric ?
-					e.gjt / 10f : e.gjt);
+					(float)e.PrimaryValueA / 10f : (float)e.PrimaryValueA);
 			}
 		}
 
@@ -881,11 +881,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				demandedTorqueGauge.GaugeValue = e.bvs;
+				demandedTorqueGauge.GaugeValue = (float)e.TemperatureValue;
 			}
 			else
 			{
-				demandedTorqueGauge.UpdateValue(e.bvs);
+				demandedTorqueGauge.UpdateValue((float)e.TemperatureValue);
 			}
 		}
 
@@ -894,11 +894,11 @@ namespace com.cynotec.OBDNow
 		{
 			if (animationSpeed == GaugeAnimationSpeed.Default)
 			{
-				actualTorqueGauge.GaugeValue = e.jxt;
+				actualTorqueGauge.GaugeValue = (float)e.IntakeTemperatureValue;
 			}
 			else
 			{
-				actualTorqueGauge.UpdateValue(e.jxt);
+				actualTorqueGauge.UpdateValue((float)e.IntakeTemperatureValue);
 			}
 		}
 	}

@@ -61,7 +61,7 @@ namespace com.cynotec.OBDNow
 
 			bool connected = ScanToolConnectionMonitor.CheckConnection();
 			airFuelRatioGauge = view.FindViewById<SemiCircularGauge>(Resource.Id.semicircularvertgauge5);
-			if (connected && (App.Current.OBDService.OBDInterpreter.nbq() || App.Current.OBDService.OBDInterpreter.nbo()))
+			if (connected && (App.Current.OBDService.OBDInterpreter.IsFirstFrameMatching() || App.Current.OBDService.OBDInterpreter.ApplyLinkSettings()))
 			{
 				ConfigureDieselAirFuelRatioGauge(airFuelRatioGauge);
 			}
@@ -262,35 +262,35 @@ namespace com.cynotec.OBDNow
 
 		void SubscribeToInterpreter()
 		{
-			App.Current.OBDService.OBDInterpreter.qbq += OnSensorValueReceived;
-			App.Current.OBDService.OBDInterpreter.qbr += OnFirstPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qbs += OnSecondPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qbt += OnThirdPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qce += OnO2SensorDataReceived;
-			App.Current.OBDService.OBDInterpreter.qdk += OnStatusReceived;
-			App.Current.OBDService.OBDInterpreter.qga += OnMafFuelConsumption;
-			App.Current.OBDService.OBDInterpreter.qgb += OnMapFuelConsumption;
-			App.Current.OBDService.OBDInterpreter.qgd += OnFuelRate5EReceived;
+			App.Current.OBDService.OBDInterpreter.ResponseParsed += OnSensorValueReceived;
+			App.Current.OBDService.OBDInterpreter.PollCompleted += OnFirstPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound += OnSecondPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated += OnThirdPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.RequestSent += OnO2SensorDataReceived;
+			App.Current.OBDService.OBDInterpreter.FrameReceived += OnStatusReceived;
+			App.Current.OBDService.OBDInterpreter.AlertRaised += OnMafFuelConsumption;
+			App.Current.OBDService.OBDInterpreter.Closed += OnMapFuelConsumption;
+			App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived += OnFuelRate5EReceived;
 		}
 
 		void UnsubscribeFromInterpreter()
 		{
-			App.Current.OBDService.OBDInterpreter.qbq -= OnSensorValueReceived;
-			App.Current.OBDService.OBDInterpreter.qbr -= OnFirstPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qbs -= OnSecondPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qbt -= OnThirdPassiveEvent;
-			App.Current.OBDService.OBDInterpreter.qce -= OnO2SensorDataReceived;
-			App.Current.OBDService.OBDInterpreter.qdk -= OnStatusReceived;
-			App.Current.OBDService.OBDInterpreter.qga -= OnMafFuelConsumption;
-			App.Current.OBDService.OBDInterpreter.qgb -= OnMapFuelConsumption;
-			App.Current.OBDService.OBDInterpreter.qgd -= OnFuelRate5EReceived;
+			App.Current.OBDService.OBDInterpreter.ResponseParsed -= OnSensorValueReceived;
+			App.Current.OBDService.OBDInterpreter.PollCompleted -= OnFirstPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound -= OnSecondPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated -= OnThirdPassiveEvent;
+			App.Current.OBDService.OBDInterpreter.RequestSent -= OnO2SensorDataReceived;
+			App.Current.OBDService.OBDInterpreter.FrameReceived -= OnStatusReceived;
+			App.Current.OBDService.OBDInterpreter.AlertRaised -= OnMafFuelConsumption;
+			App.Current.OBDService.OBDInterpreter.Closed -= OnMapFuelConsumption;
+			App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived -= OnFuelRate5EReceived;
 		}
 
 		internal void OnSensorValueReceived(object sender, ReadingData05 e)
 		{
-			if (App.Current.OBDService.OBDInterpreter.mvf(ShortTermFuelTrimBank1Pid))
+			if (App.Current.OBDService.OBDInterpreter.SupportsPid(ShortTermFuelTrimBank1Pid))
 			{
-				fuelTrimGauge.UpdateValue((float)e.jhh);
+				fuelTrimGauge.UpdateValue((float)e.ShortTermTrim);
 			}
 		}
 
@@ -313,29 +313,29 @@ namespace com.cynotec.OBDNow
 				bool regionMatches = RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051);
 				if (regionMatches)
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.xnx);
+					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.AverageMpgUk);
 				}
 				else if (RegionInfo.CurrentRegion.IsMetric)
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.xnv);
+					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.AverageLitresPer100Km);
 				}
 				else
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.xnw);
+					fuelEconomyGauge.UpdateValue((float)FuelRateMafEventArgs.AverageMpgUs);
 				}
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
 				{
-					fuelFlowGauge.UpdateValue((float)e.xod);
+					fuelFlowGauge.UpdateValue((float)e.FuelFlowImperialGallonsPerHour);
 				}
 				else if (RegionInfo.CurrentRegion.IsMetric)
 				{
-					fuelFlowGauge.UpdateValue((float)e.xob);
+					fuelFlowGauge.UpdateValue((float)e.FuelFlowLitresPerHour);
 				}
 				else
 				{
-					fuelFlowGauge.UpdateValue((float)e.xoc);
+					fuelFlowGauge.UpdateValue((float)e.FuelFlowGallonsPerHour);
 				}
-				airFuelRatioGauge.UpdateValue((float)e.xoe);
+				airFuelRatioGauge.UpdateValue((float)e.AirFuelRatio);
 			}
 		}
 
@@ -346,29 +346,29 @@ namespace com.cynotec.OBDNow
 				bool regionMatches = RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051);
 				if (regionMatches)
 				{
-					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.qqw);
+					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.AverageKmPerLiter);
 				}
 				else if (RegionInfo.CurrentRegion.IsMetric)
 				{
-					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.qqu);
+					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.AverageFlowProp);
 				}
 				else
 				{
-					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.qqv);
+					fuelEconomyGauge.UpdateValue((float)AdapterVersionArgs.AverageLitersPer100);
 				}
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
 				{
-					fuelFlowGauge.UpdateValue((float)e.qrc);
+					fuelFlowGauge.UpdateValue((float)e.HourlyImperialGallons);
 				}
 				else if (RegionInfo.CurrentRegion.IsMetric)
 				{
-					fuelFlowGauge.UpdateValue((float)e.qra);
+					fuelFlowGauge.UpdateValue((float)e.HourlyVolume);
 				}
 				else
 				{
-					fuelFlowGauge.UpdateValue((float)e.qrb);
+					fuelFlowGauge.UpdateValue((float)e.HourlyUsGallons);
 				}
-				airFuelRatioGauge.UpdateValue((float)e.qrd);
+				airFuelRatioGauge.UpdateValue((float)e.ActiveScaleProp);
 			}
 		}
 
@@ -378,23 +378,23 @@ namespace com.cynotec.OBDNow
 			{
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.wbz);
+					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.AverageMpgImperial);
 				}
 				else if (RegionInfo.CurrentRegion.IsMetric)
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.wbx);
+					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.AverageRateValue);
 				}
 				else
 				{
-					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.wby);
+					fuelEconomyGauge.UpdateValue((float)FuelRate5EEventArgs.AverageMpgUs);
 				}
-				airFuelRatioGauge.UpdateValue((float)e.wce);
+				airFuelRatioGauge.UpdateValue((float)e.EffectiveValueProp);
 			}
 		}
 
 		void OnStatusReceived(object sender, SensorDataArgs e)
 		{
-			_ = e.nuv;
+			_ = e.DisplayText;
 		}
 
 		internal void OnO2SensorDataReceived(object sender, ProtocolArgs e)
@@ -403,39 +403,39 @@ namespace com.cynotec.OBDNow
 			switch (oxygenSensorGauge.GaugeType)
 			{
 				case SemiCircularGaugeType.O2SensorVoltsB1S1:
-					expectedSensor = Sensor.Oxygen1;
+					expectedSensor = Sensor.x14;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB1S2:
-					expectedSensor = Sensor.Oxygen2;
+					expectedSensor = Sensor.x15;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB1S3:
-					expectedSensor = Sensor.Oxygen3;
+					expectedSensor = Sensor.x16;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB1S4:
-					expectedSensor = Sensor.Oxygen4;
+					expectedSensor = Sensor.x17;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S1:
-					expectedSensor = Sensor.Oxygen5;
+					expectedSensor = Sensor.x18;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S2:
-					expectedSensor = Sensor.Oxygen6;
+					expectedSensor = Sensor.x19;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S3:
-					expectedSensor = Sensor.Oxygen7;
+					expectedSensor = Sensor.x1A;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S4:
-					expectedSensor = Sensor.Oxygen8;
+					expectedSensor = Sensor.x1B;
 					break;
 				default:
 					return;
 			}
 
 			SensorReading reading = (SensorReading)e;
-			if (reading.wvq == expectedSensor)
+			if (reading.Sensor == expectedSensor)
 			{
-				Sensor sensor = reading.wvq;
-				oxygenSensorGauge.Description = ResourceStrings.Lookup(9414) + sensor.ToString() + ResourceStrings.Lookup(12417) + reading.wvr;
-				oxygenSensorGauge.UpdateValue((float)e.jwv);
+				Sensor sensor = reading.Sensor;
+				oxygenSensorGauge.Description = ResourceStrings.Lookup(9414) + sensor.ToString() + ResourceStrings.Lookup(12417) + reading.Name;
+				oxygenSensorGauge.UpdateValue((float)e.Voltage);
 			}
 			else
 			{
@@ -455,7 +455,7 @@ namespace com.cynotec.OBDNow
 				return;
 			}
 
-			bool twoBankLayout = App.Current.OBDService.OBDInterpreter.mvf(OxygenSensorsPresentPid);
+			bool twoBankLayout = App.Current.OBDService.OBDInterpreter.SupportsPid(OxygenSensorsPresentPid);
 			if (twoBankLayout)
 			{
 				switch (gauge.GaugeType)

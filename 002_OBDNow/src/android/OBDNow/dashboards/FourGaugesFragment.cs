@@ -514,23 +514,23 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.Six)
             {
-                App.Current.OBDService.OBDInterpreter.FuelPressureReceived += HandleFuelPressureGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.FuelPressureRelativeReceived += HandleFuelPressureRelativeGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.RailPressureReceived += OnRailPressureReading;
-                App.Current.OBDService.OBDInterpreter.FuelLevelReceived += HandleFuelLevelGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.CatalystTemperatureReceived += HandleCatalystTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.SessionStarted += HandleFuelPressureGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived3 += HandleFuelPressureRelativeGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ProgressChanged3 += OnRailPressureReading;
+                App.Current.OBDService.OBDInterpreter.DataReceived4 += HandleFuelLevelGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += HandleCatalystTempGaugeMessage;
             }
             else if (gaugeNumber == GaugeNumber.Four)
             {
-                App.Current.OBDService.OBDInterpreter.AirFlowReceived += HandleMafGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.ThrottlePositionReceived += HandleThrottleAbsoluteGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.IgnitionTimingReceived += HandleIgnitionTimingGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.ControlModuleVoltageReceived += HandleControlModuleVoltageGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.Connected += HandleMafGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.Disconnected += HandleThrottleAbsoluteGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ErrorOccurred += HandleIgnitionTimingGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived4 += HandleControlModuleVoltageGaugeMessage;
             }
             else if (gaugeNumber == GaugeNumber.Two)
             {
-                App.Current.OBDService.OBDInterpreter.CoolantTemperatureReceived += HandleCoolantTempGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.AirIntakeTemperatureReceived += HandleIntakeAirTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged += HandleCoolantTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += HandleIntakeAirTempGaugeMessage;
             }
         }
 
@@ -538,23 +538,23 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeNumber == GaugeNumber.Six)
             {
-                App.Current.OBDService.OBDInterpreter.FuelPressureReceived -= HandleFuelPressureGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.FuelPressureRelativeReceived -= HandleFuelPressureRelativeGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.RailPressureReceived -= OnRailPressureReading;
-                App.Current.OBDService.OBDInterpreter.FuelLevelReceived -= HandleFuelLevelGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.CatalystTemperatureReceived -= HandleCatalystTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.SessionStarted -= HandleFuelPressureGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= HandleFuelPressureRelativeGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= OnRailPressureReading;
+                App.Current.OBDService.OBDInterpreter.DataReceived4 -= HandleFuelLevelGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= HandleCatalystTempGaugeMessage;
             }
             else if (gaugeNumber == GaugeNumber.Four)
             {
-                App.Current.OBDService.OBDInterpreter.AirFlowReceived -= HandleMafGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.ThrottlePositionReceived -= HandleThrottleAbsoluteGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.IgnitionTimingReceived -= HandleIgnitionTimingGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.ControlModuleVoltageReceived -= HandleControlModuleVoltageGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.Connected -= HandleMafGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.Disconnected -= HandleThrottleAbsoluteGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ErrorOccurred -= HandleIgnitionTimingGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= HandleControlModuleVoltageGaugeMessage;
             }
             else if (gaugeNumber == GaugeNumber.Two)
             {
-                App.Current.OBDService.OBDInterpreter.CoolantTemperatureReceived -= HandleCoolantTempGaugeMessage;
-                App.Current.OBDService.OBDInterpreter.AirIntakeTemperatureReceived -= HandleIntakeAirTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged -= HandleCoolantTempGaugeMessage;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= HandleIntakeAirTempGaugeMessage;
             }
         }
 
@@ -562,111 +562,111 @@ namespace com.cynotec.OBDNow
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
             {
-                UpLeftGauge.GaugeValue = (float)e.ThrottlePosition;
+                UpLeftGauge.GaugeValue = (float)e.Percent;
             }
             else
             {
-                UpLeftGauge.UpdateValue((float)e.ThrottlePosition);
+                UpLeftGauge.UpdateValue((float)e.Percent);
             }
         }
 
         void HandleControlModuleVoltageGaugeMessage(object sender, ControlModuleVoltageData e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                UpRightGauge.GaugeValue = (float)e.Voltage;
+                UpRightGauge.GaugeValue = (float)e.VoltageValue;
             else
-                UpRightGauge.UpdateValue((float)e.Voltage);
+                UpRightGauge.UpdateValue((float)e.VoltageValue);
         }
 
         void HandleMafGaugeMessage(object sender, AirFlowEventArgs e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                DownRightGauge.GaugeValue = (float)e.AirFlow;
+                DownRightGauge.GaugeValue = (float)e.PreferredPressure;
             else
-                DownRightGauge.UpdateValue((float)e.AirFlow);
+                DownRightGauge.UpdateValue((float)e.PreferredPressure);
         }
 
         void HandleIgnitionTimingGaugeMessage(object sender, IgnitionTimingArgs e)
         {
 
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                DownLeftGauge.GaugeValue = (float)e.IgnitionTiming;
+                DownLeftGauge.GaugeValue = (float)e.AdvanceDegrees;
             else
-                DownLeftGauge.UpdateValue((float)e.IgnitionTiming);
+                DownLeftGauge.UpdateValue((float)e.AdvanceDegrees);
 
         }
 
         void HandleFuelPressureGaugeMessage(object sender, DiagnosticArgs e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v3.GaugeValue = (float)e.FuelPressure;
+                v3.GaugeValue = (float)e.LocalizedPressure;
             else
-                v3.UpdateValue((float)e.FuelPressure);
+                v3.UpdateValue((float)e.LocalizedPressure);
         }
 
         void HandleFuelPressureRelativeGaugeMessage(object sender, ErrorArgs2 e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v4.GaugeValue = (float)e.FuelPressureRelative;
+                v4.GaugeValue = (float)e.PressureValue;
             else
-                v4.UpdateValue((float)e.FuelPressureRelative);
+                v4.UpdateValue((float)e.PressureValue);
         }
 
         public void OnRailPressureReading(object sender, FuelRailPressureData e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v5.GaugeValue = (float)e.RailPressure / 1000;
+                v5.GaugeValue = (float)e.PressureForRegion / 1000;
             else
-                v5.UpdateValue((float)e.RailPressure / 1000);
+                v5.UpdateValue((float)e.PressureForRegion / 1000);
         }
 
         void HandleFuelLevelGaugeMessage(object sender, FuelLevelData e)
         {
 
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v6.GaugeValue = (float)e.FuelLevel;
+                v6.GaugeValue = (float)e.Percent;
             else
-                v6.UpdateValue((float)e.FuelLevel);
+                v6.UpdateValue((float)e.Percent);
 
         }
 
         void HandleCatalystTempGaugeMessage(object sender, SensorEventArgs e)
         {
-            if (e.Sensor == Sensor.CatalystTemperatureB1S1)
+            if (e.Sensor == Sensor.x3C)
             {
                 v7.Description = ResourceStrings.Lookup(9146);
 
                 if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                    v7.GaugeValue = (float)e.Value;
+                    v7.GaugeValue = (float)e.LocalTemperature;
                 else
-                    v7.UpdateValue((float)e.Value);
+                    v7.UpdateValue((float)e.LocalTemperature);
             }
-            else if (e.Sensor == Sensor.CatalystTemperatureB1S2)
+            else if (e.Sensor == Sensor.x3E)
             {
                 v8.Description = ResourceStrings.Lookup(9115);
 
                 if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                    v8.GaugeValue = (float)e.Value;
+                    v8.GaugeValue = (float)e.LocalTemperature;
                 else
-                    v8.UpdateValue((float)e.Value);
+                    v8.UpdateValue((float)e.LocalTemperature);
             }
         }
 
         void HandleCoolantTempGaugeMessage(object sender, AlarmKind e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v1.GaugeValue = (float)e.CoolantTemperature;
+                v1.GaugeValue = (float)e.Temperature;
             else
-                v1.UpdateValue((float)e.CoolantTemperature);
+                v1.UpdateValue((float)e.Temperature);
 
         }
 
         void HandleIntakeAirTempGaugeMessage(object sender, AirIntakeEventArgs e)
         {
             if (gaugeAnimationSpeed == GaugeAnimationSpeed.None)
-                v2.GaugeValue = (float)e.IntakeAirTemperature;
+                v2.GaugeValue = (float)e.PreferredTemperature;
             else
-                v2.UpdateValue((float)e.IntakeAirTemperature);
+                v2.UpdateValue((float)e.PreferredTemperature);
 
         }
     }

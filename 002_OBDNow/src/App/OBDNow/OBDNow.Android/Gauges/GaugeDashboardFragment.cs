@@ -403,24 +403,24 @@ namespace com.cynotec.OBDNow
         {
             if (_tag == GaugeNumber.Six)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_BarometricPressureUpdated += Averager_BarometricPressureUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_AmbientAirTempUpdated += Averager_AmbientAirTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_MassAirFlowUpdated += Averager_MassAirFlowUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_ThrottlePositionUpdated += Averager_ThrottlePositionUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_TimingAdvanceUpdated += Averager_TimingAdvanceUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_ControlModuleVoltageUpdated += Averager_ControlModuleVoltageUpdated;
+                App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += Averager_BarometricPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += Averager_AmbientAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.Connected += Averager_MassAirFlowUpdated;
+                App.Current.OBDService.OBDInterpreter.Disconnected += Averager_ThrottlePositionUpdated;
+                App.Current.OBDService.OBDInterpreter.ErrorOccurred += Averager_TimingAdvanceUpdated;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived4 += Averager_ControlModuleVoltageUpdated;
             }
             else if (_tag == GaugeNumber.Four)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_EngineCoolantTempUpdated += Averager_EngineCoolantTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_IntakeAirTempUpdated += Averager_IntakeAirTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_BarometricPressureUpdated += Averager_BarometricPressureUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_AmbientAirTempUpdated += Averager_AmbientAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged += Averager_EngineCoolantTempUpdated;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += Averager_IntakeAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += Averager_BarometricPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += Averager_AmbientAirTempUpdated;
             }
             else if (_tag == GaugeNumber.One)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_EngineLoadUpdated += Averager_EngineLoadUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_IntakeManifoldPressureUpdated += Averager_IntakeManifoldPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ErrorRaised2 += Averager_EngineLoadUpdated;
+                App.Current.OBDService.OBDInterpreter.SessionEnded += Averager_IntakeManifoldPressureUpdated;
             }
 
         }
@@ -430,24 +430,24 @@ namespace com.cynotec.OBDNow
         {
             if (_tag == GaugeNumber.Six)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_BarometricPressureUpdated -= Averager_BarometricPressureUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_AmbientAirTempUpdated -= Averager_AmbientAirTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_MassAirFlowUpdated -= Averager_MassAirFlowUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_ThrottlePositionUpdated -= Averager_ThrottlePositionUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_TimingAdvanceUpdated -= Averager_TimingAdvanceUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_ControlModuleVoltageUpdated -= Averager_ControlModuleVoltageUpdated;
+                App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= Averager_BarometricPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= Averager_AmbientAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.Connected -= Averager_MassAirFlowUpdated;
+                App.Current.OBDService.OBDInterpreter.Disconnected -= Averager_ThrottlePositionUpdated;
+                App.Current.OBDService.OBDInterpreter.ErrorOccurred -= Averager_TimingAdvanceUpdated;
+                App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= Averager_ControlModuleVoltageUpdated;
             }
             else if (_tag == GaugeNumber.Four)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_EngineCoolantTempUpdated -= Averager_EngineCoolantTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_IntakeAirTempUpdated -= Averager_IntakeAirTempUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_BarometricPressureUpdated -= Averager_BarometricPressureUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_AmbientAirTempUpdated -= Averager_AmbientAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.ProtocolChanged -= Averager_EngineCoolantTempUpdated;
+                App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= Averager_IntakeAirTempUpdated;
+                App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= Averager_BarometricPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= Averager_AmbientAirTempUpdated;
             }
             else if (_tag == GaugeNumber.One)
             {
-                App.Current.OBDService.OBDInterpreter.Averager_EngineLoadUpdated -= Averager_EngineLoadUpdated;
-                App.Current.OBDService.OBDInterpreter.Averager_IntakeManifoldPressureUpdated -= Averager_IntakeManifoldPressureUpdated;
+                App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= Averager_EngineLoadUpdated;
+                App.Current.OBDService.OBDInterpreter.SessionEnded -= Averager_IntakeManifoldPressureUpdated;
             }
 
         }
@@ -458,11 +458,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _engineRPMCircularGauge.GaugeValue = (float)e.TempKPA;
+                _engineRPMCircularGauge.GaugeValue = (float)e.Temperature;
             }
             else
             {
-                _engineRPMCircularGauge.UpdateValue((float)e.TempKPA);
+                _engineRPMCircularGauge.UpdateValue((float)e.Temperature);
             }
         }
 
@@ -471,11 +471,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _mainVehicleSpeedCircularGauge.GaugeValue = (float)e.KPA;
+                _mainVehicleSpeedCircularGauge.GaugeValue = (float)e.PreferredTemperature;
             }
             else
             {
-                _mainVehicleSpeedCircularGauge.UpdateValue((float)e.KPA);
+                _mainVehicleSpeedCircularGauge.UpdateValue((float)e.PreferredTemperature);
             }
         }
 
@@ -484,11 +484,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _CollantTemperatureCircularGauge.GaugeValue = (float)e.Temperature;
+                _CollantTemperatureCircularGauge.GaugeValue = (float)e.DisplayValue;
             }
             else
             {
-                _CollantTemperatureCircularGauge.UpdateValue((float)e.Temperature);
+                _CollantTemperatureCircularGauge.UpdateValue((float)e.DisplayValue);
             }
         }
 
@@ -497,11 +497,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _intakeAirTemperatureCircularGauge.GaugeValue = (float)e.Pressure;
+                _intakeAirTemperatureCircularGauge.GaugeValue = (float)e.Value;
             }
             else
             {
-                _intakeAirTemperatureCircularGauge.UpdateValue((float)e.Pressure);
+                _intakeAirTemperatureCircularGauge.UpdateValue((float)e.Value);
             }
         }
 
@@ -510,11 +510,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _performanceCoveOneSixCircularGauge.GaugeValue = e.Calculated;
+                _performanceCoveOneSixCircularGauge.GaugeValue = e.PercentValue;
             }
             else
             {
-                _performanceCoveOneSixCircularGauge.UpdateValue(e.Calculated);
+                _performanceCoveOneSixCircularGauge.UpdateValue(e.PercentValue);
             }
         }
 
@@ -523,11 +523,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _manifoldPressureCircularGauge.GaugeValue = (float)e.Pressure;
+                _manifoldPressureCircularGauge.GaugeValue = (float)e.LocalizedPressure;
             }
             else
             {
-                _manifoldPressureCircularGauge.UpdateValue((float)e.Pressure);
+                _manifoldPressureCircularGauge.UpdateValue((float)e.LocalizedPressure);
             }
         }
 
@@ -536,11 +536,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _massAirFlowEngineRPMCircularGauge.GaugeValue = (float)e.PercentCloseFromPedal;
+                _massAirFlowEngineRPMCircularGauge.GaugeValue = (float)e.Percent;
             }
             else
             {
-                _massAirFlowEngineRPMCircularGauge.UpdateValue((float)e.PercentCloseFromPedal);
+                _massAirFlowEngineRPMCircularGauge.UpdateValue((float)e.Percent);
             }
         }
 
@@ -549,11 +549,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _performanceCoveOneCircularGauge.GaugeValue = (float)e.Voltage;
+                _performanceCoveOneCircularGauge.GaugeValue = (float)e.VoltageValue;
             }
             else
             {
-                _performanceCoveOneCircularGauge.UpdateValue((float)e.Voltage);
+                _performanceCoveOneCircularGauge.UpdateValue((float)e.VoltageValue);
             }
         }
 
@@ -562,11 +562,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _performanceCoveTwoCircularGauge.GaugeValue = (float)e.MAF;
+                _performanceCoveTwoCircularGauge.GaugeValue = (float)e.PreferredPressure;
             }
             else
             {
-                _performanceCoveTwoCircularGauge.UpdateValue((float)e.MAF);
+                _performanceCoveTwoCircularGauge.UpdateValue((float)e.PreferredPressure);
             }
         }
 
@@ -575,11 +575,11 @@ namespace com.cynotec.OBDNow
 
             if (_velocity == GaugeAnimationSpeed.Immediately)
             {
-                _performanceCoveThreeCircularGauge.GaugeValue = (float)e.Angle;
+                _performanceCoveThreeCircularGauge.GaugeValue = (float)e.AdvanceDegrees;
             }
             else
             {
-                _performanceCoveThreeCircularGauge.UpdateValue((float)e.Angle);
+                _performanceCoveThreeCircularGauge.UpdateValue((float)e.AdvanceDegrees);
             }
         }
 

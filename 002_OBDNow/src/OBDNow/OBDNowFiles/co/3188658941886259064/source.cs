@@ -72,7 +72,7 @@ namespace com.cynotec.OBDNow
 
             if (ScanToolConnectionMonitor.CheckConnection())
             {
-                if (App.Current.OBDService.OBDInterpreter.mvf(0x10) & App.Current.OBDService.OBDInterpreter.mvf(0x0B))
+                if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B))
                 {
                     if (calculationMethod == FuelConsumptionCalculationMethod.MAF)
                     {
@@ -86,12 +86,12 @@ namespace com.cynotec.OBDNow
                     }
                 }
 
-                if (App.Current.OBDService.OBDInterpreter.mvf(0x10) & !App.Current.OBDService.OBDInterpreter.mvf(0x0B))
+                if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B))
                 {
                     airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
                     ConfigureMassAirFlowGauge(airFlowGauge);
                 }
-                else if (App.Current.OBDService.OBDInterpreter.mvf(0x0B) & !App.Current.OBDService.OBDInterpreter.mvf(0x10))
+                else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x10))
                 {
                     pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
                     ConfigureManifoldPressureGauge(pressureGauge);
@@ -102,23 +102,23 @@ namespace com.cynotec.OBDNow
                     ConfigureMassAirFlowGauge(airFlowGauge);
                 }
 
-                if (App.Current.OBDService.OBDInterpreter.mvf(0x87) && calculationMethod == FuelConsumptionCalculationMethod.MAP87)
+                if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x87) && calculationMethod == FuelConsumptionCalculationMethod.MAP87)
                 {
                     pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
                     ConfigureBoostPressureGauge(pressureGauge);
                 }
 
-                if (App.Current.OBDService.OBDInterpreter.mvf(0x04) & App.Current.OBDService.OBDInterpreter.mvf(0x43))
+                if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x04) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x43))
                 {
                     loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
                     ConfigureAbsoluteLoadGauge(loadGauge);
                 }
-                else if (App.Current.OBDService.OBDInterpreter.mvf(0x04) & !App.Current.OBDService.OBDInterpreter.mvf(0x43))
+                else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x04) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x43))
                 {
                     loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
                     ConfigureEngineLoadGauge(loadGauge);
                 }
-                else if (App.Current.OBDService.OBDInterpreter.mvf(0x43) & !App.Current.OBDService.OBDInterpreter.mvf(0x04))
+                else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x43) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x04))
                 {
                     loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
                     ConfigureAbsoluteLoadGauge(loadGauge);
@@ -157,8 +157,8 @@ namespace com.cynotec.OBDNow
                 }
                 else
                 {
-                    ObdInterpreter.gww = Convert.ToDouble(prefix);
-                    ObdInterpreter.gwx = Convert.ToDouble(suffix);
+                    ObdInterpreter.ScaleFactor = Convert.ToDouble(prefix);
+                    ObdInterpreter.Offset = Convert.ToDouble(suffix);
                     fuelCalculationReady = true;
                 }
             }
@@ -173,37 +173,37 @@ namespace com.cynotec.OBDNow
             switch (calculationMethod)
             {
                 case FuelConsumptionCalculationMethod.MAF:
-                    if (App.Current.OBDService.OBDInterpreter.mvf(0x5E) & App.Current.OBDService.OBDInterpreter.mvf(0x10))
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x5E) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x10))
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(16202));
 
-                    if (App.Current.OBDService.OBDInterpreter.mvf(0x10) == false)
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) == false)
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(15911));
                     break;
 
                 case FuelConsumptionCalculationMethod.MAP:
-                    if (!App.Current.OBDService.OBDInterpreter.mvf(0x0F) & !App.Current.OBDService.OBDInterpreter.mvf(0x68))
+                    if (!App.Current.OBDService.OBDInterpreter.SupportsPid(0x0F) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x68))
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(14727));
 
-                    if (App.Current.OBDService.OBDInterpreter.mvf(0x0B) == false)
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B) == false)
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(14711));
                     break;
 
                 case FuelConsumptionCalculationMethod.MAP87:
-                    if (!App.Current.OBDService.OBDInterpreter.mvf(0x0F) & !App.Current.OBDService.OBDInterpreter.mvf(0x68))
+                    if (!App.Current.OBDService.OBDInterpreter.SupportsPid(0x0F) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x68))
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(14727));
 
-                    if (App.Current.OBDService.OBDInterpreter.mvf(0x87) == false)
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x87) == false)
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(14551));
                     break;
 
                 //Determine if we have the Fuel Rate Mode 1 PID
                 case FuelConsumptionCalculationMethod.FuelRate0x5E:
-                    if (App.Current.OBDService.OBDInterpreter.mvf(94) == false)
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(94) == false)
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(15287));
                     break;
 
                 case FuelConsumptionCalculationMethod.FuelRate0x9D:
-                    if (App.Current.OBDService.OBDInterpreter.mvf(157) == false)
+                    if (App.Current.OBDService.OBDInterpreter.SupportsPid(157) == false)
                         ShowMessage(ResourceStrings.Lookup(15565), ResourceStrings.Lookup(15121));
                     break;
             }
@@ -219,13 +219,13 @@ namespace com.cynotec.OBDNow
             {
                 if (fuelCalculationReady)
                 {
-                    if (App.Current.OBDService.OBDInterpreter.nbq() || App.Current.OBDService.OBDInterpreter.nbo())
+                    if (App.Current.OBDService.OBDInterpreter.IsFirstFrameMatching() || App.Current.OBDService.OBDInterpreter.ApplyLinkSettings())
                     {
-                        ObdInterpreter.gwy = ConnectionState3.Connected;
+                        ObdInterpreter.Shared = KeepAliveState.Running;
                     }
                     else
                     {
-                        ObdInterpreter.gwy = ConnectionState3.Disconnected;
+                        ObdInterpreter.Shared = KeepAliveState.Stopped;
                     }
 
                     ((GaugeSettingsFragment)ParentFragment).ApplyInterpreterSettings();
@@ -577,69 +577,69 @@ namespace com.cynotec.OBDNow
         #region Subscriptions
         internal void SubscribeToInterpreter()
         {
-            App.Current.OBDService.OBDInterpreter.qbo += new EngineLoadHandler(OnEngineLoadReceived);
-            App.Current.OBDService.OBDInterpreter.qbx += new EventHandler81(OnSpeedReceived);
-            App.Current.OBDService.OBDInterpreter.qca += new AirFlowHandler(OnAirFlowReceived);
-            App.Current.OBDService.OBDInterpreter.qev += new ManifoldPressureHandler(OnManifoldPressureReceived);
-            App.Current.OBDService.OBDInterpreter.qbv += new IntakeManifoldPressureHandler(OnBoostPressureReceived);
-            App.Current.OBDService.OBDInterpreter.qga += new DataReceivedHandler(OnFuelRateMafReceived);
-            App.Current.OBDService.OBDInterpreter.qcy += new AbsoluteLoadHandler(OnAbsoluteLoadReceived);
-            App.Current.OBDService.OBDInterpreter.qgd += new FuelRate5EHandler(OnFuelRate5EReceived);
-            App.Current.OBDService.OBDInterpreter.qbw += new EventHandler80(OnRpmReceived);
-            App.Current.OBDService.OBDInterpreter.qdk += new StatusHandler(OnStatusReceived);
-            App.Current.OBDService.OBDInterpreter.qgb += new FuelRateMapHandler(OnFuelRateMapReceived);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 += new EngineLoadHandler(OnEngineLoadReceived);
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 += new EventHandler81(OnSpeedReceived);
+            App.Current.OBDService.OBDInterpreter.Connected += new AirFlowHandler(OnAirFlowReceived);
+            App.Current.OBDService.OBDInterpreter.Channel8Updated += new ManifoldPressureHandler(OnManifoldPressureReceived);
+            App.Current.OBDService.OBDInterpreter.SessionEnded += new IntakeManifoldPressureHandler(OnBoostPressureReceived);
+            App.Current.OBDService.OBDInterpreter.AlertRaised += new DataReceivedHandler(OnFuelRateMafReceived);
+            App.Current.OBDService.OBDInterpreter.AdapterChanged += new AbsoluteLoadHandler(OnAbsoluteLoadReceived);
+            App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived += new FuelRate5EHandler(OnFuelRate5EReceived);
+            App.Current.OBDService.OBDInterpreter.DataReceived2 += new EventHandler80(OnRpmReceived);
+            App.Current.OBDService.OBDInterpreter.FrameReceived += new StatusHandler(OnStatusReceived);
+            App.Current.OBDService.OBDInterpreter.Closed += new FuelRateMapHandler(OnFuelRateMapReceived);
         }
 
         internal void UnsubscribeFromInterpreter()
         {
-            App.Current.OBDService.OBDInterpreter.qbo -= new EngineLoadHandler(OnEngineLoadReceived);
-            App.Current.OBDService.OBDInterpreter.qga -= new DataReceivedHandler(OnFuelRateMafReceived);
-            App.Current.OBDService.OBDInterpreter.qbw -= new EventHandler80(OnRpmReceived);
-            App.Current.OBDService.OBDInterpreter.qev -= new ManifoldPressureHandler(OnManifoldPressureReceived);
-            App.Current.OBDService.OBDInterpreter.qbv -= new IntakeManifoldPressureHandler(OnBoostPressureReceived);
-            App.Current.OBDService.OBDInterpreter.qgd -= new FuelRate5EHandler(OnFuelRate5EReceived);
-            App.Current.OBDService.OBDInterpreter.qca -= new AirFlowHandler(OnAirFlowReceived);
-            App.Current.OBDService.OBDInterpreter.qdk -= new StatusHandler(OnStatusReceived);
-            App.Current.OBDService.OBDInterpreter.qcy -= new AbsoluteLoadHandler(OnAbsoluteLoadReceived);
-            App.Current.OBDService.OBDInterpreter.qbx -= new EventHandler81(OnSpeedReceived);
-            App.Current.OBDService.OBDInterpreter.qgb -= new FuelRateMapHandler(OnFuelRateMapReceived);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= new EngineLoadHandler(OnEngineLoadReceived);
+            App.Current.OBDService.OBDInterpreter.AlertRaised -= new DataReceivedHandler(OnFuelRateMafReceived);
+            App.Current.OBDService.OBDInterpreter.DataReceived2 -= new EventHandler80(OnRpmReceived);
+            App.Current.OBDService.OBDInterpreter.Channel8Updated -= new ManifoldPressureHandler(OnManifoldPressureReceived);
+            App.Current.OBDService.OBDInterpreter.SessionEnded -= new IntakeManifoldPressureHandler(OnBoostPressureReceived);
+            App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived -= new FuelRate5EHandler(OnFuelRate5EReceived);
+            App.Current.OBDService.OBDInterpreter.Connected -= new AirFlowHandler(OnAirFlowReceived);
+            App.Current.OBDService.OBDInterpreter.FrameReceived -= new StatusHandler(OnStatusReceived);
+            App.Current.OBDService.OBDInterpreter.AdapterChanged -= new AbsoluteLoadHandler(OnAbsoluteLoadReceived);
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 -= new EventHandler81(OnSpeedReceived);
+            App.Current.OBDService.OBDInterpreter.Closed -= new FuelRateMapHandler(OnFuelRateMapReceived);
         }
         #endregion
 
         #region Gauge Updates
         private void OnRpmReceived(object sender, RpmEventArgs e)
         {
-            rpmGauge.UpdateValue(e.lti / 1000F);
+            rpmGauge.UpdateValue(e.Rpm / 1000F);
         }
 
         private void OnSpeedReceived(object sender, SpeedEventArgs e)
         {
-            speedGauge.UpdateValue((float)e.mek);
+            speedGauge.UpdateValue((float)e.PreferredSpeed);
         }
 
         private void OnEngineLoadReceived(object sender, EngineLoadEventArgs e)
         {
-            loadGauge.UpdateValue(e.iqb);
+            loadGauge.UpdateValue(e.PercentValue);
         }
 
         private void OnAirFlowReceived(object sender, AirFlowEventArgs e)
         {
-            airFlowGauge.UpdateValue((float)e.lrn);
+            airFlowGauge.UpdateValue((float)e.PreferredPressure);
         }
 
         private void OnBoostPressureReceived(object sender, BoostPressureEventArgs e)
         {
-            pressureGauge.UpdateValue((float)e.anr);
+            pressureGauge.UpdateValue((float)e.LocalizedPressure);
         }
 
         private void OnManifoldPressureReceived(object sender, ManifoldPressureEventArgs e)
         {
-            pressureGauge.UpdateValue(pressureGauge.Multiplier == 10 ? (float)e.hry / 10 : (float)e.hry);
+            pressureGauge.UpdateValue(pressureGauge.Multiplier == 10 ? (float)e.Value1Display / 10 : (float)e.Value1Display);
         }
 
         private void OnAbsoluteLoadReceived(object sender, AbsoluteLoadEventArgs e)
         {
-            loadGauge.UpdateValue((float)e.kjk);
+            loadGauge.UpdateValue((float)e.PercentValue);
         }
 
         private void OnFuelRateMafReceived(object sender, FuelRateMafEventArgs e)
@@ -648,15 +648,15 @@ namespace com.cynotec.OBDNow
             {
                 if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.xoa);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantMpgUk);
                 }
                 else if (RegionInfo.CurrentRegion.IsMetric)
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.xny);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantLitresPer100Km);
                 }
                 else
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.xnz);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantMpgUs);
                 }
             }
         }
@@ -667,15 +667,15 @@ namespace com.cynotec.OBDNow
             {
                 if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.qqz);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantImperialMpgFlow);
                 }
                 else if (RegionInfo.CurrentRegion.IsMetric)
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.qqx);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantPer100Flow);
                 }
                 else
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.qqy);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantUsMpgFlow);
                 }
             }
         }
@@ -686,15 +686,15 @@ namespace com.cynotec.OBDNow
             {
                 if (RegionInfo.CurrentRegion.TwoLetterISORegionName == ResourceStrings.Lookup(15051))
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.wcc);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantImperialMpg);
                 }
                 else if (RegionInfo.CurrentRegion.IsMetric)
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.wca);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantPer100);
                 }
                 else
                 {
-                    fuelEconomyGauge.UpdateValue((float)e.wcb);
+                    fuelEconomyGauge.UpdateValue((float)e.InstantUsMpg);
                 }
             }
         }

@@ -362,24 +362,24 @@ namespace com.cynotec.OBDNow
             switch (gauge)
             {
                 case GaugeNumber.Six:
-                    App.Current.OBDService.OBDInterpreter.EngineLoadChanged += OnEngineLoadReceived;
-                    App.Current.OBDService.OBDInterpreter.MAPChanged += OnMAPReceived;
-                    App.Current.OBDService.OBDInterpreter.RPMChanged += OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged += OnSpeedReceived;
-                    App.Current.OBDService.OBDInterpreter.CoolantTemperatureChanged += OnCoolantTemperatureReceived;
-                    App.Current.OBDService.OBDInterpreter.AirIntakeTempChanged += OnAirIntakeTempReceived;
+                    App.Current.OBDService.OBDInterpreter.ErrorRaised2 += OnEngineLoadReceived;
+                    App.Current.OBDService.OBDInterpreter.SessionEnded += OnMAPReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 += OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 += OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.ProtocolChanged += OnCoolantTemperatureReceived;
+                    App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += OnAirIntakeTempReceived;
                     break;
 
                 case GaugeNumber.Four:
-                    App.Current.OBDService.OBDInterpreter.EngineLoadChanged += OnEngineLoadReceived;
-                    App.Current.OBDService.OBDInterpreter.MAPChanged += OnMAPReceived;
-                    App.Current.OBDService.OBDInterpreter.RPMChanged += OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged += OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.ErrorRaised2 += OnEngineLoadReceived;
+                    App.Current.OBDService.OBDInterpreter.SessionEnded += OnMAPReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 += OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 += OnSpeedReceived;
                     break;
 
                 case GaugeNumber.Disabled:
-                    App.Current.OBDService.OBDInterpreter.RPMChanged += OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged += OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 += OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 += OnSpeedReceived;
                     break;
             }
         }
@@ -390,86 +390,86 @@ namespace com.cynotec.OBDNow
             switch (gauge)
             {
                 case GaugeNumber.Six:
-                    App.Current.OBDService.OBDInterpreter.EngineLoadChanged -= OnEngineLoadReceived;
-                    App.Current.OBDService.OBDInterpreter.MAPChanged -= OnMAPReceived;
-                    App.Current.OBDService.OBDInterpreter.RPMChanged -= OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged -= OnSpeedReceived;
-                    App.Current.OBDService.OBDInterpreter.CoolantTemperatureChanged -= OnCoolantTemperatureReceived;
-                    App.Current.OBDService.OBDInterpreter.AirIntakeTempChanged -= OnAirIntakeTempReceived;
+                    App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= OnEngineLoadReceived;
+                    App.Current.OBDService.OBDInterpreter.SessionEnded -= OnMAPReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 -= OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 -= OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.ProtocolChanged -= OnCoolantTemperatureReceived;
+                    App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= OnAirIntakeTempReceived;
                     break;
 
                 case GaugeNumber.Four:
-                    App.Current.OBDService.OBDInterpreter.EngineLoadChanged -= OnEngineLoadReceived;
-                    App.Current.OBDService.OBDInterpreter.MAPChanged -= OnMAPReceived;
-                    App.Current.OBDService.OBDInterpreter.RPMChanged -= OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged -= OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= OnEngineLoadReceived;
+                    App.Current.OBDService.OBDInterpreter.SessionEnded -= OnMAPReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 -= OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 -= OnSpeedReceived;
                     break;
 
                 case GaugeNumber.Disabled:
-                    App.Current.OBDService.OBDInterpreter.RPMChanged -= OnRPMReceived;
-                    App.Current.OBDService.OBDInterpreter.SpeedChanged -= OnSpeedReceived;
+                    App.Current.OBDService.OBDInterpreter.DataReceived2 -= OnRPMReceived;
+                    App.Current.OBDService.OBDInterpreter.StatusChanged2 -= OnSpeedReceived;
                     break;
             }
         }
 
         void OnAirIntakeTempReceived(object sender, AirIntakeEventArgs e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                rightSideGauge.UpdateValue((float)e.AirIntakeTemp);
+                rightSideGauge.UpdateValue((float)e.PreferredTemperature);
                 return;
             }
-            rightSideGauge.GaugeValue = (float)e.AirIntakeTemp;
+            rightSideGauge.GaugeValue = (float)e.PreferredTemperature;
         }
 
         void OnCoolantTemperatureReceived(object sender, AlarmKind e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                rightGauge.UpdateValue((float)e.CoolantTemperature);
+                rightGauge.UpdateValue((float)e.Temperature);
                 return;
             }
-            rightGauge.GaugeValue = (float)e.CoolantTemperature;
+            rightGauge.GaugeValue = (float)e.Temperature;
         }
 
         void OnMAPReceived(object sender, BoostPressureEventArgs e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                rightMidGauge.UpdateValue((float)e.MAPPressure);
+                rightMidGauge.UpdateValue((float)e.LocalizedPressure);
                 return;
             }
-            rightMidGauge.GaugeValue = (float)e.MAPPressure;
+            rightMidGauge.GaugeValue = (float)e.LocalizedPressure;
         }
 
         void OnEngineLoadReceived(object sender, EngineLoadEventArgs e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                middleGauge.UpdateValue(e.EngineLoad);
+                middleGauge.UpdateValue(e.PercentValue);
                 return;
             }
-            middleGauge.GaugeValue = e.EngineLoad;
+            middleGauge.GaugeValue = e.PercentValue;
         }
 
         void OnRPMReceived(object sender, RpmEventArgs e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                leftMidGauge.UpdateValue(e.RPM / 1000f);
+                leftMidGauge.UpdateValue(e.Rpm / 1000f);
                 return;
             }
-            leftMidGauge.GaugeValue = e.RPM / 1000f;
+            leftMidGauge.GaugeValue = e.Rpm / 1000f;
         }
 
         void OnSpeedReceived(object sender, SpeedEventArgs e)
         {
-            if (gaugeAnimationSpeed == GaugeAnimationSpeed.Faster)
+            if (gaugeAnimationSpeed != GaugeAnimationSpeed.None)
             {
-                leftGauge.UpdateValue((float)e.Speed);
+                leftGauge.UpdateValue((float)e.PreferredSpeed);
                 return;
             }
-            leftGauge.GaugeValue = (float)e.Speed;
+            leftGauge.GaugeValue = (float)e.PreferredSpeed;
         }
     }
 }

@@ -176,8 +176,8 @@ namespace com.cynotec.OBDNow
     {
       if (_GaugeNumber == GaugeNumber.GaugeOne)
       {
-        App.Current.OBDService.OBDInterpreter.qcl += OnPrimaryValueReceived;
-        App.Current.OBDService.OBDInterpreter.qcq += OnFuelLevelReceived;
+        App.Current.OBDService.OBDInterpreter.ProgressChanged3 += OnPrimaryValueReceived;
+        App.Current.OBDService.OBDInterpreter.DataReceived4 += OnFuelLevelReceived;
       }
     }
 
@@ -185,8 +185,8 @@ namespace com.cynotec.OBDNow
     {
       if (_GaugeNumber == GaugeNumber.GaugeOne)
       {
-        App.Current.OBDService.OBDInterpreter.qcl -= OnPrimaryValueReceived;
-        App.Current.OBDService.OBDInterpreter.qcq -= OnFuelLevelReceived;
+        App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= OnPrimaryValueReceived;
+        App.Current.OBDService.OBDInterpreter.DataReceived4 -= OnFuelLevelReceived;
       }
     }
     /// <summary>
@@ -196,11 +196,11 @@ namespace com.cynotec.OBDNow
     {
       if (_GaugeAnimationSpeed == GaugeAnimationSpeed.None)
       {
-        _CircularGauge.GaugeValue = (float)args.pyz / 1000.0F;
+        _CircularGauge.GaugeValue = (float)args.PressureForRegion / 1000.0F;
       }
       else
       {
-        _CircularGauge.UpdateValue((float)args.pyz / 1000.0F);
+        _CircularGauge.UpdateValue((float)args.PressureForRegion / 1000.0F);
       }
     }
 
@@ -208,11 +208,11 @@ namespace com.cynotec.OBDNow
     {
       if (_GaugeAnimationSpeed == GaugeAnimationSpeed.None)
       {
-        _CircularGauge2.GaugeValue = (float)args.gtw;
+        _CircularGauge2.GaugeValue = (float)args.Percent;
       }
       else
       {
-        _CircularGauge2.UpdateValue((float)args.gtw);
+        _CircularGauge2.UpdateValue((float)args.Percent);
       }
     }
   }
