@@ -57,12 +57,12 @@ namespace com.cynotec.OBDNow
 
                 var interpreter = App.Current.OBDService.OBDInterpreter;
 
-                if (interpreter.Ecus == null || interpreter.Ecus.Count <= 0) {
+                if (interpreter.ActiveSession == null || interpreter.ActiveSession.Count <= 0) {
                     Toast.MakeText (Activity, ResourceStrings.Lookup (11337), ToastLength.Short).Show ();
                     break;
                 }
 
-                if (interpreter.DataCount > 0 && interpreter.DataRecords != null && interpreter.DataRecords.Count > 0)
+                if (interpreter.TotalDataLength > 0 && interpreter.FreezeFramePids != null && interpreter.FreezeFramePids.Count > 0)
                     ClearReadings ();
                 else
                     Toast.MakeText (Activity, ResourceStrings.Lookup (1623), ToastLength.Long).Show ();
@@ -130,7 +130,7 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading01 (object sender, ReadingData01 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, string.Empty, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, string.Empty, args.TroubleCode));
         }
 
         internal void HandleReading02 (object sender, ErrorEventArgs2 args)
@@ -139,82 +139,82 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading03 (object sender, EngineLoadEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentText));
         }
 
         internal void HandleReading04 (object sender, AlarmKind args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TemperatureDisplayText));
         }
 
         internal void HandleReading05 (object sender, ReadingData05 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ShortTermTrimText));
         }
 
         internal void HandleReading06 (object sender, FaultEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LongTermTrimText));
         }
 
         internal void HandleReading07 (object sender, ReadingData07 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentText));
         }
 
         internal void HandleReading08 (object sender, ReadingData08 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LongPercentText));
         }
 
         internal void HandleReading09 (object sender, DiagnosticArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LocalizedPressureText));
         }
 
         internal void HandleReading10 (object sender, BoostPressureEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LocalizedPressureText));
         }
 
         internal void HandleReading11 (object sender, RpmEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.RpmUnitText));
         }
 
         internal void HandleReading12 (object sender, SpeedEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PreferredSpeedText));
         }
 
         internal void HandleReading13 (object sender, IgnitionTimingArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.AdvanceDisplay));
         }
 
         internal void HandleReading14 (object sender, AirIntakeEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TemperatureDisplay));
         }
 
         internal void HandleReading15 (object sender, AirFlowEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureDisplay));
         }
 
         internal void HandleReading16 (object sender, FifthReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentLabel));
         }
 
         internal void HandleReading17 (object sender, DeviceArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.FlagsText));
         }
 
         internal void HandleReading18 (object sender, ProtocolArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading19 (object sender, ReadingData19 args)
@@ -223,237 +223,237 @@ namespace com.cynotec.OBDNow
 
         internal void HandleReading20 (object sender, FuelLevelArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.StateText));
         }
 
         internal void HandleReading21 (object sender, OdometerArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DurationTimeText));
         }
 
         internal void HandleReading22 (object sender, ReadingData22 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DistanceText));
         }
 
         internal void HandleReading23 (object sender, ErrorArgs2 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureText));
         }
 
         internal void HandleReading24 (object sender, FuelRailPressureData args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureReadout));
         }
 
         internal void HandleReading25 (object sender, ReadingData25 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.WordsText));
         }
 
         internal void HandleReading26 (object sender, ReadingChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentFormatted));
         }
 
         internal void HandleReading27 (object sender, LoadArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TrimFormatted));
         }
 
         internal void HandleReading28 (object sender, BatteryArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LoadFormatted));
         }
 
         internal void HandleReading29 (object sender, FuelLevelData args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentDisplay));
         }
 
         internal void HandleReading30 (object sender, CoolantArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading31 (object sender, AirFlowArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading32 (object sender, OxygenArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading33 (object sender, AlertArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading34 (object sender, FuelStateArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.DisplayText));
         }
 
         internal void HandleReading35 (object sender, SensorEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LocalizedTemperatureText));
         }
 
         internal void HandleReading36 (object sender, ControlModuleVoltageData args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.VoltageText));
         }
 
         internal void HandleReading37 (object sender, AbsoluteLoadEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentDisplay));
         }
 
         internal void HandleReading38 (object sender, ReadingData38 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureDisplay));
         }
 
         internal void HandleReading39 (object sender, EmissionStateArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ThrottleDisplay));
         }
 
         internal void HandleReading40 (object sender, AmbientAirTemperatureArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TemperatureText));
         }
 
         internal void HandleReading41 (object sender, IntakeTempArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PercentText));
         }
 
         internal void HandleReading42 (object sender, PressureStateArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ScaledPercentText));
         }
 
         internal void HandleReading43 (object sender, FirstReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ByteRatioText));
         }
 
         internal void HandleReading44 (object sender, LoadStateArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LevelPercentText));
         }
 
         internal void HandleReading45 (object sender, MafArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.GaugePercentText));
         }
 
         internal void HandleReading46 (object sender, FourthReadingArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ValueText));
         }
 
         internal void HandleReading47 (object sender, ReadingData47 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LongTimeText));
         }
 
         internal void HandleReading48 (object sender, ReadingData48 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LongClockText));
         }
 
         internal void HandleReading49 (object sender, CoolantChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.Description));
         }
 
         internal void HandleReading50 (object sender, FifthReadingArgs2 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ValueText));
         }
 
         internal void HandleReading51 (object sender, AmbientTempArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ShortDisplayText));
         }
 
         internal void HandleReading52 (object sender, BarometricPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ShortDisplayText));
         }
 
         internal void HandleReading53 (object sender, EvapPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ValueText));
         }
 
         internal void HandleReading54 (object sender, FuelPressureArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TrimLabel));
         }
 
         internal void HandleReading55 (object sender, FuelChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LongTrimLabel));
         }
 
         internal void HandleReading56 (object sender, IntakeChangedArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ShortBank2Label));
         }
 
         internal void HandleReading57 (object sender, ReadingData57 args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureLabel));
         }
 
         internal void HandleReading58 (object sender, DistanceArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.ThrottleLabel));
         }
 
         internal void HandleReading59 (object sender, ObdEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.EngineLoadLabel));
         }
 
         internal void HandleReading60 (object sender, EngineOilTemperatureData args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TemperatureCaption));
         }
 
         internal void HandleReading61 (object sender, EngineRpmKeys args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.RailPressureLabel));
         }
 
         internal void HandleReading62 (object sender, FuelEventArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.LocalizedVolumeText));
         }
 
         internal void HandleReading63 (object sender, O2TestArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.StatusText));
         }
 
         internal void HandleReading64 (object sender, CoolantKeys args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.TemperatureText));
         }
 
         internal void HandleReading65 (object sender, ActualTorqueData args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.IntakeTemperatureText));
         }
 
         internal void HandleReading66 (object sender, FaultRaisedArgs args)
         {
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Units, args.Value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), args.Name, args.Unit, args.PressureDisplayText));
         }
 
         internal void HandleReading67 (object sender, IdleArgs args)
@@ -465,25 +465,25 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasFirst) {
+            if (args.IsBit0Set) {
                 label += ResourceStrings.Lookup (10569);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Test1Status : ResourceStrings.Lookup (10564) + args.Test1Status;
             }
-            if (args.HasSecond) {
+            if (args.IsBit1Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10412) : ResourceStrings.Lookup (10590);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Test2Status : ResourceStrings.Lookup (10564) + args.Test2Status;
             }
-            if (args.HasThird) {
+            if (args.IsBit2Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10376) : ResourceStrings.Lookup (10425);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.Test3Status : ResourceStrings.Lookup (10564) + args.Test3Status;
             }
-            if (args.HasFourth) {
+            if (args.IsBit3Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10476) : ResourceStrings.Lookup (10390);
-                value += string.IsNullOrEmpty (value) ? args.FourthText : ResourceStrings.Lookup (10564) + args.FourthText;
+                value += string.IsNullOrEmpty (value) ? args.Test4Status : ResourceStrings.Lookup (10564) + args.Test4Status;
             }
-            if (args.HasFifth) {
+            if (args.IsBit4Set) {
                 label += ResourceStrings.Lookup (10465);
-                value += string.IsNullOrEmpty (value) ? args.FifthText : ResourceStrings.Lookup (10564) + args.FifthText;
+                value += string.IsNullOrEmpty (value) ? args.ReadinessCode : ResourceStrings.Lookup (10564) + args.ReadinessCode;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -492,7 +492,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         internal void HandleReading69 (object sender, LimitReachedArgs args)
@@ -500,14 +500,14 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = string.Empty;
 
-            if (args.HasFirst) {
+            if (args.FirstFlagSet) {
                 label = args.Name + ResourceStrings.Lookup (10446);
-                value = args.FirstText;
+                value = args.FirstTemperatureText;
             }
 
-            if (args.HasSecond) {
+            if (args.SecondFlagSet) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.SecondTemperatureText : ResourceStrings.Lookup (10564) + args.SecondTemperatureText;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -516,7 +516,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         internal void HandleReading70 (object sender, LabelArgs args)
@@ -527,26 +527,26 @@ namespace com.cynotec.OBDNow
             string second = string.Empty;
             string third = string.Empty;
 
-            if (args.HasFirst) {
-                first = args.FirstValueA;
-                if (args.HasFirstB)
-                    second = args.FirstValueB;
-                if (args.HasFirstC)
-                    third = args.ValueC;
+            if (args.HasFlag1) {
+                first = args.Flag1Text;
+                if (args.HasFlag2)
+                    second = args.Flag2Text;
+                if (args.HasFlag3)
+                    third = args.FirstPercentText;
 
                 label = args.Name + ResourceStrings.Lookup (10297);
                 value = string.Format (ResourceStrings.Lookup (10271), first, second, third);
-                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
-            } else if (args.HasSecond) {
-                first = args.SecondValueA;
-                if (args.HasSecondB)
-                    second = args.SecondValueB;
-                if (args.HasSecondC)
-                    third = args.ValueC;
+                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
+            } else if (args.HasFlag4) {
+                first = args.Flag4Text;
+                if (args.HasFlag5)
+                    second = args.Flag5Text;
+                if (args.HasFlag6)
+                    third = args.SecondPercentText;
 
                 label = args.Name + ResourceStrings.Lookup (10297);
                 value = string.Format (ResourceStrings.Lookup (10271), first, second, third);
-                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+                AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
             }
         }
 
@@ -555,43 +555,43 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = string.Empty;
 
-            if (args.HasFirstA || args.HasFirstB) {
-                value = args.FirstText;
-                if (args.HasFirstA) {
+            if (args.HasStatusBit1 || args.HasStatusBit16) {
+                value = args.Temperature1Text;
+                if (args.HasStatusBit1) {
                     label = args.Name + ResourceStrings.Lookup (10348);
-                } else if (args.HasFirstB) {
+                } else if (args.HasStatusBit16) {
                     label = args.Name + ResourceStrings.Lookup (10363);
                 }
             }
 
-            if (args.HasSecondA || args.HasSecondB) {
-                value = args.SecondText;
-                if (args.HasSecondA) {
+            if (args.HasStatusBit2 || args.HasStatusBit32) {
+                value = args.Temperature2Text;
+                if (args.HasStatusBit2) {
                     label = args.Name + ResourceStrings.Lookup (10311);
                 } else {
                     label = args.Name + ResourceStrings.Lookup (10326);
                 }
             }
 
-            if (args.HasThirdA || args.HasThirdB) {
-                value = args.ThirdText;
-                if (args.HasThirdA) {
+            if (args.HasStatusBit4 || args.HasStatusBit64) {
+                value = args.Temperature3Text;
+                if (args.HasStatusBit4) {
                     label = args.Name + ResourceStrings.Lookup (11170);
-                } else if (args.HasThirdB) {
+                } else if (args.HasStatusBit64) {
                     label = args.Name + ResourceStrings.Lookup (11185);
                 }
             }
 
-            if (args.HasFourthA || args.HasFourthB) {
-                value = args.FourthText;
-                if (args.HasFourthA) {
+            if (args.HasStatusBit8 || args.HasStatusBit128) {
+                value = args.Temperature4Text;
+                if (args.HasStatusBit8) {
                     label = args.Name + ResourceStrings.Lookup (11165);
-                } else if (args.HasFourthB) {
+                } else if (args.HasStatusBit128) {
                     label = args.Name + ResourceStrings.Lookup (11244);
                 }
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         internal void HandleReading72 (object sender, ReadingData72 args)
@@ -600,37 +600,37 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string units = string.Empty;
 
-            if (args.HasFirst) {
+            if (args.StatusBit1) {
                 label = args.Name + ResourceStrings.Lookup (11206);
-                value = args.FirstText;
+                value = args.DisplayPressureA;
 
-                if (args.HasFirstDetail) {
+                if (args.StatusBit1) {
                     label += ResourceStrings.Lookup (11054);
-                    value = value + ResourceStrings.Lookup (10564) + args.FirstDetailText;
-                    units = args.Units;
+                    value = value + ResourceStrings.Lookup (10564) + args.DisplayPressureB;
+                    units = args.Unit;
                 }
 
-                if (args.HasFirstExtra) {
+                if (args.StatusBit2) {
                     label += ResourceStrings.Lookup (11046);
-                    value = value + ResourceStrings.Lookup (10564) + args.FirstExtraText;
-                    units = args.AlternateUnits;
+                    value = value + ResourceStrings.Lookup (10564) + args.DisplayTempA;
+                    units = args.UnitName;
                 }
             }
 
-            if (args.HasSecond) {
+            if (args.StatusBit4) {
                 label = args.Name + ResourceStrings.Lookup (11065);
-                value = args.SecondText;
+                value = args.DisplayPressureC;
 
-                if (args.HasSecondDetail) {
+                if (args.StatusBit4) {
                     label += ResourceStrings.Lookup (11054);
-                    value = value + ResourceStrings.Lookup (10564) + args.SecondDetailText;
-                    units = args.Units;
+                    value = value + ResourceStrings.Lookup (10564) + args.DisplayPressureD;
+                    units = args.Unit;
                 }
 
-                if (args.HasSecondExtra) {
+                if (args.StatusBit5) {
                     label += ResourceStrings.Lookup (11046);
-                    value = value + ResourceStrings.Lookup (10564) + args.SecondExtraText;
-                    units = args.AlternateUnits;
+                    value = value + ResourceStrings.Lookup (10564) + args.DisplayTempC;
+                    units = args.UnitName;
                 }
             }
 
@@ -642,25 +642,25 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasFirst) {
+            if (args.StatusBit1) {
                 label += ResourceStrings.Lookup (11009);
-                if (args.HasFirstDetail) {
+                if (args.StatusBit2) {
                     label += ResourceStrings.Lookup (11125);
-                    value = string.Format (ResourceStrings.Lookup (11085), args.FirstValueA, args.FirstValueB, args.FirstValueC);
+                    value = string.Format (ResourceStrings.Lookup (11085), args.DisplayRateA, args.DisplayRateB, args.DisplayStatusA);
                 } else {
-                    value = string.Format (ResourceStrings.Lookup (11109), args.FirstValueA, args.FirstValueB);
+                    value = string.Format (ResourceStrings.Lookup (11109), args.DisplayRateA, args.DisplayRateB);
                 }
-            } else if (args.HasSecond) {
+            } else if (args.StatusBit4) {
                 label += ResourceStrings.Lookup (11095);
-                if (args.HasSecondDetail) {
+                if (args.StatusBit5) {
                     label += ResourceStrings.Lookup (11125);
-                    value = string.Format (ResourceStrings.Lookup (11085), args.SecondValueA, args.SecondValueB, args.SecondValueC);
+                    value = string.Format (ResourceStrings.Lookup (11085), args.DisplayRateD, args.DisplayRateC, args.DisplayStatusB);
                 } else {
-                    value = string.Format (ResourceStrings.Lookup (11109), args.SecondValueA, args.SecondValueB);
+                    value = string.Format (ResourceStrings.Lookup (11109), args.DisplayRateD, args.DisplayRateC);
                 }
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading74 (object sender, PendingCodeArgs args)
@@ -668,25 +668,25 @@ namespace com.cynotec.OBDNow
             string label = string.Empty;
             string value = string.Empty;
 
-            if (args.HasFirst) {
+            if (args.PercentCapability1) {
                 label = args.Name + ResourceStrings.Lookup (10939);
-                if (args.HasFirstDetail) {
+                if (args.PercentCapability4) {
                     label += ResourceStrings.Lookup (11125);
-                    value = args.FirstValueA + ResourceStrings.Lookup (10564) + args.FirstValueB + ResourceStrings.Lookup (10564) + args.FirstValueC;
+                    value = args.Channel0PercentText + ResourceStrings.Lookup (10564) + args.Channel1PercentText + ResourceStrings.Lookup (10564) + args.StatusDescription;
                 } else {
-                    value = args.FirstValueA + ResourceStrings.Lookup (13638) + args.FirstValueB;
+                    value = args.Channel0PercentText + ResourceStrings.Lookup (13638) + args.Channel1PercentText;
                 }
-            } else if (args.HasSecond) {
+            } else if (args.PercentCapability8) {
                 label = args.Name + ResourceStrings.Lookup (10910);
-                if (args.HasSecondDetail) {
+                if (args.PercentCapability32) {
                     label += ResourceStrings.Lookup (11125);
-                    value = args.SecondValueA + ResourceStrings.Lookup (10564) + args.SecondValueB + ResourceStrings.Lookup (10564) + args.SecondValueC;
+                    value = args.Channel2PercentText + ResourceStrings.Lookup (10564) + args.Channel3PercentText + ResourceStrings.Lookup (10564) + args.ExtendedStatusDescription;
                 } else {
-                    value = args.SecondValueA + ResourceStrings.Lookup (13638) + args.SecondValueB;
+                    value = args.Channel2PercentText + ResourceStrings.Lookup (13638) + args.Channel3PercentText;
                 }
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading75 (object sender, MonitorStatusArgs args)
@@ -694,22 +694,22 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (10957);
 
-            if (args.HasHeader) {
+            if (args.WideCapability1) {
                 label += ResourceStrings.Lookup (10949);
-                value = args.HeaderText;
+                value = args.Wide0Display;
             }
 
-            if (args.HasFirst) {
+            if (args.WideCapability2) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Wide1Display : ResourceStrings.Lookup (10564) + args.Wide1Display;
             }
-            if (args.HasSecond) {
+            if (args.WideCapability4) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10974) : ResourceStrings.Lookup (10945);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Wide2Display : ResourceStrings.Lookup (10564) + args.Wide2Display;
             }
-            if (args.HasThird) {
+            if (args.WideCapability8) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10968) : ResourceStrings.Lookup (10971);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.Wide3Display : ResourceStrings.Lookup (10564) + args.Wide3Display;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -718,7 +718,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading76 (object sender, MonitorTestArgs args)
@@ -726,22 +726,22 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (10957);
 
-            if (args.HasHeader) {
+            if (args.ScaledCapability1) {
                 label += ResourceStrings.Lookup (10949);
-                value = args.HeaderText;
+                value = args.Scaled0Display;
             }
 
-            if (args.HasFirst) {
+            if (args.ScaledCapability2) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10432) : ResourceStrings.Lookup (10435);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Scaled1Display : ResourceStrings.Lookup (10564) + args.Scaled1Display;
             }
-            if (args.HasSecond) {
+            if (args.ScaledCapability4) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10974) : ResourceStrings.Lookup (10945);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Scaled2Display : ResourceStrings.Lookup (10564) + args.Scaled2Display;
             }
-            if (args.HasThird) {
+            if (args.ScaledCapability8) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10968) : ResourceStrings.Lookup (10971);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.Scaled3Display : ResourceStrings.Lookup (10564) + args.Scaled3Display;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -750,7 +750,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading77 (object sender, DtcReport args)
@@ -758,18 +758,18 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasHeader) {
+            if (args.Flag1Set) {
                 label += ResourceStrings.Lookup (10965);
-                value += args.HeaderText;
+                value += args.Pressure1Text;
             }
 
-            if (args.HasFirst) {
+            if (args.Flag2Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10815) : ResourceStrings.Lookup (10789);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Pressure2Text : ResourceStrings.Lookup (10564) + args.Pressure2Text;
             }
-            if (args.HasSecond) {
+            if (args.Flag4Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10801) : ResourceStrings.Lookup (10808);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Pressure3Text : ResourceStrings.Lookup (10564) + args.Pressure3Text;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -778,7 +778,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading78 (object sender, PendingDtcReport args)
@@ -786,18 +786,18 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasHeader) {
+            if (args.Flag1Set) {
                 label += ResourceStrings.Lookup (10965);
-                value += args.HeaderText;
+                value += args.RailPressure1Text;
             }
 
-            if (args.HasFirst) {
+            if (args.Flag2Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10815) : ResourceStrings.Lookup (10789);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.RailPressure2Text : ResourceStrings.Lookup (10564) + args.RailPressure2Text;
             }
-            if (args.HasSecond) {
+            if (args.Flag4Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10801) : ResourceStrings.Lookup (10808);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.RailPressure3Text : ResourceStrings.Lookup (10564) + args.RailPressure3Text;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -806,7 +806,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading79 (object sender, FreezeFrameReport args)
@@ -814,22 +814,22 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasHeader) {
+            if (args.Channel1Set) {
                 label += ResourceStrings.Lookup (10761);
-                value = args.HeaderText;
+                value = args.Channel1Text;
             }
 
-            if (args.HasFirst) {
+            if (args.Channel2Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (312) : ResourceStrings.Lookup (10311);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Channel2Text : ResourceStrings.Lookup (10564) + args.Channel2Text;
             }
-            if (args.HasSecond) {
+            if (args.Channel3Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (263) : ResourceStrings.Lookup (11170);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Channel3Text : ResourceStrings.Lookup (10564) + args.Channel3Text;
             }
-            if (args.HasThird) {
+            if (args.Channel4Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (278) : ResourceStrings.Lookup (11165);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.Channel4Text : ResourceStrings.Lookup (10564) + args.Channel4Text;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -838,7 +838,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading80 (object sender, EngineLoadEventArgs2 args)
@@ -846,22 +846,22 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasHeader) {
+            if (args.Flag1Set) {
                 label += ResourceStrings.Lookup (10818);
-                value = args.HeaderText;
+                value = args.Value1Text;
             }
 
-            if (args.HasFirst) {
+            if (args.Flag2Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (10833) : ResourceStrings.Lookup (10840);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Value2Text : ResourceStrings.Lookup (10564) + args.Value2Text;
             }
-            if (args.HasSecond) {
+            if (args.Flag4Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5566) : ResourceStrings.Lookup (5545);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.PercentText : ResourceStrings.Lookup (10564) + args.PercentText;
             }
-            if (args.HasThird) {
+            if (args.Flag8Set) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5505) : ResourceStrings.Lookup (5554);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.RuntimeText : ResourceStrings.Lookup (10564) + args.RuntimeText;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -870,7 +870,7 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading81 (object sender, CapabilityReport args)
@@ -878,16 +878,16 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.IsSupported) {
+            if (args.Group1Bit0) {
                 label += ResourceStrings.Lookup (5615);
             } else {
                 label += ResourceStrings.Lookup (5608);
             }
 
             label += ResourceStrings.Lookup (5629);
-            value = args.Summary;
+            value = args.Reading1Text;
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
 
         private void HandleReading82 (object sender, LiveDataReport args)
@@ -895,34 +895,34 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string label = args.Name + ResourceStrings.Lookup (11855);
 
-            if (args.HasHeader) {
+            if (args.Group1Bit0) {
                 label += ResourceStrings.Lookup (5589);
-                value += string.IsNullOrEmpty (value) ? args.HeaderText : ResourceStrings.Lookup (10564) + args.HeaderText;
+                value += string.IsNullOrEmpty (value) ? args.Status1Text : ResourceStrings.Lookup (10564) + args.Status1Text;
             }
 
-            if (args.HasFirst) {
+            if (args.Group1Bit1) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5436) : ResourceStrings.Lookup (5415);
-                value += string.IsNullOrEmpty (value) ? args.FirstText : ResourceStrings.Lookup (10564) + args.FirstText;
+                value += string.IsNullOrEmpty (value) ? args.Status2Text : ResourceStrings.Lookup (10564) + args.Status2Text;
             }
-            if (args.HasSecond) {
+            if (args.Group1Bit2) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5379) : ResourceStrings.Lookup (5424);
-                value += string.IsNullOrEmpty (value) ? args.SecondText : ResourceStrings.Lookup (10564) + args.SecondText;
+                value += string.IsNullOrEmpty (value) ? args.Status3Text : ResourceStrings.Lookup (10564) + args.Status3Text;
             }
-            if (args.HasThird) {
+            if (args.Group1Bit3) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5479) : ResourceStrings.Lookup (5397);
-                value += string.IsNullOrEmpty (value) ? args.ThirdText : ResourceStrings.Lookup (10564) + args.ThirdText;
+                value += string.IsNullOrEmpty (value) ? args.Status4Text : ResourceStrings.Lookup (10564) + args.Status4Text;
             }
-            if (args.HasFourth) {
+            if (args.Group1Bit4) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5446) : ResourceStrings.Lookup (5496);
-                value += string.IsNullOrEmpty (value) ? args.FourthText : ResourceStrings.Lookup (10564) + args.FourthText;
+                value += string.IsNullOrEmpty (value) ? args.LoadText : ResourceStrings.Lookup (10564) + args.LoadText;
             }
-            if (args.HasFifth) {
+            if (args.Group1Bit5) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5311) : ResourceStrings.Lookup (5459);
-                value += string.IsNullOrEmpty (value) ? args.FifthText : ResourceStrings.Lookup (10564) + args.FifthText;
+                value += string.IsNullOrEmpty (value) ? args.RuntimeText : ResourceStrings.Lookup (10564) + args.RuntimeText;
             }
-            if (args.HasSixth) {
+            if (args.Group1Bit6) {
                 label += label.Contains (ResourceStrings.Lookup (10560)) ? ResourceStrings.Lookup (5266) : ResourceStrings.Lookup (5258);
-                value += string.IsNullOrEmpty (value) ? args.SixthText : ResourceStrings.Lookup (10564) + args.SixthText;
+                value += string.IsNullOrEmpty (value) ? args.DistanceText : ResourceStrings.Lookup (10564) + args.DistanceText;
             }
 
             int lastSeparator = label.LastIndexOf (ResourceStrings.Lookup (10560));
@@ -931,182 +931,182 @@ namespace com.cynotec.OBDNow
                 label = label.Substring (0, lastSeparator);
             }
 
-            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Units, value));
+            AddLogEntry (new ItemDetails (ResourceStrings.Lookup (9414) + args.Sensor.ToString (), label, args.Unit, value));
         }
         #endregion
 
         internal void SubscribeReadings ()
         {
             var interpreter = App.Current.OBDService.OBDInterpreter;
-            interpreter.Reading01Received += new EventHandler01 (HandleReading01);
-            interpreter.Reading02Received += new EventHandler10 (HandleReading02);
-            interpreter.Reading03Received += new EngineLoadHandler (HandleReading03);
-            interpreter.Reading04Received += new CoolantTemperatureHandler (HandleReading04);
-            interpreter.Reading05Received += new EventHandler13 (HandleReading05);
-            interpreter.Reading06Received += new EventHandler70 (HandleReading06);
-            interpreter.Reading07Received += new EventHandler71 (HandleReading07);
-            interpreter.Reading08Received += new EventHandler72 (HandleReading08);
-            interpreter.Reading09Received += new FuelPressureHandler (HandleReading09);
-            interpreter.Reading10Received += new IntakeManifoldPressureHandler (HandleReading10);
-            interpreter.Reading11Received += new EventHandler80 (HandleReading11);
-            interpreter.Reading12Received += new EventHandler81 (HandleReading12);
-            interpreter.Reading13Received += new IgnitionTimingHandler (HandleReading13);
-            interpreter.Reading14Received += new AirIntakeTemperatureHandler (HandleReading14);
-            interpreter.Reading15Received += new AirFlowHandler (HandleReading15);
-            interpreter.Reading16Received += new ThrottlePositionHandler (HandleReading16);
-            interpreter.Reading17Received += new EventHandler09 (HandleReading17);
-            interpreter.Reading18Received += new EventHandler46 (HandleReading18);
-            interpreter.Reading19Received += new EventHandler47 (HandleReading19);
-            interpreter.Reading20Received += new EventHandler48 (HandleReading20);
-            interpreter.Reading21Received += new EventHandler49 (HandleReading21);
-            interpreter.Reading22Received += new EventHandler38 (HandleReading22);
-            interpreter.Reading23Received += new EventHandler39 (HandleReading23);
-            interpreter.Reading24Received += new EventHandler40 (HandleReading24);
-            interpreter.Reading25Received += new EventHandler41 (HandleReading25);
-            interpreter.Reading26Received += new EventHandler18 (HandleReading26);
-            interpreter.Reading27Received += new EventHandler19 (HandleReading27);
-            interpreter.Reading28Received += new EventHandler20 (HandleReading28);
-            interpreter.Reading29Received += new FuelLevelHandler (HandleReading29);
-            interpreter.Reading30Received += new EventHandler30 (HandleReading30);
-            interpreter.Reading31Received += new EventHandler31 (HandleReading31);
-            interpreter.Reading32Received += new EventHandler32 (HandleReading32);
-            interpreter.Reading33Received += new BarometricPressureHandler (HandleReading33);
-            interpreter.Reading34Received += new EventHandler54 (HandleReading34);
-            interpreter.Reading35Received += new SensorDataHandler (HandleReading35);
-            interpreter.Reading36Received += new ControlModuleVoltageHandler (HandleReading36);
-            interpreter.Reading37Received += new AbsoluteLoadHandler (HandleReading37);
-            interpreter.Reading38Received += new EventHandler66 (HandleReading38);
-            interpreter.Reading39Received += new EventHandler67 (HandleReading39);
-            interpreter.Reading40Received += new AmbientAirTemperatureHandler (HandleReading40);
-            interpreter.Reading41Received += new EventHandler68 (HandleReading41);
-            interpreter.Reading42Received += new EventHandler34 (HandleReading42);
-            interpreter.Reading43Received += new EventHandler35 (HandleReading43);
-            interpreter.Reading44Received += new EventHandler36 (HandleReading44);
-            interpreter.Reading45Received += new EventHandler37 (HandleReading45);
-            interpreter.Reading46Received += new EventHandler14 (HandleReading46);
-            interpreter.Reading47Received += new EventHandler15 (HandleReading47);
-            interpreter.Reading48Received += new EventHandler16 (HandleReading48);
-            interpreter.Reading49Received += new EventHandler17 (HandleReading49);
-            interpreter.Reading50Received += new EventHandler58 (HandleReading50);
-            interpreter.Reading51Received += new EventHandler59 (HandleReading51);
-            interpreter.Reading52Received += new EventHandler60 (HandleReading52);
-            interpreter.Reading53Received += new EventHandler61 (HandleReading53);
-            interpreter.Reading55Received += new EventHandler62 (HandleReading55);
-            interpreter.Reading54Received += new EventHandler63 (HandleReading54);
-            interpreter.Reading56Received += new EventHandler64 (HandleReading56);
-            interpreter.Reading57Received += new EventHandler65 (HandleReading57);
-            interpreter.Reading58Received += new EventHandler02 (HandleReading58);
-            interpreter.Reading59Received += new EventHandler03 (HandleReading59);
-            interpreter.Reading60Received += new EngineOilTemperatureHandler (HandleReading60);
-            interpreter.Reading62Received += new EventHandler05 (HandleReading62);
-            interpreter.Reading61Received += new EventHandler50 (HandleReading61);
-            interpreter.Reading63Received += new EventHandler51 (HandleReading63);
-            interpreter.Reading64Received += new DemandedTorqueHandler (HandleReading64);
-            interpreter.Reading65Received += new ActualTorqueHandler (HandleReading65);
-            interpreter.Reading66Received += new EventHandler42 (HandleReading66);
-            interpreter.Reading67Received += new EventHandler43 (HandleReading67);
-            interpreter.Reading68Received += new EventHandler44 (HandleReading68);
-            interpreter.Reading69Received += new EventHandler45 (HandleReading69);
-            interpreter.Reading70Received += new EventHandler75 (HandleReading70);
-            interpreter.Reading71Received += new EventHandler76 (HandleReading71);
-            interpreter.Reading72Received += new EventHandler77 (HandleReading72);
-            interpreter.Reading73Received += new BoostEventHandler (HandleReading73);
-            interpreter.Reading74Received += new EventHandler26 (HandleReading74);
-            interpreter.Reading75Received += new EventHandler27 (HandleReading75);
-            interpreter.Reading76Received += new EventHandler28 (HandleReading76);
-            interpreter.Reading77Received += new EventHandler29 (HandleReading77);
-            interpreter.Reading78Received += new EventHandler22 (HandleReading78);
-            interpreter.Reading79Received += new EventHandler23 (HandleReading79);
-            interpreter.Reading80Received += new EventHandler24 (HandleReading80);
-            interpreter.Reading81Received += new EventHandler25 (HandleReading81);
-            interpreter.Reading82Received += new EventHandler74 (HandleReading82);
+            interpreter.ConnectionChanged += new EventHandler01 (HandleReading01);
+            interpreter.DataReceived += new EventHandler10 (HandleReading02);
+            interpreter.ErrorRaised2 += new EngineLoadHandler (HandleReading03);
+            interpreter.ProtocolChanged += new CoolantTemperatureHandler (HandleReading04);
+            interpreter.ResponseParsed += new EventHandler13 (HandleReading05);
+            interpreter.PollCompleted += new EventHandler70 (HandleReading06);
+            interpreter.TroubleCodeFound += new EventHandler71 (HandleReading07);
+            interpreter.ReadingUpdated += new EventHandler72 (HandleReading08);
+            interpreter.SessionStarted += new FuelPressureHandler (HandleReading09);
+            interpreter.SessionEnded += new IntakeManifoldPressureHandler (HandleReading10);
+            interpreter.DataReceived2 += new EventHandler80 (HandleReading11);
+            interpreter.StatusChanged2 += new EventHandler81 (HandleReading12);
+            interpreter.ErrorOccurred += new IgnitionTimingHandler (HandleReading13);
+            interpreter.TimeoutOccurred2 += new AirIntakeTemperatureHandler (HandleReading14);
+            interpreter.Connected += new AirFlowHandler (HandleReading15);
+            interpreter.Disconnected += new ThrottlePositionHandler (HandleReading16);
+            interpreter.MessageReceived += new EventHandler09 (HandleReading17);
+            interpreter.RequestSent += new EventHandler46 (HandleReading18);
+            interpreter.ResponseReceived2 += new EventHandler47 (HandleReading19);
+            interpreter.DataReceived3 += new EventHandler48 (HandleReading20);
+            interpreter.ConnectionLost += new EventHandler49 (HandleReading21);
+            interpreter.TimedOut += new EventHandler38 (HandleReading22);
+            interpreter.ResponseReceived3 += new EventHandler39 (HandleReading23);
+            interpreter.ProgressChanged3 += new EventHandler40 (HandleReading24);
+            interpreter.Completed += new EventHandler41 (HandleReading25);
+            interpreter.Cancelled += new EventHandler18 (HandleReading26);
+            interpreter.ResultReady += new EventHandler19 (HandleReading27);
+            interpreter.ErrorRaised3 += new EventHandler20 (HandleReading28);
+            interpreter.DataReceived4 += new FuelLevelHandler (HandleReading29);
+            interpreter.ConnectionChanged2 += new EventHandler30 (HandleReading30);
+            interpreter.ErrorRaised4 += new EventHandler31 (HandleReading31);
+            interpreter.StatusChanged4 += new EventHandler32 (HandleReading32);
+            interpreter.ReadingUpdated2 += new BarometricPressureHandler (HandleReading33);
+            interpreter.CommandCompleted += new EventHandler54 (HandleReading34);
+            interpreter.TimeoutOccurred3 += new SensorDataHandler (HandleReading35);
+            interpreter.ResponseReceived4 += new ControlModuleVoltageHandler (HandleReading36);
+            interpreter.AdapterChanged += new AbsoluteLoadHandler (HandleReading37);
+            interpreter.ProtocolChanged2 += new EventHandler66 (HandleReading38);
+            interpreter.DataReceived5 += new EventHandler67 (HandleReading39);
+            interpreter.ConnectionChanged3 += new AmbientAirTemperatureHandler (HandleReading40);
+            interpreter.ErrorRaised5 += new EventHandler68 (HandleReading41);
+            interpreter.ProgressChanged4 += new EventHandler34 (HandleReading42);
+            interpreter.TimedOut2 += new EventHandler35 (HandleReading43);
+            interpreter.ResponseReceived5 += new EventHandler36 (HandleReading44);
+            interpreter.StatusChanged5 += new EventHandler37 (HandleReading45);
+            interpreter.CommandSent += new EventHandler14 (HandleReading46);
+            interpreter.DeviceFound += new EventHandler15 (HandleReading47);
+            interpreter.ShutdownRequested += new EventHandler16 (HandleReading48);
+            interpreter.Disconnected2 += new EventHandler17 (HandleReading49);
+            interpreter.ErrorRaised6 += new EventHandler58 (HandleReading50);
+            interpreter.DataReady += new EventHandler59 (HandleReading51);
+            interpreter.ProgressChanged5 += new EventHandler60 (HandleReading52);
+            interpreter.ResponseReceived6 += new EventHandler61 (HandleReading53);
+            interpreter.StatusChanged6 += new EventHandler62 (HandleReading55);
+            interpreter.TimedOut3 += new EventHandler63 (HandleReading54);
+            interpreter.Completed2 += new EventHandler64 (HandleReading56);
+            interpreter.ConnectionChanged4 += new EventHandler65 (HandleReading57);
+            interpreter.DataReceived6 += new EventHandler02 (HandleReading58);
+            interpreter.ErrorOccurred2 += new EventHandler03 (HandleReading59);
+            interpreter.ProtocolChanged3 += new EngineOilTemperatureHandler (HandleReading60);
+            interpreter.EngineFuelRateSensorReceived += new EventHandler05 (HandleReading62);
+            interpreter.ReadingUpdated3 += new EventHandler50 (HandleReading61);
+            interpreter.StatusChanged7 += new EventHandler51 (HandleReading63);
+            interpreter.TroubleCodeFound2 += new DemandedTorqueHandler (HandleReading64);
+            interpreter.SensorValueUpdated += new ActualTorqueHandler (HandleReading65);
+            interpreter.DeviceDetected += new EventHandler42 (HandleReading66);
+            interpreter.SessionEnded2 += new EventHandler43 (HandleReading67);
+            interpreter.DataReceived7 += new EventHandler44 (HandleReading68);
+            interpreter.ErrorRaised7 += new EventHandler45 (HandleReading69);
+            interpreter.ConnectionClosed2 += new EventHandler75 (HandleReading70);
+            interpreter.ReadingUpdated4 += new EventHandler76 (HandleReading71);
+            interpreter.ResponseReceived7 += new EventHandler77 (HandleReading72);
+            interpreter.TimeoutRaised += new BoostEventHandler (HandleReading73);
+            interpreter.DeviceFound2 += new EventHandler26 (HandleReading74);
+            interpreter.Channel2Updated += new EventHandler27 (HandleReading75);
+            interpreter.Channel3Updated += new EventHandler28 (HandleReading76);
+            interpreter.Channel4Updated += new EventHandler29 (HandleReading77);
+            interpreter.Channel5Updated += new EventHandler22 (HandleReading78);
+            interpreter.Channel6Updated += new EventHandler23 (HandleReading79);
+            interpreter.Channel7Updated += new EventHandler24 (HandleReading80);
+            interpreter.Channel9Updated += new EventHandler25 (HandleReading81);
+            interpreter.Channel10Updated += new EventHandler74 (HandleReading82);
         }
 
         internal void UnsubscribeReadings ()
         {
             var interpreter = App.Current.OBDService.OBDInterpreter;
-            interpreter.Reading01Received -= new EventHandler01 (HandleReading01);
-            interpreter.Reading02Received -= new EventHandler10 (HandleReading02);
-            interpreter.Reading03Received -= new EngineLoadHandler (HandleReading03);
-            interpreter.Reading04Received -= new CoolantTemperatureHandler (HandleReading04);
-            interpreter.Reading05Received -= new EventHandler13 (HandleReading05);
-            interpreter.Reading06Received -= new EventHandler70 (HandleReading06);
-            interpreter.Reading07Received -= new EventHandler71 (HandleReading07);
-            interpreter.Reading08Received -= new EventHandler72 (HandleReading08);
-            interpreter.Reading09Received -= new FuelPressureHandler (HandleReading09);
-            interpreter.Reading10Received -= new IntakeManifoldPressureHandler (HandleReading10);
-            interpreter.Reading11Received -= new EventHandler80 (HandleReading11);
-            interpreter.Reading12Received -= new EventHandler81 (HandleReading12);
-            interpreter.Reading13Received -= new IgnitionTimingHandler (HandleReading13);
-            interpreter.Reading14Received -= new AirIntakeTemperatureHandler (HandleReading14);
-            interpreter.Reading15Received -= new AirFlowHandler (HandleReading15);
-            interpreter.Reading16Received -= new ThrottlePositionHandler (HandleReading16);
-            interpreter.Reading17Received -= new EventHandler09 (HandleReading17);
-            interpreter.Reading18Received -= new EventHandler46 (HandleReading18);
-            interpreter.Reading19Received -= new EventHandler47 (HandleReading19);
-            interpreter.Reading20Received -= new EventHandler48 (HandleReading20);
-            interpreter.Reading21Received -= new EventHandler49 (HandleReading21);
-            interpreter.Reading22Received -= new EventHandler38 (HandleReading22);
-            interpreter.Reading23Received -= new EventHandler39 (HandleReading23);
-            interpreter.Reading24Received -= new EventHandler40 (HandleReading24);
-            interpreter.Reading25Received -= new EventHandler41 (HandleReading25);
-            interpreter.Reading26Received -= new EventHandler18 (HandleReading26);
-            interpreter.Reading27Received -= new EventHandler19 (HandleReading27);
-            interpreter.Reading28Received -= new EventHandler20 (HandleReading28);
-            interpreter.Reading29Received -= new FuelLevelHandler (HandleReading29);
-            interpreter.Reading30Received -= new EventHandler30 (HandleReading30);
-            interpreter.Reading31Received -= new EventHandler31 (HandleReading31);
-            interpreter.Reading32Received -= new EventHandler32 (HandleReading32);
-            interpreter.Reading33Received -= new BarometricPressureHandler (HandleReading33);
-            interpreter.Reading34Received -= new EventHandler54 (HandleReading34);
-            interpreter.Reading35Received -= new SensorDataHandler (HandleReading35);
-            interpreter.Reading36Received -= new ControlModuleVoltageHandler (HandleReading36);
-            interpreter.Reading37Received -= new AbsoluteLoadHandler (HandleReading37);
-            interpreter.Reading38Received -= new EventHandler66 (HandleReading38);
-            interpreter.Reading39Received -= new EventHandler67 (HandleReading39);
-            interpreter.Reading40Received -= new AmbientAirTemperatureHandler (HandleReading40);
-            interpreter.Reading41Received -= new EventHandler68 (HandleReading41);
-            interpreter.Reading42Received -= new EventHandler34 (HandleReading42);
-            interpreter.Reading43Received -= new EventHandler35 (HandleReading43);
-            interpreter.Reading44Received -= new EventHandler36 (HandleReading44);
-            interpreter.Reading45Received -= new EventHandler37 (HandleReading45);
-            interpreter.Reading46Received -= new EventHandler14 (HandleReading46);
-            interpreter.Reading47Received -= new EventHandler15 (HandleReading47);
-            interpreter.Reading48Received -= new EventHandler16 (HandleReading48);
-            interpreter.Reading49Received -= new EventHandler17 (HandleReading49);
-            interpreter.Reading50Received -= new EventHandler58 (HandleReading50);
-            interpreter.Reading51Received -= new EventHandler59 (HandleReading51);
-            interpreter.Reading52Received -= new EventHandler60 (HandleReading52);
-            interpreter.Reading53Received -= new EventHandler61 (HandleReading53);
-            interpreter.Reading55Received -= new EventHandler62 (HandleReading55);
-            interpreter.Reading54Received -= new EventHandler63 (HandleReading54);
-            interpreter.Reading56Received -= new EventHandler64 (HandleReading56);
-            interpreter.Reading57Received -= new EventHandler65 (HandleReading57);
-            interpreter.Reading58Received -= new EventHandler02 (HandleReading58);
-            interpreter.Reading59Received -= new EventHandler03 (HandleReading59);
-            interpreter.Reading60Received -= new EngineOilTemperatureHandler (HandleReading60);
-            interpreter.Reading61Received -= new EventHandler50 (HandleReading61);
-            interpreter.Reading62Received -= new EventHandler05 (HandleReading62);
-            interpreter.Reading63Received -= new EventHandler51 (HandleReading63);
-            interpreter.Reading64Received -= new DemandedTorqueHandler (HandleReading64);
-            interpreter.Reading65Received -= new ActualTorqueHandler (HandleReading65);
-            interpreter.Reading66Received -= new EventHandler42 (HandleReading66);
-            interpreter.Reading67Received -= new EventHandler43 (HandleReading67);
-            interpreter.Reading68Received -= new EventHandler44 (HandleReading68);
-            interpreter.Reading69Received -= new EventHandler45 (HandleReading69);
-            interpreter.Reading70Received -= new EventHandler75 (HandleReading70);
-            interpreter.Reading71Received -= new EventHandler76 (HandleReading71);
-            interpreter.Reading72Received -= new EventHandler77 (HandleReading72);
-            interpreter.Reading73Received -= new BoostEventHandler (HandleReading73);
-            interpreter.Reading74Received -= new EventHandler26 (HandleReading74);
-            interpreter.Reading75Received -= new EventHandler27 (HandleReading75);
-            interpreter.Reading76Received -= new EventHandler28 (HandleReading76);
-            interpreter.Reading77Received -= new EventHandler29 (HandleReading77);
-            interpreter.Reading78Received -= new EventHandler22 (HandleReading78);
-            interpreter.Reading79Received -= new EventHandler23 (HandleReading79);
-            interpreter.Reading80Received -= new EventHandler24 (HandleReading80);
-            interpreter.Reading81Received -= new EventHandler25 (HandleReading81);
-            interpreter.Reading82Received -= new EventHandler74 (HandleReading82);
+            interpreter.ConnectionChanged -= new EventHandler01 (HandleReading01);
+            interpreter.DataReceived -= new EventHandler10 (HandleReading02);
+            interpreter.ErrorRaised2 -= new EngineLoadHandler (HandleReading03);
+            interpreter.ProtocolChanged -= new CoolantTemperatureHandler (HandleReading04);
+            interpreter.ResponseParsed -= new EventHandler13 (HandleReading05);
+            interpreter.PollCompleted -= new EventHandler70 (HandleReading06);
+            interpreter.TroubleCodeFound -= new EventHandler71 (HandleReading07);
+            interpreter.ReadingUpdated -= new EventHandler72 (HandleReading08);
+            interpreter.SessionStarted -= new FuelPressureHandler (HandleReading09);
+            interpreter.SessionEnded -= new IntakeManifoldPressureHandler (HandleReading10);
+            interpreter.DataReceived2 -= new EventHandler80 (HandleReading11);
+            interpreter.StatusChanged2 -= new EventHandler81 (HandleReading12);
+            interpreter.ErrorOccurred -= new IgnitionTimingHandler (HandleReading13);
+            interpreter.TimeoutOccurred2 -= new AirIntakeTemperatureHandler (HandleReading14);
+            interpreter.Connected -= new AirFlowHandler (HandleReading15);
+            interpreter.Disconnected -= new ThrottlePositionHandler (HandleReading16);
+            interpreter.MessageReceived -= new EventHandler09 (HandleReading17);
+            interpreter.RequestSent -= new EventHandler46 (HandleReading18);
+            interpreter.ResponseReceived2 -= new EventHandler47 (HandleReading19);
+            interpreter.DataReceived3 -= new EventHandler48 (HandleReading20);
+            interpreter.ConnectionLost -= new EventHandler49 (HandleReading21);
+            interpreter.TimedOut -= new EventHandler38 (HandleReading22);
+            interpreter.ResponseReceived3 -= new EventHandler39 (HandleReading23);
+            interpreter.ProgressChanged3 -= new EventHandler40 (HandleReading24);
+            interpreter.Completed -= new EventHandler41 (HandleReading25);
+            interpreter.Cancelled -= new EventHandler18 (HandleReading26);
+            interpreter.ResultReady -= new EventHandler19 (HandleReading27);
+            interpreter.ErrorRaised3 -= new EventHandler20 (HandleReading28);
+            interpreter.DataReceived4 -= new FuelLevelHandler (HandleReading29);
+            interpreter.ConnectionChanged2 -= new EventHandler30 (HandleReading30);
+            interpreter.ErrorRaised4 -= new EventHandler31 (HandleReading31);
+            interpreter.StatusChanged4 -= new EventHandler32 (HandleReading32);
+            interpreter.ReadingUpdated2 -= new BarometricPressureHandler (HandleReading33);
+            interpreter.CommandCompleted -= new EventHandler54 (HandleReading34);
+            interpreter.TimeoutOccurred3 -= new SensorDataHandler (HandleReading35);
+            interpreter.ResponseReceived4 -= new ControlModuleVoltageHandler (HandleReading36);
+            interpreter.AdapterChanged -= new AbsoluteLoadHandler (HandleReading37);
+            interpreter.ProtocolChanged2 -= new EventHandler66 (HandleReading38);
+            interpreter.DataReceived5 -= new EventHandler67 (HandleReading39);
+            interpreter.ConnectionChanged3 -= new AmbientAirTemperatureHandler (HandleReading40);
+            interpreter.ErrorRaised5 -= new EventHandler68 (HandleReading41);
+            interpreter.ProgressChanged4 -= new EventHandler34 (HandleReading42);
+            interpreter.TimedOut2 -= new EventHandler35 (HandleReading43);
+            interpreter.ResponseReceived5 -= new EventHandler36 (HandleReading44);
+            interpreter.StatusChanged5 -= new EventHandler37 (HandleReading45);
+            interpreter.CommandSent -= new EventHandler14 (HandleReading46);
+            interpreter.DeviceFound -= new EventHandler15 (HandleReading47);
+            interpreter.ShutdownRequested -= new EventHandler16 (HandleReading48);
+            interpreter.Disconnected2 -= new EventHandler17 (HandleReading49);
+            interpreter.ErrorRaised6 -= new EventHandler58 (HandleReading50);
+            interpreter.DataReady -= new EventHandler59 (HandleReading51);
+            interpreter.ProgressChanged5 -= new EventHandler60 (HandleReading52);
+            interpreter.ResponseReceived6 -= new EventHandler61 (HandleReading53);
+            interpreter.StatusChanged6 -= new EventHandler62 (HandleReading55);
+            interpreter.TimedOut3 -= new EventHandler63 (HandleReading54);
+            interpreter.Completed2 -= new EventHandler64 (HandleReading56);
+            interpreter.ConnectionChanged4 -= new EventHandler65 (HandleReading57);
+            interpreter.DataReceived6 -= new EventHandler02 (HandleReading58);
+            interpreter.ErrorOccurred2 -= new EventHandler03 (HandleReading59);
+            interpreter.ProtocolChanged3 -= new EngineOilTemperatureHandler (HandleReading60);
+            interpreter.ReadingUpdated3 -= new EventHandler50 (HandleReading61);
+            interpreter.EngineFuelRateSensorReceived -= new EventHandler05 (HandleReading62);
+            interpreter.StatusChanged7 -= new EventHandler51 (HandleReading63);
+            interpreter.TroubleCodeFound2 -= new DemandedTorqueHandler (HandleReading64);
+            interpreter.SensorValueUpdated -= new ActualTorqueHandler (HandleReading65);
+            interpreter.DeviceDetected -= new EventHandler42 (HandleReading66);
+            interpreter.SessionEnded2 -= new EventHandler43 (HandleReading67);
+            interpreter.DataReceived7 -= new EventHandler44 (HandleReading68);
+            interpreter.ErrorRaised7 -= new EventHandler45 (HandleReading69);
+            interpreter.ConnectionClosed2 -= new EventHandler75 (HandleReading70);
+            interpreter.ReadingUpdated4 -= new EventHandler76 (HandleReading71);
+            interpreter.ResponseReceived7 -= new EventHandler77 (HandleReading72);
+            interpreter.TimeoutRaised -= new BoostEventHandler (HandleReading73);
+            interpreter.DeviceFound2 -= new EventHandler26 (HandleReading74);
+            interpreter.Channel2Updated -= new EventHandler27 (HandleReading75);
+            interpreter.Channel3Updated -= new EventHandler28 (HandleReading76);
+            interpreter.Channel4Updated -= new EventHandler29 (HandleReading77);
+            interpreter.Channel5Updated -= new EventHandler22 (HandleReading78);
+            interpreter.Channel6Updated -= new EventHandler23 (HandleReading79);
+            interpreter.Channel7Updated -= new EventHandler24 (HandleReading80);
+            interpreter.Channel9Updated -= new EventHandler25 (HandleReading81);
+            interpreter.Channel10Updated -= new EventHandler74 (HandleReading82);
         }
     }
 }

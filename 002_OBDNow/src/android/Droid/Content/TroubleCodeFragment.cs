@@ -54,15 +54,15 @@ namespace com.cynotec.OBDNow
 
 			if (App.Current.OBDServiceConnection.Binder == null ||
 				 App.Current.OBDService.OBDInterpreter == null ||
-				 !App.Current.OBDService.OBDInterpreter.IsInitialized)
+				 !App.Current.OBDService.OBDInterpreter.IsConnected)
 			{
 				layoutId = 2130968701;
 			}
-			else if (App.Current.OBDService.OBDInterpreter.ConnectionState < ConnectionState2.Connected)
+			else if (App.Current.OBDService.OBDInterpreter.Protocol < ObdProtocol.Can11Bit500)
 			{
 				layoutId = 2130968700;
 			}
-			else if (App.Current.OBDService.OBDInterpreter.ConnectionState >= ConnectionState2.Connected)
+			else if (App.Current.OBDService.OBDInterpreter.Protocol >= ObdProtocol.Can11Bit500)
 			{
 				layoutId = 2130968701;
 			}
@@ -92,8 +92,8 @@ namespace com.cynotec.OBDNow
 
 			if (id == 2131493318)
 			{
-				if (App.Current.OBDService.OBDInterpreter.SupportedPids != null &&
-					 App.Current.OBDService.OBDInterpreter.SupportedPids.Count > 0)
+				if (App.Current.OBDService.OBDInterpreter.ActiveSession != null &&
+					 App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 				{
 					RefreshCodes();
 				}
@@ -172,11 +172,11 @@ namespace com.cynotec.OBDNow
 
 		void RefreshCodes()
 		{
-			if (App.Current.OBDService.OBDInterpreter.ConnectionState < ConnectionState2.Connected)
+			if (App.Current.OBDService.OBDInterpreter.Protocol < ObdProtocol.Can11Bit500)
 			{
-				var codes = App.Current.OBDService.OBDInterpreter.DiagnosticCodes;
+				var codes = App.Current.OBDService.OBDInterpreter.OnboardMonitorTids;
 
-				if (codes != null && App.Current.OBDService.OBDInterpreter.DiagnosticCodes.Count > 0)
+				if (codes != null && App.Current.OBDService.OBDInterpreter.OnboardMonitorTids.Count > 0)
 				{
 					freezeFrameAdapter.ClearItems();
 					((MainActivity)Activity).RequestFreezeFrame();
@@ -186,10 +186,10 @@ namespace com.cynotec.OBDNow
 					Toast.MakeText(Activity, ResourceStrings.Lookup(605), ToastLength.Long).Show();
 				}
 			}
-			else if (App.Current.OBDService.OBDInterpreter.ConnectionState >= ConnectionState2.Connected)
+			else if (App.Current.OBDService.OBDInterpreter.Protocol >= ObdProtocol.Can11Bit500)
 			{
-				if (App.Current.OBDService.OBDInterpreter.DiagnosticCodes != null &&
-					 App.Current.OBDService.OBDInterpreter.DiagnosticCodes.Count > 0)
+				if (App.Current.OBDService.OBDInterpreter.OnboardMonitorTids != null &&
+					 App.Current.OBDService.OBDInterpreter.OnboardMonitorTids.Count > 0)
 				{
 					troubleCodeAdapter.ClearItems();
 					((MainActivity)Activity).RequestFreezeFrame();
@@ -227,14 +227,14 @@ namespace com.cynotec.OBDNow
 
 		internal void SubscribeEvents()
 		{
-			App.Current.OBDService.OBDInterpreter.DataReceived += OnInterpreterData;
-			App.Current.OBDService.OBDInterpreter.CodesReceived += OnCodesReceived;
+			App.Current.OBDService.OBDInterpreter.ThirdEvent += OnInterpreterData;
+			App.Current.OBDService.OBDInterpreter.Reset += OnCodesReceived;
 		}
 
 		internal void UnsubscribeEvents()
 		{
-			App.Current.OBDService.OBDInterpreter.DataReceived -= OnInterpreterData;
-			App.Current.OBDService.OBDInterpreter.CodesReceived -= OnCodesReceived;
+			App.Current.OBDService.OBDInterpreter.ThirdEvent -= OnInterpreterData;
+			App.Current.OBDService.OBDInterpreter.Reset -= OnCodesReceived;
 		}
 
 		internal void OnInterpreterData(object sender, DataReceivedEventArgs e)

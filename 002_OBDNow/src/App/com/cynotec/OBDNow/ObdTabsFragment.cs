@@ -126,8 +126,8 @@ namespace com.cynotec.OBDNow
             int id = item.ItemId;
             if (id == Resource.Id.action_refresh)
             {
-                EcuCollection ecus = App.Current.OBDService.OBDInterpreter.gvp;
-                if (ecus == null || App.Current.OBDService.OBDInterpreter.gvp.Count <= 0)
+                EcuCollection ecus = App.Current.OBDService.OBDInterpreter.ActiveSession;
+                if (ecus == null || App.Current.OBDService.OBDInterpreter.ActiveSession.Count <= 0)
                 {
                     Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short)!.Show();
                     return true;
@@ -207,17 +207,17 @@ namespace com.cynotec.OBDNow
             if (App.Current.OBDService.OBDInterpreter == null)
                 return deviceAdapter;
 
-            bool isIrans = App.Current.OBDService.OBDInterpreter.gvl;
+            bool isIrans = App.Current.OBDService.OBDInterpreter.IsConnected;
             if (!isIrans)
                 return deviceAdapter;
 
-            TroubleCodeList codes = App.Current.OBDService.OBDInterpreter.gvz;
+            TroubleCodeList codes = App.Current.OBDService.OBDInterpreter.PidList;
             if (codes == null || codes.Count <= 0)
                 return deviceAdapter;
 
-            for (int i = 0; i < App.Current.OBDService.OBDInterpreter.gvz.Count; i++)
+            for (int i = 0; i < App.Current.OBDService.OBDInterpreter.PidList.Count; i++)
             {
-                deviceAdapter.AddItemIfAbsent(new DeviceListItem(App.Current.OBDService.OBDInterpreter.gvz[i].duk.ToString()));
+                deviceAdapter.AddItemIfAbsent(new DeviceListItem(App.Current.OBDService.OBDInterpreter.PidList[i].SelectedIndex.ToString()));
             }
 
             if (deviceAdapter.Count > 0)
@@ -248,58 +248,58 @@ namespace com.cynotec.OBDNow
 
         internal void SubscribeToInterpreter()
         {
-            App.Current.OBDService.OBDInterpreter.qey += new InterpreterEventHandler(OnInterpreterDataReceived);
+            App.Current.OBDService.OBDInterpreter.StateChanged += new InterpreterEventHandler(OnInterpreterDataReceived);
         }
 
         internal void UnsubscribeFromInterpreter()
         {
-            App.Current.OBDService.OBDInterpreter.qey -= new InterpreterEventHandler(OnInterpreterDataReceived);
+            App.Current.OBDService.OBDInterpreter.StateChanged -= new InterpreterEventHandler(OnInterpreterDataReceived);
         }
 
         internal void OnInterpreterDataReceived(object sender, InterpreterEventArgs e)
         {
-            int interpreterValue = App.Current.OBDService.OBDInterpreter.gvw;
+            int interpreterValue = App.Current.OBDService.OBDInterpreter.TotalDataLength;
             IList<DetailRow> dynamicData = new List<DetailRow>
                 {
-                        new DetailRow(ResourceStrings.Lookup(130), e.mlw.dul ? ResourceStrings.Lookup(238) : ResourceStrings.Lookup(146), e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(235), e.mlw.dum.ToString(), e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(252), interpreterValue.ToString(), e.mlw.duk.ToString())
+                        new DetailRow(ResourceStrings.Lookup(130), e.Protocol.MilOn ? ResourceStrings.Lookup(238) : ResourceStrings.Lookup(146), e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(235), e.Protocol.DtcCount.ToString(), e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(252), interpreterValue.ToString(), e.Protocol.SelectedIndex.ToString())
                 };
             AddItemsToFirstTab(dynamicData);
 
             IList<DetailRow> transData = new List<DetailRow>
                 {
-                        new DetailRow(ResourceStrings.Lookup(948), e.mlw.dun, e.mlw.dur, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(897), e.mlw.duo, e.mlw.dus, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(1002), e.mlw.dup, e.mlw.dut, e.mlw.duk.ToString())
+                        new DetailRow(ResourceStrings.Lookup(948), e.Protocol.MisfireSupported, e.Protocol.BitFourSupported, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(897), e.Protocol.FuelSystemSupported, e.Protocol.BitFiveSupported, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(1002), e.Protocol.ComprehensiveComponentSupported, e.Protocol.BitSixSupported, e.Protocol.SelectedIndex.ToString())
                 };
             AddItemsToSecondTab(transData);
 
             IList<DetailRow> detailData;
-            if (e.mlw.duq == ResourceStrings.Lookup(967))
+            if (e.Protocol.BitThreeSupported == ResourceStrings.Lookup(967))
             {
                 detailData = new List<DetailRow>
                     {
-                            new DetailRow(ResourceStrings.Lookup(196), e.mlw.dvk, e.mlw.dvq, e.mlw.duk.ToString()),
-                            new DetailRow(ResourceStrings.Lookup(43), e.mlw.dvl, e.mlw.dvr, e.mlw.duk.ToString()),
-                            new DetailRow(ResourceStrings.Lookup(9), e.mlw.dvm, e.mlw.dvs, e.mlw.duk.ToString()),
-                            new DetailRow(ResourceStrings.Lookup(104), e.mlw.dvn, e.mlw.dvt, e.mlw.duk.ToString()),
-                            new DetailRow(ResourceStrings.Lookup(74), e.mlw.dvo, e.mlw.dvu, e.mlw.duk.ToString()),
-                            new DetailRow(ResourceStrings.Lookup(85), e.mlw.dvp, e.mlw.dvv, e.mlw.duk.ToString())
+                            new DetailRow(ResourceStrings.Lookup(196), e.Protocol.ByteBBit0Supported, e.Protocol.ByteABit0Supported, e.Protocol.SelectedIndex.ToString()),
+                            new DetailRow(ResourceStrings.Lookup(43), e.Protocol.ByteBBit1Supported, e.Protocol.ByteABit1Supported, e.Protocol.SelectedIndex.ToString()),
+                            new DetailRow(ResourceStrings.Lookup(9), e.Protocol.ByteBBit3Supported, e.Protocol.ByteABit3Supported, e.Protocol.SelectedIndex.ToString()),
+                            new DetailRow(ResourceStrings.Lookup(104), e.Protocol.ByteBBit5Supported, e.Protocol.ByteABit5Supported, e.Protocol.SelectedIndex.ToString()),
+                            new DetailRow(ResourceStrings.Lookup(74), e.Protocol.ByteBBit6Supported, e.Protocol.ByteABit6Supported, e.Protocol.SelectedIndex.ToString()),
+                            new DetailRow(ResourceStrings.Lookup(85), e.Protocol.ByteBBit7Supported, e.Protocol.ByteABit7Supported, e.Protocol.SelectedIndex.ToString())
                     };
             }
             else
             {
                 detailData = new List<DetailRow>
                 {
-                        new DetailRow(ResourceStrings.Lookup(963), e.mlw.duu, e.mlw.dvc, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(815), e.mlw.duv, e.mlw.dvd, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(820), e.mlw.duw, e.mlw.dve, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(790), e.mlw.dux, e.mlw.dvf, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(886), e.mlw.duy, e.mlw.dvg, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(852), e.mlw.duz, e.mlw.dvh, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(699), e.mlw.dva, e.mlw.dvi, e.mlw.duk.ToString()),
-                        new DetailRow(ResourceStrings.Lookup(667), e.mlw.dvb, e.mlw.dvj, e.mlw.duk.ToString())
+                        new DetailRow(ResourceStrings.Lookup(963), e.Protocol.ByteBBit0Ready, e.Protocol.ByteABit0Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(815), e.Protocol.ByteBBit1Ready, e.Protocol.ByteABit1Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(820), e.Protocol.ByteBBit2Ready, e.Protocol.ByteABit2Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(790), e.Protocol.ByteBBit3Ready, e.Protocol.ByteABit3Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(886), e.Protocol.ByteBBit4Ready, e.Protocol.ByteABit4Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(852), e.Protocol.ByteBBit5Ready, e.Protocol.ByteABit5Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(699), e.Protocol.ByteBBit6Ready, e.Protocol.ByteABit6Ready, e.Protocol.SelectedIndex.ToString()),
+                        new DetailRow(ResourceStrings.Lookup(667), e.Protocol.ByteBBit7Ready, e.Protocol.ByteABit7Ready, e.Protocol.SelectedIndex.ToString())
                 };
             }
 

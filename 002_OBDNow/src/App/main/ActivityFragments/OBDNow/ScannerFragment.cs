@@ -88,7 +88,7 @@ namespace com.cynotec.OBDNow
         {
             if (item.ItemId == Resource.Id.Menu_Requery_Item)
             {
-                if (App.Current.OBDService.OBDInterpreter.SupportedPids != null && App.Current.OBDService.OBDInterpreter.SupportedPids.Count > 0)
+                if (App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
                 {
                     RequeryPids();
                 }
@@ -125,12 +125,12 @@ namespace com.cynotec.OBDNow
         private void RequeryPids()
         {
             int selected;
-            if (App.Current.OBDService.OBDInterpreter.ConnectionState >= ConnectionState2.SAEJ1979Request)
+            if (App.Current.OBDService.OBDInterpreter.Protocol >= ObdProtocol.Can11Bit500)
             {
                 Toast.MakeText(Activity, "Vehicle does not support requerying PIDs!", ToastLength.Long).Show();
                 return;
             }
-            if (App.Current.OBDService.OBDInterpreter.PidRecords == null || App.Current.OBDService.OBDInterpreter.PidRecords.Count <= 0)
+            if (App.Current.OBDService.OBDInterpreter.ProtocolState == null || App.Current.OBDService.OBDInterpreter.ProtocolState.Count <= 0)
             {
                 Toast.MakeText(Activity, "Requery found no support for PIDs!", ToastLength.Long).Show();
                 return;
@@ -172,20 +172,20 @@ namespace com.cynotec.OBDNow
             int selected;
             dropDownAdapter = new DropDownAdapter(Activity);
             ObdInterpreter interpreter = App.Current.OBDService.OBDInterpreter;
-            if (interpreter != null && App.Current.OBDService.OBDInterpreter.IsInitialized)
+            if (interpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected)
             {
-                if (App.Current.OBDService.OBDInterpreter.UsesPrimaryProtocol)
+                if (App.Current.OBDService.OBDInterpreter.HasPidRange19)
                 {
-                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.DisplayMessages.Count; i++)
+                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.Commands.Count; i++)
                     {
-                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.DisplayMessages[i].Text));
+                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.Commands[i].Name));
                     }
                 }
-                else if (App.Current.OBDService.OBDInterpreter.UsesSecondaryProtocol)
+                else if (App.Current.OBDService.OBDInterpreter.HasPidRange29)
                 {
-                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.DisplayMessages.Count; i++)
+                    for (int i = 0; i < App.Current.OBDService.OBDInterpreter.Commands.Count; i++)
                     {
-                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.DisplayMessages[i].Text));
+                        dropDownAdapter.AddUniqueItem(new MessageHolder(App.Current.OBDService.OBDInterpreter.Commands[i].Name));
                     }
                 }
             }
@@ -206,82 +206,82 @@ namespace com.cynotec.OBDNow
 
         internal void SubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.PrimaryReadingReceived += OnPrimaryReading;
-            App.Current.OBDService.OBDInterpreter.SecondaryReadingReceived += OnSecondaryReading;
-            App.Current.OBDService.OBDInterpreter.TertiaryReadingReceived += OnTertiaryReading;
-            App.Current.OBDService.OBDInterpreter.QuaternaryReadingReceived += OnQuaternaryReading;
-            App.Current.OBDService.OBDInterpreter.FaultReportReceived += OnFaultReport;
-            App.Current.OBDService.OBDInterpreter.StatusReportReceived += OnStatusReport;
-            App.Current.OBDService.OBDInterpreter.VoltageReportReceived += OnVoltageReport;
-            App.Current.OBDService.OBDInterpreter.SpeedReportReceived += OnSpeedReport;
-            App.Current.OBDService.OBDInterpreter.TemperatureReportReceived += OnTemperatureReport;
-            App.Current.OBDService.OBDInterpreter.PressureReportReceived += OnPressureReport;
-            App.Current.OBDService.OBDInterpreter.MessageReportReceived += OnMessageReport;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised8 += OnPrimaryReading;
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened3 += OnSecondaryReading;
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed3 += OnTertiaryReading;
+            App.Current.OBDService.OBDInterpreter.ReadCompleted += OnQuaternaryReading;
+            App.Current.OBDService.OBDInterpreter.WriteCompleted += OnFaultReport;
+            App.Current.OBDService.OBDInterpreter.TimeoutElapsed += OnStatusReport;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged6 += OnVoltageReport;
+            App.Current.OBDService.OBDInterpreter.Disconnected3 += OnSpeedReport;
+            App.Current.OBDService.OBDInterpreter.FirstEvent += OnTemperatureReport;
+            App.Current.OBDService.OBDInterpreter.SecondEvent += OnPressureReport;
+            App.Current.OBDService.OBDInterpreter.FourthEvent += OnMessageReport;
         }
 
         internal void UnsubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.PrimaryReadingReceived -= OnPrimaryReading;
-            App.Current.OBDService.OBDInterpreter.SecondaryReadingReceived -= OnSecondaryReading;
-            App.Current.OBDService.OBDInterpreter.TertiaryReadingReceived -= OnTertiaryReading;
-            App.Current.OBDService.OBDInterpreter.QuaternaryReadingReceived -= OnQuaternaryReading;
-            App.Current.OBDService.OBDInterpreter.FaultReportReceived -= OnFaultReport;
-            App.Current.OBDService.OBDInterpreter.StatusReportReceived -= OnStatusReport;
-            App.Current.OBDService.OBDInterpreter.VoltageReportReceived -= OnVoltageReport;
-            App.Current.OBDService.OBDInterpreter.SpeedReportReceived -= OnSpeedReport;
-            App.Current.OBDService.OBDInterpreter.TemperatureReportReceived -= OnTemperatureReport;
-            App.Current.OBDService.OBDInterpreter.PressureReportReceived -= OnPressureReport;
-            App.Current.OBDService.OBDInterpreter.MessageReportReceived -= OnMessageReport;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised8 -= OnPrimaryReading;
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened3 -= OnSecondaryReading;
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed3 -= OnTertiaryReading;
+            App.Current.OBDService.OBDInterpreter.ReadCompleted -= OnQuaternaryReading;
+            App.Current.OBDService.OBDInterpreter.WriteCompleted -= OnFaultReport;
+            App.Current.OBDService.OBDInterpreter.TimeoutElapsed -= OnStatusReport;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged6 -= OnVoltageReport;
+            App.Current.OBDService.OBDInterpreter.Disconnected3 -= OnSpeedReport;
+            App.Current.OBDService.OBDInterpreter.FirstEvent -= OnTemperatureReport;
+            App.Current.OBDService.OBDInterpreter.SecondEvent -= OnPressureReport;
+            App.Current.OBDService.OBDInterpreter.FourthEvent -= OnMessageReport;
         }
 
         internal void OnPrimaryReading(object sender, PrimaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.rawValueString, ((SensorReading)e).type, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.VoltageText, ((SensorReading)e).Unit, "0-0", "0-0"));
         }
 
         internal void OnSecondaryReading(object sender, SecondaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.PressureText, ((SensorReading)e).Unit, "0-0", "0-0"));
         }
 
         internal void OnTertiaryReading(object sender, TertiaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valBool, ((SensorReading)e).type, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.TemperatureText, ((SensorReading)e).Unit, "0-0", "0-0"));
         }
 
         internal void OnQuaternaryReading(object sender, QuaternaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.rawValueString, ((SensorReading)e).type, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.RatioText, ((SensorReading)e).Unit, "0-0", "0-0"));
         }
 
         internal void OnFaultReport(object sender, FaultReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnStatusReport(object sender, StatusReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnVoltageReport(object sender, VoltageReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnSpeedReport(object sender, SpeedReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnTemperatureReport(object sender, TemperatureReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnPressureReport(object sender, PressureReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).id.ToString(), ((SensorReading)e).description, e.valNum, ((SensorReading)e).type, e.valRangeMin, e.valRangeMax));
+            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnMessageReport(object sender, MessageReportEventArgs e)

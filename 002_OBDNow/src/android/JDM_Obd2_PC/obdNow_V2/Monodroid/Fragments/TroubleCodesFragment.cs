@@ -56,8 +56,8 @@ namespace com.cynotec.OBDNow
             switch (item.ItemId)
             {
                 case 0x7f0c01c6:
-                    if (App.Current.OBDService.OBDInterpreter.EcuList != null &&
-                        App.Current.OBDService.OBDInterpreter.EcuList.Count > 0)
+                    if (App.Current.OBDService.OBDInterpreter.ActiveSession != null &&
+                        App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
                     {
                         ReadCodes();
                     }
@@ -111,8 +111,8 @@ namespace com.cynotec.OBDNow
         /// </summary>
         internal void ReadCodes()
         {
-            if (App.Current.OBDService.OBDInterpreter.PendingCodes != null &&
-                App.Current.OBDService.OBDInterpreter.PendingCodes.Count > 0)
+            if (App.Current.OBDService.OBDInterpreter.ActiveSession != null &&
+                App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
             {
                 _listAdapter.ClearItems();
                 ((MainActivity)base.Activity).RequestEcuInfo();
@@ -138,53 +138,53 @@ namespace com.cynotec.OBDNow
 
         internal void SubscribeEvents()
         {
-            App.Current.OBDService.OBDInterpreter.eventStatusChanged +=
+            App.Current.OBDService.OBDInterpreter.SixthEvent +=
                 new StatusChangedHandler(OnStatusChanged);
-            App.Current.OBDService.OBDInterpreter.eventFrame +=
+            App.Current.OBDService.OBDInterpreter.SeventhEvent +=
                 new FrameHandler(OnErrorArgsReceived);
-            App.Current.OBDService.OBDInterpreter.eventPid +=
+            App.Current.OBDService.OBDInterpreter.EighthEvent +=
                 new PidHandler(OnStateChanged);
-            App.Current.OBDService.OBDInterpreter.eventDtc +=
+            App.Current.OBDService.OBDInterpreter.NinthEvent +=
                 new DtcHandler(OnMessageReceived);
-            App.Current.OBDService.OBDInterpreter.eventClear +=
+            App.Current.OBDService.OBDInterpreter.TenthEvent +=
                 new ClearHandler(OnClearedEvent);
-            App.Current.OBDService.OBDInterpreter.eventError +=
+            App.Current.OBDService.OBDInterpreter.Connected3 +=
                 new ErrorHandler(OnErrorFrame);
-            App.Current.OBDService.OBDInterpreter.eventResponse +=
+            App.Current.OBDService.OBDInterpreter.Disconnected4 +=
                 new ResponseHandler(OnSignalReceived);
-            App.Current.OBDService.OBDInterpreter.eventReadiness +=
+            App.Current.OBDService.OBDInterpreter.DataReceived9 +=
                 new ReadinessHandler(OnDtcReceived);
-            App.Current.OBDService.OBDInterpreter.eventData +=
+            App.Current.OBDService.OBDInterpreter.ErrorRaised9 +=
                 new DataHandler(OnDataReceived);
-            App.Current.OBDService.OBDInterpreter.eventProtocol +=
+            App.Current.OBDService.OBDInterpreter.StatusChanged9 +=
                 new ProtocolHandler(OnCodeListReceived);
-            App.Current.OBDService.OBDInterpreter.eventPidList +=
+            App.Current.OBDService.OBDInterpreter.TimedOut4 +=
                 new PidListHandler(OnPidListReceived);
         }
 
         internal void UnsubscribeEvents()
         {
-            App.Current.OBDService.OBDInterpreter.eventStatusChanged -=
+            App.Current.OBDService.OBDInterpreter.SixthEvent -=
                 new StatusChangedHandler(OnStatusChanged);
-            App.Current.OBDService.OBDInterpreter.eventFrame -=
+            App.Current.OBDService.OBDInterpreter.SeventhEvent -=
                 new FrameHandler(OnErrorArgsReceived);
-            App.Current.OBDService.OBDInterpreter.eventPid -=
+            App.Current.OBDService.OBDInterpreter.EighthEvent -=
                 new PidHandler(OnStateChanged);
-            App.Current.OBDService.OBDInterpreter.eventDtc -=
+            App.Current.OBDService.OBDInterpreter.NinthEvent -=
                 new DtcHandler(OnMessageReceived);
-            App.Current.OBDService.OBDInterpreter.eventClear -=
+            App.Current.OBDService.OBDInterpreter.TenthEvent -=
                 new ClearHandler(OnClearedEvent);
-            App.Current.OBDService.OBDInterpreter.eventError -=
+            App.Current.OBDService.OBDInterpreter.Connected3 -=
                 new ErrorHandler(OnErrorFrame);
-            App.Current.OBDService.OBDInterpreter.eventResponse -=
+            App.Current.OBDService.OBDInterpreter.Disconnected4 -=
                 new ResponseHandler(OnSignalReceived);
-            App.Current.OBDService.OBDInterpreter.eventReadiness -=
+            App.Current.OBDService.OBDInterpreter.DataReceived9 -=
                 new ReadinessHandler(OnDtcReceived);
-            App.Current.OBDService.OBDInterpreter.eventData -=
+            App.Current.OBDService.OBDInterpreter.ErrorRaised9 -=
                 new DataHandler(OnDataReceived);
-            App.Current.OBDService.OBDInterpreter.eventProtocol -=
+            App.Current.OBDService.OBDInterpreter.StatusChanged9 -=
                 new ProtocolHandler(OnCodeListReceived);
-            App.Current.OBDService.OBDInterpreter.eventPidList -=
+            App.Current.OBDService.OBDInterpreter.TimedOut4 -=
                 new PidListHandler(OnPidListReceived);
         }
 
@@ -194,10 +194,10 @@ namespace com.cynotec.OBDNow
 
         internal void OnErrorFrame(object sender, ReportArgs e)
         {
-            AppendLog(new TroubleCodeInfo("GET PID: " + e.PID.ToString(),
+            AppendLog(new TroubleCodeInfo("GET PID: " + e.SensorKind.ToString(),
                                                         ResourceStrings.Lookup(3109), 
-                                                        e.Description, 
-                                                        e.ValueRaw));
+                                                        e.Label, 
+                                                        e.Text));
         }
 
         internal void OnClearedEvent(object sender, ClearArgs e)
@@ -206,9 +206,9 @@ namespace com.cynotec.OBDNow
 
         internal void OnMessageReceived(object sender, MessageArgs e)
         {
-            if (!String.IsNullOrEmpty(e.Message))
+            if (!String.IsNullOrEmpty(e.Text))
             {
-                AddLogLine(e.PID, e.Description, e.Message);
+                AddLogLine(e.SensorKind, e.Label, e.Text);
             }
         }
 
@@ -218,9 +218,9 @@ namespace com.cynotec.OBDNow
 
         internal void OnErrorArgsReceived(object sender, ErrorArgs e)
         {
-            if (!String.IsNullOrEmpty(e.ErrorText))
+            if (!String.IsNullOrEmpty(e.PackedData))
             {
-                AddLogLine(e.PID, e.Description, e.ErrorText);
+                AddLogLine(e.SensorKind, e.Label, e.PackedData);
             }
         }
 
@@ -234,58 +234,58 @@ namespace com.cynotec.OBDNow
 
         internal void OnDtcReceived(object sender, DtcArgs e)
         {
-            if (!String.IsNullOrEmpty(e.AttemptedText))
+            if (!String.IsNullOrEmpty(e.Name))
             {
-                AppendLog(new TroubleCodeInfo("GET PID: " + e.PID.ToString(),
+                AppendLog(new TroubleCodeInfo("GET PID: " + e.SensorKind.ToString(),
                                                             ResourceStrings.Lookup(3109),
-                                                            e.AttemptedText, 
-                                                            e.AttemptedStatus.ToString()));
+                                                            e.Name, 
+                                                            e.CombinedFirst.ToString()));
 
             }
-            if (!String.IsNullOrEmpty(e.SuccessfulText))
+            if (!String.IsNullOrEmpty(e.Detail))
             {
-                AppendLog(new TroubleCodeInfo("GET PID: " + e.PID.ToString(),
+                AppendLog(new TroubleCodeInfo("GET PID: " + e.SensorKind.ToString(),
                                                             ResourceStrings.Lookup(3109), 
-                                                            e.SuccessfulText,
-                                                            e.SuccessfulStatus.ToString()));
+                                                            e.Detail,
+                                                            e.CombinedSecond.ToString()));
 
             }
         }
 
         internal void OnDataReceived(object sender, DataArgs e)
         {
-            AppendLog(new TroubleCodeInfo("GET PID: " + e.ParameterId.ToString(),
+            AppendLog(new TroubleCodeInfo("GET PID: " + e.SourceSensor.ToString(),
                                                         ResourceStrings.Lookup(3109), 
-                                                        e.TroubleCodeDescription,
-                                                        e.ResultRaw));
+                                                        e.Label,
+                                                        e.Text));
         }
 
         internal void OnCodeListReceived(object sender, CodeListArgs e)
         {
-            CodeList codes = e.EcuTlx;
+            HttpHeaderCollection codes = e.Results;
             for (int i = 0; i < codes.Count; i++)
             {
-                AppendLog(new TroubleCodeInfo("GET PID: " + e.ParameterId.ToString(),
-                                                            codes[i].TroubleCodeAndDescription,
-                                                            e.TroubleCodeString,
-                                                            codes[i].TroubleCodeAndDescriptionRaw));
+                AppendLog(new TroubleCodeInfo("GET PID: " + e.SourceSensor.ToString(),
+                                                            codes[i].Name,
+                                                            e.Label,
+                                                            codes[i].Value));
             }
 
         }
 
         internal void OnPidListReceived(object sender, PidListArgs e)
         {
-            PidList pids = e.Pids;
+            HttpParameterCollection pids = e.Results;
             for (int i = 0; i < pids.Count; i++)
             {
-                AppendLog(new TroubleCodeInfo("GET PID: " + e.ParameterId.ToString(),
-                                                            pids[i].PidAndDescription,
-                                                            e.PidString,
-                                                            pids[i].PidAndDescriptionRaw));
+                AppendLog(new TroubleCodeInfo("GET PID: " + e.SourceSensor.ToString(),
+                                                            pids[i].Name,
+                                                            e.Label,
+                                                            pids[i].Value));
             }
         }
 
-        private void AddLogLine(uint pid, string description, string value)
+        private void AddLogLine(Sensor pid, string description, string value)
         {
             AppendLog(new TroubleCodeInfo("GET PID: " + pid.ToString(),
                                                         ResourceStrings.Lookup(3109),

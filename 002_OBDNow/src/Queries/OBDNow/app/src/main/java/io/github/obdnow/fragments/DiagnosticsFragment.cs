@@ -109,8 +109,8 @@ namespace com.cynotec.OBDNow
             int id = item.ItemId;
             if (id == Resource.Id.miRefreshSummary)
             {
-                if ((App.Current.OBDService.OBDInterpreter.Ecus != null) &&
-                    (App.Current.OBDService.OBDInterpreter.Ecus.Count > 0))
+                if ((App.Current.OBDService.OBDInterpreter.ActiveSession != null) &&
+                    (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0))
                 {
                     RefreshData();
                 }
@@ -126,10 +126,10 @@ namespace com.cynotec.OBDNow
             if (id == Resource.Id.LoadClearCodes)
             {
                 if ((App.Current.OBDService.OBDInterpreter != null) &&
-                    (App.Current.OBDService.OBDInterpreter.Ecus != null) &&
-                    (App.Current.OBDService.OBDInterpreter.Ecus.Count > 0))
+                    (App.Current.OBDService.OBDInterpreter.ActiveSession != null) &&
+                    (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0))
                 {
-                    if (App.Current.OBDService.OBDInterpreter.DtcCount > 0)
+                    if (App.Current.OBDService.OBDInterpreter.TotalDataLength > 0)
                         ShowClearWarning();
                     else
                         Toast.MakeText(Activity, "No trouble codes to clear", ToastLength.Short).Show();
@@ -223,23 +223,23 @@ namespace com.cynotec.OBDNow
 
         internal void SubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.DiagnosticResponse += new DiagnosticResponseHandler(OnDiagnosticResponse);
-            App.Current.OBDService.OBDInterpreter.TroubleCodeReceived += new TroubleCodeHandler(OnTroubleCodeReceived);
-            App.Current.OBDService.OBDInterpreter.CodesCleared += new CodesClearedHandler(OnCodesCleared);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened += new DiagnosticResponseHandler(OnDiagnosticResponse);
+            App.Current.OBDService.OBDInterpreter.DataReceived8 += new TroubleCodeHandler(OnTroubleCodeReceived);
+            App.Current.OBDService.OBDInterpreter.FifthEvent += new CodesClearedHandler(OnCodesCleared);
         }
         internal void UnsubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.DiagnosticResponse -= new DiagnosticResponseHandler(OnDiagnosticResponse);
-            App.Current.OBDService.OBDInterpreter.TroubleCodeReceived -= new TroubleCodeHandler(OnTroubleCodeReceived);
-            App.Current.OBDService.OBDInterpreter.CodesCleared -= new CodesClearedHandler(OnCodesCleared);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened -= new DiagnosticResponseHandler(OnDiagnosticResponse);
+            App.Current.OBDService.OBDInterpreter.DataReceived8 -= new TroubleCodeHandler(OnTroubleCodeReceived);
+            App.Current.OBDService.OBDInterpreter.FifthEvent -= new CodesClearedHandler(OnCodesCleared);
         }
         internal void OnDiagnosticResponse(object sender, ModeEventArgs e)
         {
             LabelPair dtc;
             switch (e.Mode)
             {
-                case OBDMode.StoredDtcResponse:
-                case OBDMode.PendingDtcResponse:
+                case OBDMode.READ_TROUBLESCODESREADCOMPLETE:
+                case OBDMode.READ_TROUBLESCODESREADCOMPLETE_CAN:
                     if (CurrentCodes.Count == 0)
                     {
                         dtc = new LabelPair();
@@ -255,8 +255,8 @@ namespace com.cynotec.OBDNow
                         AddStoredCode(dtc);
                     }
                     break;
-                case OBDMode.ClearDtcResponse:
-                    if (App.Current.OBDService.OBDInterpreter.DtcCount == 0)
+                case OBDMode.OBD_TROUBLECODESCLEARED:
+                    if (App.Current.OBDService.OBDInterpreter.TotalDataLength == 0)
                     {
                         ShowOBDSerialRetry();
                         return;
@@ -270,11 +270,11 @@ namespace com.cynotec.OBDNow
 
         internal void OnTroubleCodeReceived(object sender, TroubleCodeEventArgs e)
         {
-            LabelPair dtc = OBDRepository.GetDTC(e.TroubleCode.Code);
+            LabelPair dtc = OBDRepository.GetDTC(e.Message.Key);
             if (dtc == null)
             {
                 dtc = new LabelPair();
-                dtc.Code = e.TroubleCode.Code;
+                dtc.Code = e.Message.Key;
                 dtc.Description = "Not Supported";
             }
             else if (string.IsNullOrEmpty(dtc.Description))
@@ -282,9 +282,9 @@ namespace com.cynotec.OBDNow
                 dtc.Description = "Not Supported";
             }
 
-            if (e.TroubleCode.Status == "Current")
+            if (e.Message.Label == "Current")
                 AddCurrentCode(dtc);
-            else if (e.TroubleCode.Status == "Stored")
+            else if (e.Message.Label == "Stored")
                 AddStoredCode(dtc);
         }
 
