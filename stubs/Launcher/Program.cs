@@ -2,10 +2,12 @@
 // MainLauncher activity, runs the UI thread, and takes the user's touches as typed commands, one per line, printing
 // the screen after each.
 //
-// Usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>]
+// Usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>] [--car <vehicle file>]
 //   --data        the device's data folder (shared preferences, files, external storage); default: android-data beside the program
 //   --no-network  ConnectivityManager reports no network
 //   --app         the app to start (default: OBDNow, the app beside the program)
+//   --car         starts the ELM327 stand-in for that car on a free loopback port, reachable over Wi-Fi at 127.0.0.1:<port>
+//                 and through two paired adapters: "OBDII" (classic Bluetooth) and "OBDBLE" (Bluetooth LE)
 using System;
 using System.IO;
 using System.Reflection;
@@ -45,8 +47,15 @@ namespace Launcher
                     case "--no-network":
                         Host.NetworkAvailable = false;
                         break;
+                    case "--car" when i + 1 < args.Length:
+                        var adapter = Elm327.Elm327Server.FromFile(args[++i]);
+                        int port = adapter.Start();
+                        Bluetooth.Pair("OBDII", "00:1D:A5:00:00:01", BluetoothKind.Classic, port);
+                        Bluetooth.Pair("OBDBLE", "00:1D:A5:00:00:02", BluetoothKind.Le, port);
+                        Console.WriteLine("ELM327 stand-in: Wi-Fi 127.0.0.1:" + port + ", Bluetooth \"OBDII\", Bluetooth LE \"OBDBLE\"");
+                        break;
                     default:
-                        Console.Error.WriteLine("usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>]");
+                        Console.Error.WriteLine("usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>] [--car <vehicle file>]");
                         return 2;
                 }
             }
