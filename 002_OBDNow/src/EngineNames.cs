@@ -3,6 +3,7 @@
 global using ObdInterpreter = com.cynotec.OBDIIAndroid.ObdEventHub;
 global using ResponseEventArgs = com.cynotec.OBDIIAndroid.MessageEventArgs2;
 global using EcuCollection = com.cynotec.OBDIIAndroid.PidDefinitionCollection;
+global using EcuRequest = com.cynotec.OBDIIAndroid.PidDefinition;
 global using ReadingData01 = com.cynotec.OBDIIAndroid.TroubleCodeReading;
 global using ErrorEventArgs2 = com.cynotec.OBDIIAndroid.FuelSystemReading;
 global using EngineLoadEventArgs = com.cynotec.OBDIIAndroid.PercentReading;

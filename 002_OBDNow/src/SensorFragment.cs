@@ -6,10 +6,10 @@ namespace com.cynotec.OBDNow
     {
         internal void ApplySensorUpdate(object sender, FuelLevelArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.vas;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.StateText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -18,10 +18,10 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorStatus(object sender, OdometerArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.oox;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DurationTimeText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -30,10 +30,10 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorError(object sender, ReadingData22 args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.xlh;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DistanceText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -42,13 +42,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorKind(object sender, ErrorArgs2 args)
         {
-            string unit = ErrorArgs2.qby.ToString();
-            string code = ErrorArgs2.qbx.ToString();
-            string note = ErrorArgs2.qbz.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.qbt;
+            string unit = ErrorArgs2.MaximumText.ToString();
+            string code = ErrorArgs2.MinimumText.ToString();
+            string note = ErrorArgs2.AverageText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PressureText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -57,13 +57,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorState(object sender, FuelRailPressureData args)
         {
-            string unit = FuelRailPressureData.pzh.ToString();
-            string code = FuelRailPressureData.pzg.ToString();
-            string note = FuelRailPressureData.pzi.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.pzc;
+            string unit = FuelRailPressureData.MaxPressureText.ToString();
+            string code = FuelRailPressureData.MinPressureText.ToString();
+            string note = FuelRailPressureData.AveragePressureText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PressureReadout;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -72,10 +72,10 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorValue(object sender, ReadingData25 args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.tjf;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.WordsText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -84,13 +84,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorType(object sender, ReadingChangedArgs args)
         {
-            string unit = ReadingChangedArgs.jig.ToString();
-            string code = ReadingChangedArgs.jif.ToString();
-            string note = ReadingChangedArgs.jih.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.jid;
+            string unit = ReadingChangedArgs.MaxPercentText.ToString();
+            string code = ReadingChangedArgs.MinPercentText.ToString();
+            string note = ReadingChangedArgs.AveragePercentText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PercentFormatted;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -99,13 +99,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorMode(object sender, LoadArgs args)
         {
-            string unit = LoadArgs.isc.ToString();
-            string code = LoadArgs.isb.ToString();
-            string note = LoadArgs.isd.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.irz;
+            string unit = LoadArgs.MaxTrimText.ToString();
+            string code = LoadArgs.MinTrimText.ToString();
+            string note = LoadArgs.AverageTrimText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.TrimFormatted;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -114,13 +114,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorRange(object sender, BatteryArgs args)
         {
-            string unit = BatteryArgs.jgz.ToString();
-            string code = BatteryArgs.jgy.ToString();
-            string note = BatteryArgs.jha.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.jgw;
+            string unit = BatteryArgs.MaxLoadText.ToString();
+            string code = BatteryArgs.MinLoadText.ToString();
+            string note = BatteryArgs.AverageLoadText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.LoadFormatted;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -129,13 +129,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorUnit(object sender, FuelLevelData args)
         {
-            string unit = FuelLevelData.gua.ToString();
-            string code = FuelLevelData.gtz.ToString();
-            string note = FuelLevelData.gub.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.gtx;
+            string unit = FuelLevelData.MaximumText.ToString();
+            string code = FuelLevelData.MinimumText.ToString();
+            string note = FuelLevelData.AverageText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PercentDisplay;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -144,10 +144,10 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorLabel(object sender, CoolantArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.arr;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -156,10 +156,10 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorCode(object sender, AirFlowArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.onf;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -168,13 +168,13 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorLevel(object sender, OxygenArgs args)
         {
-            string unit = OxygenArgs.ajv.ToString();
-            string code = OxygenArgs.aju.ToString();
-            string note = OxygenArgs.ajw.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.ajs;
+            string unit = OxygenArgs.MaximumText.ToString();
+            string code = OxygenArgs.MinimumText.ToString();
+            string note = OxygenArgs.AverageText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DisplayText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;

@@ -5,95 +5,95 @@ namespace com.cynotec.OBDNow
         internal void DetachInterpreterHandlers()
         {
             Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(2470));
-            App.Current.OBDService.OBDInterpreter.DiagnosticResponse -= new com.cynotec.OBDIIAndroid.DiagnosticResponseHandler(OnMode22Response);
-            App.Current.OBDService.OBDInterpreter.ObdEvent22 -= new com.cynotec.OBDIIAndroid.ObdEventHandler22(OnPidResponse);
-            App.Current.OBDService.OBDInterpreter.Event01 -= new com.cynotec.OBDIIAndroid.EventHandler01(OnNoOpEvent);
-            App.Current.OBDService.OBDInterpreter.Event10 -= new com.cynotec.OBDIIAndroid.EventHandler10(OnSensorUpdated);
-            App.Current.OBDService.OBDInterpreter.EngineLoad -= new com.cynotec.OBDIIAndroid.EngineLoadHandler(OnVehicleDataUpdated);
-            App.Current.OBDService.OBDInterpreter.CoolantTemperature -= new com.cynotec.OBDIIAndroid.CoolantTemperatureHandler(OnEngineDataUpdated);
-            App.Current.OBDService.OBDInterpreter.Event13 -= new com.cynotec.OBDIIAndroid.EventHandler13(OnFuelDataUpdated);
-            App.Current.OBDService.OBDInterpreter.Event70 -= new com.cynotec.OBDIIAndroid.EventHandler70(OnFaultDataUpdated);
-            App.Current.OBDService.OBDInterpreter.Event71 -= new com.cynotec.OBDIIAndroid.EventHandler71(OnVehicleInfoChanged);
-            App.Current.OBDService.OBDInterpreter.Event72 -= new com.cynotec.OBDIIAndroid.EventHandler72(OnStatusChanged);
-            App.Current.OBDService.OBDInterpreter.FuelPressure -= new com.cynotec.OBDIIAndroid.FuelPressureHandler(OnDiagnosticChanged);
-            App.Current.OBDService.OBDInterpreter.IntakeManifoldPressure -= new com.cynotec.OBDIIAndroid.IntakeManifoldPressureHandler(OnFaultChanged);
-            App.Current.OBDService.OBDInterpreter.Event80 -= new com.cynotec.OBDIIAndroid.EventHandler80(OnLinkChanged);
-            App.Current.OBDService.OBDInterpreter.Event81 -= new com.cynotec.OBDIIAndroid.EventHandler81(OnSensorChanged);
-            App.Current.OBDService.OBDInterpreter.IgnitionTiming -= new com.cynotec.OBDIIAndroid.IgnitionTimingHandler(OnReadingChanged);
-            App.Current.OBDService.OBDInterpreter.AirIntakeTemperature -= new com.cynotec.OBDIIAndroid.AirIntakeTemperatureHandler(OnAlarmChanged);
-            App.Current.OBDService.OBDInterpreter.AirFlow -= new com.cynotec.OBDIIAndroid.AirFlowHandler(OnSettingChanged);
-            App.Current.OBDService.OBDInterpreter.ThrottlePosition -= new com.cynotec.OBDIIAndroid.ThrottlePositionHandler(OnUnitChanged);
-            App.Current.OBDService.OBDInterpreter.Event09 -= new com.cynotec.OBDIIAndroid.EventHandler09(OnDeviceChanged);
-            App.Current.OBDService.OBDInterpreter.Event46 -= new com.cynotec.OBDIIAndroid.EventHandler46(OnProtocolChanged);
-            App.Current.OBDService.OBDInterpreter.Event47 -= new com.cynotec.OBDIIAndroid.EventHandler47(OnSessionClosed);
-            App.Current.OBDService.OBDInterpreter.Event48 -= new com.cynotec.OBDIIAndroid.EventHandler48(ApplySensorUpdate);
-            App.Current.OBDService.OBDInterpreter.Event49 -= new com.cynotec.OBDIIAndroid.EventHandler49(ApplySensorStatus);
-            App.Current.OBDService.OBDInterpreter.Event38 -= new com.cynotec.OBDIIAndroid.EventHandler38(ApplySensorError);
-            App.Current.OBDService.OBDInterpreter.Event39 -= new com.cynotec.OBDIIAndroid.EventHandler39(ApplySensorKind);
-            App.Current.OBDService.OBDInterpreter.Event40 -= new com.cynotec.OBDIIAndroid.EventHandler40(ApplySensorState);
-            App.Current.OBDService.OBDInterpreter.Event41 -= new com.cynotec.OBDIIAndroid.EventHandler41(ApplySensorValue);
-            App.Current.OBDService.OBDInterpreter.Event18 -= new com.cynotec.OBDIIAndroid.EventHandler18(ApplySensorType);
-            App.Current.OBDService.OBDInterpreter.Event19 -= new com.cynotec.OBDIIAndroid.EventHandler19(ApplySensorMode);
-            App.Current.OBDService.OBDInterpreter.Event20 -= new com.cynotec.OBDIIAndroid.EventHandler20(ApplySensorRange);
-            App.Current.OBDService.OBDInterpreter.FuelLevel -= new com.cynotec.OBDIIAndroid.FuelLevelHandler(ApplySensorUnit);
-            App.Current.OBDService.OBDInterpreter.Event30 -= new com.cynotec.OBDIIAndroid.EventHandler30(ApplySensorLabel);
-            App.Current.OBDService.OBDInterpreter.Event31 -= new com.cynotec.OBDIIAndroid.EventHandler31(ApplySensorCode);
-            App.Current.OBDService.OBDInterpreter.Event32 -= new com.cynotec.OBDIIAndroid.EventHandler32(ApplySensorLevel);
-            App.Current.OBDService.OBDInterpreter.BarometricPressure -= new com.cynotec.OBDIIAndroid.BarometricPressureHandler(ShowSensorDetails);
-            App.Current.OBDService.OBDInterpreter.Event54 -= new com.cynotec.OBDIIAndroid.EventHandler54(ClearSensorValue);
-            App.Current.OBDService.OBDInterpreter.SensorData -= new com.cynotec.OBDIIAndroid.SensorDataHandler(ShowSensorStatus);
-            App.Current.OBDService.OBDInterpreter.ControlModuleVoltage -= new com.cynotec.OBDIIAndroid.ControlModuleVoltageHandler(ShowSensorRange);
-            App.Current.OBDService.OBDInterpreter.AbsoluteLoad -= new com.cynotec.OBDIIAndroid.AbsoluteLoadHandler(ShowSensorLimits);
-            App.Current.OBDService.OBDInterpreter.Event66 -= new com.cynotec.OBDIIAndroid.EventHandler66(ShowSensorUnits);
-            App.Current.OBDService.OBDInterpreter.Event67 -= new com.cynotec.OBDIIAndroid.EventHandler67(ShowSensorCode);
-            App.Current.OBDService.OBDInterpreter.AmbientAirTemperature -= new com.cynotec.OBDIIAndroid.AmbientAirTemperatureHandler(ShowSensorMetadata);
-            App.Current.OBDService.OBDInterpreter.Event68 -= new com.cynotec.OBDIIAndroid.EventHandler68(ShowSensorFormula);
-            App.Current.OBDService.OBDInterpreter.Event34 -= new com.cynotec.OBDIIAndroid.EventHandler34(ShowSensorCommand);
-            App.Current.OBDService.OBDInterpreter.Event35 -= new com.cynotec.OBDIIAndroid.EventHandler35(ShowSensorReply);
-            App.Current.OBDService.OBDInterpreter.Event36 -= new com.cynotec.OBDIIAndroid.EventHandler36(ShowSensorSource);
-            App.Current.OBDService.OBDInterpreter.Event37 -= new com.cynotec.OBDIIAndroid.EventHandler37(BindModeState);
-            App.Current.OBDService.OBDInterpreter.Event14 -= new com.cynotec.OBDIIAndroid.EventHandler14(BindPidState);
-            App.Current.OBDService.OBDInterpreter.Event15 -= new com.cynotec.OBDIIAndroid.EventHandler15(BindSpeedState);
-            App.Current.OBDService.OBDInterpreter.Event16 -= new com.cynotec.OBDIIAndroid.EventHandler16(BindRpmState);
-            App.Current.OBDService.OBDInterpreter.Event17 -= new com.cynotec.OBDIIAndroid.EventHandler17(BindCoolantState);
-            App.Current.OBDService.OBDInterpreter.Event58 -= new com.cynotec.OBDIIAndroid.EventHandler58(BindThrottleState);
-            App.Current.OBDService.OBDInterpreter.Event59 -= new com.cynotec.OBDIIAndroid.EventHandler59(BindOxygenState);
-            App.Current.OBDService.OBDInterpreter.Event60 -= new com.cynotec.OBDIIAndroid.EventHandler60(BindMafState);
-            App.Current.OBDService.OBDInterpreter.Event61 -= new com.cynotec.OBDIIAndroid.EventHandler61(BindTimingState);
-            App.Current.OBDService.OBDInterpreter.Event62 -= new com.cynotec.OBDIIAndroid.EventHandler62(BindFuelState);
-            App.Current.OBDService.OBDInterpreter.Event63 -= new com.cynotec.OBDIIAndroid.EventHandler63(BindLoadState);
-            App.Current.OBDService.OBDInterpreter.Event64 -= new com.cynotec.OBDIIAndroid.EventHandler64(BindIntakeState);
-            App.Current.OBDService.OBDInterpreter.Event65 -= new com.cynotec.OBDIIAndroid.EventHandler65(BindVoltageState);
-            App.Current.OBDService.OBDInterpreter.Event02 -= new com.cynotec.OBDIIAndroid.EventHandler02(BindEngineState);
-            App.Current.OBDService.OBDInterpreter.Event03 -= new com.cynotec.OBDIIAndroid.EventHandler03(BindTripState);
-            App.Current.OBDService.OBDInterpreter.EngineOilTemperature -= new com.cynotec.OBDIIAndroid.EngineOilTemperatureHandler(ShowStatus);
-            App.Current.OBDService.OBDInterpreter.Event50 -= new com.cynotec.OBDIIAndroid.EventHandler50(ShowInfo);
-            App.Current.OBDService.OBDInterpreter.Event05 -= new com.cynotec.OBDIIAndroid.EventHandler05(ShowValue);
-            App.Current.OBDService.OBDInterpreter.Event51 -= new com.cynotec.OBDIIAndroid.EventHandler51(ClearReading);
-            App.Current.OBDService.OBDInterpreter.DemandedTorque -= new com.cynotec.OBDIIAndroid.DemandedTorqueHandler(ShowFault);
-            App.Current.OBDService.OBDInterpreter.ActualTorque -= new com.cynotec.OBDIIAndroid.ActualTorqueHandler(ShowTroubleCode);
-            App.Current.OBDService.OBDInterpreter.Event42 -= new com.cynotec.OBDIIAndroid.EventHandler42(ShowSimple);
-            App.Current.OBDService.OBDInterpreter.Event43 -= new com.cynotec.OBDIIAndroid.EventHandler43(IgnoreEvent);
-            App.Current.OBDService.OBDInterpreter.Event44 -= new com.cynotec.OBDIIAndroid.EventHandler44(ShowFormatted);
-            App.Current.OBDService.OBDInterpreter.ObdEvent63 -= new com.cynotec.OBDIIAndroid.ObdEventHandler63(ShowPrefixed);
-            App.Current.OBDService.OBDInterpreter.Event45 -= new com.cynotec.OBDIIAndroid.EventHandler45(ShowValueDetail);
-            App.Current.OBDService.OBDInterpreter.ObdEvent33 -= new com.cynotec.OBDIIAndroid.ObdEventHandler33(ShowDetail);
-            App.Current.OBDService.OBDInterpreter.Event75 -= new com.cynotec.OBDIIAndroid.EventHandler75(ShowLabel);
-            App.Current.OBDService.OBDInterpreter.Event76 -= new com.cynotec.OBDIIAndroid.EventHandler76(ShowDtcStatus);
-            App.Current.OBDService.OBDInterpreter.ObdEvent36 -= new com.cynotec.OBDIIAndroid.ObdEventHandler36(ShowLiveData);
-            App.Current.OBDService.OBDInterpreter.Event77 -= new com.cynotec.OBDIIAndroid.EventHandler77(ShowTripInfo);
-            App.Current.OBDService.OBDInterpreter.BoostEvent -= new com.cynotec.OBDIIAndroid.BoostEventHandler(ShowFreezeFrame);
-            App.Current.OBDService.OBDInterpreter.Event26 -= new com.cynotec.OBDIIAndroid.EventHandler26(ShowPendingCodes);
-            App.Current.OBDService.OBDInterpreter.ObdEvent52 -= new com.cynotec.OBDIIAndroid.ObdEventHandler52(ShowMonitorValues);
-            App.Current.OBDService.OBDInterpreter.Event27 -= new com.cynotec.OBDIIAndroid.EventHandler27(ShowMonitorStatus);
-            App.Current.OBDService.OBDInterpreter.Event28 -= new com.cynotec.OBDIIAndroid.EventHandler28(ShowMonitorTests);
-            App.Current.OBDService.OBDInterpreter.Event29 -= new com.cynotec.OBDIIAndroid.EventHandler29(SendDtcReport);
-            App.Current.OBDService.OBDInterpreter.Event22 -= new com.cynotec.OBDIIAndroid.EventHandler22(SendPendingDtcReport);
-            App.Current.OBDService.OBDInterpreter.Event23 -= new com.cynotec.OBDIIAndroid.EventHandler23(SendFreezeFrameReport);
-            App.Current.OBDService.OBDInterpreter.Event24 -= new com.cynotec.OBDIIAndroid.EventHandler24(SendReadinessReport);
-            App.Current.OBDService.OBDInterpreter.ManifoldPressure -= new com.cynotec.OBDIIAndroid.ManifoldPressureHandler(SendVinReport);
-            App.Current.OBDService.OBDInterpreter.Event25 -= new com.cynotec.OBDIIAndroid.EventHandler25(SendCapabilityReport);
-            App.Current.OBDService.OBDInterpreter.Event74 -= new com.cynotec.OBDIIAndroid.EventHandler74(SendLiveDataReport);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened -= new DiagnosticResponseHandler(OnMode22Response);
+            App.Current.OBDService.OBDInterpreter.ResetRequested -= new ObdEventHandler22(OnPidResponse);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged -= new EventHandler01(OnNoOpEvent);
+            App.Current.OBDService.OBDInterpreter.DataReceived -= new EventHandler10(OnSensorUpdated);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 -= new EngineLoadHandler(OnVehicleDataUpdated);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged -= new CoolantTemperatureHandler(OnEngineDataUpdated);
+            App.Current.OBDService.OBDInterpreter.ResponseParsed -= new EventHandler13(OnFuelDataUpdated);
+            App.Current.OBDService.OBDInterpreter.PollCompleted -= new EventHandler70(OnFaultDataUpdated);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound -= new EventHandler71(OnVehicleInfoChanged);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated -= new EventHandler72(OnStatusChanged);
+            App.Current.OBDService.OBDInterpreter.SessionStarted -= new FuelPressureHandler(OnDiagnosticChanged);
+            App.Current.OBDService.OBDInterpreter.SessionEnded -= new IntakeManifoldPressureHandler(OnFaultChanged);
+            App.Current.OBDService.OBDInterpreter.DataReceived2 -= new EventHandler80(OnLinkChanged);
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 -= new EventHandler81(OnSensorChanged);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred -= new IgnitionTimingHandler(OnReadingChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 -= new AirIntakeTemperatureHandler(OnAlarmChanged);
+            App.Current.OBDService.OBDInterpreter.Connected -= new AirFlowHandler(OnSettingChanged);
+            App.Current.OBDService.OBDInterpreter.Disconnected -= new ThrottlePositionHandler(OnUnitChanged);
+            App.Current.OBDService.OBDInterpreter.MessageReceived -= new EventHandler09(OnDeviceChanged);
+            App.Current.OBDService.OBDInterpreter.RequestSent -= new EventHandler46(OnProtocolChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived2 -= new EventHandler47(OnSessionClosed);
+            App.Current.OBDService.OBDInterpreter.DataReceived3 -= new EventHandler48(ApplySensorUpdate);
+            App.Current.OBDService.OBDInterpreter.ConnectionLost -= new EventHandler49(ApplySensorStatus);
+            App.Current.OBDService.OBDInterpreter.TimedOut -= new EventHandler38(ApplySensorError);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived3 -= new EventHandler39(ApplySensorKind);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged3 -= new EventHandler40(ApplySensorState);
+            App.Current.OBDService.OBDInterpreter.Completed -= new EventHandler41(ApplySensorValue);
+            App.Current.OBDService.OBDInterpreter.Cancelled -= new EventHandler18(ApplySensorType);
+            App.Current.OBDService.OBDInterpreter.ResultReady -= new EventHandler19(ApplySensorMode);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised3 -= new EventHandler20(ApplySensorRange);
+            App.Current.OBDService.OBDInterpreter.DataReceived4 -= new FuelLevelHandler(ApplySensorUnit);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged2 -= new EventHandler30(ApplySensorLabel);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised4 -= new EventHandler31(ApplySensorCode);
+            App.Current.OBDService.OBDInterpreter.StatusChanged4 -= new EventHandler32(ApplySensorLevel);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated2 -= new BarometricPressureHandler(ShowSensorDetails);
+            App.Current.OBDService.OBDInterpreter.CommandCompleted -= new EventHandler54(ClearSensorValue);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= new SensorDataHandler(ShowSensorStatus);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= new ControlModuleVoltageHandler(ShowSensorRange);
+            App.Current.OBDService.OBDInterpreter.AdapterChanged -= new AbsoluteLoadHandler(ShowSensorLimits);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged2 -= new EventHandler66(ShowSensorUnits);
+            App.Current.OBDService.OBDInterpreter.DataReceived5 -= new EventHandler67(ShowSensorCode);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged3 -= new AmbientAirTemperatureHandler(ShowSensorMetadata);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised5 -= new EventHandler68(ShowSensorFormula);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged4 -= new EventHandler34(ShowSensorCommand);
+            App.Current.OBDService.OBDInterpreter.TimedOut2 -= new EventHandler35(ShowSensorReply);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived5 -= new EventHandler36(ShowSensorSource);
+            App.Current.OBDService.OBDInterpreter.StatusChanged5 -= new EventHandler37(BindModeState);
+            App.Current.OBDService.OBDInterpreter.CommandSent -= new EventHandler14(BindPidState);
+            App.Current.OBDService.OBDInterpreter.DeviceFound -= new EventHandler15(BindSpeedState);
+            App.Current.OBDService.OBDInterpreter.ShutdownRequested -= new EventHandler16(BindRpmState);
+            App.Current.OBDService.OBDInterpreter.Disconnected2 -= new EventHandler17(BindCoolantState);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised6 -= new EventHandler58(BindThrottleState);
+            App.Current.OBDService.OBDInterpreter.DataReady -= new EventHandler59(BindOxygenState);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged5 -= new EventHandler60(BindMafState);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived6 -= new EventHandler61(BindTimingState);
+            App.Current.OBDService.OBDInterpreter.StatusChanged6 -= new EventHandler62(BindFuelState);
+            App.Current.OBDService.OBDInterpreter.TimedOut3 -= new EventHandler63(BindLoadState);
+            App.Current.OBDService.OBDInterpreter.Completed2 -= new EventHandler64(BindIntakeState);
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged4 -= new EventHandler65(BindVoltageState);
+            App.Current.OBDService.OBDInterpreter.DataReceived6 -= new EventHandler02(BindEngineState);
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred2 -= new EventHandler03(BindTripState);
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged3 -= new EngineOilTemperatureHandler(ShowStatus);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated3 -= new EventHandler50(ShowInfo);
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived -= new EventHandler05(ShowValue);
+            App.Current.OBDService.OBDInterpreter.StatusChanged7 -= new EventHandler51(ClearReading);
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 -= new DemandedTorqueHandler(ShowFault);
+            App.Current.OBDService.OBDInterpreter.SensorValueUpdated -= new ActualTorqueHandler(ShowTroubleCode);
+            App.Current.OBDService.OBDInterpreter.DeviceDetected -= new EventHandler42(ShowSimple);
+            App.Current.OBDService.OBDInterpreter.SessionEnded2 -= new EventHandler43(IgnoreEvent);
+            App.Current.OBDService.OBDInterpreter.DataReceived7 -= new EventHandler44(ShowFormatted);
+            App.Current.OBDService.OBDInterpreter.StatusChanged8 -= new ObdEventHandler63(ShowPrefixed);
+            App.Current.OBDService.OBDInterpreter.ErrorRaised7 -= new EventHandler45(ShowValueDetail);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened2 -= new ObdEventHandler33(ShowDetail);
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed2 -= new EventHandler75(ShowLabel);
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated4 -= new EventHandler76(ShowDtcStatus);
+            App.Current.OBDService.OBDInterpreter.CommandSent2 -= new ObdEventHandler36(ShowLiveData);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived7 -= new EventHandler77(ShowTripInfo);
+            App.Current.OBDService.OBDInterpreter.TimeoutRaised -= new BoostEventHandler(ShowFreezeFrame);
+            App.Current.OBDService.OBDInterpreter.DeviceFound2 -= new EventHandler26(ShowPendingCodes);
+            App.Current.OBDService.OBDInterpreter.Channel1Updated -= new ObdEventHandler52(ShowMonitorValues);
+            App.Current.OBDService.OBDInterpreter.Channel2Updated -= new EventHandler27(ShowMonitorStatus);
+            App.Current.OBDService.OBDInterpreter.Channel3Updated -= new EventHandler28(ShowMonitorTests);
+            App.Current.OBDService.OBDInterpreter.Channel4Updated -= new EventHandler29(SendDtcReport);
+            App.Current.OBDService.OBDInterpreter.Channel5Updated -= new EventHandler22(SendPendingDtcReport);
+            App.Current.OBDService.OBDInterpreter.Channel6Updated -= new EventHandler23(SendFreezeFrameReport);
+            App.Current.OBDService.OBDInterpreter.Channel7Updated -= new EventHandler24(SendReadinessReport);
+            App.Current.OBDService.OBDInterpreter.Channel8Updated -= new ManifoldPressureHandler(SendVinReport);
+            App.Current.OBDService.OBDInterpreter.Channel9Updated -= new EventHandler25(SendCapabilityReport);
+            App.Current.OBDService.OBDInterpreter.Channel10Updated -= new EventHandler74(SendLiveDataReport);
         }
 
         private bool IsNotInLowPidList(byte pid)
@@ -136,7 +136,7 @@ namespace com.cynotec.OBDNow
 
         internal void OnMode22Response(object sender, ModeEventArgs e)
         {
-            if (e.Mode == com.cynotec.OBDIIAndroid.OBDMode.Mode22)
+            if (e.Mode == com.cynotec.OBDIIAndroid.OBDMode.READ_STOP)
             {
                 ShowNoDataText();
             }
@@ -154,9 +154,9 @@ namespace com.cynotec.OBDNow
         internal void OnSensorUpdated(object sender, ErrorEventArgs2 e)
         {
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
-            Display.Subtitle = e.Caption;
+            Display.Subtitle = e.Name;
             Display.Summary = string.Empty;
-            Display.Detail = e.Message;
+            Display.Detail = e.StatusSummary;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -165,13 +165,13 @@ namespace com.cynotec.OBDNow
 
         internal void OnVehicleDataUpdated(object sender, EngineLoadEventArgs e)
         {
-            string unit = EngineLoadEventArgs.UnitText.ToString();
-            string code = EngineLoadEventArgs.CodeText.ToString();
-            string note = EngineLoadEventArgs.NoteText.ToString();
+            string unit = EngineLoadEventArgs.PercentMaximumText.ToString();
+            string code = EngineLoadEventArgs.PercentMinimumText.ToString();
+            string note = EngineLoadEventArgs.PercentAverageText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
-            Display.Subtitle = e.Caption;
-            Display.Summary = e.Summary;
-            Display.Detail = e.Description;
+            Display.Subtitle = e.Name;
+            Display.Summary = e.Unit;
+            Display.Detail = e.PercentText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -180,13 +180,13 @@ namespace com.cynotec.OBDNow
 
         internal void OnEngineDataUpdated(object sender, AlarmKind e)
         {
-            string unit = AlarmKind.UnitText.ToString();
-            string code = AlarmKind.CodeText.ToString();
-            string note = AlarmKind.NoteText.ToString();
+            string unit = AlarmKind.TemperatureMaximumText.ToString();
+            string code = AlarmKind.TemperatureMinimumText.ToString();
+            string note = AlarmKind.TemperatureAverageText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
-            Display.Subtitle = e.Caption;
-            Display.Summary = e.Summary;
-            Display.Detail = e.Description;
+            Display.Subtitle = e.Name;
+            Display.Summary = e.Unit;
+            Display.Detail = e.TemperatureDisplayText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -195,13 +195,13 @@ namespace com.cynotec.OBDNow
 
         internal void OnFuelDataUpdated(object sender, ReadingData05 e)
         {
-            string unit = ReadingData05.UnitText.ToString();
-            string code = ReadingData05.CodeText.ToString();
-            string note = ReadingData05.NoteText.ToString();
+            string unit = ReadingData05.ShortTermTrimMaximumText.ToString();
+            string code = ReadingData05.ShortTermTrimMinimumText.ToString();
+            string note = ReadingData05.ShortTermTrimAverageText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
-            Display.Subtitle = e.Caption;
-            Display.Summary = e.Summary;
-            Display.Detail = e.Description;
+            Display.Subtitle = e.Name;
+            Display.Summary = e.Unit;
+            Display.Detail = e.ShortTermTrimText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -210,13 +210,13 @@ namespace com.cynotec.OBDNow
 
         internal void OnFaultDataUpdated(object sender, FaultEventArgs e)
         {
-            string unit = FaultEventArgs.UnitText.ToString();
-            string code = FaultEventArgs.CodeText.ToString();
-            string note = FaultEventArgs.NoteText.ToString();
+            string unit = FaultEventArgs.LongTermTrimMaximumText.ToString();
+            string code = FaultEventArgs.LongTermTrimMinimumText.ToString();
+            string note = FaultEventArgs.LongTermTrimAverageText.ToString();
             Display.Title = ResourceStrings.Lookup(9414) + e.Sensor.ToString();
-            Display.Subtitle = e.Caption;
-            Display.Summary = e.Summary;
-            Display.Detail = e.Description;
+            Display.Subtitle = e.Name;
+            Display.Summary = e.Unit;
+            Display.Detail = e.LongTermTrimText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;

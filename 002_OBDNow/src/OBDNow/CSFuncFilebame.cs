@@ -8,13 +8,13 @@ namespace com.cynotec.OBDNow
         {
             string status, unit;
             String label;
-            label = AlertArgs.AlertLabel.ToString();
-            status = AlertArgs.AlertStatus.ToString();
-            unit = AlertArgs.AlertUnit.ToString();
-            Display.Summary = args.Description;
+            label = AlertArgs.MaximumText.ToString();
+            status = AlertArgs.AverageText.ToString();
+            unit = AlertArgs.MinimumText.ToString();
+            Display.Summary = args.Unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.DisplayText;
             Display.Code = unit;
             Display.Unit = label;
             Display.Note = status;
@@ -24,25 +24,25 @@ namespace com.cynotec.OBDNow
         internal void ClearSensorValue(object sender, FuelStateArgs args)
         {
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Summary = args.Unit;
+            Display.Detail = args.DisplayText;
             Display.Code = string.Empty;
             Display.Unit = string.Empty;
             Display.Note = string.Empty;
-            Display.Subtitle = args.Caption;
+            Display.Subtitle = args.Name;
             AddItemToAdapter(Display);
         }
 
         internal void ShowSensorStatus(object sender, SensorEventArgs args)
         {
             String status, label, unit;
-            label = SensorEventArgs.SensorLabel.ToString();
-            unit = SensorEventArgs.SensorUnit.ToString();
-            status = SensorEventArgs.SensorStatus.ToString();
-            Display.Summary = args.Description;
+            label = SensorEventArgs.MaxTemperatureText.ToString();
+            unit = SensorEventArgs.MinTemperatureText.ToString();
+            status = SensorEventArgs.AverageTemperatureText.ToString();
+            Display.Summary = args.Unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.LocalizedTemperatureText;
             Display.Code = unit;
             Display.Unit = label;
             Display.Note = status;
@@ -52,13 +52,13 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorRange(object sender, ControlModuleVoltageData args)
         {
             string unit, status, label;
-            label = ControlModuleVoltageData.ModuleVoltageLabel.ToString();
-            unit = ControlModuleVoltageData.ModuleVoltageUnit.ToString();
-            status = ControlModuleVoltageData.ModuleVoltageStatus.ToString();
-            Display.Summary = args.Description;
+            label = ControlModuleVoltageData.MaxVoltageText.ToString();
+            unit = ControlModuleVoltageData.MinVoltageText.ToString();
+            status = ControlModuleVoltageData.AverageVoltageText.ToString();
+            Display.Summary = args.Unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.VoltageText;
             Display.Code = unit;
             Display.Unit = label;
             Display.Note = status;
@@ -68,13 +68,13 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorLimits(object sender, AbsoluteLoadEventArgs args)
         {
             string status, unit, label;
-            label = AbsoluteLoadEventArgs.AbsoluteLoadLabel.ToString();
-            unit = AbsoluteLoadEventArgs.AbsoluteLoadUnit.ToString();
-            status = AbsoluteLoadEventArgs.AbsoluteLoadStatus.ToString();
-            Display.Summary = args.Description;
+            label = AbsoluteLoadEventArgs.MaxPercentText.ToString();
+            unit = AbsoluteLoadEventArgs.MinPercentText.ToString();
+            status = AbsoluteLoadEventArgs.AveragePercentText.ToString();
+            Display.Summary = args.Unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.PercentDisplay;
             Display.Code = unit;
             Display.Unit = label;
             Display.Note = status;
@@ -83,14 +83,14 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorUnits(object sender, ReadingData38 args)
         {
             String status, label, unit;
-            label = ReadingData38.VoltageLabel.ToString();
-            status = ReadingData38.VoltageStatus.ToString();
-            unit = ReadingData38.VoltageUnit.ToString();
+            label = ReadingData38.MaxPressureText.ToString();
+            status = ReadingData38.AveragePressureText.ToString();
+            unit = ReadingData38.MinPressureText.ToString();
             Display.Code = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.PressureDisplay;
             Display.Unit = label;
             Display.Note = status;
             AddItemToAdapter(Display);
@@ -99,14 +99,14 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorCode(object sender, EmissionStateArgs args)
         {
             String unit, label, status;
-            label = EmissionStateArgs.EngineLoadLabel.ToString();
-            unit = EmissionStateArgs.EngineLoadUnit.ToString();
-            status = EmissionStateArgs.EngineLoadStatus.ToString();
+            label = EmissionStateArgs.MaxThrottleText.ToString();
+            unit = EmissionStateArgs.AverageThrottleText.ToString();
+            status = EmissionStateArgs.MinThrottleText.ToString();
             Display.Code = status;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.ThrottleDisplay;
             Display.Unit = label;
             Display.Note = unit;
             AddItemToAdapter(Display);
@@ -115,14 +115,14 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorMetadata(object sender, AmbientAirTemperatureArgs args)
         {
             String unit, label, status;
-            label = AmbientAirTemperatureArgs.CoolantTempLabel.ToString();
-            unit = AmbientAirTemperatureArgs.CoolantTempUnit.ToString();
-            status = AmbientAirTemperatureArgs.CoolantTempStatus.ToString();
+            label = AmbientAirTemperatureArgs.MaxTemperatureText.ToString();
+            unit = AmbientAirTemperatureArgs.AverageTemperatureText.ToString();
+            status = AmbientAirTemperatureArgs.MinTemperatureText.ToString();
             Display.Code = status;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.TemperatureText;
             Display.Unit = label;
             Display.Note = unit;
             AddItemToAdapter(Display);
@@ -131,14 +131,14 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorFormula(object sender, IntakeTempArgs args)
         {
             string unit, status, label;
-            label = IntakeTempArgs.IntakeTempLabel.ToString();
-            unit = IntakeTempArgs.IntakeTempUnit.ToString();
-            status = IntakeTempArgs.IntakeTempStatus.ToString();
+            label = IntakeTempArgs.MaxPercentText.ToString();
+            unit = IntakeTempArgs.MinPercentText.ToString();
+            status = IntakeTempArgs.AveragePercentText.ToString();
             Display.Code = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.PercentText;
             Display.Unit = label;
             Display.Note = status;
             AddItemToAdapter(Display);
@@ -147,30 +147,30 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorCommand(object sender, PressureStateArgs args)
         {
             string status, unit, label;
-            status = PressureStateArgs.ThrottleStatus.ToString();
-            unit = PressureStateArgs.ThrottleUnit.ToString();
-            label = PressureStateArgs.ThrottleLabel.ToString();
+            status = PressureStateArgs.MinScaledPercentText.ToString();
+            unit = PressureStateArgs.AverageScaledPercentText.ToString();
+            label = PressureStateArgs.MaxScaledPercentText.ToString();
             Display.Code = status;
             Display.Unit = label;
             Display.Note = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Subtitle = args.Caption;
-            Display.Summary = args.Description;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.ScaledPercentText;
             AddItemToAdapter(Display);
 
         }
         internal void ShowSensorReply(object sender, FirstReadingArgs args)
         {
             string unit, label, status;
-            label = FirstReadingArgs.FuelLevelLabel.ToString();
-            status = FirstReadingArgs.FuelLevelStatus.ToString();
-            unit = FirstReadingArgs.FuelLevelUnit.ToString();
+            label = FirstReadingArgs.MaxByteRatioText.ToString();
+            status = FirstReadingArgs.MinByteRatioText.ToString();
+            unit = FirstReadingArgs.AverageByteRatioText.ToString();
             Display.Unit = label;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Summary = args.Description;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Summary = args.Unit;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.ByteRatioText;
             Display.Code = status;
             Display.Note = unit;
             AddItemToAdapter(Display);
@@ -179,16 +179,16 @@ namespace com.cynotec.OBDNow
         internal void ShowSensorSource(object sender, LoadStateArgs args)
         {
             string status, unit, label;
-            label = LoadStateArgs.OxygenSensorLabel.ToString();
-            status = LoadStateArgs.OxygenSensorStatus.ToString();
-            unit = LoadStateArgs.OxygenSensorUnit.ToString();
+            label = LoadStateArgs.MaxLevelPercentText.ToString();
+            status = LoadStateArgs.MinLevelPercentText.ToString();
+            unit = LoadStateArgs.AverageLevelPercentText.ToString();
             Display.Code = status;
             Display.Unit = label;
             Display.Note = unit;
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor;
-            Display.Summary = args.Description;
-            Display.Subtitle = args.Caption;
-            Display.Detail = args.Value;
+            Display.Summary = args.Unit;
+            Display.Subtitle = args.Name;
+            Display.Detail = args.LevelPercentText;
             AddItemToAdapter(Display);
         }
     }

@@ -204,6 +204,16 @@ namespace com.cynotec.OBDNow {
 				seventhText = value;
 			}
 		}
+		internal DetailViewHolder (View itemView, DisplayMode mode, Action<int> listener) : base (itemView) {
+			if (mode == DisplayMode.Normal)
+				FirstText = itemView.FindViewById<TextView> (Resource.Id.textView_pid_description);
+			SecondText = itemView.FindViewById<TextView> (Resource.Id.textview_pid_description);
+			FourthText = itemView.FindViewById<TextView> (Resource.Id.textView_pid_value);
+			FifthText = itemView.FindViewById<TextView> (Resource.Id.textView_min_value);
+			SixthText = itemView.FindViewById<TextView> (Resource.Id.textView_max_value);
+			SeventhText = itemView.FindViewById<TextView> (Resource.Id.textView_average_value);
+			itemView.Click += new ClickHandler { Callback = listener, Holder = this }.HandleClick;
+		}
 		sealed class ClickHandler {
 			public Action<int> Callback;
 			public DetailViewHolder Holder;

@@ -147,12 +147,10 @@ namespace com.cynotec.OBDNow
             {
                 obdDevices.Add(new EcuRequest
                 {
-                    Id = System.Convert.ToByte(items[position].Code, 16),
-                    Name = items[position].Description,
-                    Header = string.Empty,
-                    Response = string.Empty,
-                    Hidden = items[position].IsHidden,
-                    Checked = items[position].IsChecked
+                    PidId = System.Convert.ToByte(items[position].Code, 16),
+                    Command = items[position].Description,
+                    IsEnabled = items[position].IsHidden,
+                    IsSupported = items[position].IsChecked
                 });
             }
             return obdDevices;

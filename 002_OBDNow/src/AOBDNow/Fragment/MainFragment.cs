@@ -10,13 +10,13 @@ namespace com.cynotec.OBDNow
     {
         internal void OnVehicleInfoChanged(object sender, ReadingData07 args)
         {
-            string unit = ReadingData07.mil.ToString();
-            string code = ReadingData07.mik.ToString();
-            string note = ReadingData07.mim.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.mih;
+            string unit = ReadingData07.MaxText.ToString();
+            string code = ReadingData07.MinText.ToString();
+            string note = ReadingData07.AverageText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PercentText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -24,13 +24,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnStatusChanged(object sender, ReadingData08 args)
         {
-            string unit = ReadingData08.utt.ToString();
-            string code = ReadingData08.uts.ToString();
-            string note = ReadingData08.utu.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.utp;
+            string unit = ReadingData08.LongMaxText.ToString();
+            string code = ReadingData08.LongMinText.ToString();
+            string note = ReadingData08.LongAverageText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.LongPercentText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -38,13 +38,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnDiagnosticChanged(object sender, DiagnosticArgs args)
         {
-            string unit = DiagnosticArgs.nga.ToString();
-            string code = DiagnosticArgs.nfz.ToString();
-            string note = DiagnosticArgs.ngb.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.nfv;
+            string unit = DiagnosticArgs.MaxPressureText.ToString();
+            string code = DiagnosticArgs.MinPressureText.ToString();
+            string note = DiagnosticArgs.AveragePressureText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.LocalizedPressureText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -52,13 +52,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnFaultChanged(object sender, BoostPressureEventArgs args)
         {
-            string unit = BoostPressureEventArgs.anx.ToString();
-            string code = BoostPressureEventArgs.anw.ToString();
-            string note = BoostPressureEventArgs.any.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.ans;
+            string unit = BoostPressureEventArgs.MaxPressureText.ToString();
+            string code = BoostPressureEventArgs.MinPressureText.ToString();
+            string note = BoostPressureEventArgs.AveragePressureText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.LocalizedPressureText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -66,13 +66,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnLinkChanged(object sender, RpmEventArgs args)
         {
-            string unit = RpmEventArgs.ltk.ToString();
-            string code = RpmEventArgs.ltj.ToString();
-            string note = RpmEventArgs.ltl.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.ltn;
+            string unit = RpmEventArgs.MaxRpmText.ToString();
+            string code = RpmEventArgs.MinRpmText.ToString();
+            string note = RpmEventArgs.AverageRpmText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.RpmUnitText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -80,13 +80,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnSensorChanged(object sender, SpeedEventArgs args)
         {
-            string unit = SpeedEventArgs.meo.ToString();
-            string code = SpeedEventArgs.men.ToString();
-            string note = SpeedEventArgs.mep.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.meq;
+            string unit = SpeedEventArgs.MaxSpeedText.ToString();
+            string code = SpeedEventArgs.MinSpeedText.ToString();
+            string note = SpeedEventArgs.AverageSpeedText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PreferredSpeedText;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -94,13 +94,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnReadingChanged(object sender, IgnitionTimingArgs args)
         {
-            string unit = IgnitionTimingArgs.umf.ToString();
-            string code = IgnitionTimingArgs.ume.ToString();
-            string note = IgnitionTimingArgs.umg.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.umh;
+            string unit = IgnitionTimingArgs.MaxAdvanceText.ToString();
+            string code = IgnitionTimingArgs.MinAdvanceText.ToString();
+            string note = IgnitionTimingArgs.AverageAdvanceText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.AdvanceDisplay;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -108,13 +108,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnAlarmChanged(object sender, AirIntakeEventArgs args)
         {
-            string unit = AirIntakeEventArgs.kxz.ToString();
-            string code = AirIntakeEventArgs.kxy.ToString();
-            string note = AirIntakeEventArgs.kya.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.kyb;
+            string unit = AirIntakeEventArgs.MaxTemperatureText.ToString();
+            string code = AirIntakeEventArgs.MinTemperatureText.ToString();
+            string note = AirIntakeEventArgs.AverageTemperatureText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.TemperatureDisplay;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -122,13 +122,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnSettingChanged(object sender, AirFlowEventArgs args)
         {
-            string unit = AirFlowEventArgs.lrr.ToString();
-            string code = AirFlowEventArgs.lrq.ToString();
-            string note = AirFlowEventArgs.lrs.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.lro;
+            string unit = AirFlowEventArgs.MaxPressureText.ToString();
+            string code = AirFlowEventArgs.MinPressureText.ToString();
+            string note = AirFlowEventArgs.AveragePressureText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PressureDisplay;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -136,13 +136,13 @@ namespace com.cynotec.OBDNow
         }
         internal void OnUnitChanged(object sender, FifthReadingArgs args)
         {
-            string unit = FifthReadingArgs.phn.ToString();
-            string code = FifthReadingArgs.phm.ToString();
-            string note = FifthReadingArgs.pho.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.phl;
+            string unit = FifthReadingArgs.MaxPercentText.ToString();
+            string code = FifthReadingArgs.MinPercentText.ToString();
+            string note = FifthReadingArgs.AveragePercentText.ToString();
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.PercentLabel;
             Display.Unit = unit;
             Display.Code = code;
             Display.Note = note;
@@ -150,10 +150,10 @@ namespace com.cynotec.OBDNow
         }
         internal void OnDeviceChanged(object sender, DeviceArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.lnt;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.FlagsText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -161,10 +161,10 @@ namespace com.cynotec.OBDNow
         }
         internal void OnProtocolChanged(object sender, ProtocolArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).wvq.ToString();
-            Display.Subtitle = ((SensorReading)args).wvr;
-            Display.Summary = ((SensorReading)args).wvs;
-            Display.Detail = args.jwt;
+            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
+            Display.Subtitle = ((SensorReading)args).Name;
+            Display.Summary = ((SensorReading)args).Unit;
+            Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;

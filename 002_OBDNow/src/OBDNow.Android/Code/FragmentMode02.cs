@@ -61,22 +61,22 @@ namespace com.cynotec.OBDNow
 			selectedEcus = adapter.BuildRequest();
 			if (App.Current.OBDService.OBDInterpreter != null)
 			{
-				App.Current.OBDService.OBDInterpreter.gwn = selectedEcus;
+				App.Current.OBDService.OBDInterpreter.ReplySession = selectedEcus;
 			}
 		}
 
 		public override void OnResume()
 		{
 			base.OnResume();
-			if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.gwn != null && App.Current.OBDService.OBDInterpreter.gwn.Count > 0)
+			if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 			{
-				AddStoredCodes(App.Current.OBDService.OBDInterpreter.gwn);
-				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1079) + App.Current.OBDService.OBDInterpreter.gwn.Count);
+				AddStoredCodes(App.Current.OBDService.OBDInterpreter.ReplySession);
+				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1079) + App.Current.OBDService.OBDInterpreter.ReplySession.Count);
 			}
-			else if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.gvp != null && App.Current.OBDService.OBDInterpreter.gvp.Count > 0)
+			else if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 			{
-				AddPendingCodes(App.Current.OBDService.OBDInterpreter.gvp);
-				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1134) + App.Current.OBDService.OBDInterpreter.gvp.Count);
+				AddPendingCodes(App.Current.OBDService.OBDInterpreter.ActiveSession);
+				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1134) + App.Current.OBDService.OBDInterpreter.ActiveSession.Count);
 			}
 		}
 
@@ -180,7 +180,7 @@ namespace com.cynotec.OBDNow
 
 		internal void ReloadPendingCodes()
 		{
-			AddPendingCodes(App.Current.OBDService.OBDInterpreter.gvp);
+			AddPendingCodes(App.Current.OBDService.OBDInterpreter.ActiveSession);
 			allSelected = false;
 		}
 
@@ -197,10 +197,10 @@ namespace com.cynotec.OBDNow
 						break;
 					}
 
-					if (!string.IsNullOrEmpty(ecus.get_ecu(num2).gmq))
+					if (!string.IsNullOrEmpty(ecus[num2].Command))
 					{
-						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus.get_ecu(num2).gmp.ToString(ResourceStrings.Lookup(12510)), ecus.get_ecu(num2).gmq);
-						if (ecus.get_ecu(num2).gms || ecus.get_ecu(num2).gmt)
+						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus[num2].PidId.ToString(ResourceStrings.Lookup(12510)), ecus[num2].Command);
+						if (ecus[num2].IsEnabled || ecus[num2].IsReadOnly)
 						{
 							item.IsChecked = true;
 							item.IsHidden = true;
@@ -232,13 +232,13 @@ namespace com.cynotec.OBDNow
 						break;
 					}
 
-					if (!string.IsNullOrEmpty(ecus.get_ecu(num2).gmq))
+					if (!string.IsNullOrEmpty(ecus[num2].Command))
 					{
-						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus.get_ecu(num2).gmp.ToString(ResourceStrings.Lookup(12510)), ecus.get_ecu(num2).gmq);
-						if (ecus.get_ecu(num2).gms || ecus.get_ecu(num2).gmt)
+						CommandItem item = new CommandItem(ResourceStrings.Lookup(12481) + ecus[num2].PidId.ToString(ResourceStrings.Lookup(12510)), ecus[num2].Command);
+						if (ecus[num2].IsEnabled || ecus[num2].IsReadOnly)
 						{
-							item.IsHidden = ecus.get_ecu(num2).gms;
-							item.IsChecked = ecus.get_ecu(num2).gmr;
+							item.IsHidden = ecus[num2].IsEnabled;
+							item.IsChecked = ecus[num2].IsSupported;
 						}
 
 						adapter.Add2(item);

@@ -6,14 +6,14 @@ namespace com.cynotec.OBDNow
     {
         internal void ShowStatus(object sender, EngineOilTemperatureData args)
         {
-            string label = EngineOilTemperatureData.TroubleCodeLabel.ToString();
-            string status = EngineOilTemperatureData.TroubleCodeStatus.ToString();
-            string unit = EngineOilTemperatureData.TroubleCodeUnit.ToString();
+            string label = EngineOilTemperatureData.MaximumText.ToString();
+            string status = EngineOilTemperatureData.MinimumText.ToString();
+            string unit = EngineOilTemperatureData.AverageText.ToString();
 
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            Display.Subtitle = args.Description;
-            Display.Summary = args.RawResponse;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.TemperatureCaption;
             Display.Unit = label;
             Display.Code = status;
             Display.Note = unit;
@@ -22,14 +22,14 @@ namespace com.cynotec.OBDNow
 
         internal void ShowInfo(object sender, EngineRpmKeys args)
         {
-            string label = EngineRpmKeys.PendingCodeLabel.ToString();
-            string status = EngineRpmKeys.PendingCodeStatus.ToString();
-            string unit = EngineRpmKeys.PendingCodeUnit.ToString();
+            string label = EngineRpmKeys.MaximumText.ToString();
+            string status = EngineRpmKeys.MinimumText.ToString();
+            string unit = EngineRpmKeys.AverageText.ToString();
 
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            Display.Subtitle = args.Description;
-            Display.Summary = args.RawResponse;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.RailPressureLabel;
             Display.Unit = label;
             Display.Code = status;
             Display.Note = unit;
@@ -38,14 +38,14 @@ namespace com.cynotec.OBDNow
 
         internal void ShowValue(object sender, FuelEventArgs args)
         {
-            string label = FuelEventArgs.ReadinessLabel.ToString();
-            string status = FuelEventArgs.ReadinessStatus.ToString();
-            string unit = FuelEventArgs.ReadinessUnit.ToString();
+            string label = FuelEventArgs.MaximumVolumeText.ToString();
+            string status = FuelEventArgs.MinimumVolumeText.ToString();
+            string unit = FuelEventArgs.AverageVolumeText.ToString();
 
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            Display.Subtitle = args.Description;
-            Display.Summary = args.RawResponse;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.LocalizedVolumeText;
             Display.Unit = label;
             Display.Code = status;
             Display.Note = unit;
@@ -55,9 +55,9 @@ namespace com.cynotec.OBDNow
         internal void ClearReading(object sender, O2TestArgs args)
         {
             Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-            Display.Subtitle = args.Description;
-            Display.Summary = args.RawResponse;
-            Display.Detail = args.Value;
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
+            Display.Detail = args.StatusText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
             Display.Note = string.Empty;
@@ -66,28 +66,28 @@ namespace com.cynotec.OBDNow
 
         internal void ShowFault(object sender, CoolantKeys args)
         {
-            string label = CoolantKeys.PermanentCodeLabel.ToString();
-            string status = CoolantKeys.PermanentCodeStatus.ToString();
-            string unit = CoolantKeys.PermanentCodeUnit.ToString();
+            string label = CoolantKeys.MaximumTemperatureText.ToString();
+            string status = CoolantKeys.MinimumTemperatureText.ToString();
+            string unit = CoolantKeys.AverageTemperatureText.ToString();
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Description,
-                args.RawResponse, args.Value, label, status, unit));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Name,
+                args.Unit, args.TemperatureText, label, status, unit));
         }
 
         internal void ShowTroubleCode(object sender, ActualTorqueData args)
         {
-            string label = ActualTorqueData.TorqueLabel.ToString();
-            string status = ActualTorqueData.TorqueStatus.ToString();
-            string unit = ActualTorqueData.TorqueUnit.ToString();
+            string label = ActualTorqueData.MaximumIntakeTemperatureText.ToString();
+            string status = ActualTorqueData.MinimumIntakeTemperatureText.ToString();
+            string unit = ActualTorqueData.AverageIntakeTemperatureText.ToString();
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Description,
-                args.RawResponse, args.Value, label, status, unit));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Name,
+                args.Unit, args.IntakeTemperatureText, label, status, unit));
         }
 
         internal void ShowSimple(object sender, FaultRaisedArgs args)
         {
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Description,
-                args.RawResponse, args.Value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), args.Name,
+                args.Unit, args.PressureDisplayText));
         }
 
         internal void IgnoreEvent(object sender, IdleArgs args)
@@ -96,33 +96,33 @@ namespace com.cynotec.OBDNow
 
         internal void ShowFormatted(object sender, FormattedArgs args)
         {
-            string description = args.Description + ResourceStrings.Lookup(11855);
+            string description = args.Name + ResourceStrings.Lookup(11855);
             string data = string.Empty;
 
-            if (args.HasFirst)
+            if (args.IsBit0Set)
             {
                 description = description + ResourceStrings.Lookup(10569);
-                data += string.IsNullOrEmpty(data) ? args.FirstValue : ResourceStrings.Lookup(10564) + args.FirstValue;
+                data += string.IsNullOrEmpty(data) ? args.Test1Status : ResourceStrings.Lookup(10564) + args.Test1Status;
             }
-            if (args.HasSecond)
+            if (args.IsBit1Set)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10412) : ResourceStrings.Lookup(10590);
-                data += string.IsNullOrEmpty(data) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
+                data += string.IsNullOrEmpty(data) ? args.Test2Status : ResourceStrings.Lookup(10564) + args.Test2Status;
             }
-            if (args.HasThird)
+            if (args.IsBit2Set)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10376) : ResourceStrings.Lookup(10425);
-                data += string.IsNullOrEmpty(data) ? args.ThirdValue : ResourceStrings.Lookup(10564) + args.ThirdValue;
+                data += string.IsNullOrEmpty(data) ? args.Test3Status : ResourceStrings.Lookup(10564) + args.Test3Status;
             }
-            if (args.HasFourth)
+            if (args.IsBit3Set)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10476) : ResourceStrings.Lookup(10390);
-                data += string.IsNullOrEmpty(data) ? args.FourthValue : ResourceStrings.Lookup(10564) + args.FourthValue;
+                data += string.IsNullOrEmpty(data) ? args.Test4Status : ResourceStrings.Lookup(10564) + args.Test4Status;
             }
-            if (args.HasFifth)
+            if (args.IsBit4Set)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10465) : ResourceStrings.Lookup(10465);
-                data += string.IsNullOrEmpty(data) ? args.FifthValue : ResourceStrings.Lookup(10564) + args.FifthValue;
+                data += string.IsNullOrEmpty(data) ? args.ReadinessCode : ResourceStrings.Lookup(10564) + args.ReadinessCode;
             }
 
             int separatorIndex = description.LastIndexOf(ResourceStrings.Lookup(10560));
@@ -132,24 +132,24 @@ namespace com.cynotec.OBDNow
             }
 
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description,
-                args.RawResponse, data));
+                args.Unit, data));
         }
 
         private void ShowPrefixed(object sender, PrefixedArgs args)
         {
             string description = string.Empty;
 
-            if (args.HasFirst)
+            if (args.IsFirstFlagSet)
             {
-                description = args.Description + ResourceStrings.Lookup(10484);
+                description = args.Name + ResourceStrings.Lookup(10484);
             }
-            else if (args.HasSecond)
+            else if (args.IsSecondFlagSet)
             {
-                description = args.Description + ResourceStrings.Lookup(10481);
+                description = args.Name + ResourceStrings.Lookup(10481);
             }
 
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description,
-                args.RawResponse, args.Value));
+                args.Unit, args.DisplayValue));
         }
 
         internal void ShowValueDetail(object sender, LimitReachedArgs args)
@@ -157,15 +157,15 @@ namespace com.cynotec.OBDNow
             string description = string.Empty;
             string data = string.Empty;
 
-            if (args.HasFirst)
+            if (args.FirstFlagSet)
             {
-                description = args.Description + ResourceStrings.Lookup(10446);
-                data = args.FirstValue;
+                description = args.Name + ResourceStrings.Lookup(10446);
+                data = args.FirstTemperatureText;
             }
-            if (args.HasSecond)
+            if (args.SecondFlagSet)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
-                data += string.IsNullOrEmpty(data) ? args.SecondValue : ResourceStrings.Lookup(10564) + args.SecondValue;
+                data += string.IsNullOrEmpty(data) ? args.SecondTemperatureText : ResourceStrings.Lookup(10564) + args.SecondTemperatureText;
             }
 
             int separatorIndex = description.LastIndexOf(ResourceStrings.Lookup(10560));
@@ -175,47 +175,47 @@ namespace com.cynotec.OBDNow
             }
 
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description,
-                args.RawResponse, data));
+                args.Unit, data));
         }
 
         private void ShowDetail(object sender, AlertRaisedArgs args)
         {
-            string description = args.Description;
+            string description = args.Name;
             string data = string.Empty;
 
-            if (args.HasFirst)
+            if (args.HasSensor1)
             {
                 description = description + ResourceStrings.Lookup(10461);
-                data = args.FirstValue;
+                data = args.Sensor1Text;
             }
-            if (args.HasSecond)
+            if (args.HasSensor2)
             {
                 description += ResourceStrings.Lookup(10455);
-                data = data + ResourceStrings.Lookup(13638) + args.SecondValue;
+                data = data + ResourceStrings.Lookup(13638) + args.Sensor2Text;
             }
-            if (args.HasThird)
+            if (args.HasSensor3)
             {
                 description += ResourceStrings.Lookup(10449);
-                data = data + ResourceStrings.Lookup(13638) + args.ThirdValue;
+                data = data + ResourceStrings.Lookup(13638) + args.Sensor3Text;
             }
-            if (args.HasFourth)
+            if (args.HasSensor4)
             {
                 description += ResourceStrings.Lookup(10283);
-                data = data + ResourceStrings.Lookup(13638) + args.FourthValue;
+                data = data + ResourceStrings.Lookup(13638) + args.Sensor4Text;
             }
-            if (args.HasFifth)
+            if (args.HasSensor5)
             {
                 description += ResourceStrings.Lookup(10277);
-                data = data + ResourceStrings.Lookup(13638) + args.FifthValue;
+                data = data + ResourceStrings.Lookup(13638) + args.Sensor5Text;
             }
-            if (args.HasSixth)
+            if (args.HasSensor6)
             {
                 description += ResourceStrings.Lookup(10303);
-                data = data + ResourceStrings.Lookup(13638) + args.SixthValue;
+                data = data + ResourceStrings.Lookup(13638) + args.Sensor6Text;
             }
 
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description,
-                args.RawResponse, data));
+                args.Unit, data));
         }
 
         internal void ShowLabel(object sender, LabelArgs args)
@@ -224,28 +224,28 @@ namespace com.cynotec.OBDNow
             string second = string.Empty;
             string third = string.Empty;
 
-            if (args.UseFirstGroup)
+            if (args.HasFlag1)
             {
-                first = args.FirstGroupFirst;
-                if (args.HasFirstGroupSecond)
+                first = args.Flag1Text;
+                if (args.HasFlag2)
                 {
-                    second = args.FirstGroupSecond;
+                    second = args.Flag2Text;
                 }
-                if (args.HasFirstGroupThird)
+                if (args.HasFlag3)
                 {
-                    third = args.ThirdValue;
+                    third = args.FirstPercentText;
                 }
             }
-            else if (args.UseSecondGroup)
+            else if (args.HasFlag4)
             {
-                first = args.SecondGroupFirst;
-                if (args.HasSecondGroupSecond)
+                first = args.Flag4Text;
+                if (args.HasFlag5)
                 {
-                    second = args.SecondGroupSecond;
+                    second = args.Flag5Text;
                 }
-                if (args.HasSecondGroupThird)
+                if (args.HasFlag6)
                 {
-                    third = args.ThirdValue;
+                    third = args.SecondPercentText;
                 }
             }
             else
@@ -253,11 +253,11 @@ namespace com.cynotec.OBDNow
                 return;
             }
 
-            string description = args.Description + ResourceStrings.Lookup(10297);
+            string description = args.Name + ResourceStrings.Lookup(10297);
             string data = string.Format(ResourceStrings.Lookup(10271), first, second, third);
 
             AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description,
-                args.RawResponse, data));
+                args.Unit, data));
         }
     }
 }

@@ -28,11 +28,11 @@ namespace com.cynotec.OBDNow
             Logger.ClearItems();
             for(int x = 0; x < Ecus.Count; x++)
             {
-                if (Ecus[x].Description != String.Empty)
+                if (Ecus[x].Command != String.Empty)
                 {
-                    if ((Ecus[x].Supported || Ecus[x].Detected) && Ecus[x].Responded)
+                    if ((Ecus[x].IsEnabled || Ecus[x].IsReadOnly) && Ecus[x].IsSupported)
                     {
-                        code = new ItemDetails(ResourceStrings.Lookup(12481) + Ecus[x].Address.ToString(ResourceStrings.Lookup(12510)), Ecus[x].Description, String.Empty, String.Empty);
+                        code = new ItemDetails(ResourceStrings.Lookup(12481) + Ecus[x].PidId.ToString(ResourceStrings.Lookup(12510)), Ecus[x].Command, String.Empty, String.Empty);
                         Logger.AddItem(code);
                     }
                 }
@@ -45,9 +45,9 @@ namespace com.cynotec.OBDNow
 
             for (int x = 0; x < ecus.Count; x++ )
             {
-                if (ecus[x].Responded || ecus[x].Detected)
+                if (ecus[x].IsSupported || ecus[x].IsReadOnly)
                 {
-                    newCollection.AddEcu(ecus[x]);
+                    newCollection.Add(ecus[x]);
                 }
             }
             return newCollection;
@@ -68,105 +68,105 @@ namespace com.cynotec.OBDNow
         internal void SubscribeEvents()
         {
             Log.Debug(LogTag, ResourceStrings.Lookup(3648));
-            App.Current.OBDService.OBDInterpreter.DiagnosticResponse += OnMode22Response;
-            App.Current.OBDService.OBDInterpreter.ObdEvent22 += OnPidResponse;
-            App.Current.OBDService.OBDInterpreter.Event01 += OnNoOpEvent;
-            App.Current.OBDService.OBDInterpreter.Event10 += OnSensorUpdated;
-            App.Current.OBDService.OBDInterpreter.EngineLoad += OnVehicleDataUpdated;
-            App.Current.OBDService.OBDInterpreter.CoolantTemperature += OnEngineDataUpdated;
-            App.Current.OBDService.OBDInterpreter.Event13 += OnFuelDataUpdated;
-            App.Current.OBDService.OBDInterpreter.Event70 += OnFaultDataUpdated;
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened += OnMode22Response;
+            App.Current.OBDService.OBDInterpreter.ResetRequested += OnPidResponse;
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged += OnNoOpEvent;
+            App.Current.OBDService.OBDInterpreter.DataReceived += OnSensorUpdated;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised2 += OnVehicleDataUpdated;
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged += OnEngineDataUpdated;
+            App.Current.OBDService.OBDInterpreter.ResponseParsed += OnFuelDataUpdated;
+            App.Current.OBDService.OBDInterpreter.PollCompleted += OnFaultDataUpdated;
 
-            App.Current.OBDService.OBDInterpreter.Event71 += OnVehicleInfoChanged;
-            App.Current.OBDService.OBDInterpreter.Event72 += OnStatusChanged;
-            App.Current.OBDService.OBDInterpreter.FuelPressure += OnDiagnosticChanged;
-            App.Current.OBDService.OBDInterpreter.IntakeManifoldPressure += OnFaultChanged;
-            App.Current.OBDService.OBDInterpreter.Event80 += OnLinkChanged;
-            App.Current.OBDService.OBDInterpreter.Event81 += OnSensorChanged;
-            App.Current.OBDService.OBDInterpreter.IgnitionTiming += OnReadingChanged;
-            App.Current.OBDService.OBDInterpreter.AirIntakeTemperature += OnAlarmChanged;
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound += OnVehicleInfoChanged;
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated += OnStatusChanged;
+            App.Current.OBDService.OBDInterpreter.SessionStarted += OnDiagnosticChanged;
+            App.Current.OBDService.OBDInterpreter.SessionEnded += OnFaultChanged;
+            App.Current.OBDService.OBDInterpreter.DataReceived2 += OnLinkChanged;
+            App.Current.OBDService.OBDInterpreter.StatusChanged2 += OnSensorChanged;
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred += OnReadingChanged;
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += OnAlarmChanged;
 
-            App.Current.OBDService.OBDInterpreter.AirFlow += OnSettingChanged;
-            App.Current.OBDService.OBDInterpreter.ThrottlePosition += OnUnitChanged;
-            App.Current.OBDService.OBDInterpreter.Event09 += OnDeviceChanged;
-            App.Current.OBDService.OBDInterpreter.Event46 += OnProtocolChanged;
-            App.Current.OBDService.OBDInterpreter.Event47 += OnSessionClosed;
-            App.Current.OBDService.OBDInterpreter.Event48 += ApplySensorUpdate;
-            App.Current.OBDService.OBDInterpreter.Event49 += ApplySensorStatus;
-            App.Current.OBDService.OBDInterpreter.Event38 += ApplySensorError;
+            App.Current.OBDService.OBDInterpreter.Connected += OnSettingChanged;
+            App.Current.OBDService.OBDInterpreter.Disconnected += OnUnitChanged;
+            App.Current.OBDService.OBDInterpreter.MessageReceived += OnDeviceChanged;
+            App.Current.OBDService.OBDInterpreter.RequestSent += OnProtocolChanged;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived2 += OnSessionClosed;
+            App.Current.OBDService.OBDInterpreter.DataReceived3 += ApplySensorUpdate;
+            App.Current.OBDService.OBDInterpreter.ConnectionLost += ApplySensorStatus;
+            App.Current.OBDService.OBDInterpreter.TimedOut += ApplySensorError;
 
-            App.Current.OBDService.OBDInterpreter.Event39 += ApplySensorKind;
-            App.Current.OBDService.OBDInterpreter.Event40 += ApplySensorState;
-            App.Current.OBDService.OBDInterpreter.Event41 += ApplySensorValue;
-            App.Current.OBDService.OBDInterpreter.Event18 += ApplySensorType;
-            App.Current.OBDService.OBDInterpreter.Event19 += ApplySensorMode;
-            App.Current.OBDService.OBDInterpreter.Event20 += ApplySensorRange;
-            App.Current.OBDService.OBDInterpreter.FuelLevel += ApplySensorUnit;
-            App.Current.OBDService.OBDInterpreter.Event30 += ApplySensorLabel;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived3 += ApplySensorKind;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged3 += ApplySensorState;
+            App.Current.OBDService.OBDInterpreter.Completed += ApplySensorValue;
+            App.Current.OBDService.OBDInterpreter.Cancelled += ApplySensorType;
+            App.Current.OBDService.OBDInterpreter.ResultReady += ApplySensorMode;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised3 += ApplySensorRange;
+            App.Current.OBDService.OBDInterpreter.DataReceived4 += ApplySensorUnit;
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged2 += ApplySensorLabel;
 
-            App.Current.OBDService.OBDInterpreter.Event31 += ApplySensorCode;
-            App.Current.OBDService.OBDInterpreter.Event32 += ApplySensorLevel;
-            App.Current.OBDService.OBDInterpreter.BarometricPressure += ShowSensorDetails;
-            App.Current.OBDService.OBDInterpreter.Event54 += ClearSensorValue;
-            App.Current.OBDService.OBDInterpreter.SensorData += ShowSensorStatus;
-            App.Current.OBDService.OBDInterpreter.ControlModuleVoltage += ShowSensorRange;
-            App.Current.OBDService.OBDInterpreter.AbsoluteLoad += ShowSensorLimits;
-            App.Current.OBDService.OBDInterpreter.Event66 += ShowSensorUnits;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised4 += ApplySensorCode;
+            App.Current.OBDService.OBDInterpreter.StatusChanged4 += ApplySensorLevel;
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += ShowSensorDetails;
+            App.Current.OBDService.OBDInterpreter.CommandCompleted += ClearSensorValue;
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += ShowSensorStatus;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived4 += ShowSensorRange;
+            App.Current.OBDService.OBDInterpreter.AdapterChanged += ShowSensorLimits;
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged2 += ShowSensorUnits;
 
-            App.Current.OBDService.OBDInterpreter.Event67 += ShowSensorCode;
-            App.Current.OBDService.OBDInterpreter.AmbientAirTemperature += ShowSensorMetadata;
-            App.Current.OBDService.OBDInterpreter.Event68 += ShowSensorFormula;
-            App.Current.OBDService.OBDInterpreter.Event34 += ShowSensorCommand;
-            App.Current.OBDService.OBDInterpreter.Event35 += ShowSensorReply;
-            App.Current.OBDService.OBDInterpreter.Event36 += ShowSensorSource;
-            App.Current.OBDService.OBDInterpreter.Event37 += BindModeState;
-            App.Current.OBDService.OBDInterpreter.Event14 += BindPidState;
+            App.Current.OBDService.OBDInterpreter.DataReceived5 += ShowSensorCode;
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += ShowSensorMetadata;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised5 += ShowSensorFormula;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged4 += ShowSensorCommand;
+            App.Current.OBDService.OBDInterpreter.TimedOut2 += ShowSensorReply;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived5 += ShowSensorSource;
+            App.Current.OBDService.OBDInterpreter.StatusChanged5 += BindModeState;
+            App.Current.OBDService.OBDInterpreter.CommandSent += BindPidState;
 
-            App.Current.OBDService.OBDInterpreter.Event15 += BindSpeedState;
-            App.Current.OBDService.OBDInterpreter.Event16 += BindRpmState;
-            App.Current.OBDService.OBDInterpreter.Event17 += BindCoolantState;
-            App.Current.OBDService.OBDInterpreter.Event58 += BindThrottleState;
-            App.Current.OBDService.OBDInterpreter.Event59 += BindOxygenState;
-            App.Current.OBDService.OBDInterpreter.Event60 += BindMafState;
-            App.Current.OBDService.OBDInterpreter.Event61 += BindTimingState;
-            App.Current.OBDService.OBDInterpreter.Event62 += BindFuelState;
+            App.Current.OBDService.OBDInterpreter.DeviceFound += BindSpeedState;
+            App.Current.OBDService.OBDInterpreter.ShutdownRequested += BindRpmState;
+            App.Current.OBDService.OBDInterpreter.Disconnected2 += BindCoolantState;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised6 += BindThrottleState;
+            App.Current.OBDService.OBDInterpreter.DataReady += BindOxygenState;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged5 += BindMafState;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived6 += BindTimingState;
+            App.Current.OBDService.OBDInterpreter.StatusChanged6 += BindFuelState;
 
-            App.Current.OBDService.OBDInterpreter.Event63 += BindLoadState;
-            App.Current.OBDService.OBDInterpreter.Event64 += BindIntakeState;
-            App.Current.OBDService.OBDInterpreter.Event65 += BindVoltageState;
-            App.Current.OBDService.OBDInterpreter.Event02 += BindEngineState;
-            App.Current.OBDService.OBDInterpreter.Event03 += BindTripState;
-            App.Current.OBDService.OBDInterpreter.EngineOilTemperature += ShowStatus;
-            App.Current.OBDService.OBDInterpreter.Event05 += ShowValue;
-            App.Current.OBDService.OBDInterpreter.Event50 += ShowInfo;
+            App.Current.OBDService.OBDInterpreter.TimedOut3 += BindLoadState;
+            App.Current.OBDService.OBDInterpreter.Completed2 += BindIntakeState;
+            App.Current.OBDService.OBDInterpreter.ConnectionChanged4 += BindVoltageState;
+            App.Current.OBDService.OBDInterpreter.DataReceived6 += BindEngineState;
+            App.Current.OBDService.OBDInterpreter.ErrorOccurred2 += BindTripState;
+            App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += ShowStatus;
+            App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived += ShowValue;
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated3 += ShowInfo;
 
-            App.Current.OBDService.OBDInterpreter.Event51 += ClearReading;
-            App.Current.OBDService.OBDInterpreter.DemandedTorque += ShowFault;
-            App.Current.OBDService.OBDInterpreter.ActualTorque += ShowTroubleCode;
-            App.Current.OBDService.OBDInterpreter.Event42 += ShowSimple;
-            App.Current.OBDService.OBDInterpreter.Event43 += IgnoreEvent;
-            App.Current.OBDService.OBDInterpreter.Event44 += ShowFormatted;
-            App.Current.OBDService.OBDInterpreter.ObdEvent63 += ShowPrefixed;
-            App.Current.OBDService.OBDInterpreter.Event45 += ShowValueDetail;
+            App.Current.OBDService.OBDInterpreter.StatusChanged7 += ClearReading;
+            App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += ShowFault;
+            App.Current.OBDService.OBDInterpreter.SensorValueUpdated += ShowTroubleCode;
+            App.Current.OBDService.OBDInterpreter.DeviceDetected += ShowSimple;
+            App.Current.OBDService.OBDInterpreter.SessionEnded2 += IgnoreEvent;
+            App.Current.OBDService.OBDInterpreter.DataReceived7 += ShowFormatted;
+            App.Current.OBDService.OBDInterpreter.StatusChanged8 += ShowPrefixed;
+            App.Current.OBDService.OBDInterpreter.ErrorRaised7 += ShowValueDetail;
 
-            App.Current.OBDService.OBDInterpreter.ObdEvent33 += ShowDetail;
-            App.Current.OBDService.OBDInterpreter.Event75 += ShowLabel;
-            App.Current.OBDService.OBDInterpreter.Event76 += ShowDtcStatus;
-            App.Current.OBDService.OBDInterpreter.ObdEvent36 += ShowLiveData;
-            App.Current.OBDService.OBDInterpreter.Event77 += ShowTripInfo;
-            App.Current.OBDService.OBDInterpreter.BoostEvent += ShowFreezeFrame;
-            App.Current.OBDService.OBDInterpreter.Event26 += ShowPendingCodes;
-            App.Current.OBDService.OBDInterpreter.ObdEvent52 += ShowMonitorValues;
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened2 += ShowDetail;
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed2 += ShowLabel;
+            App.Current.OBDService.OBDInterpreter.ReadingUpdated4 += ShowDtcStatus;
+            App.Current.OBDService.OBDInterpreter.CommandSent2 += ShowLiveData;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived7 += ShowTripInfo;
+            App.Current.OBDService.OBDInterpreter.TimeoutRaised += ShowFreezeFrame;
+            App.Current.OBDService.OBDInterpreter.DeviceFound2 += ShowPendingCodes;
+            App.Current.OBDService.OBDInterpreter.Channel1Updated += ShowMonitorValues;
 
-            App.Current.OBDService.OBDInterpreter.Event27 += ShowMonitorStatus;
-            App.Current.OBDService.OBDInterpreter.Event28 += ShowMonitorTests;
-            App.Current.OBDService.OBDInterpreter.Event29 += SendDtcReport;
-            App.Current.OBDService.OBDInterpreter.Event22 += SendPendingDtcReport;
-            App.Current.OBDService.OBDInterpreter.Event23 += SendFreezeFrameReport;
-            App.Current.OBDService.OBDInterpreter.Event24 += SendReadinessReport;
-            App.Current.OBDService.OBDInterpreter.ManifoldPressure += SendVinReport;
-            App.Current.OBDService.OBDInterpreter.Event25 += SendCapabilityReport;
-            App.Current.OBDService.OBDInterpreter.Event74 += SendLiveDataReport;
+            App.Current.OBDService.OBDInterpreter.Channel2Updated += ShowMonitorStatus;
+            App.Current.OBDService.OBDInterpreter.Channel3Updated += ShowMonitorTests;
+            App.Current.OBDService.OBDInterpreter.Channel4Updated += SendDtcReport;
+            App.Current.OBDService.OBDInterpreter.Channel5Updated += SendPendingDtcReport;
+            App.Current.OBDService.OBDInterpreter.Channel6Updated += SendFreezeFrameReport;
+            App.Current.OBDService.OBDInterpreter.Channel7Updated += SendReadinessReport;
+            App.Current.OBDService.OBDInterpreter.Channel8Updated += SendVinReport;
+            App.Current.OBDService.OBDInterpreter.Channel9Updated += SendCapabilityReport;
+            App.Current.OBDService.OBDInterpreter.Channel10Updated += SendLiveDataReport;
         }
     }
 }

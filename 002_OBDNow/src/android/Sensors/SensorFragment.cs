@@ -6,14 +6,14 @@ namespace com.cynotec.OBDNow
 	{
 		internal void BindModeState(object sender, MafArgs args)
 		{
-			string label = MafArgs.MafLabel.ToString();
-			string unit = MafArgs.MafUnit.ToString();
-			string status = MafArgs.MafStatus.ToString();
+			string label = MafArgs.MaxGaugePercentText.ToString();
+			string unit = MafArgs.MinGaugePercentText.ToString();
+			string status = MafArgs.AverageGaugePercentText.ToString();
 
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.GaugePercentText;
 			Display.Unit = label;
 			Display.Code = unit;
 			Display.Note = status;
@@ -22,13 +22,13 @@ namespace com.cynotec.OBDNow
 
 		internal void BindPidState(object sender, FourthReadingArgs args)
 		{
-			string label = FourthReadingArgs.RpmLabel.ToString();
-			string status = FourthReadingArgs.RpmStatus.ToString();
-			string unit = FourthReadingArgs.RpmUnit.ToString();
+			string label = FourthReadingArgs.MaximumText.ToString();
+			string status = FourthReadingArgs.MinimumText.ToString();
+			string unit = FourthReadingArgs.AverageText.ToString();
 
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
 			Display.Detail = args.ValueText;
 			Display.Unit = label;
 			Display.Code = status;
@@ -39,9 +39,9 @@ namespace com.cynotec.OBDNow
 		internal void BindSpeedState(object sender, ReadingData47 args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.LongTimeText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -51,9 +51,9 @@ namespace com.cynotec.OBDNow
 		internal void BindRpmState(object sender, ReadingData48 args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.LongClockText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -63,9 +63,9 @@ namespace com.cynotec.OBDNow
 		internal void BindCoolantState(object sender, CoolantChangedArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.Description;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -75,8 +75,8 @@ namespace com.cynotec.OBDNow
 		internal void BindThrottleState(object sender, FifthReadingArgs2 args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
 			Display.Detail = args.ValueText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
@@ -87,9 +87,9 @@ namespace com.cynotec.OBDNow
 		internal void BindOxygenState(object sender, AmbientTempArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.ShortDisplayText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -99,9 +99,9 @@ namespace com.cynotec.OBDNow
 		internal void BindMafState(object sender, BarometricPressureArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.ShortDisplayText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -111,8 +111,8 @@ namespace com.cynotec.OBDNow
 		internal void BindTimingState(object sender, EvapPressureArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
 			Display.Detail = args.ValueText;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
@@ -123,9 +123,9 @@ namespace com.cynotec.OBDNow
 		internal void BindLoadState(object sender, FuelPressureArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.TrimLabel;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -135,9 +135,9 @@ namespace com.cynotec.OBDNow
 		internal void BindFuelState(object sender, FuelChangedArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.LongTrimLabel;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -147,9 +147,9 @@ namespace com.cynotec.OBDNow
 		internal void BindIntakeState(object sender, IntakeChangedArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.ShortBank2Label;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -159,9 +159,9 @@ namespace com.cynotec.OBDNow
 		internal void BindVoltageState(object sender, ReadingData57 args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.PressureLabel;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -171,9 +171,9 @@ namespace com.cynotec.OBDNow
 		internal void BindEngineState(object sender, DistanceArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.ThrottleLabel;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;
@@ -183,9 +183,9 @@ namespace com.cynotec.OBDNow
 		internal void BindTripState(object sender, ObdEventArgs args)
 		{
 			Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
-			Display.Subtitle = args.Description;
-			Display.Summary = args.Summary;
-			Display.Detail = args.ValueText;
+			Display.Subtitle = args.Name;
+			Display.Summary = args.Unit;
+			Display.Detail = args.EngineLoadLabel;
 			Display.Unit = string.Empty;
 			Display.Code = string.Empty;
 			Display.Note = string.Empty;

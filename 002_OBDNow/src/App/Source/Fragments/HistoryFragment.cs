@@ -9,60 +9,60 @@ namespace com.cynotec.OBDNow
             string description = string.Empty;
             string value = string.Empty;
 
-            if (args.uvs)
+            if (args.HasStatusBit1)
             {
-                value = args.uwe;
-                description = args.wvr + ResourceStrings.Lookup(10348);
+                value = args.Temperature1Text;
+                description = args.Name + ResourceStrings.Lookup(10348);
             }
-            else if (args.uvw)
+            else if (args.HasStatusBit16)
             {
-                value = args.uwe;
-                description = args.wvr + ResourceStrings.Lookup(10363);
+                value = args.Temperature1Text;
+                description = args.Name + ResourceStrings.Lookup(10363);
             }
 
-            if (args.uvt || args.uvx)
+            if (args.HasStatusBit2 || args.HasStatusBit32)
             {
-                value = args.uwf;
+                value = args.Temperature2Text;
 
-                if (args.uvt)
+                if (args.HasStatusBit2)
                 {
-                    description = args.wvr + ResourceStrings.Lookup(10311);
+                    description = args.Name + ResourceStrings.Lookup(10311);
                 }
                 else
                 {
-                    description = args.wvr + ResourceStrings.Lookup(10326);
+                    description = args.Name + ResourceStrings.Lookup(10326);
                 }
             }
 
-            if (args.uvu || args.uvy)
+            if (args.HasStatusBit4 || args.HasStatusBit64)
             {
-                value = args.uwg;
+                value = args.Temperature3Text;
 
-                if (args.uvu)
+                if (args.HasStatusBit4)
                 {
-                    description = args.wvr + ResourceStrings.Lookup(11170);
+                    description = args.Name + ResourceStrings.Lookup(11170);
                 }
-                else if (args.uvy)
+                else if (args.HasStatusBit64)
                 {
-                    description = args.wvr + ResourceStrings.Lookup(11185);
+                    description = args.Name + ResourceStrings.Lookup(11185);
                 }
             }
 
-            if (args.uvv || args.uvz)
+            if (args.HasStatusBit8 || args.HasStatusBit128)
             {
-                value = args.uwh;
+                value = args.Temperature4Text;
 
-                if (args.uvv)
+                if (args.HasStatusBit8)
                 {
-                    description = args.wvr + ResourceStrings.Lookup(11165);
+                    description = args.Name + ResourceStrings.Lookup(11165);
                 }
-                else if (args.uvz)
+                else if (args.HasStatusBit128)
                 {
-                    description = args.wvr + ResourceStrings.Lookup(11244);
+                    description = args.Name + ResourceStrings.Lookup(11244);
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
 
         private void ShowLiveData(object sender, DiagnosticRaisedArgs args)
@@ -70,21 +70,21 @@ namespace com.cynotec.OBDNow
             string description = string.Empty;
             string value = string.Empty;
 
-            if (args.ygs || args.ygt)
+            if (args.HasPercentFlag1 || args.HasPercentFlag2)
             {
-                description = args.wvr + ResourceStrings.Lookup(11256);
+                description = args.Name + ResourceStrings.Lookup(11256);
 
-                value = args.yhi + ResourceStrings.Lookup(13638) + args.yhj;
+                value = args.Percent1Text + ResourceStrings.Lookup(13638) + args.Percent2Text;
             }
 
-            if (args.ygu || args.ygv)
+            if (args.HasPercentFlag4 || args.HasPercentFlag8)
             {
-                description = args.wvr + ResourceStrings.Lookup(11215);
+                description = args.Name + ResourceStrings.Lookup(11215);
 
-                value = args.yhk + ResourceStrings.Lookup(13638) + args.yhl;
+                value = args.Percent3Text + ResourceStrings.Lookup(13638) + args.Percent4Text;
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
 
         internal void ShowTripInfo(object sender, ReadingData72 args)
@@ -93,77 +93,77 @@ namespace com.cynotec.OBDNow
             string value = string.Empty;
             string detail = string.Empty;
 
-            if (args.kmy)
+            if (args.StatusBit1)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(11206);
-                value = args.knj;
+                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11206);
+                value = args.DisplayPressureA;
                 description += ResourceStrings.Lookup(11054);
-                value = value + ResourceStrings.Lookup(10564) + args.knk;
-                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs;
+                value = value + ResourceStrings.Lookup(10564) + args.DisplayPressureB;
+                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit;
 
-                if (args.kmz)
+                if (args.StatusBit2)
                 {
                     description += ResourceStrings.Lookup(11046);
-                    value = value + ResourceStrings.Lookup(10564) + args.knl;
-                    detail = args.kmw;
+                    value = value + ResourceStrings.Lookup(10564) + args.DisplayTempA;
+                    detail = args.UnitName;
                 }
             }
 
-            if (args.knb)
+            if (args.StatusBit4)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(11065);
-                value = args.knp;
+                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11065);
+                value = args.DisplayPressureC;
                 description += ResourceStrings.Lookup(11054);
-                value = value + ResourceStrings.Lookup(10564) + args.knq;
-                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs;
+                value = value + ResourceStrings.Lookup(10564) + args.DisplayPressureD;
+                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit;
 
-                if (args.knc)
+                if (args.StatusBit5)
                 {
                     description += ResourceStrings.Lookup(11046);
-                    value = value + ResourceStrings.Lookup(10564) + args.knr;
-                    detail = args.kmw;
+                    value = value + ResourceStrings.Lookup(10564) + args.DisplayTempC;
+                    detail = args.UnitName;
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, detail, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, detail, value));
         }
 
         internal void ShowFreezeFrame(object sender, BoostEventArgs args)
         {
-            string tmpPendingDTC = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(11855);
+            string tmpPendingDTC = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11855);
 
             string tmpValue = string.Empty;
 
-            if (args.gjo)
+            if (args.StatusBit0)
             {
                 tmpPendingDTC += ResourceStrings.Lookup(11009);
 
-                if (args.gjp)
+                if (args.StatusBit1)
                 {
                     tmpPendingDTC += ResourceStrings.Lookup(11125);
-                    tmpValue = string.Format(ResourceStrings.Lookup(11085), args.gka, args.gkb, args.gke);
+                    tmpValue = string.Format(ResourceStrings.Lookup(11085), args.DisplayPressureA, args.DisplayPressureB, args.DisplayStatusA);
                 }
                 else
                 {
-                    tmpValue = string.Format(ResourceStrings.Lookup(11109), args.gka, args.gkb);
+                    tmpValue = string.Format(ResourceStrings.Lookup(11109), args.DisplayPressureA, args.DisplayPressureB);
                 }
             }
-            else if (args.gjr)
+            else if (args.StatusBit3)
             {
                 tmpPendingDTC += ResourceStrings.Lookup(11095);
 
-                if (args.gjs)
+                if (args.StatusBit4)
                 {
                     tmpPendingDTC += ResourceStrings.Lookup(11125);
-                    tmpValue = string.Format(ResourceStrings.Lookup(11085), args.gkd, args.gkc, args.gkf);
+                    tmpValue = string.Format(ResourceStrings.Lookup(11085), args.DisplayPressureD, args.DisplayPressureC, args.DisplayStatusB);
                 }
                 else
                 {
-                    tmpValue = string.Format(ResourceStrings.Lookup(11109), args.gkd, args.gkc);
+                    tmpValue = string.Format(ResourceStrings.Lookup(11109), args.DisplayPressureD, args.DisplayPressureC);
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), tmpPendingDTC, ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs, tmpValue));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), tmpPendingDTC, ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit, tmpValue));
         }
 
         private void ShowPendingCodes(object sender, PendingCodeArgs args)
@@ -171,102 +171,102 @@ namespace com.cynotec.OBDNow
             string description = string.Empty;
             string value = string.Empty;
 
-            if (args.jhi)
+            if (args.PercentCapability1)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(10939);
+                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(10939);
 
-                if (args.jhk)
+                if (args.PercentCapability4)
                 {
                     description += ResourceStrings.Lookup(11125);
-                    value = args.jhs + ResourceStrings.Lookup(10564) + args.jht + ResourceStrings.Lookup(10564) + args.jia;
+                    value = args.Channel0PercentText + ResourceStrings.Lookup(10564) + args.Channel1PercentText + ResourceStrings.Lookup(10564) + args.StatusDescription;
                 }
                 else
                 {
-                    value = args.jhs + ResourceStrings.Lookup(13638) + args.jht;
+                    value = args.Channel0PercentText + ResourceStrings.Lookup(13638) + args.Channel1PercentText;
                 }
             }
-            else if (args.jhl)
+            else if (args.PercentCapability8)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).wvr + ResourceStrings.Lookup(10910);
+                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(10910);
 
-                if (args.jhn)
+                if (args.PercentCapability32)
                 {
                     description += ResourceStrings.Lookup(11125);
-                    value = args.jhu + ResourceStrings.Lookup(10564) + args.jhv + ResourceStrings.Lookup(10564) + args.jib;
+                    value = args.Channel2PercentText + ResourceStrings.Lookup(10564) + args.Channel3PercentText + ResourceStrings.Lookup(10564) + args.ExtendedStatusDescription;
                 }
                 else
                 {
-                    value = args.jhu + ResourceStrings.Lookup(13638) + args.jhv;
+                    value = args.Channel2PercentText + ResourceStrings.Lookup(13638) + args.Channel3PercentText;
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, ((com.cynotec.OBDIIAndroid.SensorReading)args).wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit, value));
         }
 
         private void ShowMonitorValues(object sender, MonitorValueArgs args)
         {
-            string description = args.wvr + ResourceStrings.Lookup(11855);
+            string description = args.Name + ResourceStrings.Lookup(11855);
             string value = string.Empty;
 
-            if (args.xkd)
+            if (args.TempCapability1)
             {
                 description += ResourceStrings.Lookup(10977);
 
-                value = args.xkl;
+                value = args.Temperature0Display;
             }
-            else if (args.xke)
+            else if (args.TempCapability2)
             {
                 description += ResourceStrings.Lookup(11004);
 
-                value = args.xkm;
+                value = args.Temperature1Display;
             }
-            else if (args.xkf)
+            else if (args.TempCapability3)
             {
                 description += ResourceStrings.Lookup(10999);
 
-                value = args.xkn;
+                value = args.Temperature2Display;
             }
-            else if (args.xkg)
+            else if (args.TempCapability4)
             {
                 description += ResourceStrings.Lookup(10994);
 
-                value = args.xko;
+                value = args.Temperature3Display;
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
 
         private void ShowMonitorStatus(object sender, MonitorStatusArgs args)
         {
-            string description = args.wvr + ResourceStrings.Lookup(10957);
+            string description = args.Name + ResourceStrings.Lookup(10957);
             string value = string.Empty;
 
-            if (args.gro)
+            if (args.WideCapability1)
             {
                 description += ResourceStrings.Lookup(10949);
 
-                value = args.grs;
+                value = args.Wide0Display;
             }
 
-            if (args.grp)
+            if (args.WideCapability2)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
 
-                value += string.IsNullOrEmpty(value) ? args.grt : ResourceStrings.Lookup(10564) + args.grt;
+                value += string.IsNullOrEmpty(value) ? args.Wide1Display : ResourceStrings.Lookup(10564) + args.Wide1Display;
             }
 
-            if (args.grq)
+            if (args.WideCapability4)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10974) : ResourceStrings.Lookup(10945);
 
-                value += string.IsNullOrEmpty(value) ? args.gru : ResourceStrings.Lookup(10564) + args.gru;
+                value += string.IsNullOrEmpty(value) ? args.Wide2Display : ResourceStrings.Lookup(10564) + args.Wide2Display;
             }
 
-            if (args.grr)
+            if (args.WideCapability8)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10968) : ResourceStrings.Lookup(10971);
 
-                value += string.IsNullOrEmpty(value) ? args.grv : ResourceStrings.Lookup(10564) + args.grv;
+                value += string.IsNullOrEmpty(value) ? args.Wide3Display : ResourceStrings.Lookup(10564) + args.Wide3Display;
             }
 
             int lastValueDelimiter = description.LastIndexOf(ResourceStrings.Lookup(10560));
@@ -276,40 +276,40 @@ namespace com.cynotec.OBDNow
                 description = description.Substring(0, lastValueDelimiter);
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
 
         private void ShowMonitorTests(object sender, MonitorTestArgs args)
         {
-            string description = args.wvr + ResourceStrings.Lookup(10957);
+            string description = args.Name + ResourceStrings.Lookup(10957);
             string value = string.Empty;
 
-            if (args.kkq)
+            if (args.ScaledCapability1)
             {
                 description += ResourceStrings.Lookup(10949);
 
-                value = args.kku;
+                value = args.Scaled0Display;
             }
 
-            if (args.kkr)
+            if (args.ScaledCapability2)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
 
-                value += string.IsNullOrEmpty(value) ? args.kkv : ResourceStrings.Lookup(10564) + args.kkv;
+                value += string.IsNullOrEmpty(value) ? args.Scaled1Display : ResourceStrings.Lookup(10564) + args.Scaled1Display;
             }
 
-            if (args.kks)
+            if (args.ScaledCapability4)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10974) : ResourceStrings.Lookup(10945);
 
-                value += string.IsNullOrEmpty(value) ? args.kkw : ResourceStrings.Lookup(10564) + args.kkw;
+                value += string.IsNullOrEmpty(value) ? args.Scaled2Display : ResourceStrings.Lookup(10564) + args.Scaled2Display;
             }
 
-            if (args.kkt)
+            if (args.ScaledCapability8)
             {
                 description += description.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10968) : ResourceStrings.Lookup(10971);
 
-                value += string.IsNullOrEmpty(value) ? args.kkx : ResourceStrings.Lookup(10564) + args.kkx;
+                value += string.IsNullOrEmpty(value) ? args.Scaled3Display : ResourceStrings.Lookup(10564) + args.Scaled3Display;
             }
 
             int lastValueDelimiter = description.LastIndexOf(ResourceStrings.Lookup(10560));
@@ -319,7 +319,7 @@ namespace com.cynotec.OBDNow
                 description = description.Substring(0, lastValueDelimiter);
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.wvq.ToString(), description, args.wvs, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
     }
 }

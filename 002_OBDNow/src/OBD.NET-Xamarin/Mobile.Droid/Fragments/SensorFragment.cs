@@ -156,15 +156,15 @@ namespace com.cynotec.OBDNow
 				{
 					isLive = true;
 					Log.Debug(LogTag, ResourceStrings.Lookup(3148));
-					if (App.Current.OBDService.OBDInterpreter.StoredCodes != null && App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0)
+					if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 					{
-						backupEcus = FilterFaults(App.Current.OBDService.OBDInterpreter.StoredCodes);
-						App.Current.OBDService.OBDInterpreter.StoredCodes = backupEcus;
-						ReportFaults(App.Current.OBDService.OBDInterpreter.StoredCodes);
+						backupEcus = FilterFaults(App.Current.OBDService.OBDInterpreter.ReplySession);
+						App.Current.OBDService.OBDInterpreter.ReplySession = backupEcus;
+						ReportFaults(App.Current.OBDService.OBDInterpreter.ReplySession);
 					}
-					else if (App.Current.OBDService.OBDInterpreter.PendingCodes != null && App.Current.OBDService.OBDInterpreter.PendingCodes.Count > 0)
+					else if (App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 					{
-						LoadTroubleCodes(App.Current.OBDService.OBDInterpreter.PendingCodes);
+						LoadTroubleCodes(App.Current.OBDService.OBDInterpreter.ActiveSession);
 					}
 				}
 			}
@@ -204,8 +204,8 @@ namespace com.cynotec.OBDNow
 			switch (item.ItemId)
 			{
 				case Resource.Id.sync_codes:
-					hasStoredCodes = App.Current.OBDService.OBDInterpreter.StoredCodes != null && App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0;
-					hasPendingCodes = App.Current.OBDService.OBDInterpreter.PendingCodes != null && App.Current.OBDService.OBDInterpreter.PendingCodes.Count > 0;
+					hasStoredCodes = App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0;
+					hasPendingCodes = App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0;
 
 					if (!hasStoredCodes && !hasPendingCodes)
 					{
@@ -213,7 +213,7 @@ namespace com.cynotec.OBDNow
 					}
 					else if (!hasStoredCodes)
 					{
-						if (App.Current.OBDService.OBDInterpreter.PendingCodes.Count > 0)
+						if (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 						{
 							if (isLive)
 								ExportEcuData();
@@ -221,7 +221,7 @@ namespace com.cynotec.OBDNow
 								Toast.MakeText(Activity, ResourceStrings.Lookup(4034), ToastLength.Long).Show();
 						}
 					}
-					else if (App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0)
+					else if (App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 					{
 						if (isLive)
 							ExportEcuData();
@@ -302,25 +302,25 @@ namespace com.cynotec.OBDNow
 		/// </summary>
 		void ExportEcuData()
 		{
-			if (App.Current.OBDService.OBDInterpreter.StoredCodes != null && App.Current.OBDService.OBDInterpreter.StoredCodes.Count > 0)
+			if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 			{
-				Ecus = App.Current.OBDService.OBDInterpreter.StoredCodes;
+				Ecus = App.Current.OBDService.OBDInterpreter.ReplySession;
 			}
-			else if (App.Current.OBDService.OBDInterpreter.PendingCodes != null && App.Current.OBDService.OBDInterpreter.PendingCodes.Count > 0)
+			else if (App.Current.OBDService.OBDInterpreter.ActiveSession != null && App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 			{
-				Ecus = App.Current.OBDService.OBDInterpreter.PendingCodes;
+				Ecus = App.Current.OBDService.OBDInterpreter.ActiveSession;
 			}
 
 			var codes = new byte[Ecus.Count];
 			for (var i = 0; i < Ecus.Count; i++)
 			{
-				if (!Ecus.get_ecu(i).IsSupported)
+				if (!Ecus[i].IsSupported)
 					continue;
 
-				if (string.IsNullOrEmpty(Ecus.get_ecu(i).Description))
+				if (string.IsNullOrEmpty(Ecus[i].Command))
 					continue;
 
-				codes[i] = Ecus.get_ecu(i).Pid;
+				codes[i] = Ecus[i].PidId;
 			}
 
 			if (codes.Length != 0)
@@ -348,7 +348,7 @@ namespace com.cynotec.OBDNow
 			{
 				int index = statusText.Text.IndexOf(ResourceStrings.Lookup(15740));
 				string text = statusText.Text.Substring(0, index + 1);
-				text = text + ResourceStrings.Lookup(12417) + args.Value + ResourceStrings.Lookup(3705);
+				text = text + ResourceStrings.Lookup(12417) + args.RatePerSecond + ResourceStrings.Lookup(3705);
 				statusText.Text = text;
 			}
 		}
@@ -371,14 +371,14 @@ namespace com.cynotec.OBDNow
 			Logger.ClearItems();
 			for (var i = 0; i < Ecus.Count; i++)
 			{
-				if (Ecus.get_ecu(i).Description == string.Empty)
+				if (Ecus[i].Command == string.Empty)
 					continue;
 
-				if (!Ecus.get_ecu(i).IsSupported && !Ecus.get_ecu(i).IsEnabled)
+				if (!Ecus[i].IsSupported && !Ecus[i].IsEnabled)
 					continue;
 
-				byte pid = Ecus.get_ecu(i).Pid;
-				var details = new ItemDetails(ResourceStrings.Lookup(12481) + pid.ToString(ResourceStrings.Lookup(12510)), Ecus.get_ecu(i).Description, string.Empty, string.Empty);
+				byte pid = Ecus[i].PidId;
+				var details = new ItemDetails(ResourceStrings.Lookup(12481) + pid.ToString(ResourceStrings.Lookup(12510)), Ecus[i].Command, string.Empty, string.Empty);
 				Logger.AddItem(details);
 			}
 		}
