@@ -65,8 +65,8 @@ namespace com.cynotec.OBDNow
                 holder = new ViewHolder2();
                 holder.ValueText = (TextView)view.FindViewById(Resource.Id.text1);
                 holder.DescriptionText = (TextView)view.FindViewById(Resource.Id.text2);
-                holder.Selector = (CheckBox)view.FindViewById(Resource.Id.lviChkBox);
-                holder.Icon = (ImageView)view.FindViewById(Resource.Id.isBondedImage);
+                holder.Selector = (CheckBox)view.FindViewById(Resource.Id.pidSelectedCheckBox);
+                holder.Icon = (ImageView)view.FindViewById(Resource.Id.padlockImageView);
 
                 view.Tag = holder;
             }
