@@ -203,7 +203,7 @@ namespace com
 					ReadingsList.AddItemDecoration(new DividerItemDecoration(base.Activity));
 					ReadingsList.SetAdapter(ReportSink);
 					ReadingsList.SetItemAnimator(null);
-					if (!string.IsNullOrEmpty(DeviceAddress) && App.Current.OBDService.OBDInterpreter.Ecus == null)
+					if (!string.IsNullOrEmpty(DeviceAddress) && App.Current.OBDService.OBDInterpreter.ActiveSession == null)
 					{
 						if (ParseLogFile(DeviceAddress) > 0)
 						{
@@ -223,35 +223,35 @@ namespace com
 						base.OnResume();
 						RegisterHandlers();
 						ProtocolSpinner.ItemSelected += OnRateSelected;
-						EcuCollection ecus = App.Current.OBDService.OBDInterpreter.Ecus;
+						EcuCollection ecus = App.Current.OBDService.OBDInterpreter.ActiveSession;
 						if (ecus != null)
 						{
-							if (App.Current.OBDService.OBDInterpreter.Ecus.Count > 0)
+							if (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 							{
-								ReportEcus(App.Current.OBDService.OBDInterpreter.Ecus);
+								ReportEcus(App.Current.OBDService.OBDInterpreter.ActiveSession);
 								ItemDetails header = new ItemDetails(ResourceStrings.Lookup(11957), ResourceStrings.Lookup(11952), string.Empty, string.Empty);
 								ReportSink.AddItem(header);
-								if (App.Current.OBDService.OBDInterpreter.IsPidSupported(94))
+								if (App.Current.OBDService.OBDInterpreter.SupportsPid(94))
 								{
-									App.Current.OBDService.OBDInterpreter.FuelCalculation = global::com.cynotec.OBDIIAndroid.FuelCalculationMethod.FuelRate;
+									App.Current.OBDService.OBDInterpreter.FuelMode = global::com.cynotec.OBDIIAndroid.AdapterState.Connected;
 								}
 								else
 								{
-									if (App.Current.OBDService.OBDInterpreter.IsPidSupported(16))
+									if (App.Current.OBDService.OBDInterpreter.SupportsPid(16))
 									{
-										App.Current.OBDService.OBDInterpreter.FuelCalculation = global::com.cynotec.OBDIIAndroid.FuelCalculationMethod.MassAirFlow;
+										App.Current.OBDService.OBDInterpreter.FuelMode = global::com.cynotec.OBDIIAndroid.AdapterState.Disconnected;
 									}
 									else
 									{
-										if (App.Current.OBDService.OBDInterpreter.IsPidSupported(11))
+										if (App.Current.OBDService.OBDInterpreter.SupportsPid(11))
 										{
-											App.Current.OBDService.OBDInterpreter.FuelCalculation = global::com.cynotec.OBDIIAndroid.FuelCalculationMethod.ManifoldPressure;
+											App.Current.OBDService.OBDInterpreter.FuelMode = global::com.cynotec.OBDIIAndroid.AdapterState.Connecting;
 										}
 										else
 										{
-											if (App.Current.OBDService.OBDInterpreter.IsPidSupported(135))
+											if (App.Current.OBDService.OBDInterpreter.SupportsPid(135))
 											{
-												App.Current.OBDService.OBDInterpreter.FuelCalculation = global::com.cynotec.OBDIIAndroid.FuelCalculationMethod.ExtendedManifoldPressure;
+												App.Current.OBDService.OBDInterpreter.FuelMode = global::com.cynotec.OBDIIAndroid.AdapterState.Initializing;
 											}
 										}
 									}
@@ -294,7 +294,7 @@ namespace com
 					{
 						IsDestroyed = true;
 						CancelWorker();
-						App.Current.OBDService.OBDInterpreter.Ecus = null;
+						App.Current.OBDService.OBDInterpreter.ActiveSession = null;
 						if (LogReader != null)
 						{
 							LogReader.Close();

@@ -17,95 +17,95 @@ namespace com.cynotec.OBDNow
 		#region Worker Thread
 		internal void RegisterHandlers()
 		{
-			App.Current.OBDService.OBDInterpreter.qbn += OnDeviceError;
-			App.Current.OBDService.OBDInterpreter.qbo += OnStatusChanged;
-			App.Current.OBDService.OBDInterpreter.qbp += OnAlarmRaised;
-			App.Current.OBDService.OBDInterpreter.qbq += OnWarningRaised;
-			App.Current.OBDService.OBDInterpreter.qbr += OnFaultRaised;
-			App.Current.OBDService.OBDInterpreter.qbs += OnValueChanged;
-			App.Current.OBDService.OBDInterpreter.qbt += OnThresholdReached;
-			App.Current.OBDService.OBDInterpreter.qbu += OnLimitExceeded;
-			App.Current.OBDService.OBDInterpreter.qbv += OnConnectionStateChanged;
-			App.Current.OBDService.OBDInterpreter.qbw += OnDataReceived;
-			App.Current.OBDService.OBDInterpreter.qbx += OnDeviceStatusChanged;
-			App.Current.OBDService.OBDInterpreter.qby += OnProtocolChanged;
-			App.Current.OBDService.OBDInterpreter.qbz += OnVoltageChanged;
-			App.Current.OBDService.OBDInterpreter.qca += OnTemperatureChanged;
-			App.Current.OBDService.OBDInterpreter.qcb += OnPressureChanged;
-			App.Current.OBDService.OBDInterpreter.qcc += OnSpeedChanged;
-			App.Current.OBDService.OBDInterpreter.qce += OnRpmChanged;
-			App.Current.OBDService.OBDInterpreter.qcg += OnFuelLevelChanged;
-			App.Current.OBDService.OBDInterpreter.qci += OnOdometerChanged;
-			App.Current.OBDService.OBDInterpreter.qcj += OnThrottleChanged;
-			App.Current.OBDService.OBDInterpreter.qck += OnErrorOccurred;
-			App.Current.OBDService.OBDInterpreter.qcl += OnTimeoutOccurred;
-			App.Current.OBDService.OBDInterpreter.qcm += OnSessionStarted;
-			App.Current.OBDService.OBDInterpreter.qcn += OnSessionEnded;
-			App.Current.OBDService.OBDInterpreter.qco += OnLoadChanged;
-			App.Current.OBDService.OBDInterpreter.qcp += OnBatteryChanged;
-			App.Current.OBDService.OBDInterpreter.qcq += OnIntakeChanged;
-			App.Current.OBDService.OBDInterpreter.qcr += OnCoolantChanged;
-			App.Current.OBDService.OBDInterpreter.qcs += OnAirFlowChanged;
-			App.Current.OBDService.OBDInterpreter.qct += OnOxygenChanged;
-			App.Current.OBDService.OBDInterpreter.qcu += OnTimingChanged;
-			App.Current.OBDService.OBDInterpreter.qcv += OnLambdaChanged;
-			App.Current.OBDService.OBDInterpreter.qcw += OnTripChanged;
-			App.Current.OBDService.OBDInterpreter.qcx += OnFaultCodeChanged;
-			App.Current.OBDService.OBDInterpreter.qcy += OnEmissionChanged;
-			App.Current.OBDService.OBDInterpreter.qcz += OnVoltageChanged;
-			App.Current.OBDService.OBDInterpreter.qda += OnEngineLoadChanged;
-			App.Current.OBDService.OBDInterpreter.qdb += OnCoolantTempChanged;
-			App.Current.OBDService.OBDInterpreter.qdc += OnIntakeTempChanged;
-			App.Current.OBDService.OBDInterpreter.qdd += OnThrottleChanged;
-			App.Current.OBDService.OBDInterpreter.qde += OnFuelLevelChanged;
-			App.Current.OBDService.OBDInterpreter.qdf += OnOxygenSensorChanged;
-			App.Current.OBDService.OBDInterpreter.qdg += OnMafChanged;
-			App.Current.OBDService.OBDInterpreter.qdh += OnRpmChanged;
-			App.Current.OBDService.OBDInterpreter.qdi += OnTimingAdvanceChanged;
-			App.Current.OBDService.OBDInterpreter.qdj += OnVehicleSpeedChanged;
-			App.Current.OBDService.OBDInterpreter.qdk += OnSensorDataLogged;
-			App.Current.OBDService.OBDInterpreter.qdm += OnDtcCodeReceived;
-			App.Current.OBDService.OBDInterpreter.qdn += OnFreezeFrameReceived;
-			App.Current.OBDService.OBDInterpreter.qdo += OnAmbientTempReceived;
-			App.Current.OBDService.OBDInterpreter.qdp += OnBarometricPressureReceived;
-			App.Current.OBDService.OBDInterpreter.qdq += OnEvapPressureReceived;
-			App.Current.OBDService.OBDInterpreter.qds += OnIgnitionStatusReceived;
-			App.Current.OBDService.OBDInterpreter.qdr += OnFuelPressureReceived;
-			App.Current.OBDService.OBDInterpreter.qdt += OnMilStatusReceived;
-			App.Current.OBDService.OBDInterpreter.qdu += OnRunTimeReceived;
-			App.Current.OBDService.OBDInterpreter.qdv += OnDistanceReceived;
-			App.Current.OBDService.OBDInterpreter.qdw += OnStatusReceived;
-			App.Current.OBDService.OBDInterpreter.qdx += OnTroubleCodeReceived;
-			App.Current.OBDService.OBDInterpreter.qgc += OnReadinessReceived;
-			App.Current.OBDService.OBDInterpreter.qdy += OnPendingCodeReceived;
-			App.Current.OBDService.OBDInterpreter.qdz += OnO2TestReceived;
-			App.Current.OBDService.OBDInterpreter.qea += OnPermanentCodeReceived;
-			App.Current.OBDService.OBDInterpreter.qeb += OnModeChanged;
-			App.Current.OBDService.OBDInterpreter.qec += OnFaultRaised;
-			App.Current.OBDService.OBDInterpreter.qed += OnIdle;
-			App.Current.OBDService.OBDInterpreter.qee += OnStatusChanged;
-			App.Current.OBDService.OBDInterpreter.qef += OnTimeoutRaised;
-			App.Current.OBDService.OBDInterpreter.qeg += OnLimitReached;
-			App.Current.OBDService.OBDInterpreter.qeh += OnAlertRaised;
-			App.Current.OBDService.OBDInterpreter.qei += OnSummaryUpdated;
-			App.Current.OBDService.OBDInterpreter.qej += OnRangeChanged;
-			App.Current.OBDService.OBDInterpreter.qek += OnDiagnosticRaised;
-			App.Current.OBDService.OBDInterpreter.qel += ReportCodeReading;
-			App.Current.OBDService.OBDInterpreter.qem += ReportRangeReading;
-			App.Current.OBDService.OBDInterpreter.qen += ReportThresholdReading;
-			App.Current.OBDService.OBDInterpreter.qeo += ReportTimedReading;
-			App.Current.OBDService.OBDInterpreter.qep += ReportFormattedReading;
-			App.Current.OBDService.OBDInterpreter.qeq += ReportCalibratedReading;
-			App.Current.OBDService.OBDInterpreter.qer += ReportScaledReading;
-			App.Current.OBDService.OBDInterpreter.qes += ReportOffsetReading;
-			App.Current.OBDService.OBDInterpreter.qet += OnFuelReading;
-			App.Current.OBDService.OBDInterpreter.qeu += OnEngineLoadReading;
-			App.Current.OBDService.OBDInterpreter.qev += OnVoltageReading;
-			App.Current.OBDService.OBDInterpreter.qew += OnDiagnosticReading;
-			App.Current.OBDService.OBDInterpreter.qex += OnSpeedReading;
-			App.Current.OBDService.OBDInterpreter.qgb += OnAdapterVersionReport;
-			App.Current.OBDService.OBDInterpreter.qga += OnProtocolReport;
-			App.Current.OBDService.OBDInterpreter.qgd += OnStatusReport;
+			App.Current.OBDService.OBDInterpreter.DataReceived += OnDeviceError;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised2 += OnStatusChanged;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged += OnAlarmRaised;
+			App.Current.OBDService.OBDInterpreter.ResponseParsed += OnWarningRaised;
+			App.Current.OBDService.OBDInterpreter.PollCompleted += OnFaultRaised;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound += OnValueChanged;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated += OnThresholdReached;
+			App.Current.OBDService.OBDInterpreter.SessionStarted += OnLimitExceeded;
+			App.Current.OBDService.OBDInterpreter.SessionEnded += OnConnectionStateChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived2 += OnDataReceived;
+			App.Current.OBDService.OBDInterpreter.StatusChanged2 += OnDeviceStatusChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred += OnProtocolChanged;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred2 += OnVoltageChanged;
+			App.Current.OBDService.OBDInterpreter.Connected += OnTemperatureChanged;
+			App.Current.OBDService.OBDInterpreter.Disconnected += OnPressureChanged;
+			App.Current.OBDService.OBDInterpreter.MessageReceived += OnSpeedChanged;
+			App.Current.OBDService.OBDInterpreter.RequestSent += OnRpmChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived3 += OnFuelLevelChanged;
+			App.Current.OBDService.OBDInterpreter.ConnectionLost += OnOdometerChanged;
+			App.Current.OBDService.OBDInterpreter.TimedOut += OnThrottleChanged;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived3 += OnErrorOccurred;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged3 += OnTimeoutOccurred;
+			App.Current.OBDService.OBDInterpreter.Completed += OnSessionStarted;
+			App.Current.OBDService.OBDInterpreter.Cancelled += OnSessionEnded;
+			App.Current.OBDService.OBDInterpreter.ResultReady += OnLoadChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised3 += OnBatteryChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived4 += OnIntakeChanged;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged2 += OnCoolantChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised4 += OnAirFlowChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged4 += OnOxygenChanged;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated2 += OnTimingChanged;
+			App.Current.OBDService.OBDInterpreter.CommandCompleted += OnLambdaChanged;
+			App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += OnTripChanged;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived4 += OnFaultCodeChanged;
+			App.Current.OBDService.OBDInterpreter.AdapterChanged += OnEmissionChanged;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged2 += OnVoltageChanged;
+			App.Current.OBDService.OBDInterpreter.DataReceived5 += OnEngineLoadChanged;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged3 += OnCoolantTempChanged;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised5 += OnIntakeTempChanged;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged4 += OnThrottleChanged;
+			App.Current.OBDService.OBDInterpreter.TimedOut2 += OnFuelLevelChanged;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived5 += OnOxygenSensorChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged5 += OnMafChanged;
+			App.Current.OBDService.OBDInterpreter.CommandSent += OnRpmChanged;
+			App.Current.OBDService.OBDInterpreter.DeviceFound += OnTimingAdvanceChanged;
+			App.Current.OBDService.OBDInterpreter.ShutdownRequested += OnVehicleSpeedChanged;
+			App.Current.OBDService.OBDInterpreter.FrameReceived += OnSensorDataLogged;
+			App.Current.OBDService.OBDInterpreter.Disconnected2 += OnDtcCodeReceived;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised6 += OnFreezeFrameReceived;
+			App.Current.OBDService.OBDInterpreter.DataReady += OnAmbientTempReceived;
+			App.Current.OBDService.OBDInterpreter.ProgressChanged5 += OnBarometricPressureReceived;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived6 += OnEvapPressureReceived;
+			App.Current.OBDService.OBDInterpreter.StatusChanged6 += OnIgnitionStatusReceived;
+			App.Current.OBDService.OBDInterpreter.TimedOut3 += OnFuelPressureReceived;
+			App.Current.OBDService.OBDInterpreter.Completed2 += OnMilStatusReceived;
+			App.Current.OBDService.OBDInterpreter.ConnectionChanged4 += OnRunTimeReceived;
+			App.Current.OBDService.OBDInterpreter.DataReceived6 += OnDistanceReceived;
+			App.Current.OBDService.OBDInterpreter.ErrorOccurred2 += OnStatusReceived;
+			App.Current.OBDService.OBDInterpreter.ProtocolChanged3 += OnTroubleCodeReceived;
+			App.Current.OBDService.OBDInterpreter.EngineFuelRateSensorReceived += OnReadinessReceived;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated3 += OnPendingCodeReceived;
+			App.Current.OBDService.OBDInterpreter.StatusChanged7 += OnO2TestReceived;
+			App.Current.OBDService.OBDInterpreter.TroubleCodeFound2 += OnPermanentCodeReceived;
+			App.Current.OBDService.OBDInterpreter.SensorValueUpdated += OnModeChanged;
+			App.Current.OBDService.OBDInterpreter.DeviceDetected += OnFaultRaised;
+			App.Current.OBDService.OBDInterpreter.SessionEnded2 += OnIdle;
+			App.Current.OBDService.OBDInterpreter.DataReceived7 += OnStatusChanged;
+			App.Current.OBDService.OBDInterpreter.StatusChanged8 += OnTimeoutRaised;
+			App.Current.OBDService.OBDInterpreter.ErrorRaised7 += OnLimitReached;
+			App.Current.OBDService.OBDInterpreter.ConnectionOpened2 += OnAlertRaised;
+			App.Current.OBDService.OBDInterpreter.ConnectionClosed2 += OnSummaryUpdated;
+			App.Current.OBDService.OBDInterpreter.ReadingUpdated4 += OnRangeChanged;
+			App.Current.OBDService.OBDInterpreter.CommandSent2 += OnDiagnosticRaised;
+			App.Current.OBDService.OBDInterpreter.ResponseReceived7 += ReportCodeReading;
+			App.Current.OBDService.OBDInterpreter.TimeoutRaised += ReportRangeReading;
+			App.Current.OBDService.OBDInterpreter.DeviceFound2 += ReportThresholdReading;
+			App.Current.OBDService.OBDInterpreter.Channel1Updated += ReportTimedReading;
+			App.Current.OBDService.OBDInterpreter.Channel2Updated += ReportFormattedReading;
+			App.Current.OBDService.OBDInterpreter.Channel3Updated += ReportCalibratedReading;
+			App.Current.OBDService.OBDInterpreter.Channel4Updated += ReportScaledReading;
+			App.Current.OBDService.OBDInterpreter.Channel5Updated += ReportOffsetReading;
+			App.Current.OBDService.OBDInterpreter.Channel6Updated += OnFuelReading;
+			App.Current.OBDService.OBDInterpreter.Channel7Updated += OnEngineLoadReading;
+			App.Current.OBDService.OBDInterpreter.Channel8Updated += OnVoltageReading;
+			App.Current.OBDService.OBDInterpreter.Channel9Updated += OnDiagnosticReading;
+			App.Current.OBDService.OBDInterpreter.Channel10Updated += OnSpeedReading;
+			App.Current.OBDService.OBDInterpreter.Closed += OnAdapterVersionReport;
+			App.Current.OBDService.OBDInterpreter.AlertRaised += OnProtocolReport;
+			App.Current.OBDService.OBDInterpreter.FuelConsumption5eEngineRateReceived += OnStatusReport;
 		}
 		internal void InitializeWorker()
 		{
@@ -182,13 +182,13 @@ namespace com.cynotec.OBDNow
 				Logger.Enabled = false;
 				FileExporter.IsEnabled = false;
 
-				App.Current.OBDService.OBDInterpreter.gwq = (ConnectionState2)FrameSizeValue;
-				App.Current.OBDService.OBDInterpreter.gvj = true;
+				App.Current.OBDService.OBDInterpreter.Protocol = (ObdProtocol)FrameSizeValue;
+				App.Current.OBDService.OBDInterpreter.IsRunning = true;
 
 				if (Adapter.Count > 0)
 				{
-					Adapter.tro();
-					App.Current.OBDService.OBDInterpreter.gvp = Adapter;
+					Adapter.SortByPidId();
+					App.Current.OBDService.OBDInterpreter.ActiveSession = Adapter;
 				}
 			}
 
@@ -226,10 +226,10 @@ namespace com.cynotec.OBDNow
 
 			for(var q=0; q < Adapter.Count; q++)
 			{
-				if (Adapter[q].gmq != string.Empty)
+				if (Adapter[q].Command != string.Empty)
 				{
-					u = Adapter[q].gmp;
-					temecu = new ItemDetails(ResourceStrings.Lookup(12481) + u.ToString(ResourceStrings.Lookup(12510)), Adapter[q].gmq, string.Empty, string.Empty);
+					u = Adapter[q].PidId;
+					temecu = new ItemDetails(ResourceStrings.Lookup(12481) + u.ToString(ResourceStrings.Lookup(12510)), Adapter[q].Command, string.Empty, string.Empty);
 					ReportSink.AddItem(temecu);
 				}
 			}

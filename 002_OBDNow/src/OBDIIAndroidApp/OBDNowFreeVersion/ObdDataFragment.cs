@@ -31,11 +31,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = BoostPressureEventArgs.Maximum.ToString();
-            str2 = BoostPressureEventArgs.Minimum.ToString();
-            str3 = BoostPressureEventArgs.Threshold.ToString();
+            str1 = BoostPressureEventArgs.MaxPressureText.ToString();
+            str2 = BoostPressureEventArgs.MinPressureText.ToString();
+            str3 = BoostPressureEventArgs.AveragePressureText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LocalizedPressureText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         private void OnDataReceived(object sender, RpmEventArgs e)
@@ -45,12 +45,12 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = RpmEventArgs.Maximum.ToString();
-            str2 = RpmEventArgs.Minimum.ToString();
-            str3 = RpmEventArgs.Threshold.ToString();
+            str1 = RpmEventArgs.MaxRpmText.ToString();
+            str2 = RpmEventArgs.MinRpmText.ToString();
+            str3 = RpmEventArgs.AverageRpmText.ToString();
 
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.RpmUnitText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnDeviceStatusChanged(object sender, SpeedEventArgs e)
@@ -60,11 +60,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = SpeedEventArgs.Maximum.ToString();
-            str2 = SpeedEventArgs.Minimum.ToString();
-            str3 = SpeedEventArgs.Threshold.ToString();
+            str1 = SpeedEventArgs.MaxSpeedText.ToString();
+            str2 = SpeedEventArgs.MinSpeedText.ToString();
+            str3 = SpeedEventArgs.AverageSpeedText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PreferredSpeedText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnProtocolChanged(object sender, IgnitionTimingArgs e)
@@ -74,11 +74,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = IgnitionTimingArgs.Maximum.ToString();
-            str2 = IgnitionTimingArgs.Minimum.ToString();
-            str3 = IgnitionTimingArgs.Threshold.ToString();
+            str1 = IgnitionTimingArgs.MaxAdvanceText.ToString();
+            str2 = IgnitionTimingArgs.MinAdvanceText.ToString();
+            str3 = IgnitionTimingArgs.AverageAdvanceText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.AdvanceDisplay, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnVoltageChanged(object sender, AirIntakeEventArgs e)
@@ -88,11 +88,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = AirIntakeEventArgs.Maximum.ToString();
-            str2 = AirIntakeEventArgs.Minimum.ToString();
-            str3 = AirIntakeEventArgs.Threshold.ToString();
+            str1 = AirIntakeEventArgs.MaxTemperatureText.ToString();
+            str2 = AirIntakeEventArgs.MinTemperatureText.ToString();
+            str3 = AirIntakeEventArgs.AverageTemperatureText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.TemperatureDisplay, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnTemperatureChanged(object sender, AirFlowEventArgs e)
@@ -102,11 +102,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = AirFlowEventArgs.Maximum.ToString();
-            str2 = AirFlowEventArgs.Minimum.ToString();
-            str3 = AirFlowEventArgs.Threshold.ToString();
+            str1 = AirFlowEventArgs.MaxPressureText.ToString();
+            str2 = AirFlowEventArgs.MinPressureText.ToString();
+            str3 = AirFlowEventArgs.AveragePressureText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PressureDisplay, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnPressureChanged(object sender, FifthReadingArgs e)
@@ -116,26 +116,26 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = FifthReadingArgs.Maximum.ToString();
+            str1 = FifthReadingArgs.MaxPercentText.ToString();
 
-            str2 = FifthReadingArgs.Minimum.ToString();
-            str3 = FifthReadingArgs.Threshold.ToString();
+            str2 = FifthReadingArgs.MinPercentText.ToString();
+            str3 = FifthReadingArgs.AveragePercentText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentLabel, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnSpeedChanged(object sender, DeviceArgs e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.FlagsText);
             ReportSink.UpsertItem(ych);
         }
         internal void OnRpmChanged(object sender, ProtocolArgs e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText);
             ReportSink.UpsertItem(ych);
 
         }
@@ -143,7 +143,7 @@ namespace com.cynotec.OBDNow
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.StateText);
             ReportSink.UpsertItem(ych);
 
         }
@@ -151,7 +151,7 @@ namespace com.cynotec.OBDNow
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DurationTimeText);
             ReportSink.UpsertItem(ych);
 
         }
@@ -159,7 +159,7 @@ namespace com.cynotec.OBDNow
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DistanceText);
             ReportSink.UpsertItem(ych);
         }
         internal void OnErrorOccurred(object sender, ErrorArgs2 e)
@@ -169,28 +169,28 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = ErrorArgs2.Maximum.ToString();
-            str2 = ErrorArgs2.Minimum.ToString();
-            str3 = ErrorArgs2.Threshold.ToString();
+            str1 = ErrorArgs2.MaximumText.ToString();
+            str2 = ErrorArgs2.MinimumText.ToString();
+            str3 = ErrorArgs2.AverageText.ToString();
 
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PressureText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnTimeoutOccurred(object sender, FuelRailPressureData e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PressureReadout);
             ReportSink.UpsertItem(ych);
         }
         internal void OnSessionStarted(object sender, ReadingData25 e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.WordsText);
             ReportSink.UpsertItem(ych);
-            Log.Verbose(logTag,  ResourceStrings.Lookup(11865) + e.Value);
+            Log.Verbose(logTag,  ResourceStrings.Lookup(11865) + e.WordsText);
         }
         internal void OnSessionEnded(object sender, ReadingChangedArgs e)
         {
@@ -199,12 +199,12 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = ReadingChangedArgs.Maximum.ToString();
+            str1 = ReadingChangedArgs.MaxPercentText.ToString();
 
-            str2 = ReadingChangedArgs.Minimum.ToString();
-            str3 = ReadingChangedArgs.Threshold.ToString();
+            str2 = ReadingChangedArgs.MinPercentText.ToString();
+            str3 = ReadingChangedArgs.AveragePercentText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentFormatted, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnLoadChanged(object sender, LoadArgs e)
@@ -213,12 +213,12 @@ namespace com.cynotec.OBDNow
             string str2;
             string str3;
 
-            str1 = LoadArgs.Maximum.ToString();
+            str1 = LoadArgs.MaxTrimText.ToString();
 
-            str2 = LoadArgs.Minimum.ToString();
-            str3 = LoadArgs.Threshold.ToString();
+            str2 = LoadArgs.MinTrimText.ToString();
+            str3 = LoadArgs.AverageTrimText.ToString();
 
-            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
+            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.TrimFormatted, str1, str2, str3));
         }
         internal void OnBatteryChanged(object sender, BatteryArgs e)
         {
@@ -228,11 +228,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = BatteryArgs.Maximum.ToString();
-            str2 = BatteryArgs.Minimum.ToString();
-            str3 = BatteryArgs.Threshold.ToString();
+            str1 = BatteryArgs.MaxLoadText.ToString();
+            str2 = BatteryArgs.MinLoadText.ToString();
+            str3 = BatteryArgs.AverageLoadText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LoadFormatted, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnIntakeChanged(object sender, FuelLevelData e)
@@ -242,26 +242,26 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = FuelLevelData.Maximum.ToString();
+            str1 = FuelLevelData.MaximumText.ToString();
 
-            str2 = FuelLevelData.Minimum.ToString();
-            str3 = FuelLevelData.Threshold.ToString();
+            str2 = FuelLevelData.MinimumText.ToString();
+            str3 = FuelLevelData.AverageText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentDisplay, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnCoolantChanged(object sender, CoolantArgs e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText);
             ReportSink.UpsertItem(ych);
         }
         internal void OnAirFlowChanged(object sender, AirFlowArgs e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText);
             ReportSink.UpsertItem(ych);
         }
         internal void OnOxygenChanged(object sender, OxygenArgs e)
@@ -270,12 +270,12 @@ namespace com.cynotec.OBDNow
             string str2;
             string str3;
 
-            str1 = OxygenArgs.Maximum.ToString();
+            str1 = OxygenArgs.MaximumText.ToString();
 
-            str2 = OxygenArgs.Minimum.ToString();
-            str3 = OxygenArgs.Threshold.ToString();
+            str2 = OxygenArgs.MinimumText.ToString();
+            str3 = OxygenArgs.AverageText.ToString();
 
-            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
+            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText, str1, str2, str3));
         }
         internal void OnTimingChanged(object sender, AlertArgs e)
         {
@@ -284,19 +284,19 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = AlertArgs.Maximum.ToString();
+            str1 = AlertArgs.MaximumText.ToString();
 
-            str2 = AlertArgs.Minimum.ToString();
-            str3 = AlertArgs.Threshold.ToString();
+            str2 = AlertArgs.MinimumText.ToString();
+            str3 = AlertArgs.AverageText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
         internal void OnLambdaChanged(object sender, FuelStateArgs e)
         {
             ItemDetails ych;
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.DisplayText);
             ReportSink.UpsertItem(ych);
         }
         internal void OnTripChanged(object sender, SensorEventArgs e)
@@ -306,12 +306,12 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = SensorEventArgs.Maximum.ToString();
+            str1 = SensorEventArgs.MaxTemperatureText.ToString();
 
-            str2 = SensorEventArgs.Minimum.ToString();
-            str3 = SensorEventArgs.Threshold.ToString();
+            str2 = SensorEventArgs.MinTemperatureText.ToString();
+            str3 = SensorEventArgs.AverageTemperatureText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LocalizedTemperatureText, str1, str2, str3);
             ReportSink.UpsertItem(ych);
 
         }
@@ -321,12 +321,12 @@ namespace com.cynotec.OBDNow
             string str2;
             string str3;
 
-            str1 = ControlModuleVoltageData.Maximum.ToString();
+            str1 = ControlModuleVoltageData.MaxVoltageText.ToString();
 
-            str2 = ControlModuleVoltageData.Minimum.ToString();
-            str3 = ControlModuleVoltageData.Threshold.ToString();
+            str2 = ControlModuleVoltageData.MinVoltageText.ToString();
+            str3 = ControlModuleVoltageData.AverageVoltageText.ToString();
 
-            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3));
+            ReportSink.UpsertItem(new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.VoltageText, str1, str2, str3));
         }
         internal void OnEmissionChanged(object sender, AbsoluteLoadEventArgs e)
         {
@@ -335,11 +335,11 @@ namespace com.cynotec.OBDNow
             string str3;
             ItemDetails ych;
 
-            str1 = AbsoluteLoadEventArgs.Maximum.ToString();
-            str2 = AbsoluteLoadEventArgs.Minimum.ToString();
-            str3 = AbsoluteLoadEventArgs.Threshold.ToString();
+            str1 = AbsoluteLoadEventArgs.MaxPercentText.ToString();
+            str2 = AbsoluteLoadEventArgs.MinPercentText.ToString();
+            str3 = AbsoluteLoadEventArgs.AveragePercentText.ToString();
 
-            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Description, e.Value, str1, str2, str3);
+            ych = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentDisplay, str1, str2, str3);
             ReportSink.UpsertItem(ych);
         }
     }

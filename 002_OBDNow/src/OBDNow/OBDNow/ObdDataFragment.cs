@@ -91,12 +91,12 @@ namespace com.cynotec.OBDNow
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
-                        request.gmp = this.ByteBlockOne[index];
-                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
-                        request.gms = true;
-                        if (null == this.Adapter.get_ecu(request.gmp))
+                        request.PidId = this.ByteBlockOne[index];
+                        request.Command = (string)this.Catalog.Messages.GetByIndex(position);
+                        request.IsEnabled = true;
+                        if (null == this.Adapter[request.PidId])
                         {
-                            this.Adapter.tri(request);
+                            this.Adapter.Add(request);
                         }
                         supported |= mask;
                     }
@@ -116,12 +116,12 @@ namespace com.cynotec.OBDNow
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
-                        request.gmp = this.ByteBlockTwo[index];
-                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
-                        request.gms = true;
-                        if (null == this.Adapter.get_ecu(request.gmp))
+                        request.PidId = this.ByteBlockTwo[index];
+                        request.Command = (string)this.Catalog.Messages.GetByIndex(position);
+                        request.IsEnabled = true;
+                        if (null == this.Adapter[request.PidId])
                         {
-                            this.Adapter.tri(request);
+                            this.Adapter.Add(request);
                         }
                         supported |= mask;
                     }
@@ -141,12 +141,12 @@ namespace com.cynotec.OBDNow
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
-                        request.gmp = this.ByteBlockThree[index];
-                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
-                        request.gms = true;
-                        if (null == this.Adapter.get_ecu(request.gmp))
+                        request.PidId = this.ByteBlockThree[index];
+                        request.Command = (string)this.Catalog.Messages.GetByIndex(position);
+                        request.IsEnabled = true;
+                        if (null == this.Adapter[request.PidId])
                         {
-                            this.Adapter.tri(request);
+                            this.Adapter.Add(request);
                         }
                         supported |= mask;
                     }
@@ -166,12 +166,12 @@ namespace com.cynotec.OBDNow
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
-                        request.gmp = this.ByteBlockFour[index];
-                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
-                        request.gms = true;
-                        if (null == this.Adapter.get_ecu(request.gmp))
+                        request.PidId = this.ByteBlockFour[index];
+                        request.Command = (string)this.Catalog.Messages.GetByIndex(position);
+                        request.IsEnabled = true;
+                        if (null == this.Adapter[request.PidId])
                         {
-                            this.Adapter.tri(request);
+                            this.Adapter.Add(request);
                         }
                         supported |= mask;
                     }
@@ -191,12 +191,12 @@ namespace com.cynotec.OBDNow
                     if (position != -0x01)
                     {
                         EcuRequest request = new EcuRequest();
-                        request.gmp = this.ByteBlockFive[index];
-                        request.gmq = (string)this.Catalog.Messages.GetByIndex(position);
-                        request.gms = true;
-                        if (null == this.Adapter.get_ecu(request.gmp))
+                        request.PidId = this.ByteBlockFive[index];
+                        request.Command = (string)this.Catalog.Messages.GetByIndex(position);
+                        request.IsEnabled = true;
+                        if (null == this.Adapter[request.PidId])
                         {
-                            this.Adapter.tri(request);
+                            this.Adapter.Add(request);
                         }
                         supported |= mask;
                     }
@@ -206,63 +206,63 @@ namespace com.cynotec.OBDNow
         }
         private void OnDeviceError(object sender, ErrorEventArgs2 e)
         {
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.cee);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.StatusSummary);
             this.ReportSink.UpsertItem(item);
         }
         private void OnStatusChanged(object sender, EngineLoadEventArgs e)
         {
-            string first = EngineLoadEventArgs.iqd.ToString();
-            string second = EngineLoadEventArgs.iqc.ToString();
-            string third = EngineLoadEventArgs.iqe.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.iqf, first, second, third);
+            string first = EngineLoadEventArgs.PercentMaximumText.ToString();
+            string second = EngineLoadEventArgs.PercentMinimumText.ToString();
+            string third = EngineLoadEventArgs.PercentAverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnAlarmRaised(object sender, AlarmKind e)
         {
-            string first = AlarmKind.mqv.ToString();
-            string second = AlarmKind.mqu.ToString();
-            string third = AlarmKind.mqw.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mqx, first, second, third);
+            string first = AlarmKind.TemperatureMaximumText.ToString();
+            string second = AlarmKind.TemperatureMinimumText.ToString();
+            string third = AlarmKind.TemperatureAverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.TemperatureDisplayText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnWarningRaised(object sender, ReadingData05 e)
         {
-            string first = ReadingData05.jhk.ToString();
-            string second = ReadingData05.jhj.ToString();
-            string third = ReadingData05.jhl.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.jhg, first, second, third);
+            string first = ReadingData05.ShortTermTrimMaximumText.ToString();
+            string second = ReadingData05.ShortTermTrimMinimumText.ToString();
+            string third = ReadingData05.ShortTermTrimAverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.ShortTermTrimText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnFaultRaised(object sender, FaultEventArgs e)
         {
-            string first = FaultEventArgs.fks.ToString();
-            string second = FaultEventArgs.fkr.ToString();
-            string third = FaultEventArgs.fkt.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.fko, first, second, third);
+            string first = FaultEventArgs.LongTermTrimMaximumText.ToString();
+            string second = FaultEventArgs.LongTermTrimMinimumText.ToString();
+            string third = FaultEventArgs.LongTermTrimAverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LongTermTrimText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnValueChanged(object sender, ReadingData07 e)
         {
-            string first = ReadingData07.mil.ToString();
-            string second = ReadingData07.mik.ToString();
-            string third = ReadingData07.mim.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.mih, first, second, third);
+            string first = ReadingData07.MaxText.ToString();
+            string second = ReadingData07.MinText.ToString();
+            string third = ReadingData07.AverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PercentText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnThresholdReached(object sender, ReadingData08 e)
         {
-            string first = ReadingData08.utt.ToString();
-            string second = ReadingData08.uts.ToString();
-            string third = ReadingData08.utu.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.utp, first, second, third);
+            string first = ReadingData08.LongMaxText.ToString();
+            string second = ReadingData08.LongMinText.ToString();
+            string third = ReadingData08.LongAverageText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LongPercentText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
         internal void OnLimitExceeded(object sender, DiagnosticArgs e)
         {
-            string first = DiagnosticArgs.nga.ToString();
-            string second = DiagnosticArgs.nfz.ToString();
-            string third = DiagnosticArgs.ngb.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.wvq.ToString(), e.wvr, e.wvs, e.nfv, first, second, third);
+            string first = DiagnosticArgs.MaxPressureText.ToString();
+            string second = DiagnosticArgs.MinPressureText.ToString();
+            string third = DiagnosticArgs.AveragePressureText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.LocalizedPressureText, first, second, third);
             this.ReportSink.UpsertItem(item);
         }
     }

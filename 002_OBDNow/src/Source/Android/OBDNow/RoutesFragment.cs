@@ -6,54 +6,54 @@ namespace com.cynotec.OBDNow
     {
         internal void OnModeChanged(object sender, ActualTorqueData e)
         {
-            string firstMode = ActualTorqueData.FirstMode.ToString();
-            string secondMode = ActualTorqueData.SecondMode.ToString();
-            string thirdMode = ActualTorqueData.ThirdMode.ToString();
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Description, e.Units, e.Torque, firstMode, secondMode, thirdMode);
+            string firstMode = ActualTorqueData.MaximumIntakeTemperatureText.ToString();
+            string secondMode = ActualTorqueData.MinimumIntakeTemperatureText.ToString();
+            string thirdMode = ActualTorqueData.AverageIntakeTemperatureText.ToString();
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.IntakeTemperatureText, firstMode, secondMode, thirdMode);
             ReportSink.UpsertItem(item);
         }
 
         internal void OnFaultRaised(object sender, FaultRaisedArgs e)
         {
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Description, e.Units, e.Fault);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), e.Name, e.Unit, e.PressureDisplayText);
             ReportSink.UpsertItem(item);
         }
 
         internal void OnStatusChanged(object sender, FormattedArgs e)
         {
-            string text = e.Description + ResourceStrings.Lookup(11855);
+            string text = e.Name + ResourceStrings.Lookup(11855);
             string text2 = string.Empty;
-            if (e.HasPart1)
+            if (e.IsBit0Set)
             {
                 text += ResourceStrings.Lookup(10569);
-                text2 += string.IsNullOrEmpty(text2) ? e.Part1 : ResourceStrings.Lookup(10564) + e.Part1;
+                text2 += string.IsNullOrEmpty(text2) ? e.Test1Status : ResourceStrings.Lookup(10564) + e.Test1Status;
             }
-            if (e.HasPart2)
+            if (e.IsBit1Set)
             {
                 text += text.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10412) : ResourceStrings.Lookup(10590);
-                text2 += string.IsNullOrEmpty(text2) ? e.Part2 : ResourceStrings.Lookup(10564) + e.Part2;
+                text2 += string.IsNullOrEmpty(text2) ? e.Test2Status : ResourceStrings.Lookup(10564) + e.Test2Status;
             }
-            if (e.HasPart3)
+            if (e.IsBit2Set)
             {
                 text += text.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10376) : ResourceStrings.Lookup(10425);
-                text2 += string.IsNullOrEmpty(text2) ? e.Part3 : ResourceStrings.Lookup(10564) + e.Part3;
+                text2 += string.IsNullOrEmpty(text2) ? e.Test3Status : ResourceStrings.Lookup(10564) + e.Test3Status;
             }
-            if (e.HasPart4)
+            if (e.IsBit3Set)
             {
                 text += text.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10476) : ResourceStrings.Lookup(10390);
-                text2 += string.IsNullOrEmpty(text2) ? e.Part4 : ResourceStrings.Lookup(10564) + e.Part4;
+                text2 += string.IsNullOrEmpty(text2) ? e.Test4Status : ResourceStrings.Lookup(10564) + e.Test4Status;
             }
-            if (e.HasPart5)
+            if (e.IsBit4Set)
             {
                 text += text.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10465) : ResourceStrings.Lookup(10465);
-                text2 += string.IsNullOrEmpty(text2) ? e.Part5 : ResourceStrings.Lookup(10564) + e.Part5;
+                text2 += string.IsNullOrEmpty(text2) ? e.ReadinessCode : ResourceStrings.Lookup(10564) + e.ReadinessCode;
             }
             int index = text.LastIndexOf(ResourceStrings.Lookup(10560));
             if (index != -1)
             {
                 text = text.Substring(0, index);
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
@@ -61,15 +61,15 @@ namespace com.cynotec.OBDNow
         {
             string text = string.Empty;
             string text2 = string.Empty;
-            if (e.FirstFlag)
+            if (e.IsFirstFlagSet)
             {
-                text = e.Description + ResourceStrings.Lookup(10484);
+                text = e.Name + ResourceStrings.Lookup(10484);
             }
-            else if (e.SecondFlag)
+            else if (e.IsSecondFlagSet)
             {
-                text = e.Description + ResourceStrings.Lookup(10481);
+                text = e.Name + ResourceStrings.Lookup(10481);
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
@@ -81,60 +81,60 @@ namespace com.cynotec.OBDNow
         {
             string text = string.Empty;
             string text2 = string.Empty;
-            if (e.HasFirstLimit)
+            if (e.FirstFlagSet)
             {
-                text = e.Description + ResourceStrings.Lookup(10446);
-                text2 = e.FirstLimit;
+                text = e.Name + ResourceStrings.Lookup(10446);
+                text2 = e.FirstTemperatureText;
             }
-            if (e.HasSecondLimit)
+            if (e.SecondFlagSet)
             {
                 text += text.Contains(ResourceStrings.Lookup(10560)) ? ResourceStrings.Lookup(10432) : ResourceStrings.Lookup(10435);
-                text2 += string.IsNullOrEmpty(text2) ? e.SecondLimit : ResourceStrings.Lookup(10564) + e.SecondLimit;
+                text2 += string.IsNullOrEmpty(text2) ? e.SecondTemperatureText : ResourceStrings.Lookup(10564) + e.SecondTemperatureText;
             }
             int index = text.LastIndexOf(ResourceStrings.Lookup(10560));
             if (index != -1)
             {
                 text = text.Substring(0, index);
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
         private void OnAlertRaised(object sender, AlertRaisedArgs e)
         {
-            string text = e.Description;
+            string text = e.Name;
             string text2 = string.Empty;
-            if (e.HasAlert1)
+            if (e.HasSensor1)
             {
                 text += ResourceStrings.Lookup(10461);
-                text2 = e.Alert1;
+                text2 = e.Sensor1Text;
             }
-            if (e.HasAlert2)
+            if (e.HasSensor2)
             {
                 text += ResourceStrings.Lookup(10455);
-                text2 = text2 + ResourceStrings.Lookup(13638) + e.Alert2;
+                text2 = text2 + ResourceStrings.Lookup(13638) + e.Sensor2Text;
             }
-            if (e.HasAlert3)
+            if (e.HasSensor3)
             {
                 text += ResourceStrings.Lookup(10449);
-                text2 = text2 + ResourceStrings.Lookup(13638) + e.Alert3;
+                text2 = text2 + ResourceStrings.Lookup(13638) + e.Sensor3Text;
             }
-            if (e.HasAlert4)
+            if (e.HasSensor4)
             {
                 text += ResourceStrings.Lookup(10283);
-                text2 = text2 + ResourceStrings.Lookup(13638) + e.Alert4;
+                text2 = text2 + ResourceStrings.Lookup(13638) + e.Sensor4Text;
             }
-            if (e.HasAlert5)
+            if (e.HasSensor5)
             {
                 text += ResourceStrings.Lookup(10277);
-                text2 = text2 + ResourceStrings.Lookup(13638) + e.Alert5;
+                text2 = text2 + ResourceStrings.Lookup(13638) + e.Sensor5Text;
             }
-            if (e.HasAlert6)
+            if (e.HasSensor6)
             {
                 text += ResourceStrings.Lookup(10303);
-                text2 = text2 + ResourceStrings.Lookup(13638) + e.Alert6;
+                text2 = text2 + ResourceStrings.Lookup(13638) + e.Sensor6Text;
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
@@ -143,37 +143,37 @@ namespace com.cynotec.OBDNow
             string primary = string.Empty;
             string detail = string.Empty;
             string extra = string.Empty;
-            if (e.HasPrimary)
+            if (e.HasFlag1)
             {
-                primary = e.PrimaryText;
-                if (e.HasPrimaryDetail)
+                primary = e.Flag1Text;
+                if (e.HasFlag2)
                 {
-                    detail = e.PrimaryDetail;
+                    detail = e.Flag2Text;
                 }
-                if (e.HasPrimaryExtra)
+                if (e.HasFlag3)
                 {
-                    extra = e.ExtraText;
+                    extra = e.FirstPercentText;
                 }
             }
-            else if (e.HasSecondary)
+            else if (e.HasFlag4)
             {
-                primary = e.SecondaryText;
-                if (e.HasSecondaryDetail)
+                primary = e.Flag4Text;
+                if (e.HasFlag5)
                 {
-                    detail = e.SecondaryDetail;
+                    detail = e.Flag5Text;
                 }
-                if (e.HasSecondaryExtra)
+                if (e.HasFlag6)
                 {
-                    extra = e.ExtraText;
+                    extra = e.SecondPercentText;
                 }
             }
             else
             {
                 return;
             }
-            string text = e.Description + ResourceStrings.Lookup(10297);
+            string text = e.Name + ResourceStrings.Lookup(10297);
             string text2 = string.Format(ResourceStrings.Lookup(10271), primary, detail, extra);
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
@@ -181,55 +181,55 @@ namespace com.cynotec.OBDNow
         {
             string text = string.Empty;
             string text2 = string.Empty;
-            if (e.FirstActive || e.FirstAlternate)
+            if (e.HasStatusBit1 || e.HasStatusBit16)
             {
-                text2 = e.FirstText;
-                if (e.FirstActive)
+                text2 = e.Temperature1Text;
+                if (e.HasStatusBit1)
                 {
-                    text = e.Description + ResourceStrings.Lookup(10348);
+                    text = e.Name + ResourceStrings.Lookup(10348);
                 }
-                else if (e.FirstAlternate)
+                else if (e.HasStatusBit16)
                 {
-                    text = e.Description + ResourceStrings.Lookup(10363);
+                    text = e.Name + ResourceStrings.Lookup(10363);
                 }
             }
-            if (e.SecondActive || e.SecondAlternate)
+            if (e.HasStatusBit2 || e.HasStatusBit32)
             {
-                text2 = e.SecondText;
-                if (e.SecondActive)
+                text2 = e.Temperature2Text;
+                if (e.HasStatusBit2)
                 {
-                    text = e.Description + ResourceStrings.Lookup(10311);
+                    text = e.Name + ResourceStrings.Lookup(10311);
                 }
                 else
                 {
-                    text = e.Description + ResourceStrings.Lookup(10326);
+                    text = e.Name + ResourceStrings.Lookup(10326);
                 }
             }
-            if (e.ThirdActive || e.ThirdAlternate)
+            if (e.HasStatusBit4 || e.HasStatusBit64)
             {
-                text2 = e.ThirdText;
-                if (e.ThirdActive)
+                text2 = e.Temperature3Text;
+                if (e.HasStatusBit4)
                 {
-                    text = e.Description + ResourceStrings.Lookup(11170);
+                    text = e.Name + ResourceStrings.Lookup(11170);
                 }
-                else if (e.ThirdAlternate)
+                else if (e.HasStatusBit64)
                 {
-                    text = e.Description + ResourceStrings.Lookup(11185);
+                    text = e.Name + ResourceStrings.Lookup(11185);
                 }
             }
-            if (e.FourthActive || e.FourthAlternate)
+            if (e.HasStatusBit8 || e.HasStatusBit128)
             {
-                text2 = e.FourthText;
-                if (e.FourthActive)
+                text2 = e.Temperature4Text;
+                if (e.HasStatusBit8)
                 {
-                    text = e.Description + ResourceStrings.Lookup(11165);
+                    text = e.Name + ResourceStrings.Lookup(11165);
                 }
-                else if (e.FourthAlternate)
+                else if (e.HasStatusBit128)
                 {
-                    text = e.Description + ResourceStrings.Lookup(11244);
+                    text = e.Name + ResourceStrings.Lookup(11244);
                 }
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
 
@@ -237,17 +237,17 @@ namespace com.cynotec.OBDNow
         {
             string text = string.Empty;
             string text2 = string.Empty;
-            if (e.FirstA | e.FirstB)
+            if (e.HasPercentFlag1 | e.HasPercentFlag2)
             {
-                text = e.Description + ResourceStrings.Lookup(11256);
-                text2 = e.FirstLeft + ResourceStrings.Lookup(13638) + e.FirstRight;
+                text = e.Name + ResourceStrings.Lookup(11256);
+                text2 = e.Percent1Text + ResourceStrings.Lookup(13638) + e.Percent2Text;
             }
-            if (e.SecondA | e.SecondB)
+            if (e.HasPercentFlag4 | e.HasPercentFlag8)
             {
-                text = e.Description + ResourceStrings.Lookup(11215);
-                text2 = e.SecondLeft + ResourceStrings.Lookup(13638) + e.SecondRight;
+                text = e.Name + ResourceStrings.Lookup(11215);
+                text2 = e.Percent3Text + ResourceStrings.Lookup(13638) + e.Percent4Text;
             }
-            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Units, text2);
+            ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
             ReportSink.UpsertItem(item);
         }
     }

@@ -11,91 +11,91 @@ namespace com.cynotec.OBDNow
         internal void OnFuelReading(object sender, FreezeFrameReport report)
         {
             string details = string.Empty;
-            string value = report.Title + ResourceStrings.Lookup(11855);
-            if (report.FirstFlag)
+            string value = report.Name + ResourceStrings.Lookup(11855);
+            if (report.Channel1Set)
             {
                 value = value + ResourceStrings.Lookup(10761);
-                details = report.FirstText;
+                details = report.Channel1Text;
             }
-            if (report.SecondFlag)
+            if (report.Channel2Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(10776) : ResourceStrings.Lookup(10311));
-                details = details + ((String.IsNullOrEmpty(details)) ? report.SecondText : ResourceStrings.Lookup(10564) + report.SecondText);
+                details = details + ((String.IsNullOrEmpty(details)) ? report.Channel2Text : ResourceStrings.Lookup(10564) + report.Channel2Text);
             }
-            if (report.ThirdFlag)
+            if (report.Channel3Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(10854) : ResourceStrings.Lookup(11170));
-                details = details + ((String.IsNullOrEmpty(details)) ? report.ThirdText : ResourceStrings.Lookup(10564) + report.ThirdText);
+                details = details + ((String.IsNullOrEmpty(details)) ? report.Channel3Text : ResourceStrings.Lookup(10564) + report.Channel3Text);
             }
-            if (report.FourthFlag)
+            if (report.Channel4Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(10868) : ResourceStrings.Lookup(11165));
-                details = details + ((String.IsNullOrEmpty(details)) ? report.FourthText : ResourceStrings.Lookup(10564) + report.FourthText);
+                details = details + ((String.IsNullOrEmpty(details)) ? report.Channel4Text : ResourceStrings.Lookup(10564) + report.Channel4Text);
             }
             int num = value.LastIndexOf(ResourceStrings.Lookup(10560));
             if (num != -1)
             {
                 value = value.Substring(0, num);
             }
-            Sensor sensor = report.Pid;
-            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Description, details);
+            Sensor sensor = report.Sensor;
+            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Unit, details);
             ReportSink.UpsertItem(obj);
         }
         internal void OnEngineLoadReading(object sender, EngineLoadEventArgs2 report)
         {
             string txt = string.Empty;
-            string value = report.Title + ResourceStrings.Lookup(11855);
-            if (report.FirstFlag)
+            string value = report.Name + ResourceStrings.Lookup(11855);
+            if (report.Flag1Set)
             {
                 value = value + ResourceStrings.Lookup(10818);
-                txt = report.FirstText;
+                txt = report.Value1Text;
             }
-            if (report.SecondFlag)
+            if (report.Flag2Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(10833) : ResourceStrings.Lookup(10840));
-                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.SecondText : ResourceStrings.Lookup(10564) + report.SecondText);
+                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.Value2Text : ResourceStrings.Lookup(10564) + report.Value2Text);
             }
-            if (report.ThirdFlag)
+            if (report.Flag4Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5566) : ResourceStrings.Lookup(5545));
-                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.ThirdText : ResourceStrings.Lookup(10564) + report.ThirdText);
+                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.PercentText : ResourceStrings.Lookup(10564) + report.PercentText);
             }
-            if (report.FourthFlag)
+            if (report.Flag8Set)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5505) : ResourceStrings.Lookup(5554));
-                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.FourthText : ResourceStrings.Lookup(10564) + report.FourthText);
+                txt = txt + ((string.IsNullOrEmpty(txt)) ? report.RuntimeText : ResourceStrings.Lookup(10564) + report.RuntimeText);
             }
             int num = value.LastIndexOf(ResourceStrings.Lookup(10560));
             if (num != -1)
             {
                 value = value.Substring(0, num);
             }
-            Sensor sensor = report.Pid;
-            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Description, txt);
+            Sensor sensor = report.Sensor;
+            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Unit, txt);
             ReportSink.UpsertItem(obj);
         }
         private void OnVoltageReading(object sender, ManifoldPressureEventArgs report)
         {
             string details = string.Empty;
-            string txt = report.Title + ResourceStrings.Lookup(11855);
-            if (report.FirstFlag)
+            string txt = report.Name + ResourceStrings.Lookup(11855);
+            if (report.Flag1Set)
             {
                 txt = txt + ResourceStrings.Lookup(11256);
             }
-            else if (report.SecondFlag)
+            else if (report.Flag2Set)
             {
                 txt = txt + ResourceStrings.Lookup(11215);
             }
-            details = report.DetailText;
-            Sensor sensor = report.Pid;
-            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), txt, report.Description, details);
+            details = report.Value1Text;
+            Sensor sensor = report.Sensor;
+            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), txt, report.Unit, details);
             ReportSink.UpsertItem(obj);
         }
         internal void OnDiagnosticReading(object sender, CapabilityReport report)
         {
             string details = string.Empty;
-            string txt = report.Title + ResourceStrings.Lookup(11855);
-            if (report.IsActive)
+            string txt = report.Name + ResourceStrings.Lookup(11855);
+            if (report.Group1Bit0)
             {
                 txt = txt + ResourceStrings.Lookup(5615);
             }
@@ -104,81 +104,81 @@ namespace com.cynotec.OBDNow
                 txt = txt + ResourceStrings.Lookup(5608);
             }
             txt = txt + ResourceStrings.Lookup(5629);
-            details = report.DetailText;
-            Sensor sensor = report.Pid;
-            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), txt, report.Description, details);
+            details = report.Reading1Text;
+            Sensor sensor = report.Sensor;
+            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), txt, report.Unit, details);
             ReportSink.UpsertItem(obj);
         }
         internal void OnSpeedReading(object sender, LiveDataReport report)
         {
             string txt = string.Empty;
-            string value = report.Title + ResourceStrings.Lookup(11855);
-            if (report.FirstFlag)
+            string value = report.Name + ResourceStrings.Lookup(11855);
+            if (report.Group1Bit0)
             {
                 value = value + ResourceStrings.Lookup(5589);
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.FirstText : ResourceStrings.Lookup(10564) + report.FirstText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.Status1Text : ResourceStrings.Lookup(10564) + report.Status1Text);
             }
-            if (report.SecondFlag)
+            if (report.Group1Bit1)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5436) : ResourceStrings.Lookup(5415));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.SecondText : ResourceStrings.Lookup(10564) + report.SecondText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.Status2Text : ResourceStrings.Lookup(10564) + report.Status2Text);
             }
-            if (report.ThirdFlag)
+            if (report.Group1Bit2)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5379) : ResourceStrings.Lookup(5424));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.ThirdText : ResourceStrings.Lookup(10564) + report.ThirdText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.Status3Text : ResourceStrings.Lookup(10564) + report.Status3Text);
             }
-            if (report.FourthFlag)
+            if (report.Group1Bit3)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5479) : ResourceStrings.Lookup(5397));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.FourthText : ResourceStrings.Lookup(10564) + report.FourthText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.Status4Text : ResourceStrings.Lookup(10564) + report.Status4Text);
             }
-            if (report.FifthFlag)
+            if (report.Group1Bit4)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5446) : ResourceStrings.Lookup(5496));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.FifthText : ResourceStrings.Lookup(10564) + report.FifthText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.LoadText : ResourceStrings.Lookup(10564) + report.LoadText);
             }
-            if (report.SixthFlag)
+            if (report.Group1Bit5)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5311) : ResourceStrings.Lookup(5459));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.SixthText : ResourceStrings.Lookup(10564) + report.SixthText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.RuntimeText : ResourceStrings.Lookup(10564) + report.RuntimeText);
             }
-            if (report.SeventhFlag)
+            if (report.Group1Bit6)
             {
                 value = value + ((value.Contains(ResourceStrings.Lookup(10560))) ? ResourceStrings.Lookup(5266) : ResourceStrings.Lookup(5258));
-                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.SeventhText : ResourceStrings.Lookup(10564) + report.SeventhText);
+                txt = txt + ((String.IsNullOrEmpty(txt)) ? report.DistanceText : ResourceStrings.Lookup(10564) + report.DistanceText);
             }
             int num = value.LastIndexOf(ResourceStrings.Lookup(10560));
             if (num != -1)
             {
                 value = value.Substring(0, num);
             }
-            Sensor sensor = report.Pid;
-            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Description, txt);
+            Sensor sensor = report.Sensor;
+            ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(9414) + sensor.ToString(), value, report.Unit, txt);
             ReportSink.UpsertItem(obj);
         }
         private void OnAdapterVersionReport(object sender, AdapterVersionArgs report)
         {
-            ObdInterpreter.DefaultThreshold = 65.0;
-            ObdInterpreter.DefaultFactor = 2.9;
-            string txt = string.Format(ResourceStrings.Lookup(14951), report.Value);
-            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), AdapterVersionArgs.ReferenceValue);
+            ObdInterpreter.Offset = 65.0;
+            ObdInterpreter.ScaleFactor = 2.9;
+            string txt = string.Format(ResourceStrings.Lookup(14951), report.InstantPer100Flow);
+            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), AdapterVersionArgs.AverageFlowProp);
             ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(11957), ResourceStrings.Lookup(5369), string.Empty, txt, string.Empty, string.Empty, string.Empty);
             ReportSink.UpsertItem(obj);
         }
         private void OnProtocolReport(object sender, FuelRateMafEventArgs report)
         {
             string txt = string.Empty;
-            txt = string.Format(ResourceStrings.Lookup(14951), report.Value);
-            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), FuelRateMafEventArgs.ReferenceValue);
+            txt = string.Format(ResourceStrings.Lookup(14951), report.InstantLitresPer100Km);
+            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), FuelRateMafEventArgs.AverageLitresPer100Km);
             ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(11957), ResourceStrings.Lookup(5369), string.Empty, txt, string.Empty, string.Empty, string.Empty);
             ReportSink.UpsertItem(obj);
         }
         private void OnStatusReport(object sender, FuelRate5EEventArgs report)
         {
             string txt = string.Empty;
-            txt = string.Format(ResourceStrings.Lookup(14951), report.Value);
-            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), FuelRate5EEventArgs.ReferenceValue);
+            txt = string.Format(ResourceStrings.Lookup(14951), report.InstantPer100);
+            txt = txt + ResourceStrings.Lookup(13638) + string.Format(ResourceStrings.Lookup(5336), FuelRate5EEventArgs.AverageRateValue);
             ItemDetails obj = new ItemDetails(ResourceStrings.Lookup(11957), ResourceStrings.Lookup(5369), string.Empty, txt, string.Empty, string.Empty, string.Empty);
             ReportSink.UpsertItem(obj);
         }
@@ -188,7 +188,8 @@ namespace com.cynotec.OBDNow
             ReadingModeSlot2 = 0xA,
             ReadingModeSlot3 = 0x14,
             ReadingModeSlot4 = 0x1E,
-            ReadingModeSlot5 = 0x28
+            ReadingModeSlot5 = 0x28,
+            Slowest = ReadingModeSlot4, Slow2 = ReadingModeSlot3, Fast2 = ReadingModeSlot2, Fastest = ReadingModeSlot1
         }
         public enum SensorIdentifier//int
         {
