@@ -255,7 +255,7 @@ namespace com.cynotec.OBDNow
 
 		internal void OnCodesReceived(object sender, CodesReceivedEventArgs e)
 		{
-			CodeEntryCollection codes = e.Codes;
+			ObdReadingList codes = e.Records;
 
 			for (int i = 0; i < codes.Count; i++)
 			{
@@ -272,17 +272,17 @@ namespace com.cynotec.OBDNow
 				record.Category = codes[i].Category;
 				record.Source = codes[i].Source;
 
-				if (codes[i].Detail == null)
+				if (codes[i].FormattedCurrentValue == null)
 				{
 					record.Detail = ResourceStrings.Lookup(3574);
 				}
 				else
 				{
-					record.Detail = codes[i].Detail;
+					record.Detail = codes[i].FormattedCurrentValue;
 				}
 
-				record.Label = codes[i].Label;
-				record.Note = codes[i].Note;
+				record.Label = codes[i].FormattedMinValue;
+				record.Note = codes[i].FormattedMaxValue;
 
 				if (codeInfo == null)
 				{
