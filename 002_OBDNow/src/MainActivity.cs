@@ -219,7 +219,7 @@ namespace com.cynotec.OBDNow
         protected override async void OnStart()
         {
             base.OnStart();
-            await App.Current.CargarOpciones();
+            await App.Current.CargarOpciones(this);
         }
 
         protected override void OnPause()

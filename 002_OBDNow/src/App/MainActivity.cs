@@ -15,11 +15,11 @@ namespace com.cynotec.OBDNow
         internal void UnregisterInterpreterHandlers()
         {
             //turn off the interpreter events
-            App.Current.OBDService.OBDInterpreter.modeChangedEvent -= OnModeChanged;
-            App.Current.OBDService.OBDInterpreter.adapterStateEvent -= OnAdapterStateChanged;
-            App.Current.OBDService.OBDInterpreter.responseEvent -= OnResponseReceived;
-            App.Current.OBDService.OBDInterpreter.obdStatusEvent -= OnObdStatusChanged;
-            App.Current.OBDService.OBDInterpreter.toastRequestEvent -= OnToastRequested;
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened -= OnModeChanged;
+            App.Current.OBDService.OBDInterpreter.ResponseReceived -= OnAdapterStateChanged;
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed -= OnResponseReceived;
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred -= OnObdStatusChanged;
+            App.Current.OBDService.OBDInterpreter.ProgressChanged -= OnToastRequested;
         } // UnregisterInterpreterHandlers
 
         internal void LogDeviceInfo()
@@ -79,18 +79,18 @@ namespace com.cynotec.OBDNow
 
         internal void OnInterpreterError(object sender, ErrorEventArgs e)
         {
-            if (e.IsConnected)
+            if (e.Success)
             {
-                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
+                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolName)
                     ? ResourceStrings.Lookup(2367)
-                    : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
+                    : App.Current.OBDService.OBDInterpreter.ProtocolName;
                 Logger.LogEntry(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 Logger.LogEntry(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBluetooth);
             }
             else
             {
-                Exception ex = e.LastException;
+                Exception ex = e.Error;
                 if (ex != null)
                 {
                     DismissDetailsDialog();
@@ -107,11 +107,11 @@ namespace com.cynotec.OBDNow
 
         internal void OnGattStatusChanged(object sender, DeviceStatus e)
         {
-            if (e.IsConnected)
+            if (e.Success)
             {
-                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolDescription)
+                string protocol = string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.ProtocolName)
                     ? ResourceStrings.Lookup(2367)
-                    : App.Current.OBDService.OBDInterpreter.ProtocolDescription;
+                    : App.Current.OBDService.OBDInterpreter.ProtocolName;
                 Logger.LogEntry(ResourceStrings.Lookup(32467) + protocol, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 Logger.LogEntry(ResourceStrings.Lookup(32455) + App.Current.OBDService.OBDInterpreter.AdapterVersion, DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedBle);
@@ -130,13 +130,13 @@ namespace com.cynotec.OBDNow
 
         internal void OnDataReceived(object sender, DataEventArgs e)
         {
-            if (e.IsConnected)
+            if (e.Connected)
             {
-                Logger.LogEntry(ResourceStrings.Lookup(32288) + App.Current.OBDService.OBDInterpreter.HostAddress.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
-                Logger.LogEntry(ResourceStrings.Lookup(32307) + App.Current.OBDService.OBDInterpreter.HostPort.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32288) + App.Current.OBDService.OBDInterpreter.RemoteAddress.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
+                Logger.LogEntry(ResourceStrings.Lookup(32307) + App.Current.OBDService.OBDInterpreter.RemotePort.ToString(), DateTime.Now.ToString(ResourceStrings.Lookup(2137)));
                 SetMode(ConnectionState.ConnectedWifi);
             }
-            else if (e.ErrorMessage != null)
+            else if (e.Reason != null)
             {
                 DismissDetailsDialog();
                 ShowPairDialog(e, ProtocolData);
@@ -150,16 +150,16 @@ namespace com.cynotec.OBDNow
 
         internal void OnModeChanged(object sender, ModeEventArgs e)
         {
-            if (e.Mode == OBDMode.InitAdapter)
+            if (e.Mode == OBDMode.RESET)
             {
-                if (!e.Success)
+                if (!e.Enabled)
                 {
                     App.Current.OBDService.OBDInterpreter.RetryConnection();
                 }
             }
-            else if (e.Mode == OBDMode.ReadyToQuery)
+            else if (e.Mode == OBDMode.PIDS_HAVEBEENREAD)
             {
-                App.Current.OBDService.OBDInterpreter.StartQueries();
+                App.Current.OBDService.OBDInterpreter.InitializeAdapter();
                 IncrementLaunchCount();
                 if (!IsSessionActive)
                 {
@@ -181,61 +181,61 @@ namespace com.cynotec.OBDNow
             if (fragment == null) return;
 
             string label = string.Empty;
-            if (e.Mode == OBDMode.Reset)
+            if (e.Mode == OBDMode.RESET)
             {
                 label = ResourceStrings.Lookup(32261);
-                if (e.Response.Contains(ResourceStrings.Lookup(32280)) || e.Response.Contains(ResourceStrings.Lookup(32276)) || e.Response.Contains(ResourceStrings.Lookup(32365)))
+                if (e.Message.Contains(ResourceStrings.Lookup(32280)) || e.Message.Contains(ResourceStrings.Lookup(32276)) || e.Message.Contains(ResourceStrings.Lookup(32365)))
                 {
-                    fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Response));
+                    fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Message));
                 }
                 return;
             }
-            if (e.Mode == OBDMode.DeviceInfo)
+            if (e.Mode == OBDMode.READ_MANUFACTURER)
             {
-                if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.AdapterName)) return;
+                if (string.IsNullOrEmpty(App.Current.OBDService.OBDInterpreter.Port)) return;
                 label = ResourceStrings.Lookup(32360);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.AdapterName + ResourceStrings.Lookup(2389) + App.Current.OBDService.OBDInterpreter.AdapterFirmware + ResourceStrings.Lookup(2386));
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.Port + ResourceStrings.Lookup(2389) + App.Current.OBDService.OBDInterpreter.Host + ResourceStrings.Lookup(2386));
                 fragment.ApplyPrimaryData(record);
                 return;
             }
-            if (e.Mode == OBDMode.DescribeProtocol)
+            if (e.Mode == OBDMode.DESCRIBE_PROTOCOL)
             {
                 label = ResourceStrings.Lookup(32373);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolText);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolName);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
-            if (e.Mode == OBDMode.DescribeProtocolNumber)
+            if (e.Mode == OBDMode.DESCRIBE_PROTOCOL_BYNUMBER)
             {
                 label = ResourceStrings.Lookup(32322);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolNumber);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, ((int)App.Current.OBDService.OBDInterpreter.Protocol).ToString());
                 fragment.ApplyPrimaryData(record);
                 return;
             }
-            if (e.Mode == OBDMode.ReadVoltage)
+            if (e.Mode == OBDMode.READ_ELMVOLTAGE)
             {
-                if (e.Response.Contains(ResourceStrings.Lookup(31144))) return;
+                if (e.Message.Contains(ResourceStrings.Lookup(31144))) return;
                 label = ResourceStrings.Lookup(31141);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Message);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
-            if (e.Mode == OBDMode.ReadBatteryVoltage)
+            if (e.Mode == OBDMode.READ_ELMVOLTAGE)
             {
-                if (e.Response.Contains(ResourceStrings.Lookup(31144)) || !char.IsNumber(e.Response, 0)) return;
+                if (e.Message.Contains(ResourceStrings.Lookup(31144)) || !char.IsNumber(e.Message, 0)) return;
                 label = ResourceStrings.Lookup(31141);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Response);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, e.Message);
                 fragment.ApplyPrimaryData(record);
                 return;
             }
-            if (e.Mode == OBDMode.SetHeaders || e.Mode == OBDMode.SetSpaces || e.Mode == OBDMode.SetEcho)
+            if (e.Mode == OBDMode.SET_HEADERS_ON || e.Mode == OBDMode.SET_ELMSPACES_OFF || e.Mode == OBDMode.ECHO_OFF)
             {
-                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, string.Empty, e.Response));
+                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, string.Empty, e.Message));
                 return;
             }
-            if (e.Mode == OBDMode.ReadVin || e.Mode == OBDMode.ReadCalibrationId || e.Mode == OBDMode.ReadCvn || e.Mode == OBDMode.ReadEcuName || e.Mode == OBDMode.ReadFuelType)
+            if (e.Mode == OBDMode.READ_INFOTYPES || e.Mode == OBDMode.READ_INFOTYPES_0x20 || e.Mode == OBDMode.READ_INFOTYPES_0x40 || e.Mode == OBDMode.READ_ECUINFORMATION || e.Mode == OBDMode.READ_INFOTYPESCOMPLETE)
             {
-                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Response));
+                fragment.ApplyPrimaryData(new RequestRecord(Device2.Primary, label, e.Message));
             }
         } // OnResponseReceived
     } // MainActivity

@@ -104,15 +104,15 @@ namespace com.cynotec.OBDNow
 
                             this.ShowUpgradeDialog();
                         }
-                        else if (App.Current.OBDService.OBDInterpreter.gvk == null)
+                        else if (App.Current.OBDService.OBDInterpreter.Transport == null)
                         {
-                            App.Current.OBDService.OBDInterpreter.mvg(this.ConnectionState);
+                            App.Current.OBDService.OBDInterpreter.CreateTransport((ConnectionType)this.ConnectionState);
 
                             this.ShowTwoFieldDialog(caption, message);
 
                             this.ApplySettings(this.ConnectionState);
 
-                            App.Current.OBDService.OBDInterpreter.mvi();
+                            App.Current.OBDService.OBDInterpreter.ConnectAsync();
                         }
                     }
                     else
@@ -151,9 +151,9 @@ namespace com.cynotec.OBDNow
 
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (this.ConnectionState != ConnectionState.OBD3 && App.Current.OBDService.OBDInterpreter.gvl)
+                if (this.ConnectionState != ConnectionState.OBD3 && App.Current.OBDService.OBDInterpreter.IsConnected)
                 {
-                    if (App.Current.OBDService.OBDInterpreter.gwp == OBDMode.Logging)
+                    if (App.Current.OBDService.OBDInterpreter.Mode == OBDMode.READ_SENSORS)
                     {
                         Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(32039));
 
@@ -199,7 +199,7 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                App.Current.OBDService.OBDInterpreter.mvm(mode);
+                App.Current.OBDService.OBDInterpreter.StartInitialization();
             }
         }
 
@@ -212,14 +212,14 @@ namespace com.cynotec.OBDNow
                 return;
             }
 
-            if (!App.Current.OBDService.OBDInterpreter.gvj)
+            if (!App.Current.OBDService.OBDInterpreter.IsRunning)
             {
                 Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
 
                 return;
             }
 
-            if (App.Current.OBDService.OBDInterpreter.gwl)
+            if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
             {
                 this.ShowErrorAlert();
 
@@ -238,9 +238,9 @@ namespace com.cynotec.OBDNow
                 Analytics.TrackEvent(ResourceStrings.Lookup(31799), properties);
             }
 
-            App.Current.OBDService.OBDInterpreter.gxa = data;
+            App.Current.OBDService.OBDInterpreter.ReceiveBuffer = data;
 
-            App.Current.OBDService.OBDInterpreter.mxy();
+            App.Current.OBDService.OBDInterpreter.RunPollLoop();
 
             Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(31754) + data.Length.ToString());
         }
@@ -249,7 +249,7 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                App.Current.OBDService.OBDInterpreter.mya();
+                App.Current.OBDService.OBDInterpreter.CancelRead();
 
                 Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(31866));
             }
@@ -259,17 +259,17 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxv();
+                    App.Current.OBDService.OBDInterpreter.StartInfoTypes();
                 }
             }
         }
@@ -278,41 +278,41 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxl();
+                    App.Current.OBDService.OBDInterpreter.StartSession();
                 }
             }
         }
 
         internal void RequestReset()
         {
-            App.Current.OBDService.OBDInterpreter.mxq();
+            App.Current.OBDService.OBDInterpreter.ClearTroubleCodes();
         }
 
         internal void RequestFuelStatus()
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxr();
+                    App.Current.OBDService.OBDInterpreter.ReadMilStatus();
                 }
             }
         }
@@ -321,17 +321,17 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxn();
+                    App.Current.OBDService.OBDInterpreter.StartHeadersSession();
                 }
             }
         }
@@ -342,17 +342,17 @@ namespace com.cynotec.OBDNow
 
             if (interpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxs();
+                    App.Current.OBDService.OBDInterpreter.StartOnboardMonitoring();
                 }
             }
         }
@@ -361,17 +361,17 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxu();
+                    App.Current.OBDService.OBDInterpreter.StartFreezeFrame();
                 }
             }
         }
@@ -380,64 +380,64 @@ namespace com.cynotec.OBDNow
         {
             if (App.Current.OBDService.OBDInterpreter != null)
             {
-                if (!App.Current.OBDService.OBDInterpreter.gvj)
+                if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
                     Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
                 }
-                else if (App.Current.OBDService.OBDInterpreter.gwl)
+                else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
                     this.ShowErrorAlert();
                 }
                 else
                 {
-                    App.Current.OBDService.OBDInterpreter.mxp(pid);
+                    App.Current.OBDService.OBDInterpreter.ReadOxygenSensors(pid);
                 }
             }
         }
 
         internal void SubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.qbf += new DiagnosticResponseHandler(OnModeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened += new DiagnosticResponseHandler(OnModeChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbi += new AdapterStateHandler(OnAdapterStateChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived += new AdapterStateHandler(OnAdapterStateChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbg += new ProgressHandler(OnResponseReceived);
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed += new ProgressHandler(OnResponseReceived);
 
-            App.Current.OBDService.OBDInterpreter.qbh += new DataReceivedHandler2(OnObdStatusChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred += new DataReceivedHandler2(OnObdStatusChanged);
         }
 
         internal void UnsubscribeInterpreterEvents()
         {
-            App.Current.OBDService.OBDInterpreter.qbf -= new DiagnosticResponseHandler(OnModeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened -= new DiagnosticResponseHandler(OnModeChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbi -= new AdapterStateHandler(OnAdapterStateChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived -= new AdapterStateHandler(OnAdapterStateChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbg -= new ProgressHandler(OnResponseReceived);
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed -= new ProgressHandler(OnResponseReceived);
 
-            App.Current.OBDService.OBDInterpreter.qbh -= new DataReceivedHandler2(OnObdStatusChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred -= new DataReceivedHandler2(OnObdStatusChanged);
         }
 
         internal void ToggleCommandEvents()
         {
-            App.Current.OBDService.OBDInterpreter.qbf -= new DiagnosticResponseHandler(OnModeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened -= new DiagnosticResponseHandler(OnModeChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbf += new DiagnosticResponseHandler(OnModeChanged);
+            App.Current.OBDService.OBDInterpreter.ConnectionOpened += new DiagnosticResponseHandler(OnModeChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbi -= new AdapterStateHandler(OnAdapterStateChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived -= new AdapterStateHandler(OnAdapterStateChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbi += new AdapterStateHandler(OnAdapterStateChanged);
+            App.Current.OBDService.OBDInterpreter.ResponseReceived += new AdapterStateHandler(OnAdapterStateChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbg -= new ProgressHandler(OnResponseReceived);
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed -= new ProgressHandler(OnResponseReceived);
 
-            App.Current.OBDService.OBDInterpreter.qbg += new ProgressHandler(OnResponseReceived);
+            App.Current.OBDService.OBDInterpreter.ConnectionClosed += new ProgressHandler(OnResponseReceived);
 
-            App.Current.OBDService.OBDInterpreter.qbh -= new DataReceivedHandler2(OnObdStatusChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred -= new DataReceivedHandler2(OnObdStatusChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbh += new DataReceivedHandler2(OnObdStatusChanged);
+            App.Current.OBDService.OBDInterpreter.TimeoutOccurred += new DataReceivedHandler2(OnObdStatusChanged);
 
-            App.Current.OBDService.OBDInterpreter.qbj -= new CommandCompletedHandler(OnToastRequested);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged -= new CommandCompletedHandler(OnToastRequested);
 
-            App.Current.OBDService.OBDInterpreter.qbj += new CommandCompletedHandler(OnToastRequested);
+            App.Current.OBDService.OBDInterpreter.ProgressChanged += new CommandCompletedHandler(OnToastRequested);
         }
     }
 }

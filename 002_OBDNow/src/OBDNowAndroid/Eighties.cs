@@ -46,73 +46,73 @@ namespace com.cynotec.OBDNow {
 			ObdInterpreter interpreter = App.Current.OBDService.OBDInterpreter;
 			if (interpreter == null)
 				return;
-			if (!interpreter.gvl)
+			if (!interpreter.IsConnected)
 				return;
 			adapter.ClearItems ();
-			if (interpreter.gwl) {
+			if (interpreter.IsQueueEmpty) {
 				((MainActivity)Activity).ShowErrorAlert ();
 				return;
 			}
 			string units = RegionInfo.CurrentRegion.IsMetric ? ResourceStrings.Lookup (2559) : ResourceStrings.Lookup (2536);
 			InfoItem item = new InfoItem (ResourceStrings.Lookup (2552), RegionInfo.CurrentRegion.EnglishName + ResourceStrings.Lookup (2501) + units);
 			adapter.AddItem (item);
-			if (interpreter.gwv == ConnectionState.Bluetooth || interpreter.gwv == ConnectionState.BluetoothLowEnergy) {
-				item = new InfoItem (ResourceStrings.Lookup (2513), !string.IsNullOrEmpty (interpreter.gwf) ? interpreter.gwf : ResourceStrings.Lookup (2367));
+			if (interpreter.Logger == ConnectionType.Bluetooth || interpreter.Logger == ConnectionType.BluetoothLe) {
+				item = new InfoItem (ResourceStrings.Lookup (2513), !string.IsNullOrEmpty (interpreter.DeviceName) ? interpreter.DeviceName : ResourceStrings.Lookup (2367));
 				adapter.AddItem (item);
-				item = new InfoItem (ResourceStrings.Lookup (2357), !string.IsNullOrEmpty (interpreter.gwe) ? interpreter.gwe : ResourceStrings.Lookup (12526));
+				item = new InfoItem (ResourceStrings.Lookup (2357), !string.IsNullOrEmpty (interpreter.DeviceAddress) ? interpreter.DeviceAddress : ResourceStrings.Lookup (12526));
 				adapter.AddItem (item);
-			} else if (interpreter.gwv == ConnectionState.Wifi) {
-				item = new InfoItem (ResourceStrings.Lookup (2306), !string.IsNullOrEmpty (interpreter.gwg.ToString ()) ? interpreter.gwg.ToString () : ResourceStrings.Lookup (2367));
+			} else if (interpreter.Logger == ConnectionType.Wifi) {
+				item = new InfoItem (ResourceStrings.Lookup (2306), !string.IsNullOrEmpty (interpreter.RemoteAddress.ToString ()) ? interpreter.RemoteAddress.ToString () : ResourceStrings.Lookup (2367));
 				adapter.AddItem (item);
-				item = new InfoItem (ResourceStrings.Lookup (2320), !string.IsNullOrEmpty (interpreter.gwh.ToString ()) ? interpreter.gwh.ToString () : ResourceStrings.Lookup (12526));
+				item = new InfoItem (ResourceStrings.Lookup (2320), !string.IsNullOrEmpty (interpreter.RemotePort.ToString ()) ? interpreter.RemotePort.ToString () : ResourceStrings.Lookup (12526));
 				adapter.AddItem (item);
 			}
-			item = new InfoItem (ResourceStrings.Lookup (2429), !string.IsNullOrEmpty (interpreter.gvr) ? interpreter.gvr : ResourceStrings.Lookup (2367));
+			item = new InfoItem (ResourceStrings.Lookup (2429), !string.IsNullOrEmpty (interpreter.Port) ? interpreter.Port : ResourceStrings.Lookup (2367));
 			adapter.AddItem (item);
 			string address;
-			if (interpreter.gvq == ResourceStrings.Lookup (2419) && interpreter.gvr == ResourceStrings.Lookup (2374))
-				address = interpreter.gvs + ResourceStrings.Lookup (2389) + interpreter.gvq + ResourceStrings.Lookup (2386);
+			if (interpreter.Host == ResourceStrings.Lookup (2419) && interpreter.Port == ResourceStrings.Lookup (2374))
+				address = interpreter.Label + ResourceStrings.Lookup (2389) + interpreter.Host + ResourceStrings.Lookup (2386);
 			else
-				address = interpreter.gvq;
+				address = interpreter.Host;
 			item = new InfoItem (ResourceStrings.Lookup (2384), address);
 			adapter.AddItem (item);
-			if (!string.IsNullOrEmpty (interpreter.gwi)) {
-				item = new InfoItem (ResourceStrings.Lookup (2213), interpreter.gwi);
+			if (!string.IsNullOrEmpty (interpreter.NetworkName)) {
+				item = new InfoItem (ResourceStrings.Lookup (2213), interpreter.NetworkName);
 				adapter.AddItem (item);
 			}
-			if (!string.IsNullOrEmpty (interpreter.gwj)) {
-				item = new InfoItem (ResourceStrings.Lookup (2184), interpreter.gwj);
+			if (!string.IsNullOrEmpty (interpreter.NetworkPassword)) {
+				item = new InfoItem (ResourceStrings.Lookup (2184), interpreter.NetworkPassword);
 				adapter.AddItem (item);
 			}
-			item = new InfoItem (ResourceStrings.Lookup (2287), interpreter.gwk);
+			item = new InfoItem (ResourceStrings.Lookup (2287), interpreter.ResponseText);
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2302), interpreter.gvt);
+			item = new InfoItem (ResourceStrings.Lookup (2302), interpreter.ProtocolName);
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2254), interpreter.gvu);
+			item = new InfoItem (ResourceStrings.Lookup (2254), interpreter.ErrorMessage);
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2266), interpreter.gwm > 0 ? interpreter.gwm.ToString () : ResourceStrings.Lookup (2367));
+			item = new InfoItem (ResourceStrings.Lookup (2266), interpreter.QueueCount > 0 ? interpreter.QueueCount.ToString () : ResourceStrings.Lookup (2367));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2088), interpreter.gvv ? ResourceStrings.Lookup (238) : ResourceStrings.Lookup (146));
+			item = new InfoItem (ResourceStrings.Lookup (2088), interpreter.HasAnyPendingRequest ? ResourceStrings.Lookup (238) : ResourceStrings.Lookup (146));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2103), interpreter.gvw > 0 ? interpreter.gvw.ToString () : ResourceStrings.Lookup (12526));
+			item = new InfoItem (ResourceStrings.Lookup (2103), interpreter.TotalDataLength > 0 ? interpreter.TotalDataLength.ToString () : ResourceStrings.Lookup (12526));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2057), interpreter.gvp.Count.ToString ());
+			item = new InfoItem (ResourceStrings.Lookup (2057), interpreter.ActiveSession.Count.ToString ());
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2064), interpreter.nbq () || interpreter.nbo () ? ResourceStrings.Lookup (2172) : ResourceStrings.Lookup (2147));
+			item = new InfoItem (ResourceStrings.Lookup (2064), interpreter.IsFirstFrameMatching () || interpreter.ApplyLinkSettings () ? ResourceStrings.Lookup (2172) : ResourceStrings.Lookup (2147));
 			adapter.AddItem (item);
-			Log.Verbose (LogTag, ResourceStrings.Lookup (2165) + interpreter.nbq ().ToString ());
-			Log.Verbose (LogTag, ResourceStrings.Lookup (2991) + interpreter.nbo ().ToString ());
-			Logger.LogEntry (ResourceStrings.Lookup (2165) + interpreter.nbq ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
-			Logger.LogEntry (ResourceStrings.Lookup (2991) + interpreter.nbo ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
-			item = new InfoItem (ResourceStrings.Lookup (3005), interpreter.gvx.Count > 1 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
+			Log.Verbose (LogTag, ResourceStrings.Lookup (2165) + interpreter.IsFirstFrameMatching ().ToString ());
+			Log.Verbose (LogTag, ResourceStrings.Lookup (2991) + interpreter.ApplyLinkSettings ().ToString ());
+			Logger.LogEntry (ResourceStrings.Lookup (2165) + interpreter.IsFirstFrameMatching ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
+			Logger.LogEntry (ResourceStrings.Lookup (2991) + interpreter.ApplyLinkSettings ().ToString (), DateTime.Now.ToString (ResourceStrings.Lookup (2137)));
+			item = new InfoItem (ResourceStrings.Lookup (3005), interpreter.ProtocolState.Count > 1 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (2968), interpreter.gwd.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
+			item = new InfoItem (ResourceStrings.Lookup (2968), interpreter.OnboardMonitorTids.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (3051), interpreter.gwb.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
+			item = new InfoItem (ResourceStrings.Lookup (3051), interpreter.DtcRegistry.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (3070), interpreter.gwa.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
+			item = new InfoItem (ResourceStrings.Lookup (3070), interpreter.Counters.Count > 0 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
-			item = new InfoItem (ResourceStrings.Lookup (3057), (int)interpreter.gwq >= 6 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
+			item = new InfoItem (ResourceStrings.Lookup (3057), (int)interpreter.Protocol >= 6 ? ResourceStrings.Lookup (2946) : ResourceStrings.Lookup (2992));
 			adapter.AddItem (item);
 		}
 	}

@@ -14,11 +14,11 @@ namespace com.cynotec.OBDNow
         private static AdapterEventArgs _dTCObject;
         internal static InfoDialogFragment2 Create(AdapterEventArgs dTCObject)
         {
-            if ((dTCObject.DetailedDescription.Contains("TEST")))
+            if ((dTCObject.Message.Contains("TEST")))
             {
-            dTCObject.DetailedDescription = dTCObject.
-                DetailedDescription.Substring(
-                    dTCObject.DetailedDescription.IndexOf("TEST"));
+            dTCObject.Message = dTCObject.
+                Message.Substring(
+                    dTCObject.Message.IndexOf("TEST"));
             }
             _dTCObject = dTCObject;
             InfoDialogFragment2 dialogFragment = new InfoDialogFragment2();
@@ -28,7 +28,7 @@ namespace com.cynotec.OBDNow
         {
             View view = LayoutInflater.From(Activity).Inflate(Resource.Layout.alertDialog, null);
             TextView tv = view.FindViewById<TextView>(Resource.Id.descrText);
-            tv.Text = tv.Text + ": " + _dTCObject.DetailedDescription;
+            tv.Text = tv.Text + ": " + _dTCObject.Message;
             AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
             builder.SetTitle(Resource.String.dtcAlertTitle);
             builder.SetView(view);

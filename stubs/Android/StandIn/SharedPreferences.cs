@@ -91,6 +91,8 @@ namespace Android.StandIn
 
         public bool GetBoolean(string key, bool defValue) => Read(key, defValue);
 
+        public int GetInt(string key, int defValue) => Read(key, defValue);
+
         public string GetString(string key, string defValue) => Read(key, defValue);
 
         public ISharedPreferencesEditor Edit() => new Editor(this);

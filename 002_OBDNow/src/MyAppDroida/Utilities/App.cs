@@ -6,6 +6,9 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using System.IO;
+using System.Globalization;
+using System.Threading.Tasks;
+using Android.Preferences;
 
 namespace com.cynotec.OBDNow
 {
@@ -126,6 +129,60 @@ namespace com.cynotec.OBDNow
 					string s = ex.Message;
 				}
 			}
+		}
+
+		/// <summary>
+		/// Loads the settings and the stored licence into the main activity: the scan tool and how to reach it,
+		/// the subscription, the evaluation and its connection count, and the options of the settings screen.
+		/// </summary>
+		internal Task CargarOpciones(MainActivity activity)
+		{
+			ISharedPreferences preferences = PreferenceManager.GetDefaultSharedPreferences(activity);
+			AesCipher cipher = new AesCipher();
+			string cipherKey = ConnectivityChecker.GetDefaultProbeUrl();
+
+			// the scan tool: 1 Bluetooth, 2 Wi-Fi, 3 Virtual (CommunicationTypeListPreference), or the Bluetooth kind (BluetoothListPreference)
+			string communicationType = preferences.GetString(ResourceStrings.Lookup(7188), ResourceStrings.Lookup(3211));
+			if (communicationType == "1" || communicationType == activity.GetString(Resource.String.Bluetooth))
+				activity.ConnectionState = ConnectionState.Bluetooth;
+			else if (communicationType == activity.GetString(Resource.String.BluetoothLE))
+				activity.ConnectionState = ConnectionState.BluetoothLe;
+			else if (communicationType == "2" || communicationType == ResourceStrings.Lookup(8189))
+				activity.ConnectionState = ConnectionState.Wifi;
+			else
+				activity.ConnectionState = ConnectionState.Default;
+
+			activity.AdapterName = preferences.GetString(ResourceStrings.Lookup(7266), string.Empty);
+			string endpoint = preferences.GetString(ResourceStrings.Lookup(8105), string.Empty);
+			activity.ProtocolData = string.IsNullOrEmpty(endpoint) ? null : activity.ParseEndpoint(endpoint);
+			activity.DeviceName = preferences.GetString("pref_elm_timeout", string.Empty);
+
+			// the subscription saved by BillingFragment once the licence server validated the purchase
+			string ownerId = preferences.GetString(ResourceStrings.Lookup(4727), string.Empty);
+			string parentId = preferences.GetString(ResourceStrings.Lookup(13476), string.Empty);
+			string targetId = preferences.GetString(ResourceStrings.Lookup(4680), string.Empty);
+			string startedAt = preferences.GetString(ResourceStrings.Lookup(4695), string.Empty);
+			activity.DeviceId = string.IsNullOrEmpty(ownerId) ? Guid.Empty.ToString() : cipher.Decrypt(ownerId, cipherKey);
+			activity.LastErrorText = string.IsNullOrEmpty(parentId) ? string.Empty : cipher.Decrypt(parentId, cipherKey);
+			activity.FirmwareVersion = string.IsNullOrEmpty(targetId) ? string.Empty : cipher.Decrypt(targetId, cipherKey);
+			activity.HasConnection = !string.IsNullOrEmpty(activity.FirmwareVersion);
+			if (!string.IsNullOrEmpty(startedAt))
+				activity.StartedAt = DateTime.ParseExact(cipher.Decrypt(startedAt, cipherKey), ResourceStrings.Lookup(4715), CultureInfo.InvariantCulture);
+
+			// the evaluation saved by DiagnosticFragment: its start (network time) and the connections made since
+			string evaluationStart = preferences.GetString(DiagnosticFragment.EvaluationStartKey, string.Empty);
+			activity.HideFileItem = !string.IsNullOrEmpty(evaluationStart);
+			activity.LastSeenTime = activity.HideFileItem ? DateTime.ParseExact(cipher.Decrypt(evaluationStart, cipherKey), ResourceStrings.Lookup(4715), CultureInfo.InvariantCulture) : DateTime.MinValue;
+			activity.ConnectionRetries = preferences.GetInt(ResourceStrings.Lookup(31732), 0);
+
+			activity.AnalyticsEnabled = preferences.GetBoolean("pref_log_usage_stats", true);
+			activity.IsAutoConnect = preferences.GetBoolean("pref_exit_double_tap", true);
+			activity.IsLoggingEnabled = preferences.GetBoolean("pref_logging", true);
+			activity.IsRecording = preferences.GetBoolean("pref_obd_data_logging", false);
+			activity.IsSessionActive = preferences.GetBoolean(ResourceStrings.Lookup(29541), false);
+			activity.IsDemoMode = preferences.GetBoolean(ResourceStrings.Lookup(29510), false);
+
+			return Task.CompletedTask;
 		}
 
 		protected string errorFile;

@@ -95,13 +95,13 @@ namespace com.cynotec.OBDNow
 			string detail = string.Empty;
 			if (primaryDetails != null)
 			{
-				title = string.IsNullOrEmpty (primaryDetails.sjw) ? ResourceStrings.Lookup (1349) : primaryDetails.sjw;
-				detail = primaryDetails.sjv;
+				title = string.IsNullOrEmpty (primaryDetails.Value) ? ResourceStrings.Lookup (1349) : primaryDetails.Value;
+				detail = primaryDetails.Key;
 			}
 			else if (secondaryDetails != null)
 			{
-				title = !string.IsNullOrEmpty (secondaryDetails.ayj) ? secondaryDetails.ayj : ResourceStrings.Lookup (1349);
-				detail = secondaryDetails.ayi;
+				title = !string.IsNullOrEmpty (secondaryDetails.Value) ? secondaryDetails.Value : ResourceStrings.Lookup (1349);
+				detail = secondaryDetails.Key;
 			}
 			var v1 = LayoutInflater.From (Activity).Inflate (2130968616, null);
 			v1.FindViewById<TextView> (2131493070).Text = title;

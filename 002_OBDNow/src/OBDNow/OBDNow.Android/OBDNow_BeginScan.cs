@@ -21,79 +21,79 @@ namespace com.cynotec.OBDNow
 
             OBDMode mode = e.Mode;
 
-            if (mode == OBDMode.NotConnected) {
-                record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31170), e.Id);
+            if (mode == OBDMode.READ_STOP) {
+                record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31170), e.Response);
                 fragment.ApplySecondaryData(record);
                 return;
             }
 
             switch (mode) {
-                case OBDMode.Connected:
-                case OBDMode.Reconnected:
-                case OBDMode.ConnectedToVehicle:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31157), e.Id);
+                case OBDMode.READ_PIDS_0x20:
+                case OBDMode.READ_WAKEUP:
+                case OBDMode.READ_DTCSMIL_WHILEINITIALIZING:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31157), e.Response);
                     fragment.ApplySecondaryData(record);
-                    if (e.Mode == OBDMode.Connected) {
+                    if (e.Mode == OBDMode.READ_PIDS_0x20) {
                         DismissDetailsDialog();
                     }
                     break;
 
-                case OBDMode.NoAdapter:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31110), e.Id);
+                case OBDMode.WAIT_FOR_IDENTITY_STRING:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31110), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.Timeout:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31124), e.Id);
+                case OBDMode.KEEP_ALIVE:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31124), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.AdapterError:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31225), e.Id);
+                case OBDMode.ATTEMPT_BAUDCHANGE:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31225), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.ProtocolSearch:
-                case OBDMode.ProtocolIso9141:
-                case OBDMode.ProtocolIso14230:
-                case OBDMode.ProtocolJ1850Pwm:
-                case OBDMode.ProtocolJ1850Vpw:
-                case OBDMode.ProtocolIso15765:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31189), e.Id);
+                case OBDMode.DESCRIBE_PROTOCOL_BYNUMBER:
+                case OBDMode.SET_PROTOCOL:
+                case OBDMode.DESCRIBE_PROTOCOL:
+                case OBDMode.AUTODISCOVERY:
+                case OBDMode.AUTODISCOVERY_FOUND:
+                case OBDMode.SET_CANRECEIVEADDRESS:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31189), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.NoData:
-                case OBDMode.NoResponse:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31027), e.Id);
+                case OBDMode.AUTODISCOVERY_NOTFOUND:
+                case OBDMode.READ_OBDREQUIREMENTS:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31027), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.BusError:
-                case OBDMode.BusBusy:
-                case OBDMode.BusInitError:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31005), e.Id);
+                case OBDMode.SET_NON_CANRECEIVEADDRESS:
+                case OBDMode.SET_CANRECEIVEADDRESS_NULL:
+                case OBDMode.SET_NON_CANRECEIVEADDRESS_NULL:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31005), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.Connecting:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31073), e.Id);
+                case OBDMode.RESET:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31073), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.Initializing:
-                case OBDMode.Reinitializing:
-                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31052), e.Id);
+                case OBDMode.READ_PIDS_0x40:
+                case OBDMode.READ_PIDS_0x60:
+                    record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31052), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
 
-                case OBDMode.Searching:
-                case OBDMode.Scanning:
-                case OBDMode.Paused:
-                case OBDMode.Reading:
-                case OBDMode.Finished:
-                case OBDMode.Stopped:
-                    record = new RequestRecord(Device2.Status, string.Empty, e.Id);
+                case OBDMode.READ_PIDS_0x80:
+                case OBDMode.READ_PIDS_0xA0:
+                case OBDMode.READ_CANCEL:
+                case OBDMode.READ_SENSORS:
+                case OBDMode.PIDS_HAVEBEENREAD:
+                case OBDMode.END_KEEP_ALIVE:
+                    record = new RequestRecord(Device2.Status, string.Empty, e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
             }

@@ -35,7 +35,7 @@ namespace com.cynotec.OBDNow
 
             TextView tvInfo = view.FindViewById<TextView>(InfoViewId);
             string infoText = tvInfo.Text;
-            infoText = infoText + ResourceStrings.Lookup(12417) + currentData.nwi.ToString();
+            infoText = infoText + ResourceStrings.Lookup(12417) + currentData.Reason.ToString();
             tvInfo.Text = infoText;
 
             TextView tvAddress = view.FindViewById<TextView>(AddressViewId);

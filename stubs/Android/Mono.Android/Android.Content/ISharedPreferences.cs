@@ -7,6 +7,8 @@ namespace Android.Content
 
         bool GetBoolean(string key, bool defValue);
 
+        int GetInt(string key, int defValue);
+
         string GetString(string key, string defValue);
     }
 

@@ -122,11 +122,11 @@ namespace com.cynotec.OBDNow
 		{
 			string title;
 
-			if (string.IsNullOrEmpty(DrawerAdapter[position].ActionName))
+			if (string.IsNullOrEmpty(DrawerAdapter[position].Label))
 			{
 				NavigationList.SetItemChecked(position, true);
 				DrawerAdapter.SetSelectedIndex(position);
-				CurrentTitle = title = DrawerAdapter[position].Title;
+				CurrentTitle = title = DrawerAdapter[position].Unit;
 				SupportActionBar.Title = title;
 
 				if (savedInstanceState == null)
@@ -257,7 +257,7 @@ namespace com.cynotec.OBDNow
 
 			if (CurrentFragment != null)
 			{
-				if (App.Current.OBDServiceConnection.Binder != null && App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected && App.Current.OBDService.OBDInterpreter.Mode == OBDMode.LiveData)
+				if (App.Current.OBDServiceConnection.Binder != null && App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected && App.Current.OBDService.OBDInterpreter.Mode == OBDMode.READ_SENSORS)
 				{
 					ClearInterpreterState();
 				}
@@ -269,7 +269,7 @@ namespace com.cynotec.OBDNow
 			else
 			{
 				SupportActionBar.Title = Title;
-				CurrentTitle = DrawerAdapter[CurrentPosition].Title;
+				CurrentTitle = DrawerAdapter[CurrentPosition].Unit;
 			}
 
 			void TrackScreen()

@@ -67,7 +67,7 @@ namespace com.cynotec.OBDNow {
         }
 
         internal void ShowReport() {
-            AppInfoDialog.Create(HasConnection, appInfo, LastSeenTime, MaxRetries).Show(SupportFragmentManager, ResourceStrings.Lookup(28813));
+            AppInfoDialog.Create(HasConnection, ActiveSession, LastSeenTime, MaxRetries).Show(SupportFragmentManager, ResourceStrings.Lookup(28813));
         }
 
         internal void ShowFirstWarning() {
@@ -147,25 +147,25 @@ namespace com.cynotec.OBDNow {
         }
 
         internal void ShowNoticeDialog() {
-            NoticeDialog newFragment = NoticeDialog.NewInstance();
+            NoticeDialog newFragment = NoticeDialog.Create();
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(29605));
         }
 
         internal void ShowHelpDialog() {
-            ReconnectPromptDialog newFragment = ReconnectPromptDialog.NewInstance();
+            ReconnectPromptDialog newFragment = ReconnectPromptDialog.Create();
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(12334));
         }
 
         internal void ShowWarningDialog() {
-            WarningDialog newFragment = WarningDialog.NewInstance();
+            WarningDialog newFragment = WarningDialog.Create();
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(29623));
         }
 
         internal void ShowOptionsDialog() {
-            ActivityConfirmDialog newFragment = ActivityConfirmDialog.NewInstance();
+            ActivityConfirmDialog newFragment = ActivityConfirmDialog.Create();
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(29569));
         }
@@ -193,7 +193,7 @@ namespace com.cynotec.OBDNow {
         }
 
         internal void ShowLoadingDialog() {
-            TextViewDialog newFragment = TextViewDialog.NewInstance();
+            TextViewDialog newFragment = TextViewDialog.Create();
             newFragment.Cancelable = false;
             newFragment.Show(SupportFragmentManager, ResourceStrings.Lookup(4997));
         }
@@ -331,20 +331,20 @@ namespace com.cynotec.OBDNow {
 
         internal void ApplySettings(ConnectionState pState) {
             if (pState == ConnectionState.Bluetooth) {
-                App.Current.OBDService.OBDInterpreter.AdapterName = AdapterName;
-                App.Current.OBDService.OBDInterpreter.ErrorRaised -= OnInterpreterError;
-                App.Current.OBDService.OBDInterpreter.ErrorRaised += OnInterpreterError;
+                App.Current.OBDService.OBDInterpreter.DeviceAddress = AdapterName;
+                App.Current.OBDService.OBDInterpreter.ReadingReceived -= OnInterpreterError;
+                App.Current.OBDService.OBDInterpreter.ReadingReceived += OnInterpreterError;
             } else if (pState == ConnectionState.BluetoothLe) {
-                App.Current.OBDService.OBDInterpreter.AdapterName = AdapterName;
+                App.Current.OBDService.OBDInterpreter.DeviceAddress = AdapterName;
                 App.Current.OBDService.OBDInterpreter.StatusChanged -= OnGattStatusChanged;
                 App.Current.OBDService.OBDInterpreter.StatusChanged += OnGattStatusChanged;
             } else if (pState == ConnectionState.Wifi) {
-                App.Current.OBDService.OBDInterpreter.HostAddress = ProtocolData.Address;
-                App.Current.OBDService.OBDInterpreter.HostPort = ProtocolData.Port;
-                App.Current.OBDService.OBDInterpreter.DataReceived -= OnDataReceived;
-                App.Current.OBDService.OBDInterpreter.DataReceived += OnDataReceived;
+                App.Current.OBDService.OBDInterpreter.RemoteAddress = ProtocolData.Address;
+                App.Current.OBDService.OBDInterpreter.RemotePort = ProtocolData.Port;
+                App.Current.OBDService.OBDInterpreter.OperationCompleted -= OnDataReceived;
+                App.Current.OBDService.OBDInterpreter.OperationCompleted += OnDataReceived;
             }
-            App.Current.OBDService.OBDInterpreter.DeviceName = string.IsNullOrEmpty(DeviceName) ? ResourceStrings.Lookup(6410) : DeviceName;
+            App.Current.OBDService.OBDInterpreter.Address = string.IsNullOrEmpty(DeviceName) ? ResourceStrings.Lookup(6410) : DeviceName;
             SubscribeInterpreterEvents();
             LogDeviceInfo();
         }

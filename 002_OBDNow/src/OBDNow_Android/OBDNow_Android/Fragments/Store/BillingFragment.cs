@@ -163,7 +163,7 @@ namespace com.cynotec.OBDNow
 			// Device country code
 			SettingsStore.CountryCode = System.Globalization.RegionInfo.CurrentRegion.ThreeLetterISORegionName;
 
-			if (String.IsNullOrEmpty(SettingsStore.DeviceKey))
+			if (String.IsNullOrEmpty(SettingsStore.SavedAddress))
 			{
 				Toast.MakeText(Activity, ResourceStrings.Lookup(6089), ToastLength.Long).Show();
 				return;
@@ -397,7 +397,7 @@ namespace com.cynotec.OBDNow
 		static string[] BuildDevicePayload(Purchase purchase)
 		{
 			string[] payload = new string[18];
-			payload[0] = SettingsStore.DeviceKey;
+			payload[0] = SettingsStore.SavedAddress;
 			payload[1] = SettingsStore.DeviceGuid.ToString();
 			payload[2] = SettingsStore.AndroidId;
 			payload[3] = SettingsStore.AppKey;
@@ -414,7 +414,7 @@ namespace com.cynotec.OBDNow
 			payload[14] = purchase.PurchaseTime.ToString();
 			payload[15] = purchase.PurchaseState.ToString();
 			payload[16] = purchase.PurchaseToken;
-			payload[17] = SettingsStore.ExtraInfo;
+			payload[17] = SettingsStore.SavedToken;
 
 			return payload;
 		}
@@ -480,7 +480,7 @@ namespace com.cynotec.OBDNow
 				{
 					var httpResponse = (HttpWebResponse)webError.Response;
 
-					string status = ResourceStrings.Lookup(7314) + httpResponse.StatusCode + Environment.NewLine;
+					string status = ResourceStrings.Lookup(7314) + httpResponse.StatusCode + System.Environment.NewLine;
 					status = status + ResourceStrings.Lookup(7396) + httpResponse.StatusDescription;
 
 					lines.Add(marker);
@@ -659,7 +659,7 @@ namespace com.cynotec.OBDNow
 		// Dialog shown while waiting
 		internal void ShowWaitDialog()
 		{
-			TextViewDialog newFragment = TextViewDialog.NewInstance();
+			TextViewDialog newFragment = TextViewDialog.Create();
 			// Make it non-cancelable so a tap outside of the dialog
 			// doesn't dismiss it.
 			newFragment.Cancelable = false;
