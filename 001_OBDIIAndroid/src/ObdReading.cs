@@ -11,6 +11,8 @@ namespace com.cynotec.OBDIIAndroid
 	{
 		private static PidCollection unitsAndScaling;
 
+		private static PidDescriptionTable descriptions;
+
 		private byte monitorId;
 
 		private byte testId;
@@ -43,6 +45,44 @@ namespace com.cynotec.OBDIIAndroid
 			get { return (testId); }
 		}
 
+		// monitor ID and test ID as shown, with their descriptions from the engine's table of test IDs
+		// (the engine names the monitor IDs a vehicle supports from the same table)
+		public string Code
+		{
+			get { return ("MID: " + monitorId.ToString("X2")); }
+		}
+
+		public string Title
+		{
+			get { return (DescriptionOf(monitorId)); }
+		}
+
+		public string Category
+		{
+			get { return ("TID: " + testId.ToString("X2")); }
+		}
+
+		public string Source
+		{
+			get { return (DescriptionOf(testId)); }
+		}
+
+		public string Reading
+		{
+			get { return (ResultText(Status)); }
+		}
+
+		// the unit and scaling of the test: its range (PrimaryValue to SecondaryValue); null if the ID is unknown
+		public PidDefinition2 Info
+		{
+			get
+			{
+				if (unitsAndScaling == null)
+					unitsAndScaling = new PidCollection();
+				return (unitsAndScaling[unitAndScalingId]);
+			}
+		}
+
 		// test passed: the value lies within its limits
 		public bool Status
 		{
@@ -72,9 +112,26 @@ namespace com.cynotec.OBDIIAndroid
 			PidDefinition2 definition = unitsAndScaling[unitAndScalingId];
 			if (definition == null)
 				return (value.ToString());
-			definition.PrimaryValue = (value * definition.MinValue) + definition.MaxValue;
+			// scaled in a copy: the table's PrimaryValue holds the low end of the range (Info)
+			PidDefinition2 scaled = new PidDefinition2();
+			scaled.Scale = definition.Scale;
+			scaled.Offset = definition.Offset;
+			scaled.PrimaryValue = (value * definition.MinValue) + definition.MaxValue;
 			string unit = (RegionInfo.CurrentRegion.IsMetric || string.IsNullOrEmpty(definition.ImperialUnit)) ? definition.MetricUnit : definition.ImperialUnit;
-			return (definition.PrimaryText + " " + unit);
+			return (scaled.PrimaryText + " " + unit);
+		}
+
+		// description of a test (or monitor) ID from the engine's table; empty if it has none
+		internal static string DescriptionOf(int id)
+		{
+			if (descriptions == null)
+				descriptions = new PidDescriptionTable();
+			return ((string)descriptions.Descriptions[id] ?? string.Empty);
+		}
+
+		internal static string ResultText(bool passed)
+		{
+			return (passed ? "Passed" : "Failed");
 		}
 	}
 }

@@ -35,6 +35,65 @@ namespace com.cynotec.OBDIIAndroid
 			}
 		}
 
+		private static PidCollection unitsAndScaling;
+
+		// the test as shown: title, test name, value, unit, minimum, maximum; a test the library has no
+		// reading for comes as a raw value (unit and scaling ID 01)
+		public string name
+		{
+			get
+			{
+				return "TID: " + TestId.ToString("X2");
+			}
+		}
+
+		public string unit
+		{
+			get
+			{
+				return ObdReading.DescriptionOf(TestId);
+			}
+		}
+
+		public string value
+		{
+			get
+			{
+				return ByteText(3);
+			}
+		}
+
+		public string format
+		{
+			get
+			{
+				if (unitsAndScaling == null)
+					unitsAndScaling = new PidCollection();
+				return unitsAndScaling[(byte)0x01].MetricUnit;
+			}
+		}
+
+		public string rangeMin
+		{
+			get
+			{
+				return ByteText(4);
+			}
+		}
+
+		public string rangeMax
+		{
+			get
+			{
+				return ByteText(5);
+			}
+		}
+
+		private string ByteText(int index)
+		{
+			return index < frame.Length ? frame[index].ToString() : string.Empty;
+		}
+
 		public PidDataEventArgs(byte[] frame)
 		{
 			this.frame = frame;

@@ -259,7 +259,7 @@ namespace com.cynotec.OBDNow
 
 			for (int i = 0; i < codes.Count; i++)
 			{
-				CodeInfo codeInfo = null;
+				PidDefinition2 codeInfo = null;
 
 				if (codes[i].Info != null)
 				{
@@ -291,8 +291,8 @@ namespace com.cynotec.OBDNow
 				}
 				else
 				{
-					record.Mode = codeInfo.Mode.ToString();
-					record.Status = codeInfo.Status.ToString();
+					record.Mode = codeInfo.PrimaryValue.ToString();
+					record.Status = codeInfo.SecondaryValue.ToString();
 				}
 
 				record.Reading = codes[i].Reading;
