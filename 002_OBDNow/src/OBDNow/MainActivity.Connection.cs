@@ -160,7 +160,7 @@ namespace com.cynotec.OBDNow
                         this.ClearInterpreterState();
                     }
 
-                    App.Current.OBDService.OBDInterpreter.mvr();
+                    App.Current.OBDService.OBDInterpreter.CloseConnection();
                 }
 
                 Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(32000));

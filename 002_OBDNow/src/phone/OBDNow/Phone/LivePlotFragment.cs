@@ -82,7 +82,7 @@ namespace com.cynotec.OBDNow
 					{
 						if (App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
 						{
-							if (App.Current.OBDService.OBDInterpreter.IsDataLoggingOn)
+							if (App.Current.OBDService.OBDInterpreter.IsConnected)
 							{
 								((MainActivity)Activity).ClearInterpreterState();
 							}
@@ -92,7 +92,7 @@ namespace com.cynotec.OBDNow
 				case Resource.Id.plotframe:
 					if (App.Current.OBDService.OBDInterpreter.ActiveSession == null
 						|| App.Current.OBDService.OBDInterpreter.ActiveSession.Count <= 0
-						|| !App.Current.OBDService.OBDInterpreter.IsDataLoggingOn)
+						|| !App.Current.OBDService.OBDInterpreter.IsConnected)
 					{
 						Toast.MakeText(Activity, ResourceStrings.Lookup(11337), ToastLength.Short).Show();
 					}
