@@ -72,7 +72,7 @@ namespace com.cynotec.OBDNow
 						continue;
 					ItemDetails ecu = new ItemDetails()
 					{
-						Title = "ECU " + App.Current.OBDService.OBDInterpreter.ReplySession[i].PidId.ToString("X2"),
+						Title = "0x" + App.Current.OBDService.OBDInterpreter.ReplySession[i].PidId.ToString("X2"),
 						Subtitle = App.Current.OBDService.OBDInterpreter.ReplySession[i].Command
 					};
 					adapterSourceUS.AddItem(ecu);
@@ -93,7 +93,7 @@ namespace com.cynotec.OBDNow
 
 					ItemDetails ecu = new ItemDetails()
 					{
-						Title = "ECU " + App.Current.OBDService.OBDInterpreter.ActiveSession[i].PidId.ToString("X2"),
+						Title = "0x" + App.Current.OBDService.OBDInterpreter.ActiveSession[i].PidId.ToString("X2"),
 						Subtitle = App.Current.OBDService.OBDInterpreter.ActiveSession[i].Command
 					};
 					adapterSourceUS.AddItem(ecu);
@@ -117,7 +117,7 @@ namespace com.cynotec.OBDNow
 
 		void DoDismiss()
 		{
-			var work = (LivePlotFragment)FragmentManager.FindFragmentByTag("XYZ");
+			var work = (LivePlotFragment)FragmentManager.FindFragmentByTag(ResourceStrings.Lookup(12507));
 			if (work != null)
 			{
 				work.HandleSensorValues(ecuSourceUS, ecuSourceThem);
