@@ -282,7 +282,7 @@ namespace com.cynotec.OBDNow
                 dtc.Description = "Not Supported";
             }
 
-            if (e.Message.Label == "Current")
+            if (e.Message.Label == "Pending")
                 AddCurrentCode(dtc);
             else if (e.Message.Label == "Stored")
                 AddStoredCode(dtc);
