@@ -145,7 +145,7 @@ namespace com.cynotec.OBDNow
         internal Context context;
         internal readonly string noneSummary = "MAC AD:DR:ES:S-1";
         internal string[] entryLabels = { "PreferenceBTLe", "PreferenceWifi", "PreferenceVirtual" };
-        internal string[] entryValues = { "Bluetooth", "Wifi", "Virtual" };
+        internal string[] entryValues = { "1", "2", "3" };
         public CommunicationTypeListPreference(Context context) : base(context, null)
         {
             this.context = context;
@@ -171,7 +171,7 @@ namespace com.cynotec.OBDNow
     public class GaugeBackgroundListPreference : ListPreference
     {
         internal string[] entryLabels = { "SVO", "Carbon", "Linen" };
-        internal string[] entryValues = { "Bluetooth", "Wifi", "Virtual" };
+        internal string[] entryValues = { "1", "2", "3" };
         internal readonly string noneSummary = "MAC AD:DR:ES:S-1";
 
         public GaugeBackgroundListPreference(Context context) : base(context, null)

@@ -81,7 +81,7 @@ namespace com.cynotec.OBDNow
 
                     if (position_of_colon != -1)
                     {
-                        IpAddressEditText.Text = ipaddress_and_port_number.Substring(0, position_of_colon - 1);
+                        IpAddressEditText.Text = ipaddress_and_port_number.Substring(0, position_of_colon);
                         PortEditText.Text = ipaddress_and_port_number.Substring(position_of_colon + 2);
                     }
                 }

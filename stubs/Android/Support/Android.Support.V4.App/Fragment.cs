@@ -91,10 +91,10 @@ namespace Android.Support.V4.App
 
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
 
-        /// <summary>The stand-in grants every permission: the answer comes back on the UI thread.</summary>
+        /// <summary>The stand-in grants every permission the host does not deny: the answer comes back on the UI thread.</summary>
         public void RequestPermissions(string[] permissions, int requestCode)
         {
-            var granted = Array.ConvertAll(permissions, p => Permission.Granted);
+            var granted = Array.ConvertAll(permissions, Permissions.Check);
             Host.Post(() => OnRequestPermissionsResult(requestCode, permissions, granted));
         }
 

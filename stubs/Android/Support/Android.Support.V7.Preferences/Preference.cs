@@ -85,6 +85,18 @@ namespace Android.Support.V7.Preferences
 
         protected string GetPersistedString(string defaultReturnValue) => ShouldPersist ? SharedPreferences.GetString(Key, defaultReturnValue) : defaultReturnValue;
 
+        protected bool PersistBoolean(bool value)
+        {
+            if (!ShouldPersist)
+            {
+                return false;
+            }
+            SharedPreferences.Edit().PutBoolean(Key, value).Commit();
+            return true;
+        }
+
+        protected bool GetPersistedBoolean(bool defaultReturnValue) => ShouldPersist ? SharedPreferences.GetBoolean(Key, defaultReturnValue) : defaultReturnValue;
+
         protected virtual Java.Lang.Object OnGetDefaultValue(TypedArray a, int index) => null;
 
         protected virtual void OnSetInitialValue(Java.Lang.Object defaultValue)

@@ -135,6 +135,7 @@ namespace Android.Support.V7.Preferences
             internal override string ScreenText => (preference is PreferenceGroup ? "[" + preference.Title + "]" : "\"" + preference.Title + "\"")
                 + (string.IsNullOrEmpty(preference.Summary) ? "" : " - " + preference.Summary)
                 + (preference is ListPreference l && l.Entry != null && l.Entry != preference.Summary ? " = " + l.Entry : "")
+                + (preference is CheckBoxPreference c ? (c.Checked ? " [x]" : " [ ]") : "")
                 + (preference.Enabled ? "" : " (disabled)");
         }
     }

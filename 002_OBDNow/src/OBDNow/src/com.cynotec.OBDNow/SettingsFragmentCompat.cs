@@ -208,7 +208,7 @@ namespace com.cynotec.OBDNow
                 String preferenceMapMethodValue = preferences.GetString(ResourceStrings.Lookup(15809), string.Empty);
                 if (!string.IsNullOrEmpty(preferenceMapMethodValue))
                 {
-                    int instanceOf = preferenceMapMethodValue.IndexOf(ResourceStrings.Lookup(15740));
+                    int instanceOf = preferenceMapMethodValue.IndexOf(",");
                     preferenceMapMethodValue1 = preferenceMapMethodValue.Substring(0, instanceOf);
                     preferenceMapMethodValue2 = preferenceMapMethodValue.Substring(instanceOf + 1);
 
