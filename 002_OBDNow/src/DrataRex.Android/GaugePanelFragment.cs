@@ -135,7 +135,7 @@ namespace com.cynotec.OBDNow
 
             var prefs = PreferenceManager.GetDefaultSharedPreferences(Activity);
             showDialog = prefs.GetBoolean(ResourceStrings.Lookup(13233), true);
-            keepScreenOn = prefs.GetBoolean("pref_screen_wakelock", true);
+            keepScreenOn = prefs.GetBoolean("pref_keep_screen_on", true);
             string numg = prefs.GetString("pref_numberofgauges", ResourceStrings.Lookup(13310));
             if (numg == ResourceStrings.Lookup(13934))
             {

@@ -46,7 +46,7 @@ namespace com.cynotec.OBDNow
 			{
 				ISharedPreferences prefs = Android.Preferences.PreferenceManager.GetDefaultSharedPreferences(Activity);
 				_theme = prefs.GetString("pref_theme_key", "light");
-				_keepScreenOn = prefs.GetBoolean("pref_KeepScreenOn", true);
+				_keepScreenOn = prefs.GetBoolean("pref_keep_screen_on", true);
 				if (_keepScreenOn)
 					Activity.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
 				

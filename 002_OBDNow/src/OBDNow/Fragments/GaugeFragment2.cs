@@ -35,7 +35,7 @@ namespace com.cynotec.OBDNow
 
             Android.Content.ISharedPreferences sharedPreferences;
             sharedPreferences = PreferenceManager.GetDefaultSharedPreferences(Activity);
-            _KeepScreenOn = sharedPreferences.GetBoolean("keep_screen_on", true);
+            _KeepScreenOn = sharedPreferences.GetBoolean("pref_keep_screen_on", true);
 
             if (_KeepScreenOn == true)
             {
