@@ -159,12 +159,16 @@ namespace com.cynotec.OBDNow
             }
             else if (e.Mode == OBDMode.PIDS_HAVEBEENREAD)
             {
-                App.Current.OBDService.OBDInterpreter.InitializeAdapter();
+                App.Current.OBDService.OBDInterpreter.DisableSpaces();
                 IncrementLaunchCount();
                 if (!IsSessionActive)
                 {
                     ShowRatingDialog();
                 }
+            }
+            else if (e.Mode == OBDMode.SET_ELMSPACES_OFF_COMPLETED)
+            {
+                App.Current.OBDService.OBDInterpreter.InitializeAdapter();
             }
         } // OnModeChanged
 
@@ -201,7 +205,7 @@ namespace com.cynotec.OBDNow
             if (e.Mode == OBDMode.DESCRIBE_PROTOCOL)
             {
                 label = ResourceStrings.Lookup(32373);
-                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolName);
+                RequestRecord record = new RequestRecord(Device2.Primary, label, App.Current.OBDService.OBDInterpreter.ProtocolText);
                 fragment.ApplyPrimaryData(record);
                 return;
             }

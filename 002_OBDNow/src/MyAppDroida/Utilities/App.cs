@@ -66,6 +66,12 @@ namespace com.cynotec.OBDNow
 			current  = new App();
 			}
 
+		protected App() {
+			cancellationTokenSource = new CancellationTokenSource();
+			cancellationToken = cancellationTokenSource.Token;
+			Task.Factory.StartNew(RunTask, cancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+		}
+
 		void RunTask ()
 		{
 			DoTheTask (cancellationToken);

@@ -624,6 +624,14 @@ namespace com.cynotec.OBDIIAndroid
 			}
 		}
 
+		public string ProtocolText
+		{
+			get
+			{
+				return this.protocolName;
+			}
+		}
+
 		public string ErrorMessage
 		{
 			get
