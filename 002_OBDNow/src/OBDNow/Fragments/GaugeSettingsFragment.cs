@@ -140,7 +140,7 @@ namespace com.cynotec.OBDNow
 
             ISharedPreferences sharedPreferences = PreferenceManager.GetDefaultSharedPreferences(base.Activity);
 
-            string speedSetting = sharedPreferences.GetString("pref_gauge_animation_speed", "Medium");
+            string speedSetting = sharedPreferences.GetString("pref_gaugeanimationspeed", "Medium");
             string fuelMethodSetting = sharedPreferences.GetString("pref_fuel_consumption_calculation_method", "Medium");
             this.showPrompt = sharedPreferences.GetBoolean("pref_gauge_num_color", true);
 
@@ -150,7 +150,7 @@ namespace com.cynotec.OBDNow
 
             string speed = null;
             speed = speedSetting;
-            if (speed == "Slow")
+            if (speed == ResourceStrings.Lookup(13310))
             {
                 this.animationSpeed = GaugeAnimationSpeed.Slow;
             }
@@ -158,7 +158,7 @@ namespace com.cynotec.OBDNow
             {
                 this.animationSpeed = GaugeAnimationSpeed.Slow;
             }
-            else if (speed == "Fast")
+            else if (speed == ResourceStrings.Lookup(13263))
             {
                 this.animationSpeed = GaugeAnimationSpeed.Fast;
             }
