@@ -1,9 +1,12 @@
 // Stand-in for OxyPlot.Xamarin.Android: PlotView, a view showing a real OxyPlot PlotModel; the model's InvalidatePlot updates it here.
 using System;
+using System.Globalization;
+using System.Linq;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using OxyPlot;
+using OxyPlot.Series;
 
 namespace OxyPlot.Xamarin.Android
 {
@@ -51,6 +54,11 @@ namespace OxyPlot.Xamarin.Android
         }
 
         public PlotModel ActualModel => model;
+
+        /// <summary>What the screen shows of the plot: its title, then each series' title, number of points and last value.</summary>
+        internal override string ScreenText => model == null ? null : (string.IsNullOrEmpty(model.Title) ? "" : "\"" + model.Title + "\" ")
+            + string.Join(" ", model.Series.OfType<DataPointSeries>().Select(s => "[" + s.Title + ": " + s.Points.Count + " points"
+                + (s.Points.Count > 0 ? ", last " + s.Points[s.Points.Count - 1].Y.ToString(CultureInfo.InvariantCulture) : "") + "]"));
 
         Model IView.ActualModel => model;
 
