@@ -314,7 +314,7 @@ namespace com.cynotec.OBDNow
 			var codes = new byte[Ecus.Count];
 			for (var i = 0; i < Ecus.Count; i++)
 			{
-				if (!Ecus[i].IsSupported)
+				if (!Ecus[i].IsSupported && !Ecus[i].IsEnabled)
 					continue;
 
 				if (string.IsNullOrEmpty(Ecus[i].Command))
