@@ -203,7 +203,7 @@ namespace com
 					ReadingsList.AddItemDecoration(new DividerItemDecoration(base.Activity));
 					ReadingsList.SetAdapter(ReportSink);
 					ReadingsList.SetItemAnimator(null);
-					if (!string.IsNullOrEmpty(DeviceAddress) && App.Current.OBDService.OBDInterpreter.ActiveSession == null)
+					if (!string.IsNullOrEmpty(DeviceAddress) && (App.Current.OBDService.OBDInterpreter.ActiveSession == null || App.Current.OBDService.OBDInterpreter.ActiveSession.Count == 0))
 					{
 						if (ParseLogFile(DeviceAddress) > 0)
 						{

@@ -161,6 +161,8 @@ namespace com.cynotec.OBDNow
         internal ByteCountingReader(string fileName, System.Text.Encoding enc) : base(fileName, enc)
         {
         }
+        // as on Mono: a closed reader has no base stream any more
+        internal new Stream BaseStream => base.BaseStream.CanRead ? base.BaseStream : null;
         public override string ReadLine()
         {
             string line = base.ReadLine();
