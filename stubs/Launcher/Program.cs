@@ -2,9 +2,10 @@
 // MainLauncher activity, runs the UI thread, and takes the user's touches as typed commands, one per line, printing
 // the screen after each.
 //
-// Usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>] [--car <vehicle file>]
+// Usage: Launcher [--data <folder>] [--no-network | --internet] [--app <assembly path>] [--car <vehicle file>]
 //   --data        the device's data folder (shared preferences, files, external storage); default: android-data beside the program
 //   --no-network  ConnectivityManager reports no network
+//   --internet    the network reaches the internet (the web sites the app probes answer, from a stand-in on a loopback port)
 //   --app         the app to start (default: OBDNow, the app beside the program)
 //   --car         starts the ELM327 stand-in for that car on a free loopback port, reachable over Wi-Fi at 127.0.0.1:<port>
 //                 and through two paired adapters: "OBDII" (classic Bluetooth) and "OBDBLE" (Bluetooth LE)
@@ -47,6 +48,9 @@ namespace Launcher
                     case "--no-network":
                         Host.NetworkAvailable = false;
                         break;
+                    case "--internet":
+                        Host.HttpHost = "127.0.0.1:" + new WebSiteStandIn().Start();
+                        break;
                     case "--car" when i + 1 < args.Length:
                         var adapter = Elm327.Elm327Server.FromFile(args[++i]);
                         int port = adapter.Start();
@@ -55,12 +59,16 @@ namespace Launcher
                         Console.WriteLine("ELM327 stand-in: Wi-Fi 127.0.0.1:" + port + ", Bluetooth \"OBDII\", Bluetooth LE \"OBDBLE\"");
                         break;
                     default:
-                        Console.Error.WriteLine("usage: Launcher [--data <folder>] [--no-network] [--app <assembly path>] [--car <vehicle file>]");
+                        Console.Error.WriteLine("usage: Launcher [--data <folder>] [--no-network | --internet] [--app <assembly path>] [--car <vehicle file>]");
                         return 2;
                 }
             }
             var assembly = app != null ? Assembly.LoadFrom(app) : Assembly.Load("OBDNow");
             Console.WriteLine("data folder: " + Host.DataFolder);
+            // the internet time servers and the vendor's licence server stand at this machine; the app's settings point there
+            Host.PackageName = assembly.GetType("com.cynotec.OBDNow.Resource")?.Namespace ?? Host.PackageName;
+            SharedPreferences.Default.Edit().PutString("pref_time_servers", "127.0.0.1:" + new TimeServerStandIn().Start())
+                .PutString("pref_licence_server", "http://127.0.0.1:" + new LicenceServerStandIn().Start()).Commit();
             try
             {
                 Host.Launch(assembly);

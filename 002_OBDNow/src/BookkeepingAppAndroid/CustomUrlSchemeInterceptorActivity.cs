@@ -15,7 +15,7 @@ namespace com.cynotec.OBDNow
     [IntentFilter(new[] { Intent.ActionView },
         Categories = new[] { Intent.CategoryDefault, Intent.CategoryBrowsable },
         DataSchemes = new[] {
-            "com.googleusercontent.apps.YOUR_CLIENT_ID", // first part of the rev client Id from console.developers.google.com redirect urls
+            "com.googleusercontent.apps.your-client-id", // first part of the rev client Id from console.developers.google.com redirect urls
         }, DataPath = "/oauth2redirect")]
     public class CustomUrlSchemeInterceptorActivity : Activity
     {

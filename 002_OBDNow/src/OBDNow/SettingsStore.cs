@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Net.Sockets;
 using Android.Content;
 using Android.Preferences;
 
@@ -53,6 +55,39 @@ namespace com.cynotec.OBDNow
 
             var cipher = new AesCipher();
             SavedAddress = cipher.Decrypt(SavedSecret, ConnectivityChecker.GetDefaultProbeUrl());
+        }
+
+        // the time servers TimeFetcher asks: "host:port" entries, comma-separated (runs and tests point it at this machine)
+        internal const string TimeServersKey = "pref_time_servers";
+
+        // the licence server's address (scheme, host and port; the code's paths stay): runs and tests point it at this machine
+        internal const string LicenceServerKey = "pref_licence_server";
+
+        /// <summary>
+        /// The time servers set in the preferences, else the code's own.
+        /// </summary>
+        internal static string[] TimeServers(string[] servers)
+        {
+            string setting = PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetString(TimeServersKey, string.Empty);
+            return string.IsNullOrEmpty(setting) ? servers : setting.Split(',').Select(server => server.Trim()).ToArray();
+        }
+
+        /// <summary>
+        /// Connects to a time server given as "host:port", or as a host name on the given port.
+        /// </summary>
+        internal static TcpClient ConnectTimeServer(string server, int port)
+        {
+            int colon = server.LastIndexOf(':');
+            return colon < 0 ? new TcpClient(server, port) : new TcpClient(server.Substring(0, colon), int.Parse(server.Substring(colon + 1)));
+        }
+
+        /// <summary>
+        /// The licence server's address with the scheme, host and port set in the preferences, else the code's own.
+        /// </summary>
+        internal static string LicenceServerUrl(string url)
+        {
+            string setting = PreferenceManager.GetDefaultSharedPreferences(Android.App.Application.Context).GetString(LicenceServerKey, string.Empty);
+            return string.IsNullOrEmpty(setting) ? url : new Uri(new Uri(setting), new Uri(url).PathAndQuery).ToString();
         }
     }
 }

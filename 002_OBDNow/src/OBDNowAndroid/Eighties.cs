@@ -331,7 +331,7 @@ namespace com.cynotec.OBDNow {
 		internal void FetchTimeAsync () {
 			AsyncOperation operation = AsyncOperationManager.CreateOperation (null);
 			FetchTimeDelegate worker = FetchTimeWorker;
-			worker.BeginInvoke (operation, null, null);
+			ThreadPool.QueueUserWorkItem (state => worker (operation));
 		}
 		internal void FetchTimeWorker (AsyncOperation operation) {
 			DateTime started = DateTime.Now;
@@ -339,13 +339,13 @@ namespace com.cynotec.OBDNow {
 			DateTime time = DateTime.Today;
 			string response = string.Empty;
 			Exception error = null;
-			string[] servers = new [] { ResourceStrings.Lookup (3012), ResourceStrings.Lookup (3028), ResourceStrings.Lookup (2856), ResourceStrings.Lookup (2873), ResourceStrings.Lookup (2829), ResourceStrings.Lookup (2846), ResourceStrings.Lookup (2832), ResourceStrings.Lookup (2914), ResourceStrings.Lookup (2931), ResourceStrings.Lookup (2883), ResourceStrings.Lookup (2903), ResourceStrings.Lookup (2728) };
+			string[] servers = SettingsStore.TimeServers (new [] { ResourceStrings.Lookup (3012), ResourceStrings.Lookup (3028), ResourceStrings.Lookup (2856), ResourceStrings.Lookup (2873), ResourceStrings.Lookup (2829), ResourceStrings.Lookup (2846), ResourceStrings.Lookup (2832), ResourceStrings.Lookup (2914), ResourceStrings.Lookup (2931), ResourceStrings.Lookup (2883), ResourceStrings.Lookup (2903), ResourceStrings.Lookup (2728) });
 			int result = 0;
 			int attempts = 0;
 			while (attempts < 5) {
 				error = null;
 				try {
-					StreamReader reader = new StreamReader (new TcpClient (servers[random.Next (0, servers.Length)], 13).GetStream ());
+					StreamReader reader = new StreamReader (SettingsStore.ConnectTimeServer (servers[random.Next (0, servers.Length)], 13).GetStream ());
 					response = reader.ReadToEnd ();
 					reader.Close ();
 					if (response.Length > 47 && response.Substring (38, 9).Equals (ResourceStrings.Lookup (2745))) {

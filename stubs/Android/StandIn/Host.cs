@@ -20,7 +20,7 @@ namespace Android.StandIn
         /// <summary>The device's id (Settings.Secure "android_id").</summary>
         public static string DeviceId { get; set; } = "standin0000000001";
 
-        /// <summary>Where the app's HTTP requests (Java.Net.URL) go: this host (default loopback) keeps the URL's port and path.</summary>
+        /// <summary>Where the app's HTTP requests (Java.Net.URL) go: this host (default loopback; "host:port" sets the port) keeps the URL's path.</summary>
         public static string HttpHost { get; set; } = "127.0.0.1";
 
         /// <summary>Folder of the app's Resources (layout, menu, xml, values, raw); default: beside the app assembly.</summary>

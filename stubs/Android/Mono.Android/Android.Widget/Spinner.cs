@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android: Android.Widget.Spinner, shows the selected item of its adapter; a change of selection
-// (and the first item, once the adapter is set) is told through ItemSelected in the layout pass, as Android does.
+// (and the first item, once the adapter has items) is told through ItemSelected in the layout pass, as Android does.
 using Android.Content;
 using Android.Util;
 
@@ -41,6 +41,10 @@ namespace Android.Widget
         internal override void Fill()
         {
             RemoveAllViews();
+            if (adapter != null && SelectedItemPosition < 0 && adapter.Count > 0)
+            {
+                SelectedItemPosition = 0; // items came after the adapter: Android selects the first
+            }
             if (adapter == null || SelectedItemPosition < 0 || SelectedItemPosition >= adapter.Count)
             {
                 return;

@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android: Java.Net.URL, HttpURLConnection and UnknownHostException. A request really goes out over
-// HTTP, but to the host's HttpHost (loopback by default), keeping the URL's port and path; with no network
+// HTTP, but to the host's HttpHost (loopback by default; "host:port" sets the port too), keeping the URL's path; with no network
 // (Host.NetworkAvailable false) the name does not resolve.
 using System;
 using System.Net.Http;
@@ -28,7 +28,8 @@ namespace Java.Net
         internal HttpURLConnection(Uri uri)
         {
             this.uri = uri;
-            request = new HttpRequestMessage(HttpMethod.Get, new UriBuilder(uri) { Host = Host.HttpHost }.Uri);
+            string[] target = Host.HttpHost.Split(':');
+            request = new HttpRequestMessage(HttpMethod.Get, new UriBuilder(uri) { Scheme = Uri.UriSchemeHttp, Host = target[0], Port = target.Length > 1 ? int.Parse(target[1]) : uri.Port }.Uri);
         }
 
         public int ConnectTimeout { get; set; }

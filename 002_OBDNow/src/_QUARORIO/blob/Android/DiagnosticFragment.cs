@@ -76,7 +76,7 @@ namespace com.cynotec.OBDNow
             editor.PutString(EvaluationStartKey, start);
             editor.Commit();
 
-            DiagnosisDialog dialog = DiagnosisDialog.Create(ResourceStrings.Lookup(12492), ResourceStrings.Lookup(6980));
+            DiagnosisDialog dialog = DiagnosisDialog.Create(string.Empty, ResourceStrings.Lookup(6980));
             dialog.Cancelable = false;
             dialog.Show(Activity.SupportFragmentManager, ResourceStrings.Lookup(8738));
         }

@@ -41,7 +41,7 @@ namespace com.cynotec.OBDNow
 
 		internal void CloseIfShowing()
 		{
-			var work = (ReconnectPromptDialog)FragmentManager.FindFragmentByTag("XYZ");
+			var work = (ReconnectPromptDialog)FragmentManager.FindFragmentByTag(ResourceStrings.Lookup(12334));
 
 			if (work != null)
 			{

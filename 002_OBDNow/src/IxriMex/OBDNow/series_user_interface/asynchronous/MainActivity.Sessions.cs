@@ -21,7 +21,7 @@ namespace com.cynotec.OBDNow
 
             try
             {
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ResourceStrings.Lookup(6070));
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(SettingsStore.LicenceServerUrl(ResourceStrings.Lookup(6070)));
                 request.Method = StringLits.Http_RequestMethod_Post;
                 using (StreamWriter writer = new StreamWriter(await request.GetRequestStreamAsync()))
                 {

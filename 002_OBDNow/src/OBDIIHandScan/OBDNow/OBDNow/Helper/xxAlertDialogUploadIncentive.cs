@@ -48,7 +48,7 @@ namespace com.cynotec.OBDNow
 
 		internal void ApplyAndDismiss()
 		{
-			var x = (DiagnosticFragment)FragmentManager.FindFragmentByTag("XYZ");
+			var x = (DiagnosticFragment)FragmentManager.FindFragmentByTag(ResourceStrings.Lookup(12352));
 			if (x != null)
 			{
 				x.EndIncentivePresented();

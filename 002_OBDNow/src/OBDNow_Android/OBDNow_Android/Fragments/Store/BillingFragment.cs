@@ -15,9 +15,9 @@ namespace com.cynotec.OBDNow
 	internal class BillingFragment : Fragment
 	{
 		internal string LogTag = ResourceStrings.Lookup(5162);
-		internal string ReceiptUrl = ResourceStrings.Lookup(5127);
-		internal string VerifyUrl = ResourceStrings.Lookup(5232);
-		internal string AccountUrl = ResourceStrings.Lookup(6070);
+		internal string ReceiptUrl = SettingsStore.LicenceServerUrl(ResourceStrings.Lookup(5127));
+		internal string VerifyUrl = SettingsStore.LicenceServerUrl(ResourceStrings.Lookup(5232));
+		internal string AccountUrl = SettingsStore.LicenceServerUrl(ResourceStrings.Lookup(6070));
 
 		internal Button ReportButton, CloseButton;
 		internal Spinner ProductSpinner;
