@@ -109,6 +109,7 @@ namespace com.cynotec.OBDNow
             NavigationList.Adapter = DrawerAdapter;
             DrawerToggle = new ActionBarDrawerToggle(this, NavigationDrawer, toolbarcito, Resource.String.drawer_open, Resource.String.drawer_close);
             NavigationDrawer.AddDrawerListener(DrawerToggle);
+            Bluetooth = BluetoothAdapter.DefaultAdapter;
             if (savedInstanceState != null)
             {
                 ReconnectPending = savedInstanceState.GetBoolean(ResourceStrings.Lookup(30180));
@@ -220,6 +221,8 @@ namespace com.cynotec.OBDNow
         {
             base.OnStart();
             await App.Current.CargarOpciones(this);
+            if ((ConnectionState == ConnectionState.Bluetooth || ConnectionState == ConnectionState.BluetoothLe) && Bluetooth.State != Android.Bluetooth.State.On)
+                StartActivityForResult(new Intent(BluetoothAdapter.ActionRequestEnable), RequestEnableBluetooth);
         }
 
         protected override void OnPause()
@@ -330,6 +333,7 @@ namespace com.cynotec.OBDNow
                     {
                         if (Bluetooth.Enable())
                         {
+                            BluetoothEnabledByApp = true;
                             if (Bluetooth.State != Android.Bluetooth.State.TurningOn)
                             {
                                 if (Bluetooth.State == Android.Bluetooth.State.On)

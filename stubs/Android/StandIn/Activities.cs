@@ -59,6 +59,11 @@ namespace Android.StandIn
 
         internal static void Start(Context from, Intent intent, int requestCode)
         {
+            if (intent.Component == null && intent.Action == Android.Bluetooth.BluetoothAdapter.ActionRequestEnable && from is Activity asking)
+            {
+                AskToEnableBluetooth(asking, requestCode);
+                return;
+            }
             if (intent.Component == null)
             {
                 lock (outside)
@@ -74,6 +79,18 @@ namespace Android.StandIn
                 throw new InvalidOperationException("No activity found to handle " + intent);
             }
             Host.Post(() => Launch(from as Activity, intent, requestCode));
+        }
+
+        /// <summary>Android's own dialog for an app's request to turn Bluetooth on: Allow turns the radio on and answers Ok,
+        /// Deny answers Canceled.</summary>
+        static void AskToEnableBluetooth(Activity asking, int requestCode)
+        {
+            new Android.Support.V7.App.AlertDialog.Builder(asking)
+                .SetMessage(Host.Label + " wants to turn on Bluetooth")
+                .SetCancelable(false)
+                .SetPositiveButton("Allow", (s, e) => { Bluetooth.RadioOn = true; asking.PerformActivityResult(requestCode, Result.Ok, null); })
+                .SetNegativeButton("Deny", (s, e) => asking.PerformActivityResult(requestCode, Result.Canceled, null))
+                .Show();
         }
 
         static void Launch(Activity caller, Intent intent, int requestCode)

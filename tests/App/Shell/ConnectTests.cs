@@ -6,7 +6,7 @@ using Xunit;
 namespace OBDNow.Tests.App.Shell
 {
     // Connect on the connection screen: the licence gate, the transport from the settings, the engine's start-up,
-    // the adapter's replies in the connection screen's lists
+    // the adapter's replies in the connection screen's lists, the dialogs of success and failure, disconnect
     [Collection("Android host")]
     public class ConnectTests
     {
@@ -23,8 +23,96 @@ namespace OBDNow.Tests.App.Shell
             Assert.Contains("\"Adapter ELM327 v1.5\"", screen);
             Assert.Contains("\"Device Description OBDII to RS232 Interpreter (ELM327 v1.5)\"", screen);
             Assert.Contains("\"Battery Voltage 12.6V\"", screen);
+            Assert.Contains("\"Protocol ISO 15765-4 (CAN 11/500)\"", screen);
             Assert.Contains("\"Connected 41 00 BE 3F B8 13\"", screen);
-            Assert.Contains("ATS0", app.Adapter.Commands);
+            // ready: spaces off, then the ECUs read with headers on
+            Assert.Equal(new[] { "ATS0", "ATH1", "0100" }, app.Adapter.Commands.SkipWhile(c => c != "ATS0").Take(3));
+        }
+
+        [Theory]
+        [InlineData(ConnectionType.Bluetooth)]
+        [InlineData(ConnectionType.BluetoothLe)]
+        public void ConnectingOverBluetoothFillsTheConnectionScreen(ConnectionType transport)
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Launch(transport);
+            app.Connect();
+            Assert.Equal(transport, app.Engine.Logger);
+            Assert.Equal(transport == ConnectionType.Bluetooth ? AppHarness.ClassicAddress : AppHarness.LeAddress, app.Engine.DeviceAddress);
+            string screen = app.Screen;
+            Assert.Contains("\"Adapter ELM327 v1.5\"", screen);
+            Assert.Contains("\"Battery Voltage 12.6V\"", screen);
+            Assert.Contains("\"Connected 41 01 82 07 65 04\"", screen);
+        }
+
+        [Fact]
+        public void SuccessDialogIsNotShownAgainOnceDeclined()
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Launch();
+            app.Connect(untilReady: false);
+            app.WaitFor("-- dialog \"Connected\" --");
+            User.Tap("checkBox_showAgain");
+            User.Button("OK");
+            Assert.True(SharedPreferences.Default.GetBoolean("pref_session_active", false));
+            User.Menu("mode_flash");
+            app.Connect();
+            Assert.DoesNotContain("-- dialog", app.Screen);
+        }
+
+        [Fact]
+        public void GateRefusesAConnectWithoutSubscriptionOrTrial()
+        {
+            using var app = new AppHarness();
+            app.Launch();
+            User.Menu("action_exit");
+            Assert.Contains("toast: \"Start the free trial or subscribe to connect to a scan tool.\"", app.Screen);
+            Assert.Empty(app.Adapter.Commands);
+            Assert.Null(app.Engine.Transport);
+        }
+
+        [Fact]
+        public void GateRefusesAConnectOnceTheTrialHasRunOut()
+        {
+            using var app = new AppHarness();
+            app.StartTrial(daysAgo: 3);
+            app.Launch();
+            User.Menu("action_exit");
+            Assert.Contains("-- dialog \"Evaluation expired\" --", app.Screen);
+            Assert.Empty(app.Adapter.Commands);
+            Assert.Null(app.Engine.Transport);
+        }
+
+        [Theory]
+        [InlineData(ConnectionType.Wifi, "The Wi-Fi scan tool could not be reached. Connect failed: ConnectionRefused")]
+        [InlineData(ConnectionType.Bluetooth, AppHarness.ClassicAddress)]
+        public void AdapterThatDoesNotAnswerEndsInTheFailureDialog(ConnectionType transport, string shown)
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Adapter.Stop();
+            app.Launch(transport);
+            app.Connect(untilReady: false);
+            app.WaitFor("-- dialog \"Connection failed\" --");
+            Assert.Contains(shown, app.Screen);
+            Assert.False(app.Engine.IsConnected);
+            Assert.Null(app.Engine.Transport);
+        }
+
+        [Fact]
+        public void DisconnectClosesTheConnection()
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Launch(ConnectionType.Bluetooth);
+            app.Connect();
+            var engine = app.Engine;
+            User.Menu("mode_flash");
+            Assert.False(engine.IsConnected);
+            Assert.NotSame(engine, app.Engine);
+            Assert.Contains("toast: \"The Bluetooth scan tool is not connected.\"", app.Screen);
         }
     }
 }

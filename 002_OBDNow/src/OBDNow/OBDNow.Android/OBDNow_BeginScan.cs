@@ -64,7 +64,6 @@ namespace com.cynotec.OBDNow
                     break;
 
                 case OBDMode.AUTODISCOVERY_NOTFOUND:
-                case OBDMode.READ_OBDREQUIREMENTS:
                     record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31027), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;
@@ -83,6 +82,7 @@ namespace com.cynotec.OBDNow
 
                 case OBDMode.READ_PIDS_0x40:
                 case OBDMode.READ_PIDS_0x60:
+                case OBDMode.READ_OBDREQUIREMENTS:
                     record = new RequestRecord(Device2.Status, ResourceStrings.Lookup(31052), e.Response);
                     fragment.ApplySecondaryData(record);
                     break;

@@ -10,6 +10,8 @@ namespace Android.Bluetooth
         {
         }
 
+        public const string ActionRequestEnable = "android.bluetooth.adapter.action.REQUEST_ENABLE";
+
         public static BluetoothAdapter DefaultAdapter { get; } = new BluetoothAdapter();
 
         public virtual State State => StandIn.Bluetooth.RadioOn ? State.On : State.Off;
