@@ -18,8 +18,8 @@ namespace OBDNow.Tests.App.Files
     {
         static readonly string Car = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "App", "Files", "drive.car"));
 
-        // the app's folder on storage: the external storage's folder named for the app
-        static string Folder(AppHarness app) => Path.Combine(app.DataFolder, "sdcard", Host.Label);
+        // the app's folder on storage: the external storage's folder named with the app's label
+        static string Folder(AppHarness app) => Path.Combine(app.DataFolder, "sdcard", "OBDNow");
 
         // connected, the live list read a while, then disconnected (which closes the log)
         static AppHarness Drive()
@@ -73,6 +73,121 @@ namespace OBDNow.Tests.App.Files
             string screen = app.Screen;
             Assert.Contains("\"" + Convert.ToInt32(rpm, 16) / 4 + " rpm\"", screen);
             Assert.Contains("\"" + Convert.ToInt32(kmh, 16) + " km/h\"", screen);
+        }
+
+        // the app started (no adapter needed) with recorded files of these names in its folder, the first one newest
+        static AppHarness WithFiles(params string[] names)
+        {
+            var app = new AppHarness(Car);
+            app.Launch();
+            Directory.CreateDirectory(Folder(app));
+            for (int i = 0; i < names.Length; i++)
+            {
+                string file = Path.Combine(Folder(app), names[i]);
+                File.WriteAllText(file, names[i]);
+                File.SetLastWriteTime(file, DateTime.Now.AddHours(-i));
+            }
+            return app;
+        }
+
+        [Fact]
+        public void AFileWithoutTheEnginesLinesIsNotPlayedBack()
+        {
+            using var app = WithFiles("notes.txt");
+            app.Drawer(20);
+            User.Item("lvSavedData", 0);
+            app.WaitFor("== PlaybackActivity ==");
+            Assert.Contains("No ECUs found in the recorded file.", Screen.Toasts);
+            Assert.DoesNotContain("#textView_pid_description", app.Screen);
+        }
+
+        [Fact]
+        public void MaintenanceDeletesTheSelectedFilesAndKeepsTheRest()
+        {
+            using var app = WithFiles("OBD3.txt", "OBD2.txt", "OBD1.txt");
+            User.Menu("menu_disconnect_obd");
+            app.WaitFor("== FileMaintenanceActivity ==");
+            User.Item("recyclerview", 0);
+            User.Item("recyclerview", 2);
+            User.Menu("deleteselectedtrips");
+            Assert.Equal(new[] { "OBD2.txt" }, Directory.GetFiles(Folder(app)).Select(Path.GetFileName));
+            string screen = app.Screen;
+            Assert.Contains("\"OBD2.txt\"", screen);
+            Assert.DoesNotContain("OBD1.txt", screen);
+        }
+
+        [Fact]
+        public void SelectAllTurnsEachRowsSelectionOver()
+        {
+            using var app = WithFiles("OBD2.txt", "OBD1.txt");
+            User.Menu("menu_disconnect_obd");
+            User.Item("recyclerview", 0);
+            User.Menu("deleteAllTrips");
+            User.Menu("deleteselectedtrips");
+            Assert.Equal(new[] { "OBD2.txt" }, Directory.GetFiles(Folder(app)).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void TheEmailToTheDeveloperAsksForSignInFirst()
+        {
+            using var app = WithFiles();
+            User.Menu("menu_restore");
+            Assert.Contains("Please sign in first to send a report.", Screen.Toasts);
+            Assert.Contains("== MainActivity ==", app.Screen);
+        }
+
+        [Fact]
+        public void TheEmailFormRefusesAnEmptyAddressAndSendsWithTheChosenLogAttached()
+        {
+            using var licenceServer = new LicenceServerStandIn();
+            using var web = new WebSiteStandIn();
+            Host.HttpHost = "127.0.0.1:" + web.Start();
+            try
+            {
+                using var app = WithFiles("OBD2.txt", "OBD1.txt");
+                app.SetPreference("pref_licence_server", "http://127.0.0.1:" + licenceServer.Start());
+                SignInStandIn.Email = "jane.doe@example.com";
+                User.Menu("menu_exit");
+                User.Tap("buttonLogin");
+                app.WaitFor("jane.doe@example.com");
+                User.Button("OK");
+                User.Menu("home");
+
+                User.Menu("menu_restore");
+                app.WaitFor("#emailDeveloperEmail \"jane.doe@example.com\"");
+                User.Type("emailDeveloperEmail", "");
+                User.Menu("SendEmail");
+                Assert.Contains("Please enter a valid email address", app.Screen);
+                Assert.Empty(Activities.OutsideIntents);
+
+                User.Type("emailDeveloperEmail", "jane.doe@example.com");
+                User.Menu("SendSelectObdData");
+                User.Item("lvSavedData", 1);
+                app.WaitFor("== EmailDeveloperActivity ==");
+                User.Menu("SendEmail");
+                string mail = Activities.OutsideIntents.Single().ToString();
+                Assert.Contains("Intent { android.intent.action.SEND ", mail);
+                Assert.Contains("android.intent.extra.EMAIL=[support@cynotec.com]", mail);
+                Assert.Contains("android.intent.extra.SUBJECT=OBD Now feedback", mail);
+                Assert.Contains("android.intent.extra.STREAM=" + new System.Uri(Path.Combine(Folder(app), "OBD1.txt")).AbsoluteUri, mail);
+            }
+            finally
+            {
+                SignInStandIn.Email = null;
+                Host.HttpHost = "127.0.0.1";
+            }
+        }
+
+        [Fact]
+        public void TheUserGuideIsCopiedToStorageAndOpenedAsAPdf()
+        {
+            using var app = WithFiles();
+            User.Menu("menu_gamification");
+            var view = Regex.Match(Activities.OutsideIntents.Single().ToString(), "Intent \\{ android.intent.action.VIEW data=(\\S+) type=application/pdf }");
+            Assert.True(view.Success);
+            string guide = new System.Uri(view.Groups[1].Value).LocalPath;
+            Assert.Equal("OBDNow_UserGuide.pdf", Path.GetFileName(guide));
+            Assert.StartsWith("%PDF-", File.ReadAllText(guide));
         }
     }
 }

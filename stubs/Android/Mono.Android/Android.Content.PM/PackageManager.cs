@@ -7,8 +7,9 @@ namespace Android.Content.PM
 
         public PackageInfo GetPackageInfo(string packageName, int flags) => new PackageInfo();
 
-        /// <summary>The app's label: the [Activity] label of its main activity, as a launcher shows it.</summary>
-        public string GetApplicationLabel(ApplicationInfo info) => StandIn.Host.Label;
+        /// <summary>The app's label: its manifest's application label, which Xamarin's template gives as the string
+        /// ApplicationName; else the [Activity] label of its main activity, as a launcher shows it.</summary>
+        public string GetApplicationLabel(ApplicationInfo info) => StandIn.ResourceTable.Id("string", "ApplicationName") is int id && id != 0 ? StandIn.ResourceTable.GetString(id) : StandIn.Host.Label;
 
         /// <summary>The stand-in installs the app itself: no store installed it.</summary>
         public string GetInstallerPackageName(string packageName) => null;
