@@ -153,6 +153,8 @@ namespace Android.StandIn
             ResourcesFolder = ResourcesFolder ?? Path.Combine(Path.GetDirectoryName(app.Location), "Resources");
             ResourceTable.Forget();
             Directory.CreateDirectory(DataFolder);
+            // as in Xamarin.Android, System.Environment's Personal folder is the app's files folder (.NET reads it from XDG_DOCUMENTS_DIR)
+            System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(DataFolder, "files")).FullName);
             StartUiThread();
             Run(() =>
             {

@@ -12,7 +12,7 @@ using User = Android.StandIn.User;
 namespace OBDNow.Tests.App.Live
 {
     [Collection("Android host")]
-    public class LiveDataTests
+    public partial class LiveDataTests
     {
         const int Chooser = 4, LiveList = 6;
 
@@ -89,6 +89,17 @@ namespace OBDNow.Tests.App.Live
             app.Drawer(LiveList);
             User.Menu("Start");
             Assert.Contains("No data available.", app.Screen);
+        }
+
+        [Fact]
+        public void PidRateLineHidesWhenItsSettingIsOff()
+        {
+            using var app = new AppHarness();
+            app.SetPreference("pref_show_hints", false);
+            app.Launch();
+            app.Drawer(LiveList);
+            Assert.Contains("#recyclerView", app.Screen);
+            Assert.DoesNotContain("PIDs per second", app.Screen);
         }
 
         static AppHarness Connected(string car = null, bool fullFormat = false)

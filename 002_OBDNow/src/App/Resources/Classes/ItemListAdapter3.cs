@@ -60,7 +60,7 @@ namespace com.cynotec.OBDNow
         }
         internal void AddUnique(TroubleCodeInfo item)
         {
-            if (Items.Find(existing => existing.Name == item.Name) == null)
+            if (Items.Find(existing => existing.Name == item.Name && existing.Cause == item.Cause) == null)
             {
                 Items.Add(item);
                 NotifyDataSetChanged();
