@@ -226,9 +226,9 @@ namespace com.cynotec.OBDNow
             var line = new LineSeries
             {
                 StrokeThickness = 2,
-                MarkerStroke = OxyColor.Parse("Black"),
-                MarkerFill = OxyColor.Parse("Black"),
-                Color = OxyColor.Parse("Black"),
+                MarkerStroke = OxyColors.Black,
+                MarkerFill = OxyColors.Black,
+                Color = OxyColors.Black,
             };
 
             model.Axes.Add(timeAxisx);
