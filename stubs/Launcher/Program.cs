@@ -19,7 +19,7 @@ namespace Launcher
     public static class Program
     {
         const string Help = @"commands (one per line):
-  drawer <n>              open the navigation drawer and tap its item n (from 0)
+  drawer [<n>]            open the navigation drawer (and tap its item n, from 0)
   item <list-id> <n>      tap item n of a list (ListView, RecyclerView) or choose it in a spinner
   tap <id-or-text>        tap the view with that id name, or showing that text
   menu <id-or-title>      choose an options-menu item (menu home: the action bar's home button)
@@ -100,6 +100,9 @@ namespace Launcher
                             Console.WriteLine(Help);
                             continue;
                         case "screen":
+                            break;
+                        case "drawer" when rest.Length == 0:
+                            User.Menu("home");
                             break;
                         case "drawer":
                             User.Drawer(int.Parse(rest));

@@ -6,6 +6,8 @@
 //   app.StartTrial();                             // the test's own setup: what the trial screen stores (else the gate refuses)
 //   app.SetPreference("pref_...", value);         // string, bool or int, before or after Launch
 //   app.Launch(ConnectionType.Wifi);              // settings for that transport, the app started, its service bound
+//                                                 // (the network has no internet unless the test points Host.HttpHost at a
+//                                                 // WebSiteStandIn: a Wi-Fi scan tool is reached on a network without it)
 //   app.Connect();                                // the connection screen's Connect, until the engine is ready
 //   app.Drawer(6);                                // open drawer item 6 (from 0)
 //   Assert.Contains("...", app.Screen);           // the screen as text (Android.StandIn.Screen.Text)
@@ -52,6 +54,7 @@ namespace OBDNow.Tests.App
             DataFolder = Path.Combine(Path.GetTempPath(), "obdnow-test-" + Guid.NewGuid().ToString("N"));
             Host.DataFolder = DataFolder;
             Host.NetworkAvailable = true;
+            Host.HttpHost = "127.0.0.1";
             Host.PackageName = typeof(AppResource).Namespace;
             Host.StartUiThread();
             Adapter = new Elm327Server(car ?? DefaultCar);

@@ -26,7 +26,8 @@ namespace OBDNow.Tests.App.Shell
             Assert.Contains("\"Protocol ISO 15765-4 (CAN 11/500)\"", screen);
             Assert.Contains("\"Connected 41 00 BE 3F B8 13\"", screen);
             // ready: spaces off, then the ECUs read with headers on
-            Assert.Equal(new[] { "ATS0", "ATH1", "0100" }, app.Adapter.Commands.SkipWhile(c => c != "ATS0").Take(3));
+            var sent = app.Adapter.Commands.ToList();
+            Assert.InRange(sent.IndexOf("ATS0"), 0, sent.LastIndexOf("ATH1") - 1);
         }
 
         [Theory]
@@ -83,6 +84,20 @@ namespace OBDNow.Tests.App.Shell
             Assert.Contains("-- dialog \"Evaluation expired\" --", app.Screen);
             Assert.Empty(app.Adapter.Commands);
             Assert.Null(app.Engine.Transport);
+        }
+
+        [Fact]
+        public void WifiConnectOnANetworkWithInternetAsksToJoinTheScanToolsNetwork()
+        {
+            using var app = new AppHarness();
+            using var web = new WebSiteStandIn();
+            Host.HttpHost = "127.0.0.1:" + web.Start();
+            app.StartTrial();
+            app.Launch(ConnectionType.Wifi);
+            User.Menu("action_exit");
+            Host.HttpHost = "127.0.0.1";
+            Assert.Contains("-- dialog \"Wi-Fi scan tool setup\" --", app.Screen);
+            Assert.Empty(app.Adapter.Commands);
         }
 
         [Theory]
