@@ -87,6 +87,32 @@ namespace OBDNow.Tests.App.Shell
         }
 
         [Fact]
+        public void ConnectWithoutAConnectionTypeChosenAsksForIt()
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Launch();
+            app.SetPreference("pref_communication_type", "-1");
+            User.Menu("action_exit");
+            Assert.Contains("toast: \"Choose the connection type of the scan tool in the settings first.\"", app.Screen);
+            Assert.Null(app.Engine.Transport);
+        }
+
+        [Fact]
+        public void ConnectWithoutABluetoothScanToolChosenAsksForIt()
+        {
+            using var app = new AppHarness();
+            app.StartTrial();
+            app.Launch(ConnectionType.Bluetooth);
+            app.SetPreference("pref_bluetooth_device", "");
+            User.Menu("menu_settings");
+            User.Back();
+            User.Menu("action_exit");
+            Assert.Contains("toast: \"No Bluetooth scan tool chosen: choose one in the settings.\"", app.Screen);
+            Assert.Null(app.Engine.Transport);
+        }
+
+        [Fact]
         public void WifiConnectOnANetworkWithInternetAsksToJoinTheScanToolsNetwork()
         {
             using var app = new AppHarness();
