@@ -248,7 +248,7 @@ namespace Android.StandIn
             a.OptionsMenu = menu;
         }
 
-        /// <summary>Prepares the top activity's menu (as opening it would) and chooses the item with that id (or title);
+        /// <summary>Prepares the top activity's menu (as opening it would; a toolbar button is tapped as it stands) and chooses the item with that id (or title);
         /// the activity is asked first, then its fragments. Returns a complaint when the item can't be chosen.</summary>
         internal static string ChooseMenuItem(Activity a, int id, string title)
         {
@@ -257,7 +257,10 @@ namespace Android.StandIn
                 CreateMenu(a);
             }
             var menu = a.OptionsMenu;
-            a.PrepareOptionsMenu(menu);
+            if (!menu.Items.Any(i => i.ItemId == id && id != 0 && i.ShowsAsAction))
+            {
+                a.PrepareOptionsMenu(menu);
+            }
             var item = id == Android.Resource.Id.Home ? new Views.MenuItem(id, "home") : menu.Items.FirstOrDefault(i => i.ItemId == id && id != 0 || string.Equals(i.Title, title, StringComparison.OrdinalIgnoreCase));
             if (item == null)
             {

@@ -30,7 +30,7 @@ namespace OBDNow.Tests.App.Files
             app.Connect();
             app.Drawer(6);
             User.Menu("sync_codes");
-            Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Count(c => c == "010D1") >= 3, AppHarness.Timeout), "no live data");
+            Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Count(c => c == "010D1") >= 10, AppHarness.Timeout), "no live data");
             User.Menu("clear_codes");
             app.Drawer(2);
             User.Menu("mode_flash");
@@ -75,11 +75,40 @@ namespace OBDNow.Tests.App.Files
             Assert.Contains("\"" + Convert.ToInt32(kmh, 16) + " km/h\"", screen);
         }
 
+        static string Progress(AppHarness app) => Regex.Match(app.Screen, "ProgressBar #progressbar ([0-9]+)/").Groups[1].Value;
+
+        [Fact]
+        public void PauseHoldsThePlaybackWherePlayGoesOnAndStopRewinds()
+        {
+            using var app = Drive();
+            app.Drawer(20);
+            User.Item("lvSavedData", 0);
+            User.Item("spnSessions", 0);
+            User.Menu("playbackLog");
+            app.Until(() => Screen.Text().Contains(" rpm\""), "a value played");
+            User.Menu("playerPause");
+            Host.Wait(100);
+            string paused = Progress(app);
+            Host.Wait(300);
+            Assert.Equal(paused, Progress(app));
+            User.Menu("playbackLog");
+            app.Until(() => int.Parse(Progress(app)) > int.Parse(paused), "the playback going on");
+            User.Menu("playerStop");
+            app.Until(() => Screen.Toasts.Contains("Playback stopped."), "the playback stopped");
+            Assert.Equal("0", Progress(app));
+        }
+
         // the app started (no adapter needed) with recorded files of these names in its folder, the first one newest
         static AppHarness WithFiles(params string[] names)
         {
             var app = new AppHarness(Car);
             app.Launch();
+            AddFiles(app, names);
+            return app;
+        }
+
+        static void AddFiles(AppHarness app, params string[] names)
+        {
             Directory.CreateDirectory(Folder(app));
             for (int i = 0; i < names.Length; i++)
             {
@@ -87,7 +116,6 @@ namespace OBDNow.Tests.App.Files
                 File.WriteAllText(file, names[i]);
                 File.SetLastWriteTime(file, DateTime.Now.AddHours(-i));
             }
-            return app;
         }
 
         [Fact]
@@ -141,11 +169,13 @@ namespace OBDNow.Tests.App.Files
         {
             using var licenceServer = new LicenceServerStandIn();
             using var web = new WebSiteStandIn();
-            Host.HttpHost = "127.0.0.1:" + web.Start();
+            using var app = new AppHarness(Car);
             try
             {
-                using var app = WithFiles("OBD2.txt", "OBD1.txt");
+                Host.HttpHost = "127.0.0.1:" + web.Start();
                 app.SetPreference("pref_licence_server", "http://127.0.0.1:" + licenceServer.Start());
+                app.Launch();
+                AddFiles(app, "OBD2.txt", "OBD1.txt");
                 SignInStandIn.Email = "jane.doe@example.com";
                 User.Menu("menu_exit");
                 User.Tap("buttonLogin");

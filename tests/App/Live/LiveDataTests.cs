@@ -92,6 +92,26 @@ namespace OBDNow.Tests.App.Live
         }
 
         [Fact]
+        public void TappingARowOpensTheGraphOfItsPid()
+        {
+            using var app = Connected();
+            Choose(app, "0x03", "0x0C");
+            app.Drawer(LiveList);
+            User.Menu("Start");
+            app.WaitFor("rpm\"");
+            User.Item("recyclerView", 0);
+            Assert.Contains("The PID 0x03 Fuel system status can't be shown as a graph.", app.Screen);
+            User.Item("recyclerView", 1);
+            Assert.Equal("PidGraphActivity", Activities.Top.GetType().Name);
+            Assert.Equal("0x0C", Activities.Top.Intent.GetStringExtra("pid"));
+            int tapped = app.Adapter.Commands.Count;
+            Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Skip(tapped).Count(c => c == "010C1") > 1, AppHarness.Timeout));
+            Assert.DoesNotContain("01031", app.Adapter.Commands.Skip(tapped));
+            User.Back();
+            Stop(app);
+        }
+
+        [Fact]
         public void PidRateLineHidesWhenItsSettingIsOff()
         {
             using var app = new AppHarness();

@@ -34,6 +34,9 @@ namespace Android.Views
 
         public bool IsVisible { get; private set; } = true;
 
+        /// <summary>A toolbar button (showAsAction always or ifRoom): tapping it doesn't prepare the menu again.</summary>
+        internal bool ShowsAsAction { get; set; }
+
         public IMenuItem SetEnabled(bool enabled)
         {
             IsEnabled = enabled;
