@@ -154,6 +154,7 @@ namespace com.cynotec.OBDIIAndroid
 		/// </summary>
 		public void CloseConnection()
 		{
+			this.isActive = false;
 			this.StopKeepAlive();
 			if (this.transport is IObdConnection)
 			{
