@@ -70,6 +70,8 @@ namespace com.cynotec.OBDNow
 			cancellationTokenSource = new CancellationTokenSource();
 			cancellationToken = cancellationTokenSource.Token;
 			Task.Factory.StartNew(RunTask, cancellationToken, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+			// the screens ask for the service connection from their first start: the task has made it before they come
+			SpinWait.SpinUntil(() => obdServiceConnection != null);
 		}
 
 		void RunTask ()
