@@ -74,7 +74,7 @@ namespace com.cynotec.OBDNow
 			{
 				V = inflater.Inflate(Resource.Layout.FourCircularGaugesLayout, container, false);
 			}
-			else if (TheGaugeNumber == GaugeNumber.Six)
+			else if (TheGaugeNumber == GaugeNumber.Two)
 			{
 				V = inflater.Inflate(Resource.Layout.SixCircularGaugesLayout, container, false);
 			}
@@ -101,7 +101,7 @@ namespace com.cynotec.OBDNow
 				InitCatalystTemperatureB2S1();
 				InitCatalystTemperatureB2S2();
 			}
-			else if (TheGaugeNumber == GaugeNumber.Six)
+			else if (TheGaugeNumber == GaugeNumber.Two)
 			{
 				gauge5 = V.FindViewById<CircularGauge> (Resource.Id.CircularGauge1);
 				gauge6 = V.FindViewById<CircularGauge> (Resource.Id.CircularGauge2);
@@ -308,7 +308,7 @@ namespace com.cynotec.OBDNow
 			gauge6.Units = "V";
 			gauge6.Description = Resources.GetString(Resource.Color.controlModuleVoltage);
 			gauge6.DisplayDigitalValue = Convert.ToBoolean(digitalDisplay);
-			gauge6.StringFormat = "{0.00}";
+			gauge6.StringFormat = "{0:0.00}";
 			gauge6.DrawSighter = DrawSighter;
 			gauge6.FullScreenRequestReceived += Gauge_FullScreenRequestReceived;
 			gauge6.GaugeAnimationSpeed = SlowAnimation;
@@ -317,9 +317,9 @@ namespace com.cynotec.OBDNow
 		private void Gauge_FullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
 		{
 			var CircularFSIntent = new Intent(Activity, typeof(FullScreenGaugeActivity));
-			CircularFSIntent.PutExtra("DigitalDisplay", (int)digitalDisplay);
-			CircularFSIntent.PutExtra("CircularGaugeType", (int)e.CircularGaugeType);
-			CircularFSIntent.PutExtra("BackgroundType", (int)myBackgroundType);
+			CircularFSIntent.PutExtra(ResourceStrings.Lookup(13631), (int)digitalDisplay);
+			CircularFSIntent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+			CircularFSIntent.PutExtra(ResourceStrings.Lookup(13781), (int)myBackgroundType);
 			StartActivity(CircularFSIntent);
 		}
 		internal void SubscribeSensorEvents()
@@ -328,7 +328,7 @@ namespace com.cynotec.OBDNow
 			{
 				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 += WireUpA_Sensors;
 			}
-			else if (TheGaugeNumber == GaugeNumber.Six)
+			else if (TheGaugeNumber == GaugeNumber.Two)
 			{
 				App.Current.OBDService.OBDInterpreter.Disconnected += WireUpB_ThrottlePosition;
 				App.Current.OBDService.OBDInterpreter.ResponseReceived4 += WireUpB_ControlVoltage;
@@ -340,7 +340,7 @@ namespace com.cynotec.OBDNow
 			{
 				App.Current.OBDService.OBDInterpreter.TimeoutOccurred3 -= WireUpA_Sensors;
 			}
-			else if (TheGaugeNumber == GaugeNumber.Six)
+			else if (TheGaugeNumber == GaugeNumber.Two)
 			{
 				App.Current.OBDService.OBDInterpreter.Disconnected -= WireUpB_ThrottlePosition;
 				App.Current.OBDService.OBDInterpreter.ResponseReceived4 -= WireUpB_ControlVoltage;

@@ -209,9 +209,9 @@ namespace com.cynotec.OBDNow
         {
             // Start Full Screen Digital Gauge Activity
             Intent intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
-            intent.PutExtra("circularGaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("backgroundType", (int)backgroundType);
-            intent.PutExtra("circularGaugeDisplayDigitalValue", (int)circularGaugeDisplayDigitalValue);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)backgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)circularGaugeDisplayDigitalValue);
             StartActivity(intent);
         }
 

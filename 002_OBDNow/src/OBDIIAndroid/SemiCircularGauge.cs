@@ -129,7 +129,7 @@ namespace com.cynotec.OBDNow
 
         private string title = string.Empty;
         public string descriptionExtra = string.Empty;
-        private string stringFormat = "F0";
+        private string stringFormat = "{0:F0}";
         private float units = 1;
         private string _units = string.Empty;
         private float _sweepAngle = 180;

@@ -139,14 +139,14 @@ namespace com.cynotec.OBDNow
             if (System.Globalization.RegionInfo.CurrentRegion.IsMetric)
             {
                 fuelPressureGauge.Labels = new List<int>() { 0, 100, 200, 300, 400, 500, 600, 700 };
-                fuelPressureGauge.StringFormat = "N0";
+                fuelPressureGauge.StringFormat = "{0:N0}";
                 fuelPressureGauge.CircularGaugeType = CircularGaugeType.FuelPressure;
                 fuelPressureGauge.Units = "kPa";
             }
             else
             {
                 fuelPressureGauge.Labels = new List<int>() { 0, 10, 20, 30, 40, 50, 60, 70, 80, 90, 100 };
-                fuelPressureGauge.StringFormat = "N0";
+                fuelPressureGauge.StringFormat = "{0:N0}";
                 fuelPressureGauge.CircularGaugeType = CircularGaugeType.FuelPressure;
                 fuelPressureGauge.Units = "psi";
             }
@@ -167,14 +167,14 @@ namespace com.cynotec.OBDNow
             if (System.Globalization.RegionInfo.CurrentRegion.IsMetric)
             {
                 relativeFuelPressureGauge.Labels = new List<int>() { 0, 1000, 2000, 3000, 4000, 5000 };
-                relativeFuelPressureGauge.StringFormat = "N0";
+                relativeFuelPressureGauge.StringFormat = "{0:N0}";
                 relativeFuelPressureGauge.CircularGaugeType = CircularGaugeType.FuelPressureRelative;
                 relativeFuelPressureGauge.Units = "kPa";
             }
             else
             {
                 relativeFuelPressureGauge.Labels = new List<int>() { 0, 100, 200, 300, 400, 500, 600, 700, 800 };
-                relativeFuelPressureGauge.StringFormat = "N0";
+                relativeFuelPressureGauge.StringFormat = "{0:N0}";
                 relativeFuelPressureGauge.CircularGaugeType = CircularGaugeType.FuelPressureRelative;
                 relativeFuelPressureGauge.Units = "psi";
             }
@@ -193,9 +193,9 @@ namespace com.cynotec.OBDNow
         private void Gauge_FullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
         {
             Intent intent = new Intent(this.Activity, typeof(FullScreenGaugeActivity));
-            intent.PutExtra("njj", (int)backgroundType);
-            intent.PutExtra("CircularGaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("njh", (int)displayDigitalValue);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)backgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)displayDigitalValue);
             StartActivity(intent);
         }
 

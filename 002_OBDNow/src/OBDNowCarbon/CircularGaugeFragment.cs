@@ -181,7 +181,7 @@ namespace com.cynotec.OBDNow
         private void CreateDemandedTorque()
         {
             this.RPMGauge.CircularGaugeType = CircularGaugeType.DemandedTorque;
-            this.RPMGauge.StringFormat = "#.#";
+            this.RPMGauge.StringFormat = "{0:#.#}";
             this.RPMGauge.Description = "Demanded Torque (%)";
             this.RPMGauge.Units = "%";
 
@@ -212,7 +212,7 @@ namespace com.cynotec.OBDNow
         private void CreateActualTorque()
         {
             this.BoostGauge.CircularGaugeType = CircularGaugeType.ActualTorque;
-            this.BoostGauge.StringFormat = "#.#";
+            this.BoostGauge.StringFormat = "{0:#.#}";
             this.BoostGauge.Description = "Actual Torque (%)";
             this.BoostGauge.Units = "%";
 
@@ -243,9 +243,9 @@ namespace com.cynotec.OBDNow
         private void OnFullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
         {
             var fullScreenIntent = new Intent(Activity, typeof(FullScreenGaugeActivity));
-            fullScreenIntent.PutExtra("DigitalValue", (Int32)_displayDigitalValue);
-            fullScreenIntent.PutExtra("BackgroundType", (Int32)_backgroundType);
-            fullScreenIntent.PutExtra("CircularGaugeType", (Int32)e.CircularGaugeType);
+            fullScreenIntent.PutExtra(ResourceStrings.Lookup(13631), (Int32)_displayDigitalValue);
+            fullScreenIntent.PutExtra(ResourceStrings.Lookup(13781), (Int32)_backgroundType);
+            fullScreenIntent.PutExtra(ResourceStrings.Lookup(13797), (Int32)e.CircularGaugeType);
             StartActivity(fullScreenIntent);
         }
         #endregion CreateGauge

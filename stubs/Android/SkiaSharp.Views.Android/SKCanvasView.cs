@@ -44,12 +44,14 @@ namespace SkiaSharp.Views.Android
         {
         }
 
-        /// <summary>Android draws the shown views after their layout: the view paints itself on each pass.</summary>
+        /// <summary>Android draws the shown views after their layout: the view paints itself in the pass after it was invalidated
+        /// or got a new size.</summary>
         internal override void OnLayoutPass()
         {
             base.OnLayoutPass();
-            if (IsAttachedToWindow && Width > 0 && Height > 0)
+            if (IsAttachedToWindow && Width > 0 && Height > 0 && (Invalidated || frame == null || frame.Width != Width || frame.Height != Height))
             {
+                Invalidated = false;
                 Paint();
             }
         }

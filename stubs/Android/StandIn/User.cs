@@ -118,8 +118,8 @@ namespace Android.StandIn
             }
         }
 
-        /// <summary>Taps the view with that id name or text: the nearest view that takes clicks gets it (a list item
-        /// reaches its list's ItemClick).</summary>
+        /// <summary>Taps the view with that id name or text: the nearest view that takes clicks (or handles the touch at its
+        /// middle) gets it (a list item reaches its list's ItemClick).</summary>
         public static void Tap(string idOrText) => Touch(() => Click(FindHere(idOrText) ?? throw Nothing("no view \"" + idOrText + "\" on the screen")));
 
         static void Click(View view)
@@ -139,6 +139,12 @@ namespace Android.StandIn
                 if (v.HasClickHandler || v is CompoundButton)
                 {
                     v.PerformClick();
+                    return;
+                }
+                // a view that handles touches itself gets the finger down and up at its middle
+                if (v.OnTouchEvent(new MotionEvent(MotionEventActions.Down, v.Width / 2f, v.Height / 2f)))
+                {
+                    v.OnTouchEvent(new MotionEvent(MotionEventActions.Up, v.Width / 2f, v.Height / 2f));
                     return;
                 }
             }

@@ -262,9 +262,9 @@ namespace com.cynotec.OBDNow
         {
             Intent intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
 
-            intent.PutExtra("circularGaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("backgroundType", (int)_backgroundType);
-            intent.PutExtra("displayDigitalValue", (int)_displayDigitalValue);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)_backgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)_displayDigitalValue);
 
             StartActivity(intent);
         }

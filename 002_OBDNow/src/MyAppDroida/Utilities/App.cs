@@ -189,6 +189,9 @@ namespace com.cynotec.OBDNow
 			activity.IsRecording = preferences.GetBoolean("pref_obd_data_logging", false);
 			activity.IsSessionActive = preferences.GetBoolean(ResourceStrings.Lookup(29541), false);
 			activity.IsDemoMode = preferences.GetBoolean(ResourceStrings.Lookup(29510), false);
+			// the gauges' background: 1 SVO, 2 Carbon, 3 Linen (GaugeBackgroundListPreference)
+			string background = preferences.GetString(ResourceStrings.Lookup(7284), "1");
+			activity.Background = background == "2" ? BackgroundType.CarbonFibre : background == "3" ? BackgroundType.Light : BackgroundType.Dark;
 
 			return Task.CompletedTask;
 		}

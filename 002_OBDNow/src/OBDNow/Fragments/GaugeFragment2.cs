@@ -116,7 +116,7 @@ namespace com.cynotec.OBDNow
 
             semiCircularGauge.GaugePosition = SemiCircularGaugePosition.Centred;
             semiCircularGauge.DisplayDigitalValue = true;
-            semiCircularGauge.StringFormat = "00.0";
+            semiCircularGauge.StringFormat = "{0:00.0}";
 
             semiCircularGauge.Description = "Fuel Economy";
 

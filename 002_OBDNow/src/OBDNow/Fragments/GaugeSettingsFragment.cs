@@ -146,7 +146,7 @@ namespace com.cynotec.OBDNow
 
             this.keepScreenOn = sharedPreferences.GetBoolean("pref_keep_screen_on", true);
 
-            string locationSetting = sharedPreferences.GetString("pref_current_location", string.Empty);
+            string locationSetting = sharedPreferences.GetString(ResourceStrings.Lookup(15809), string.Empty);
 
             string speed = null;
             speed = speedSetting;
@@ -165,34 +165,34 @@ namespace com.cynotec.OBDNow
 
             string fuelMethod = null;
             fuelMethod = fuelMethodSetting;
-            if (fuelMethod == "Slow")
+            if (fuelMethod == ResourceStrings.Lookup(13934))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.None;
             }
-            else if (fuelMethod == "Medium")
+            else if (fuelMethod == ResourceStrings.Lookup(13310))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.MAF;
             }
-            else if (fuelMethod == "Fast")
+            else if (fuelMethod == ResourceStrings.Lookup(13263))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.MAP;
             }
-            else if (fuelMethod == "0x5E")
+            else if (fuelMethod == ResourceStrings.Lookup(15714))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.FuelRate0x5E;
             }
-            else if (fuelMethod == "MAP87")
+            else if (fuelMethod == ResourceStrings.Lookup(15712))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.MAP87;
             }
-            else if (fuelMethod == "0x9D")
+            else if (fuelMethod == ResourceStrings.Lookup(15742))
             {
                 this.fuelCalculationMethod = FuelConsumptionCalculationMethod.FuelRate0x9D;
             }
 
-            if (!string.IsNullOrEmpty(locationSetting) && locationSetting.Contains("#"))
+            if (!string.IsNullOrEmpty(locationSetting) && locationSetting.Contains(","))
             {
-                var separator = locationSetting.IndexOf("#");
+                var separator = locationSetting.IndexOf(",");
                 if (separator > 0)
                 {
                     this.prefix = locationSetting.Substring(0, separator);

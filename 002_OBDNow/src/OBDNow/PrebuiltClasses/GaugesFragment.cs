@@ -224,9 +224,9 @@ namespace com.cynotec.OBDNow
         private void CircularGauge1_FullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
         {
             Intent intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
-            intent.PutExtra("GaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("backgroundType", (int)backgroundType);
-            intent.PutExtra("CircularGaugeDisplayDigitalValue", (int)circularGaugeDisplayDigitalValue);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)backgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)circularGaugeDisplayDigitalValue);
             StartActivity(intent);
         }
 

@@ -167,7 +167,14 @@ namespace Android.Views
 
         internal virtual View FindViewTraversal(int id) => id == Id ? this : null;
 
-        public void Invalidate() => RequestLayout();
+        /// <summary>Set by Invalidate: the next layout pass redraws the view (as Android redraws only invalidated views).</summary>
+        internal bool Invalidated { get; set; }
+
+        public void Invalidate()
+        {
+            Invalidated = true;
+            RequestLayout();
+        }
 
         /// <summary>Asks for a layout pass; as on Android, only the UI thread may touch a view that is in a window.</summary>
         public void RequestLayout()

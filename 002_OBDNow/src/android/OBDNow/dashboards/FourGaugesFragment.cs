@@ -504,9 +504,9 @@ namespace com.cynotec.OBDNow
         void HandleFullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
         {
             var intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
-            intent.PutExtra("CircularGaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("SelectedBackgroundTypeWhenChangingTheme", (int)selectedBackgroundType);
-            intent.PutExtra("DisplayDigitalValue", (int)displayDigitalValue);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)selectedBackgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)displayDigitalValue);
             StartActivity(intent);
         }
 

@@ -350,13 +350,13 @@ namespace com.cynotec.OBDNow
             {
                 _intakeAirTemperatureCircularGauge.Labels = new List<int> { 0, 20, 40, 60, 80, 100, 120, 140, 160, 180, 200, 220, 240, 260 };
                 _intakeAirTemperatureCircularGauge.Units = "X1000";
-                _intakeAirTemperatureCircularGauge.StringFormat = "##0";
+                _intakeAirTemperatureCircularGauge.StringFormat = "{0:##0}";
             }
             else
             {
                 _intakeAirTemperatureCircularGauge.Labels = new List<int> { 0, 10, 20, 30, 40, 50, 60, 70, 80 };
                 _intakeAirTemperatureCircularGauge.Units = "RPM";
-                _intakeAirTemperatureCircularGauge.StringFormat = "##0";
+                _intakeAirTemperatureCircularGauge.StringFormat = "{0:##0}";
             }
 
 
@@ -387,7 +387,7 @@ namespace com.cynotec.OBDNow
 
            
             _manifoldPressureCircularGauge.GaugeAnimationSpeed = _velocity;
-            _manifoldPressureCircularGauge.StringFormat = "##0";
+            _manifoldPressureCircularGauge.StringFormat = "{0:##0}";
             _manifoldPressureCircularGauge.CircularGaugeType = CircularGaugeType.IntakeManifoldPressure;
             _manifoldPressureCircularGauge.Description = "mmHg";
             _manifoldPressureCircularGauge.BackgroundColor = _skColor;
@@ -607,7 +607,7 @@ namespace com.cynotec.OBDNow
 
           
             _performanceCoveOneCircularGauge.GaugeAnimationSpeed = _velocity;
-            _performanceCoveOneCircularGauge.StringFormat = "##0";
+            _performanceCoveOneCircularGauge.StringFormat = "{0:##0}";
             _performanceCoveOneCircularGauge.CircularGaugeType = CircularGaugeType.ControlModuleVoltage;
             _performanceCoveOneCircularGauge.Description = "volts";
             _performanceCoveOneCircularGauge.BackgroundType = _backgroundType;
@@ -626,14 +626,14 @@ namespace com.cynotec.OBDNow
                 _performanceCoveTwoCircularGauge.Labels = new List<int> { 0, 50, 100, 150, 200, 250, 300 };
                 _performanceCoveTwoCircularGauge.Units = "X1000";
                 _performanceCoveTwoCircularGauge.MinorTickCount = 1;
-                _performanceCoveTwoCircularGauge.StringFormat = "##0";
+                _performanceCoveTwoCircularGauge.StringFormat = "{0:##0}";
             }
             else
             {
                 _performanceCoveTwoCircularGauge.Labels = new List<int> { 0, 5, 10, 15, 20, 25, 30, 35, 40 };
                 _performanceCoveTwoCircularGauge.Units = "RPM";
                 _performanceCoveTwoCircularGauge.MinorTickCount = 0;
-                _performanceCoveTwoCircularGauge.StringFormat = "##0";
+                _performanceCoveTwoCircularGauge.StringFormat = "{0:##0}";
             }
 
           
@@ -687,9 +687,9 @@ namespace com.cynotec.OBDNow
         {
             Intent intent = new Intent(Activity, typeof(FullScreenGaugeActivity));
             // Pack the state data into the intent
-            intent.PutExtra("gaugeType", (int)e.CircularGaugeType);
-            intent.PutExtra("backgroundType", (int)_backgroundType);
-            intent.PutExtra("showDigitalValueOnGauge", (int)_showDigitalValueOnGauge);
+            intent.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            intent.PutExtra(ResourceStrings.Lookup(13781), (int)_backgroundType);
+            intent.PutExtra(ResourceStrings.Lookup(13631), (int)_showDigitalValueOnGauge);
             // Start the new activity
             StartActivity(intent);
         }

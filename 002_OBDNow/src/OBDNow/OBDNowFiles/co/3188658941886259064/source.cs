@@ -629,12 +629,12 @@ namespace com.cynotec.OBDNow
 
         private void OnBoostPressureReceived(object sender, BoostPressureEventArgs e)
         {
-            pressureGauge.UpdateValue((float)e.LocalizedPressure);
+            pressureGauge?.UpdateValue((float)e.LocalizedPressure);
         }
 
         private void OnManifoldPressureReceived(object sender, ManifoldPressureEventArgs e)
         {
-            pressureGauge.UpdateValue(pressureGauge.Multiplier == 10 ? (float)e.Value1Display / 10 : (float)e.Value1Display);
+            pressureGauge?.UpdateValue(pressureGauge.Multiplier == 10 ? (float)e.Value1Display / 10 : (float)e.Value1Display);
         }
 
         private void OnAbsoluteLoadReceived(object sender, AbsoluteLoadEventArgs e)

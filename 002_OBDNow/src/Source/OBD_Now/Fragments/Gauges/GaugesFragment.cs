@@ -287,7 +287,7 @@ namespace com.cynotec.OBDNow
             rightMidGauge.BackgroundType = BackgroundType;
             rightMidGauge.Description = "Pressure";
             rightMidGauge.DisplayDigitalValue = Convert.ToBoolean((int)displayMode);
-            rightMidGauge.StringFormat = "0.##\np/hPa";
+            rightMidGauge.StringFormat = "{0:0.##}\np/hPa";
             rightMidGauge.DrawSighter = showSighter;
             rightMidGauge.FullScreenRequestReceived += FullScreenRequestReceived;
             rightMidGauge.Init();
@@ -350,9 +350,9 @@ namespace com.cynotec.OBDNow
         void FullScreenRequestReceived(object sender, FullScreenRequestEventArgs e)
         {
             var gauge = new Intent(Activity, typeof(FullScreenGaugeActivity));
-            gauge.PutExtra("backgroundtype", (int)BackgroundType);
-            gauge.PutExtra("gaugetype", (int)e.CircularGaugeType);
-            gauge.PutExtra("gaugemetric", (int)displayMode);
+            gauge.PutExtra(ResourceStrings.Lookup(13781), (int)BackgroundType);
+            gauge.PutExtra(ResourceStrings.Lookup(13797), (int)e.CircularGaugeType);
+            gauge.PutExtra(ResourceStrings.Lookup(13631), (int)displayMode);
             StartActivity(gauge);
         }
 

@@ -1,0 +1,144 @@
+// The gauges of issue 11: the dashboard (drawer item 7, GaugeFragment and its pages of dials), the fuel gauges (drawer
+// item 8, GaugeSettingsFragment) and their full-screen gauges, on the app connected over Wi-Fi to the ELM327 stand-in
+// with a car whose sensors hold one value each (gauges.car).
+using System;
+using System.IO;
+using System.Linq;
+using Android.StandIn;
+using com.cynotec.OBDIIAndroid;
+using com.cynotec.OBDNow;
+using SkiaSharp;
+using Xunit;
+using User = Android.StandIn.User;
+
+namespace OBDNow.Tests.App.Gauges
+{
+    [Collection("Android host")]
+    public class GaugeTests
+    {
+        const int Connection = 2, Dashboard = 7, FuelGauges = 8;
+
+        static readonly string Car = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "App", "Gauges", "gauges.car"));
+
+        // MAF 10 g/s of petrol air (air-fuel ratio 14.64, 737 g/l) at 60 km/h
+        static readonly double MafLitresPer100Km = 100 / (60 / (10 / 14.64 / 737 * 3600));
+
+        [Fact]
+        public void DashboardDialsTakeTheValuesOfTheirPids()
+        {
+            using var app = Connected(("pref_numberofgauges", "2"));
+            app.Drawer(Dashboard);
+            Assert.Contains("Tap the middle of a gauge to see it full screen", app.Screen);
+            User.Button("OK");
+            var tacho = Gauge("left_mid_gauge");
+            app.Until(() => tacho.GaugeValue == 2, "the tacho at 2000 rpm");
+            Assert.Equal(60, Gauge("left_gauge").GaugeValue);
+            Assert.Equal(50.2, Gauge("middle_gauge").GaugeValue, 0);
+            Assert.Equal(40, Gauge("right_mid_gauge").GaugeValue);
+            using (var picture = tacho.Snapshot(1080, 1920))
+            {
+                // the needle (white) points at 2 on a dial from 0 (135 degrees left of the top) to 8 over 270 degrees, not at 6
+                Assert.True(IsNeedle(picture.GetPixel(540 - (int)(0.924 * 190), 960 - (int)(0.383 * 190))));
+                Assert.False(IsNeedle(picture.GetPixel(540 + (int)(0.924 * 190), 960 - (int)(0.383 * 190))));
+            }
+            Stop(app);
+        }
+
+        [Fact]
+        public void TappingADialOpensItFullScreenWithTheDashboardSettings()
+        {
+            using var app = Connected(("pref_gaugedigitalvalue", true), ("pref_gauge_background", "2"));
+            app.Drawer(Dashboard);
+            User.Button("OK");
+            User.Tap("left_mid_gauge");
+            Assert.Contains("== FullScreenGaugeActivity", app.Screen);
+            var gauge = Gauge("circularGauge");
+            Assert.Equal(CircularGaugeType.Tacho, gauge.CircularGaugeType);
+            Assert.True(gauge.DisplayDigitalValue);
+            // its needle sets off towards the engine's 2000 rpm (animated: the stand-in answers faster than it sweeps)
+            app.Until(() => gauge.GaugeValue > 0, "the full-screen tacho moving");
+            using (var picture = gauge.Snapshot())
+            {
+                // the square behind the dial is the carbon background's (transparent)
+                Assert.Equal(0, picture.GetPixel(5, 425).Alpha);
+            }
+            User.Back();
+            User.Button("OK");
+            Stop(app);
+        }
+
+        [Fact]
+        public void FuelGaugesShowTheEconomyTheMafMethodComputes()
+        {
+            using var app = Connected(("pref_fuel_consumption_calculation_method", "2"));
+            app.Drawer(FuelGauges);
+            string screen = app.Screen;
+            Assert.Contains("The fuel gauges work out the consumption", screen);
+            Assert.Contains("the fuel rate method is more accurate than the MAF method", screen);
+            User.Button("OK");
+            User.Button("OK");
+            app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - MafLitresPer100Km) < 0.01, "the economy of the MAF method");
+            Assert.Equal(10, FuelGauge("gauge5").GaugeValue, 2);
+            Stop(app);
+        }
+
+        [Fact]
+        public void TheMapMethodUsesTheEngineCapacityAndEfficiencyOfTheSettings()
+        {
+            using var app = Connected(("pref_fuel_consumption_calculation_method", "3"), ("pref_map_method", "1.6,85"));
+            app.Drawer(FuelGauges);
+            User.Button("OK");
+            // 2000 rpm, 40 kPa, 25 C: 1.6 l at 85 % draws 10.6 g/s of air
+            double airGramsPerSecond = 2000 * 40 / 298.15 / 2 / 60 * 0.85 * 1.6 * 28.97 / 8.314;
+            double litresPer100Km = 100 / (60 / (airGramsPerSecond / 14.64 / 737 * 3600));
+            app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - litresPer100Km) < 0.01, "the economy of the MAP method");
+            Stop(app);
+        }
+
+        [Fact]
+        public void TheMapMethodWithoutEngineCapacityWarnsAndReadsNothing()
+        {
+            using var app = Connected(("pref_fuel_consumption_calculation_method", "3"));
+            app.Drawer(FuelGauges);
+            Assert.Contains("Enter the engine capacity and the volumetric efficiency", app.Screen);
+            Assert.NotEqual(OBDMode.READ_SENSORS, app.Engine.Mode);
+        }
+
+        /// <summary>The app connected to the gauges car, with these settings, the dials' animation off.</summary>
+        static AppHarness Connected(params (string Key, object Value)[] settings)
+        {
+            var app = new AppHarness(Car);
+            try
+            {
+                app.StartTrial();
+                app.SetPreference("pref_gaugeanimationspeed", "1");
+                app.SetPreference("pref_gauge_animation_speed", "Fast");
+                foreach (var (key, value) in settings)
+                {
+                    app.SetPreference(key, value);
+                }
+                app.Launch();
+                app.Connect();
+                return app;
+            }
+            catch
+            {
+                app.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>Leaves the gauges for the connection screen, until the engine has stopped reading.</summary>
+        static void Stop(AppHarness app)
+        {
+            app.Drawer(Connection);
+            app.Until(() => app.Modes.Last() == OBDMode.SET_HEADERS_OFFCOMPLETE, "the reading stopped");
+        }
+
+        static CircularGauge Gauge(string id) => (CircularGauge)User.Find(id);
+
+        static SemiCircularGauge FuelGauge(string id) => (SemiCircularGauge)User.Find(id);
+
+        static bool IsNeedle(SKColor pixel) => pixel.Red > 245 && pixel.Green > 245 && pixel.Blue > 245;
+    }
+}
