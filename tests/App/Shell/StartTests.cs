@@ -11,8 +11,8 @@ namespace OBDNow.Tests.App.Shell
         static readonly string[] DrawerTitles =
         {
             "Connection", "System Information", "Select PIDs", "Live Data", "Sensor Readings", "Dashboard", "Custom Gauges",
-            "Live Graphs", "Diagnostics", "Monitor Status", "Freeze Frame", "Trouble Codes", "ECU Scanner", "Code Details",
-            "Pending Codes", "Readiness Tests", "Permanent Codes", "Recordings", "Play Back a Recording",
+            "Live Graphs", "Diagnostics", "Monitor Status", "Freeze Frame", "Trouble Codes", "O2 Sensor Tests", "On-Board Monitoring",
+            "Pending Codes", "Vehicle Information", "Permanent Codes", "Recordings", "Play Back a Recording",
         };
 
         [Fact]
