@@ -77,9 +77,9 @@ namespace OBDNow.Tests.App.Gauges
             Assert.Contains("the fuel rate method is more accurate than the MAF method", screen);
             User.Button("OK");
             User.Button("OK");
+            Settle(app);
             app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - MafLitresPer100Km) < 0.01, "the economy of the MAF method");
             Assert.Equal(10, FuelGauge("gauge5").GaugeValue, 2);
-            Stop(app);
         }
 
         [Fact]
@@ -91,8 +91,8 @@ namespace OBDNow.Tests.App.Gauges
             // 2000 rpm, 40 kPa, 25 C: 1.6 l at 85 % draws 10.6 g/s of air
             double airGramsPerSecond = 2000 * 40 / 298.15 / 2 / 60 * 0.85 * 1.6 * 28.97 / 8.314;
             double litresPer100Km = 100 / (60 / (airGramsPerSecond / 14.64 / 737 * 3600));
+            Settle(app);
             app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - litresPer100Km) < 0.01, "the economy of the MAP method");
-            Stop(app);
         }
 
         [Fact]
@@ -133,6 +133,14 @@ namespace OBDNow.Tests.App.Gauges
         {
             app.Drawer(Connection);
             app.Until(() => app.Modes.Last() == OBDMode.SET_HEADERS_OFFCOMPLETE, "the reading stopped");
+        }
+
+        /// <summary>Once the economy reads, stops the reading: each reading restarts the needle's animation, and the stand-in
+        /// adapter answers far faster than a car, so the needles come to rest only when the readings stop.</summary>
+        static void Settle(AppHarness app)
+        {
+            app.Until(() => FuelGauge("gauge3").GaugeValue > 0, "an economy reading");
+            Host.Run(app.Engine.CancelRead);
         }
 
         static CircularGauge Gauge(string id) => (CircularGauge)User.Find(id);
