@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Android.StandIn;
+using Android.Support.V4.View;
 using com.cynotec.OBDIIAndroid;
 using com.cynotec.OBDNow;
 using SkiaSharp;
@@ -65,6 +66,49 @@ namespace OBDNow.Tests.App.Gauges
             User.Back();
             User.Button("OK");
             Stop(app);
+        }
+
+        [Fact]
+        public void SwipingTheSixGaugeDashboardShowsTheNextPageOfDials()
+        {
+            using var app = Connected(("pref_numberofgauges", "3"));
+            app.Drawer(Dashboard);
+            User.Button("OK");
+            Swipe("viewPager", 1);
+            // its dials: throttle 20 %, control module voltage 14 V, mass air flow 10 g/s
+            app.Until(() => Gauge("CollantTemperatureCircularGauge").GaugeValue == 20, "the throttle dial at 20 %");
+            Assert.Equal(14, Gauge("manifoldPressureCircularGauge").GaugeValue);
+            Assert.Equal(10, Gauge("intakeAirTemperatureCircularGauge").GaugeValue);
+            Stop(app);
+        }
+
+        [Fact]
+        public void TappingTheEconomyGaugeShowsItFullScreen()
+        {
+            using var app = Connected(("pref_fuel_consumption_calculation_method", "4"));
+            app.Drawer(FuelGauges);
+            User.Button("OK");
+            User.Tap("gauge3");
+            Assert.Contains("== FullScreenFuelGaugeActivity", app.Screen);
+            var gauge = FuelGauge("SingleGauge");
+            app.Until(() => gauge.GaugeValue > 0, "an economy reading");
+            Host.Run(app.Engine.CancelRead);
+            // fuel rate 5 l/h at 60 km/h
+            app.Until(() => Math.Abs(gauge.GaugeValue - 5 / 60.0 * 100) < 0.01, "the economy of the fuel rate full screen");
+        }
+
+        [Fact]
+        public void TappingTheOxygenSensorGaugeShowsTheNextSensor()
+        {
+            using var app = Connected(("pref_fuel_consumption_calculation_method", "4"));
+            app.Drawer(FuelGauges);
+            User.Button("OK");
+            Swipe("interpretedViews", 1);
+            var gauge = FuelGauge("semicircularvertgauge4");
+            User.Tap("semicircularvertgauge4");
+            Assert.Equal(SemiCircularGaugeType.O2SensorVoltsB1S2, Host.Run(() => gauge.GaugeType));
+            // its readings now come from bank 1 sensor 2 (the gauge drops to 0 at each reading of another sensor, so its value swings)
+            app.Until(() => gauge.Description == "0x15 O2 Sensor Voltage B1S2", "the gauge reading sensor 2");
         }
 
         [Fact]
@@ -141,6 +185,13 @@ namespace OBDNow.Tests.App.Gauges
         {
             app.Until(() => FuelGauge("gauge3").GaugeValue > 0, "an economy reading");
             Host.Run(app.Engine.CancelRead);
+        }
+
+        /// <summary>The user's swipe to that page of the pager.</summary>
+        static void Swipe(string pager, int page)
+        {
+            var view = (ViewPager)User.Find(pager);
+            Host.Run(() => view.CurrentItem = page);
         }
 
         static CircularGauge Gauge(string id) => (CircularGauge)User.Find(id);
