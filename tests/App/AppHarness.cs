@@ -9,6 +9,7 @@
 //                                                 // (the network has no internet unless the test points Host.HttpHost at a
 //                                                 // WebSiteStandIn: a Wi-Fi scan tool is reached on a network without it)
 //   app.Connect();                                // the connection screen's Connect, until the engine is ready
+//   AppHarness.Connected(car, ("pref_...", v))    // all of the above at once, over Wi-Fi
 //   app.Drawer(6);                                // open drawer item 6 (from 0)
 //   Assert.Contains("...", app.Screen);           // the screen as text (Android.StandIn.Screen.Text)
 //   app.WaitFor("Connection failed");             // until the screen shows a text
@@ -92,6 +93,29 @@ namespace OBDNow.Tests.App
                 .GetMethod("GetDefaultProbeUrl", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
             string start = DateTime.UtcNow.AddDays(-daysAgo).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             SetPreference("pref_evaluation_start", (string)cipher.GetType().GetMethod("Encrypt").Invoke(cipher, new object[] { start, key }));
+        }
+
+        /// <summary>The app started behind a trial with these settings, over Wi-Fi, connected to the car and ready (stopped
+        /// again if that fails).</summary>
+        public static AppHarness Connected(string car, params (string Key, object Value)[] settings)
+        {
+            var app = new AppHarness(car);
+            try
+            {
+                app.StartTrial();
+                foreach (var (key, value) in settings)
+                {
+                    app.SetPreference(key, value);
+                }
+                app.Launch();
+                app.Connect();
+                return app;
+            }
+            catch
+            {
+                app.Dispose();
+                throw;
+            }
         }
 
         /// <summary>Chooses the transport in the settings with its adapter (the paired "OBDII" / "OBDBLE", or the stand-in's

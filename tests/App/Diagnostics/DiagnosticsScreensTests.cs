@@ -17,21 +17,9 @@ namespace OBDNow.Tests.App.Diagnostics
         /// <summary>The app started behind a trial, connected to a car of this folder and ready.</summary>
         static AppHarness Connected(string car)
         {
-            var app = new AppHarness(car.EndsWith(".car") ? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "App", "Diagnostics", car)) : car);
             // each launch stands for a new app process: the trouble-code database's connection (a static) starts unset
             typeof(com.cynotec.OBDNow.OBDRepository).GetField("db", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            try
-            {
-                app.StartTrial();
-                app.Launch();
-                app.Connect();
-                return app;
-            }
-            catch
-            {
-                app.Dispose();
-                throw;
-            }
+            return AppHarness.Connected(car.EndsWith(".car") ? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "App", "Diagnostics", car)) : car);
         }
 
         /// <summary>The screen's lines without their indentation, so that a view and the views below it read as one text.</summary>

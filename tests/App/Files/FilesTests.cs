@@ -24,10 +24,7 @@ namespace OBDNow.Tests.App.Files
         // connected, the live list read a while, then disconnected (which closes the log)
         static AppHarness Drive()
         {
-            var app = new AppHarness(Car);
-            app.StartTrial();
-            app.Launch();
-            app.Connect();
+            var app = AppHarness.Connected(Car);
             app.Drawer(6);
             User.Menu("sync_codes");
             Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Count(c => c == "010D1") >= 10, AppHarness.Timeout), "no live data");

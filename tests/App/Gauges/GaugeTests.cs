@@ -149,28 +149,8 @@ namespace OBDNow.Tests.App.Gauges
         }
 
         /// <summary>The app connected to the gauges car, with these settings, the dials' animation off.</summary>
-        static AppHarness Connected(params (string Key, object Value)[] settings)
-        {
-            var app = new AppHarness(Car);
-            try
-            {
-                app.StartTrial();
-                app.SetPreference("pref_gaugeanimationspeed", "1");
-                app.SetPreference("pref_gauge_animation_speed", "Fast");
-                foreach (var (key, value) in settings)
-                {
-                    app.SetPreference(key, value);
-                }
-                app.Launch();
-                app.Connect();
-                return app;
-            }
-            catch
-            {
-                app.Dispose();
-                throw;
-            }
-        }
+        static AppHarness Connected(params (string Key, object Value)[] settings) =>
+            AppHarness.Connected(Car, new[] { ("pref_gaugeanimationspeed", (object)"1"), ("pref_gauge_animation_speed", "Fast") }.Concat(settings).ToArray());
 
         /// <summary>Leaves the gauges for the connection screen, until the engine has stopped reading.</summary>
         static void Stop(AppHarness app)

@@ -122,23 +122,8 @@ namespace OBDNow.Tests.App.Live
             Assert.DoesNotContain("PIDs per second", app.Screen);
         }
 
-        static AppHarness Connected(string car = null, bool fullFormat = false)
-        {
-            var app = new AppHarness(car);
-            try
-            {
-                app.StartTrial();
-                app.SetPreference("pref_continuous_read_format", fullFormat ? "2" : "1");
-                app.Launch();
-                app.Connect();
-                return app;
-            }
-            catch
-            {
-                app.Dispose();
-                throw;
-            }
-        }
+        static AppHarness Connected(string car = null, bool fullFormat = false) =>
+            AppHarness.Connected(car, ("pref_continuous_read_format", fullFormat ? "2" : "1"));
 
         /// <summary>Stops the live list from its menu, until the engine has turned the headers off again.</summary>
         static void Stop(AppHarness app)

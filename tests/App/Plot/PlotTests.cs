@@ -16,14 +16,7 @@ namespace OBDNow.Tests.App.Plot
     {
         static readonly string Car = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "App", "Plot", "plot.car"));
 
-        static AppHarness Connected()
-        {
-            var app = new AppHarness(Car);
-            app.StartTrial();
-            app.Launch();
-            app.Connect();
-            return app;
-        }
+        static AppHarness Connected() => AppHarness.Connected(Car);
 
         // chooses in the spinner the item whose title is that text
         static void Choose(string spinnerId, string title)
