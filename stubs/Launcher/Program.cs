@@ -95,6 +95,7 @@ namespace Launcher
                     {
                         case "quit":
                         case "exit":
+                            Environment.Exit(0);
                             return 0;
                         case "help":
                             Console.WriteLine(Help);
@@ -147,6 +148,8 @@ namespace Launcher
                 }
                 PrintScreen();
             }
+            // as Android ends the app's process: the app's own threads (a connection still reading) end with it
+            Environment.Exit(0);
             return 0;
         }
 

@@ -154,7 +154,7 @@ namespace OBDNow.Tests.App
             User.Menu("action_exit");
             if (untilReady)
             {
-                Until(() => Modes.Contains(OBDMode.READ_ECUINFORMATION_COMPLETED), "the engine ready");
+                Until(() => Modes.Contains(OBDMode.SET_ELMSPACES_OFF_COMPLETED), "the engine ready");
                 if (Host.Run(() => Dialogs().Any()))
                 {
                     User.Button("OK");

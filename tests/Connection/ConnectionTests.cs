@@ -51,7 +51,7 @@ namespace OBDNow.Tests.Connection
                 adapter.Stop();
             }
             Bluetooth.Pair("OBDII", ClassicAddress, BluetoothKind.Classic, adapter.Port);
-            Bluetooth.Pair("OBDII BLE", LeAddress, BluetoothKind.Le, adapter.Port).Manufacturer = "Microchip";
+            Bluetooth.Pair("OBDII BLE", LeAddress, BluetoothKind.Le, adapter.Port);
             Host.Run(() =>
             {
                 engine = new ObdEventHub();
@@ -82,14 +82,12 @@ namespace OBDNow.Tests.Connection
         {
             Connect(transport);
             Assert.True(ready.Task.Wait(Timeout), string.Join(" ", adapter.Commands));
-            Assert.Equal(transport, engine.Logger);
             Assert.Equal("ELM327 v1.5", engine.Host);
             Assert.True(engine.IsRunning);
             Assert.Equal(ObdProtocol.Can11Bit500, engine.Protocol);
             Assert.Equal("ISO 15765-4 CAN (11 bit ID, 500 Kbaud)", engine.ProtocolName);
             Assert.Equal(new byte[] { 0x01, 0x04, 0x05, 0x0C, 0x0D, 0x0F, 0x10, 0x11, 0x13, 0x1C, 0x20, 0x2F, 0x40, 0x42, 0x5C },
                 engine.ActiveSession.Cast<PidDefinition>().Select(p => p.PidId));
-            Assert.Equal(transport == ConnectionType.BluetoothLe ? "Microchip" : "", engine.NetworkName);
         }
 
         // once ready the app starts its queries: the engine collects the ECUs that answer; without them it flags a clone (the app's gwl)

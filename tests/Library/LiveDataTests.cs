@@ -17,6 +17,7 @@ namespace OBDNow.Tests.Library
             engine.ProcessRawResponse("41 0C 1A F8\r");
             Assert.Equal(Sensor.x0C, reading.Sensor);
             Assert.Equal(1726, reading.Rpm);
+            Assert.Equal("1726 rpm", reading.RpmUnitText);
         }
 
         [Fact]

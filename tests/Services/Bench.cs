@@ -41,11 +41,11 @@ namespace OBDNow.Tests.Services
             Check(connected.Wait(5000), "no connection");
             Run(() => Engine.StartInitialization());
             WaitFor(OBDMode.PIDS_HAVEBEENREAD);
-            // ready to query: spaces off (the header parser of v1.3+ adapters counts on it), then the ECU addresses
-            Run(() => Engine.DisableSpaces());
-            WaitFor(OBDMode.SET_ELMSPACES_OFF_COMPLETED);
+            // ready to query, as the app goes on: the ECU addresses (read from replies with spaces), then spaces off
             Run(() => Engine.InitializeAdapter());
             WaitFor(OBDMode.READ_ECUINFORMATION_COMPLETED);
+            Run(() => Engine.DisableSpaces());
+            WaitFor(OBDMode.SET_ELMSPACES_OFF_COMPLETED);
             Mark();
         }
 

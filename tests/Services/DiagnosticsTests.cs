@@ -22,6 +22,11 @@ namespace OBDNow.Tests.Services
             Assert.True(status[0].MilOn);
             Assert.Equal(2u, status[0].DtcCount);
             Assert.Equal(1, status[0].SelectedIndex);
+            Assert.Equal("Yes", status[0].MisfireSupported);
+            Assert.Equal("No", status[0].BitThreeSupported);
+            Assert.Equal("Completed", status[0].BitFourSupported);
+            Assert.Equal("Not Completed", status[0].ByteABit2Ready);
+            Assert.Equal("N/A", status[0].ByteABit1Ready);
         }
 
         [Fact]
@@ -32,6 +37,16 @@ namespace OBDNow.Tests.Services
             bench.Run(() => bench.Engine.DataReceived8 += (s, e) => codes.Add(e.Message.Key + " " + e.Message.Label));
             bench.Do(() => bench.Engine.StartSession(), OBDMode.SET_HEADERS_OFFCOMPLETE);
             Assert.Equal(new[] { "P0133 Stored", "U0100 Stored", "P0171 Pending" }, codes);
+        }
+
+        [Fact]
+        public void StoredCodesOnTheOlderProtocolsAreDecodedFromTheirMessages()
+        {
+            using var bench = Bench.For("3", "pid 0C 1A F8", "stored P0133 U0100");
+            var codes = new List<string>();
+            bench.Run(() => bench.Engine.DataReceived8 += (s, e) => codes.Add(e.Message.Key + " " + e.Message.Label));
+            bench.Do(() => bench.Engine.StartSession(), OBDMode.READ_TROUBLESCODESREADCOMPLETE);
+            Assert.Equal(new[] { "P0133 Stored", "U0100 Stored" }, codes);
         }
 
         [Fact]
@@ -95,8 +110,10 @@ namespace OBDNow.Tests.Services
             Assert.Equal(new[] { "NO DATA", "NO DATA" }, texts);
         }
 
+        // the engine names the ECU of an answer that takes several frames (more than two codes); a single frame's codes
+        // go through the frame parser that has no ECU
         [Fact]
-        public void CodesOfSeveralEcusAreAllRaisedWithTheEcuThatSentThem()
+        public void CodesOfSeveralEcusAreAllRaisedWithTheEcuOfEachMultiFrameAnswer()
         {
             using var bench = Bench.For("6", "ecu 7E8", "pid 0C 1A F8", "stored P0133 P0171 P0300", "ecu 7E9", "stored P0700");
             var codes = new List<string>();

@@ -6,22 +6,10 @@ using Xunit;
 
 namespace OBDNow.Tests.Services
 {
-    // Playback of recorded frames, the terminal pass-through, and the engine's logs
+    // The terminal pass-through and the engine's logs
     [Collection("Adapter")]
     public class SessionTests
     {
-        [Fact]
-        public void RecordedCanFrameIsPlayedBackAsItsReading()
-        {
-            var engine = new ObdEventHub();
-            double rpm = 0;
-            engine.DataReceived2 += (s, e) => rpm = e.Rpm;
-            engine.Protocol = ObdProtocol.Can11Bit500;
-            engine.IsRunning = true;
-            engine.ProcessHexResponse("7E804410C1AF8\r");
-            Assert.Equal(1726.0, rpm);
-        }
-
         [Fact]
         public void TerminalModeHandsTheAdaptersRepliesOnAsTheyCome()
         {

@@ -26,26 +26,33 @@ namespace OBDNow.Tests.Services
         }
 
         [Fact]
-        public void CanMonitoringResultsComeScaledWithTheirLimits()
+        public void CanMonitoringResultsComeScaledAndJudgedAgainstTheirLimits()
         {
-            using var bench = Bench.For("6", "pid 0C 1A F8", "mid 21 80 24 00 49 00 00 00 64");
+            using var bench = Bench.For("6", "pid 0C 1A F8", "mid 01 01 0A 0D 8F 0B 54 0F A0", "mid 01 02 0A 0C 1C 07 D0 0B B8");
             var results = new List<ObdReading>();
             bench.Run(() => bench.Engine.Reset += (s, e) => { foreach (ObdReading r in e.Records) results.Add(r); });
             bench.Do(() => bench.Engine.StartOnboardMonitoring(), OBDMode.SET_HEADERS_OFFCOMPLETE);
-            Assert.Single(results);
-            Assert.Equal(0x21, results[0].MonitorId);
-            Assert.Equal("73 counts", results[0].FormattedCurrentValue);
+            Assert.Equal(2, results.Count);
+            Assert.Equal(0x01, results[0].MonitorId);
+            Assert.Equal("423.462 mV", results[0].FormattedCurrentValue);
             Assert.True(results[0].Status);
+            Assert.False(results[1].Status);
         }
 
+        // the texts of the on-board monitoring screen: component id bit 7 puts the limit on the minimum side
         [Fact]
-        public void MonitoringResultsOnOlderProtocolsComeOneTestPerMessage()
+        public void MonitoringResultsOnOlderProtocolsComeOneTestPerMessageJudgedAgainstTheirLimit()
         {
-            using var bench = Bench.For("3", "pid 0C 1A F8", "mid 01 10 01 90 02 00", "mid 01 11 00 20 00 40");
-            var results = new List<string>();
-            bench.Run(() => bench.Engine.ThirdEvent += (s, e) => results.Add($"{e.TestId} {e.ComponentId:X2} {e.TestValue} {e.TestLimit}"));
+            using var bench = Bench.For("3", "pid 0C 1A F8", "mid 01 10 01 90 02 00", "mid 01 91 00 20 00 40");
+            var rows = new List<string>();
+            bench.Run(() => bench.Engine.ThirdEvent += (s, e) =>
+                rows.Add(string.Join("|", e.Make, e.Year, e.Model, e.Engine, e.Fuel, e.Transmission, e.Region)));
             bench.Do(() => bench.Engine.StartOnboardMonitoring(), OBDMode.READ_ONBOARDMONITORINGCOMPLETE);
-            Assert.Equal(new[] { "1 10 400 512", "1 11 32 64" }, results);
+            Assert.Equal(new[]
+            {
+                "TID: 01|CID: 10|Rich to lean sensor threshold voltage (constant)|400||512|Passed",
+                "TID: 01|CID: 11|Rich to lean sensor threshold voltage (constant)|32|64||Failed",
+            }, rows);
         }
     }
 }

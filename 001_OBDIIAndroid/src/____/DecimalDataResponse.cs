@@ -49,7 +49,7 @@ namespace com.cynotec.OBDIIAndroid
         {
             label = StringTable.GetString(15686);
 
-            this.byte1 = value >> 24;
+            this.byte1 = (value >> 24) & 0xff;
             this.byte2 = (value & 0x00ff0000) >> 16;
             this.byte3 = (value & 0x0000ff00) >> 8;
             this.byte4 = value & 0x000000ff;

@@ -159,16 +159,16 @@ namespace com.cynotec.OBDNow
             }
             else if (e.Mode == OBDMode.PIDS_HAVEBEENREAD)
             {
-                App.Current.OBDService.OBDInterpreter.DisableSpaces();
+                App.Current.OBDService.OBDInterpreter.InitializeAdapter();
                 IncrementLaunchCount();
                 if (!IsSessionActive)
                 {
                     ShowRatingDialog();
                 }
             }
-            else if (e.Mode == OBDMode.SET_ELMSPACES_OFF_COMPLETED)
+            else if (e.Mode == OBDMode.READ_ECUINFORMATION_COMPLETED)
             {
-                App.Current.OBDService.OBDInterpreter.InitializeAdapter();
+                App.Current.OBDService.OBDInterpreter.DisableSpaces();
             }
         } // OnModeChanged
 

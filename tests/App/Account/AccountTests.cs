@@ -152,10 +152,16 @@ namespace OBDNow.Tests.App.Account
         public void OtherMenuDialogsOpen()
         {
             app.Launch(ConnectionType.Bluetooth);
-            foreach (var (item, title) in new[] { ("menu_notice", "Custom OEM PIDs"), ("menu_about", "Not allowed"), ("menu_legal", "Oil reset complete") })
+            foreach (var (item, title, text) in new[]
+            {
+                ("menu_notice", "Custom OEM PIDs", "Loading the custom OEM PIDs."),
+                ("menu_about", "Not allowed", "You asked for more custom PIDs than the scan tool allows."),
+                ("menu_legal", "Oil reset complete", "The oil service reminder has been reset."),
+            })
             {
                 User.Menu(item);
                 app.WaitFor("-- dialog \"" + title + "\" --");
+                Assert.Contains("#tvText \"" + text + "\"", app.Screen);
                 User.Button("OK");
             }
         }

@@ -232,6 +232,7 @@ namespace OBDNow.Tests.App.Diagnostics
             string rows = Rows(app);
             Assert.Contains("\"Vehicle Identification Number\"\nTextView #data_TextView \"1GNEK13ZX3R298984\"", rows);
             Assert.Contains("\"OBD Monitoring Condition Encountered Count\"\nTextView #data_TextView \"44\"", rows);
+            Assert.Contains("\"Calibration Verification Numbers\"\nTextView #data_TextView \"DEADBEEF\"", rows);
         }
     }
 }

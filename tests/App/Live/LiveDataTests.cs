@@ -6,7 +6,9 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Android.StandIn;
 using com.cynotec.OBDIIAndroid;
+using OxyPlot.Series;
 using Xunit;
+using PlotView = OxyPlot.Xamarin.Android.PlotView;
 using User = Android.StandIn.User;
 
 namespace OBDNow.Tests.App.Live
@@ -82,6 +84,17 @@ namespace OBDNow.Tests.App.Live
         }
 
         [Fact]
+        public void StartWithEveryPidDeselectedPollsNothing()
+        {
+            using var app = Connected();
+            Choose(app);
+            app.Drawer(LiveList);
+            User.Menu("Start");
+            Assert.Contains("toast: \"Connect to the vehicle and choose the PIDs to read the live data.\"", app.Screen);
+            Assert.Empty(Polled(app));
+        }
+
+        [Fact]
         public void StartBeforeConnectingSaysThereIsNoData()
         {
             using var app = new AppHarness();
@@ -104,6 +117,8 @@ namespace OBDNow.Tests.App.Live
             User.Item("recyclerView", 1);
             Assert.Equal("PidGraphActivity", Activities.Top.GetType().Name);
             Assert.Equal("0x0C", Activities.Top.Intent.GetStringExtra("pid"));
+            Assert.Contains("\"PID x0C - Engine RPM - rpm\"", app.Screen);
+            app.Until(() => ((LineSeries)((PlotView)User.Find("plotView")).Model.Series[0]).Points.Any(p => p.Y == 750), "the graph plotted");
             int tapped = app.Adapter.Commands.Count;
             Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Skip(tapped).Count(c => c == "010C1") > 1, AppHarness.Timeout));
             Assert.DoesNotContain("01031", app.Adapter.Commands.Skip(tapped));

@@ -10,7 +10,7 @@ using PlotView = OxyPlot.Xamarin.Android.PlotView;
 
 namespace OBDNow.Tests.App.Plot
 {
-    // Drawer item 9, the live plot of two PIDs, and the graph of one PID opened from the live list
+    // Drawer item 9, the live plot of two PIDs
     [Collection("Android host")]
     public class PlotTests
     {
@@ -47,22 +47,6 @@ namespace OBDNow.Tests.App.Plot
             User.Menu("clearplot");
             app.Until(() => app.Modes.Last() == OBDMode.SET_HEADERS_OFFCOMPLETE, "the polling stopped");
             Assert.Equal(new[] { "010C1", "01111" }, app.Adapter.Commands.Skip(sent).Where(c => c.StartsWith("01")).Distinct());
-        }
-
-        [Fact]
-        public void TheGraphOfARowOfTheLiveListGetsThePointsOfItsPid()
-        {
-            using var app = Connected();
-            app.Drawer(6);
-            User.Menu("Start");
-            app.WaitFor("rpm\"");
-            User.Item("recyclerView", 0);
-            app.Until(() => Activities.Top.GetType().Name == "PidGraphActivity" && Values("plotView", 0).SequenceEqual(new[] { 750.0, 775 }), "the graph plotted");
-            Assert.Contains("\"PID x0C - Engine RPM - rpm\"", app.Screen);
-
-            User.Menu("home");
-            User.Menu("Stop");
-            app.Until(() => app.Modes.Last() == OBDMode.SET_HEADERS_OFFCOMPLETE, "the reading stopped");
         }
 
         [Fact]

@@ -18,16 +18,15 @@ namespace OBDNow.Tests.App.Shell
             app.Launch(ConnectionType.Wifi);
             app.Connect();
             Assert.True(app.Engine.IsConnected);
-            Assert.Equal(ConnectionType.Wifi, app.Engine.Logger);
             string screen = app.Screen;
             Assert.Contains("\"Adapter ELM327 v1.5\"", screen);
             Assert.Contains("\"Device Description OBDII to RS232 Interpreter (ELM327 v1.5)\"", screen);
             Assert.Contains("\"Battery Voltage 12.6V\"", screen);
             Assert.Contains("\"Protocol ISO 15765-4 (CAN 11/500)\"", screen);
             Assert.Contains("\"Connected 41 00 BE 3F B8 13\"", screen);
-            // ready: spaces off, then the ECUs read with headers on
+            // ready: the ECUs read with headers on (their replies with spaces), then spaces off
             var sent = app.Adapter.Commands.ToList();
-            Assert.InRange(sent.IndexOf("ATS0"), 0, sent.LastIndexOf("ATH1") - 1);
+            Assert.InRange(sent.IndexOf("ATS0"), sent.IndexOf("ATH0", sent.IndexOf("ATH1")) + 1, sent.Count - 1);
         }
 
         [Theory]

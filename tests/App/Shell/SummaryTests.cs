@@ -40,6 +40,18 @@ namespace OBDNow.Tests.App.Shell
             }
         }
 
+        // older protocols: the ECUs are told apart by the source address in their replies' headers
+        [Fact]
+        public void SummaryCountsTheEcusOfAnIsoCar()
+        {
+            using var app = new AppHarness("protocol 3\necu 10\npid 01 00 07 65 04\npid 0C 1A F8\npid 1C 01\necu 18\npid 0D 20\n");
+            app.StartTrial();
+            app.Launch(ConnectionType.Wifi);
+            app.Connect();
+            app.Drawer(3);
+            Assert.Contains("Number of ECUs\"\n      TextView #subtext \"2\"".Replace("\n", Environment.NewLine), app.Screen);
+        }
+
         [Fact]
         public void AdapterOlderThanVersion13IsRefusedItsJobs()
         {

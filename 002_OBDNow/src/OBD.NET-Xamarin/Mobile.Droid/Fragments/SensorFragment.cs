@@ -302,7 +302,7 @@ namespace com.cynotec.OBDNow
 		/// </summary>
 		void ExportEcuData()
 		{
-			if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
+			if (App.Current.OBDService.OBDInterpreter.ReplySession != null)
 			{
 				Ecus = App.Current.OBDService.OBDInterpreter.ReplySession;
 			}
