@@ -122,7 +122,8 @@ namespace OBDNow.Tests.App
         /// Wi-Fi address), starts the app and waits until its service is bound with an engine.</summary>
         public void Launch(ConnectionType transport = ConnectionType.Wifi)
         {
-            SetPreference("pref_communication_type", transport == ConnectionType.Wifi ? "2" : transport == ConnectionType.BluetoothLe ? "BluetoothLE" : "1");
+            SetPreference("pref_communication_type", transport == ConnectionType.Wifi ? "2" : "1");
+            SetPreference("pref_bluetooth_type", transport == ConnectionType.BluetoothLe ? "BluetoothLE" : "Bluetooth");
             SetPreference("pref_bluetooth_device", transport == ConnectionType.BluetoothLe ? LeAddress : ClassicAddress);
             SetPreference("pref_wifi_address", "127.0.0.1: " + Adapter.Port);
             Host.Launch(typeof(AppResource).Assembly);

@@ -37,7 +37,16 @@ namespace OBDNow.Tests.App.Shell
         {
             using var app = new AppHarness();
             app.StartTrial();
-            app.Launch(transport);
+            app.Launch(ConnectionType.Bluetooth);
+            if (transport == ConnectionType.BluetoothLe)
+            {
+                User.Menu("menu_settings");
+                User.Tap("Bluetooth type");
+                User.Tap("Bluetooth LE");
+                User.Tap("Bluetooth scan tool");
+                User.Tap("OBDBLE");
+                User.Menu("home");
+            }
             app.Connect();
             Assert.Equal(transport, app.Engine.Logger);
             Assert.Equal(transport == ConnectionType.Bluetooth ? AppHarness.ClassicAddress : AppHarness.LeAddress, app.Engine.DeviceAddress);

@@ -149,10 +149,10 @@ namespace com.cynotec.OBDNow
 			AesCipher cipher = new AesCipher();
 			string cipherKey = ConnectivityChecker.GetDefaultProbeUrl();
 
-			// the scan tool: 1 Bluetooth, 2 Wi-Fi, 3 Virtual (CommunicationTypeListPreference), or the Bluetooth kind (BluetoothListPreference)
+			// the scan tool: 1 Bluetooth, 2 Wi-Fi, 3 Virtual (CommunicationTypeListPreference); over Bluetooth, the Bluetooth type (Bluetooth or BluetoothLE)
 			string communicationType = preferences.GetString(ResourceStrings.Lookup(7188), ResourceStrings.Lookup(3211));
 			if (communicationType == "1" || communicationType == activity.GetString(Resource.String.Bluetooth))
-				activity.ConnectionState = ConnectionState.Bluetooth;
+				activity.ConnectionState = preferences.GetString(activity.GetString(Resource.String.pref_CommsMode_key), string.Empty) == activity.GetString(Resource.String.BluetoothLE) ? ConnectionState.BluetoothLe : ConnectionState.Bluetooth;
 			else if (communicationType == activity.GetString(Resource.String.BluetoothLE))
 				activity.ConnectionState = ConnectionState.BluetoothLe;
 			else if (communicationType == "2" || communicationType == ResourceStrings.Lookup(8189))

@@ -55,6 +55,13 @@ namespace com.cynotec.OBDNow
                 BluetoothPreference.PreferenceChange += PreferenceBluetooth_PreferenceChange;
             }
 
+            // find preference and add preference changed listener for the Bluetooth type (Bluetooth or BluetoothLE)
+            Android.Support.V7.Preferences.Preference bluetoothTypePreference = PreferenceScreen.FindPreference(Resources.GetString(Resource.String.pref_CommsMode_key));
+            if (bluetoothTypePreference != null)
+            {
+                bluetoothTypePreference.PreferenceChange += PreferenceBluetoothType_PreferenceChange;
+            }
+
             // find preference and add preference changed listener for Gauge Background
             GaugeBackgroundPreference = (GaugeBackgroundListPreference)PreferenceScreen.FindPreference(ResourceStrings.Lookup(7284));
             if (GaugeBackgroundPreference != null)
@@ -269,6 +276,14 @@ namespace com.cynotec.OBDNow
             var entry = entries[selectedIndex];
             // set the summary to reflect the new value
             listPreferenceBluetooth.Summary = entry == listPreferenceBluetooth.emptySummary ? listPreferenceBluetooth.defaultSummary : entry;
+        }
+
+        private void PreferenceBluetoothType_PreferenceChange(object sender, Android.Support.V7.Preferences.Preference.PreferenceChangeEventArgs e)
+        {
+            e.Preference.SharedPreferences.Edit().PutString(e.Preference.Key, e.NewValue.ToString()).Commit();
+
+            // refresh list when switching between Bluetooth and Bluetooth LE
+            BluetoothPreference.PopulateBluetoothDevices();
         }
 
         private void PreferenceGaugeBackground_PreferenceChange(object sender, Android.Support.V7.Preferences.Preference.PreferenceChangeEventArgs e)
