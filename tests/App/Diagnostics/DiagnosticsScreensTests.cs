@@ -62,14 +62,14 @@ namespace OBDNow.Tests.App.Diagnostics
         [Fact]
         public void StoredAndPendingCodesShowWithTheirDescriptions()
         {
-            using var app = Connected("petrol-can.car");
+            using var app = Connected("protocol 6\nsearch off\npid 01 82 07 00 00\npid 0C 1A F8\nstored P0700 C1234\npending P0441");
             app.Drawer(13);
             User.Menu("miRefreshSummary");
-            app.WaitFor("\"P0171\"");
+            app.WaitFor("\"P0441\"");
             string screen = Rows(app);
-            Assert.Contains("\"P0133\"\nTextView #PIDUnit_RecyclerViewRow \"O2 Sensor Circuit Slow Response (Bank 1 Sensor 1)\"", screen);
-            Assert.Contains("\"U0100\"", screen);
-            Assert.Contains("#lvwReadyTests\nTextView #info_text \"P0171\"\nTextView #info_value \"System Too Lean (Bank 1)\"", screen);
+            Assert.Contains("\"P0700\"\nTextView #PIDUnit_RecyclerViewRow \"Transmission Control System (MIL Request)\"", screen);
+            Assert.Contains("\"C1234\"\nTextView #PIDUnit_RecyclerViewRow \"Left Rear Wheel Speed Circuit Open or Shorted\"", screen);
+            Assert.Contains("#lvwReadyTests\nTextView #info_text \"P0441\"\nTextView #info_value \"Evaporative Emission Control System Incorrect Purge Flow\"", screen);
         }
 
         [Fact]
