@@ -47,12 +47,14 @@ namespace OBDNow.Tests.App.Shell
                 User.Menu("home");
             }
             app.Connect();
-            Assert.Equal(transport, app.Engine.Logger);
-            Assert.Equal(transport == ConnectionType.Bluetooth ? AppHarness.ClassicAddress : AppHarness.LeAddress, app.Engine.DeviceAddress);
             string screen = app.Screen;
             Assert.Contains("\"Adapter ELM327 v1.5\"", screen);
             Assert.Contains("\"Battery Voltage 12.6V\"", screen);
             Assert.Contains("\"Connected 41 01 82 07 65 04\"", screen);
+            // the summary names the scan tool the settings chose, and what the LE adapter's device information told
+            app.Drawer(3);
+            Assert.Contains("#subtext \"" + (transport == ConnectionType.Bluetooth ? "OBDII" : "OBDBLE") + "\"", app.Screen);
+            Assert.Equal(transport == ConnectionType.BluetoothLe, app.Screen.Contains("#subtext \"BLE UART\""));
         }
 
         [Fact]
