@@ -5,6 +5,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 
 namespace Elm327
 {
@@ -204,6 +205,11 @@ namespace Elm327
                 lines.Add("BUS INIT: ...OK");
             }
             opened = true;
+            if (car.Delay > 0)
+            {
+                // the request goes out on the bus and the car's ECUs take their time to answer
+                Thread.Sleep(car.Delay);
+            }
             byte[] request = Car.Hex(command);
             int answers = 0;
             foreach (var ecu in car.Ecus.Where(Addressed))

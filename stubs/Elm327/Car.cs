@@ -19,6 +19,7 @@ namespace Elm327
         public bool Search = true;
         public bool Linefeeds;
         public bool Silent;
+        public int Delay;
         public readonly List<Ecu> Ecus = new List<Ecu>();
 
         public bool IsCan => IsCanProtocol(Protocol);
@@ -97,6 +98,7 @@ namespace Elm327
                 case "search": Search = Flag(rest); return true;
                 case "linefeeds": Linefeeds = Flag(rest); return true;
                 case "silent": Silent = rest.Length == 0 || Flag(rest); return true;
+                case "delay": Delay = int.Parse(rest.ToLowerInvariant().Replace("ms", "").Trim()); return true;
                 case "protocol":
                     Protocol = char.ToUpperInvariant(rest[0]);
                     if (!"123456789ABC".Contains(Protocol))

@@ -4,7 +4,8 @@
 //
 // The vehicle file is plain text, one "key values" line each, '#' starting a comment; bytes are hex ("1A F8" or "1AF8").
 // Adapter: banner, device (AT@1), identifier (AT@2), voltage (ATRV), protocol (1..C [name]), search on|off,
-// linefeeds on|off, silent (never answers). Car, per "ecu <id>" section: pid PID bytes [| bytes ...] (given in turn),
+// linefeeds on|off, silent (never answers), delay MS (the car's time to answer an OBD request).
+// Car, per "ecu <id>" section: pid PID bytes [| bytes ...] (given in turn),
 // stored / pending / permanent codes (P0133 U0100 ...), freeze PID bytes (PID 02: a code), o2 TID sensor bytes,
 // mid MID bytes, mode08 TID bytes, vin, calid, cvn, ecuname, ipt, info IT bytes. cars/example.car documents each key.
 using System;
