@@ -1,6 +1,7 @@
 // The gauges of issue 11: the dashboard (drawer item 7, GaugeFragment and its pages of dials), the fuel gauges (drawer
 // item 8, GaugeSettingsFragment) and their full-screen gauges, on the app connected over Wi-Fi to the ELM327 stand-in
-// with a car whose sensors hold one value each (gauges.car).
+// with a car whose sensors hold one value each and that answers at a car's pace (gauges.car): the needles are read while
+// the app polls.
 using System;
 using System.IO;
 using System.Linq;
@@ -32,10 +33,8 @@ namespace OBDNow.Tests.App.Gauges
             Assert.Contains("Tap the middle of a gauge to see it full screen", app.Screen);
             User.Button("OK");
             var tacho = Gauge("left_mid_gauge");
-            app.Until(() => tacho.GaugeValue == 2, "the tacho at 2000 rpm");
-            Assert.Equal(60, Gauge("left_gauge").GaugeValue);
-            Assert.Equal(50.2, Gauge("middle_gauge").GaugeValue, 0);
-            Assert.Equal(40, Gauge("right_mid_gauge").GaugeValue);
+            app.Until(() => Reads(tacho, 2) && Reads(Gauge("left_gauge"), 60) && Reads(Gauge("middle_gauge"), 50.2)
+                && Reads(Gauge("right_mid_gauge"), 40), "the dials at 2000 rpm, 60 km/h, 50.2 % and 40 kPa");
             using (var picture = tacho.Snapshot(1080, 1920))
             {
                 // the needle (white) points at 2 on a dial from 0 (135 degrees left of the top) to 8 over 270 degrees, not at 6
@@ -56,8 +55,7 @@ namespace OBDNow.Tests.App.Gauges
             var gauge = Gauge("circularGauge");
             Assert.Equal(CircularGaugeType.Tacho, gauge.CircularGaugeType);
             Assert.True(gauge.DisplayDigitalValue);
-            // its needle sets off towards the engine's 2000 rpm (animated: the stand-in answers faster than it sweeps)
-            app.Until(() => gauge.GaugeValue > 0, "the full-screen tacho moving");
+            app.Until(() => Reads(gauge, 2), "the full-screen tacho at 2000 rpm");
             using (var picture = gauge.Snapshot())
             {
                 // the square behind the dial is the carbon background's (transparent)
@@ -76,9 +74,8 @@ namespace OBDNow.Tests.App.Gauges
             User.Button("OK");
             Swipe("viewPager", 1);
             // its dials: throttle 20 %, control module voltage 14 V, mass air flow 10 g/s
-            app.Until(() => Gauge("CollantTemperatureCircularGauge").GaugeValue == 20, "the throttle dial at 20 %");
-            Assert.Equal(14, Gauge("manifoldPressureCircularGauge").GaugeValue);
-            Assert.Equal(10, Gauge("intakeAirTemperatureCircularGauge").GaugeValue);
+            app.Until(() => Reads(Gauge("CollantTemperatureCircularGauge"), 20) && Reads(Gauge("manifoldPressureCircularGauge"), 14)
+                && Reads(Gauge("intakeAirTemperatureCircularGauge"), 10), "the dials at 20 %, 14 V and 10 g/s");
             Stop(app);
         }
 
@@ -91,10 +88,8 @@ namespace OBDNow.Tests.App.Gauges
             User.Tap("gauge3");
             Assert.Contains("== FullScreenFuelGaugeActivity", app.Screen);
             var gauge = FuelGauge("SingleGauge");
-            app.Until(() => gauge.GaugeValue > 0, "an economy reading");
-            Host.Run(app.Engine.CancelRead);
             // fuel rate 5 l/h at 60 km/h
-            app.Until(() => Math.Abs(gauge.GaugeValue - 5 / 60.0 * 100) < 0.01, "the economy of the fuel rate full screen");
+            app.Until(() => Reads(gauge, 5 / 60.0 * 100), "the economy of the fuel rate full screen");
         }
 
         [Fact]
@@ -121,9 +116,7 @@ namespace OBDNow.Tests.App.Gauges
             Assert.Contains("the fuel rate method is more accurate than the MAF method", screen);
             User.Button("OK");
             User.Button("OK");
-            Settle(app);
-            app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - MafLitresPer100Km) < 0.01, "the economy of the MAF method");
-            Assert.Equal(10, FuelGauge("gauge5").GaugeValue, 2);
+            app.Until(() => Reads(FuelGauge("gauge3"), MafLitresPer100Km) && Reads(FuelGauge("gauge5"), 10), "the economy of the MAF method");
         }
 
         [Fact]
@@ -135,8 +128,7 @@ namespace OBDNow.Tests.App.Gauges
             // 2000 rpm, 40 kPa, 25 C: 1.6 l at 85 % draws 10.6 g/s of air
             double airGramsPerSecond = 2000 * 40 / 298.15 / 2 / 60 * 0.85 * 1.6 * 28.97 / 8.314;
             double litresPer100Km = 100 / (60 / (airGramsPerSecond / 14.64 / 737 * 3600));
-            Settle(app);
-            app.Until(() => Math.Abs(FuelGauge("gauge3").GaugeValue - litresPer100Km) < 0.01, "the economy of the MAP method");
+            app.Until(() => Reads(FuelGauge("gauge3"), litresPer100Km), "the economy of the MAP method");
         }
 
         [Fact]
@@ -148,23 +140,15 @@ namespace OBDNow.Tests.App.Gauges
             Assert.NotEqual(OBDMode.READ_SENSORS, app.Engine.Mode);
         }
 
-        /// <summary>The app connected to the gauges car, with these settings, the dials' animation off.</summary>
+        /// <summary>The app connected to the gauges car, with these settings (the dials' animation as the app sets it).</summary>
         static AppHarness Connected(params (string Key, object Value)[] settings) =>
-            AppHarness.Connected(Car, new[] { ("pref_gaugeanimationspeed", (object)"1"), ("pref_gauge_animation_speed", "Fast") }.Concat(settings).ToArray());
+            AppHarness.Connected(Car, settings);
 
         /// <summary>Leaves the gauges for the connection screen, until the engine has stopped reading.</summary>
         static void Stop(AppHarness app)
         {
             app.Drawer(Connection);
             app.Until(() => app.Modes.Last() == OBDMode.SET_HEADERS_OFFCOMPLETE, "the reading stopped");
-        }
-
-        /// <summary>Once the economy reads, stops the reading: each reading restarts the needle's animation, and the stand-in
-        /// adapter answers far faster than a car, so the needles come to rest only when the readings stop.</summary>
-        static void Settle(AppHarness app)
-        {
-            app.Until(() => FuelGauge("gauge3").GaugeValue > 0, "an economy reading");
-            Host.Run(app.Engine.CancelRead);
         }
 
         /// <summary>The user's swipe to that page of the pager.</summary>
@@ -177,6 +161,11 @@ namespace OBDNow.Tests.App.Gauges
         static CircularGauge Gauge(string id) => (CircularGauge)User.Find(id);
 
         static SemiCircularGauge FuelGauge(string id) => (SemiCircularGauge)User.Find(id);
+
+        /// <summary>Whether the needle stands at the value, within 1 % (each reading restarts its animation from where it stands).</summary>
+        static bool Reads(CircularGauge gauge, double value) => Math.Abs(gauge.GaugeValue - value) < value / 100;
+
+        static bool Reads(SemiCircularGauge gauge, double value) => Math.Abs(gauge.GaugeValue - value) < value / 100;
 
         static bool IsNeedle(SKColor pixel) => pixel.Red > 245 && pixel.Green > 245 && pixel.Blue > 245;
     }
