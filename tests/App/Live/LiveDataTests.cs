@@ -117,8 +117,8 @@ namespace OBDNow.Tests.App.Live
             User.Item("recyclerView", 1);
             Assert.Equal("PidGraphActivity", Activities.Top.GetType().Name);
             Assert.Equal("0x0C", Activities.Top.Intent.GetStringExtra("pid"));
-            Assert.Contains("\"PID x0C - Engine RPM - rpm\"", app.Screen);
             app.Until(() => ((LineSeries)((PlotView)User.Find("plotView")).Model.Series[0]).Points.Any(p => p.Y == 750), "the graph plotted");
+            Assert.Contains("\"PID x0C - Engine RPM - rpm\"", app.Screen);
             int tapped = app.Adapter.Commands.Count;
             Assert.True(SpinWait.SpinUntil(() => app.Adapter.Commands.Skip(tapped).Count(c => c == "010C1") > 1, AppHarness.Timeout));
             Assert.DoesNotContain("01031", app.Adapter.Commands.Skip(tapped));
