@@ -99,6 +99,10 @@ namespace Elm327
             catch (ObjectDisposedException)
             {
             }
+            catch (InvalidOperationException)
+            {
+                // Stop came before the listener was waited on.
+            }
         }
 
         /// <summary>Reads command lines ended by \r (\n and NUL are ignored, as the chip does) and writes the adapter's replies.</summary>
