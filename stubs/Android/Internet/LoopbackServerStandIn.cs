@@ -50,6 +50,10 @@ namespace Android.StandIn
             {
                 // stopped
             }
+            catch (InvalidOperationException)
+            {
+                // stopped before the listener was waited on
+            }
         }
 
         public void Dispose()
