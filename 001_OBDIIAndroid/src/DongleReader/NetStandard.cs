@@ -13,7 +13,7 @@ namespace com.cynotec.OBDIIAndroid
 
 			if (MODE != 0x42) return;
 
-			if (length >= 3)
+			if (length >= 4 && length >= FrameLengthFor(data[offset + 1]))
 			{
 				ERSPID = data[offset + 1];
 				byte B = data[offset + 3];
@@ -254,6 +254,23 @@ namespace com.cynotec.OBDIIAndroid
 						OnRelativeAcceleratorPositionSensorReceived(new ThrottlePositionSensor(Sensor.x5A, X));
 						break;
 				}
+			}
+		}
+		private static int FrameLengthFor(int pid)
+		{
+			switch (pid)
+			{
+				case 0x24: case 0x25: case 0x26: case 0x27: case 0x28: case 0x29: case 0x2A: case 0x2B:
+				case 0x34: case 0x35: case 0x36: case 0x37: case 0x38: case 0x39: case 0x3A: case 0x3B:
+					return 7;
+				case 0x02: case 0x03: case 0x0C: case 0x10:
+				case 0x14: case 0x15: case 0x16: case 0x17: case 0x18: case 0x19: case 0x1A: case 0x1B:
+				case 0x1F: case 0x21: case 0x22: case 0x23: case 0x31: case 0x32:
+				case 0x3C: case 0x3D: case 0x3E: case 0x3F:
+				case 0x42: case 0x43: case 0x44: case 0x4D: case 0x4E: case 0x53: case 0x54: case 0x59:
+					return 5;
+				default:
+					return 4;
 			}
 		}
 		private void ParseO2VoltageFrame(byte[] data, int offset, int length)
