@@ -20,7 +20,7 @@ namespace com.cynotec.OBDIIAndroid {
             get {
                 int highWord = this.rawValue >> 16;
 
-                if(pidDefinitions[(byte)0x4F] != null) {
+                if(pidDefinitions != null && pidDefinitions[(byte)0x4F] != null) {
                     return (highWord & 0xFFFF) * (ScaledReading.FirstWordRatio > 0.0 ? ScaledReading.FirstWordRatio : highWordScale);
                 }
 
@@ -36,11 +36,11 @@ namespace com.cynotec.OBDIIAndroid {
         /// <returns> The low word value. </returns>
         private double lowWordValue {
             get {
-                PidDefinition definition = pidDefinitions[(byte)0x4F];
+                PidDefinition definition = pidDefinitions?[(byte)0x4F];
                 if(definition != null) {
-                    return (this.rawValue & 0xFFFF) * (ScaledReading.SignedWordRatio > 0.0 ? ScaledReading.SignedWordRatio : lowWordScale);
+                    return ((this.rawValue & 0xFFFF) - 32768) * (ScaledReading.SignedWordRatio > 0.0 ? ScaledReading.SignedWordRatio : lowWordScale);
                 }
-                return (this.rawValue & 0xFFFF) * lowWordScale;
+                return ((this.rawValue & 0xFFFF) - 32768) * lowWordScale;
             }
         }
 
