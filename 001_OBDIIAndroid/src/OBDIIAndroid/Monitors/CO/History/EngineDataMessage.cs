@@ -165,7 +165,7 @@ namespace com.cynotec.OBDIIAndroid
                 }
 
                 var timeSpan = TimeSpan.FromSeconds(RawValue1);
-                return string.Format(StringTable.GetString(856), timeSpan.TotalHours, timeSpan.Minutes);
+                return string.Format(StringTable.GetString(856), (int)timeSpan.TotalHours, timeSpan.Minutes);
             }
         }
 
