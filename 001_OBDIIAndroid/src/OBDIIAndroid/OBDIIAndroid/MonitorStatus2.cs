@@ -38,7 +38,7 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			get
 			{
-				return monitorFlag;
+				return ((this.status)&(uint)(0x80000))!=0;
 			}
 		}
 		public string ComprehensiveComponentStatus
