@@ -192,6 +192,13 @@ namespace com.cynotec.OBDIIAndroid
             else
             {
                 Android.Util.Log.Verbose(StringTable.GetString(5175), StringTable.GetString(6825));
+                if ((ReceiveThread.ThreadState & ThreadState.Unstarted) == 0)
+                {
+                    string threadName = ReceiveThread.Name;
+                    ReceiveThread = new Thread(SendOverSocket);
+                    ReceiveThread.Name = threadName;
+                    ReceiveThread.Priority = ThreadPriority.Normal;
+                }
                 ReceiveThread.Start(ContextHolder);
             }
         }
@@ -354,6 +361,15 @@ namespace com.cynotec.OBDIIAndroid
                 {
                     statusHandler?.Invoke(this, new SocketEventArgs(TcpConnection.Connected, message));
                 }
+            }
+            catch (SocketException socketEx)
+            {
+                if (StopRequested)
+                {
+                    return;
+                }
+                string message = StringTable.GetString(5517) + socketEx.SocketErrorCode.ToString() + StringTable.GetString(5621) + socketEx.SocketErrorCode.ToString(StringTable.GetString(5616)) + StringTable.GetString(5518) + socketEx.Message;
+                statusHandler?.Invoke(this, new SocketEventArgs(socket.Connected, message));
             }
             catch (ObjectDisposedException)
             {
