@@ -274,6 +274,8 @@ namespace com.cynotec.OBDIIAndroid
                             j += 1;
                         }
                     }
+                    else
+                        break;
                 }
 
                 responseString = responseString.Replace(StringTable.GetString(12329), String.Empty);
