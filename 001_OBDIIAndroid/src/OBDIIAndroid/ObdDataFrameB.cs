@@ -258,7 +258,7 @@ namespace com.cynotec.OBDIIAndroid
                 int code = 0;
                 if (StatusBit2)
                 {
-                    switch (code = StatusCode)
+                    switch (code = StatusCode & 3)
                     {
                         case 0:
                             return StringTable.GetString(684);
@@ -284,7 +284,7 @@ namespace com.cynotec.OBDIIAndroid
                 int code = 0;
                 if (StatusBit5)
                 {
-                    switch (code = StatusCode)
+                    switch (code = StatusCode & 12)
                     {
                         case 0:
                             return StringTable.GetString(684);
