@@ -45,7 +45,7 @@ namespace com.cynotec.OBDIIAndroid
                 this.description = StringTable.GetString(5643);
             } else {
                 this.scaleMaximum = maximumMetric / 249.09160015203344;
-                this.scaleMinimum = minimumMetric;
+                this.scaleMinimum = minimumMetric / 249.09160015203344;
                 this.scaleStep = 25.0;
                 this.description = StringTable.GetString(4343);
             }
@@ -64,7 +64,7 @@ namespace com.cynotec.OBDIIAndroid
                 this.description = StringTable.GetString(5643);
             } else {
                 this.scaleMaximum = maximumMetric / 249.09160015203344;
-                this.scaleMinimum = minimumMetric;
+                this.scaleMinimum = minimumMetric / 249.09160015203344;
                 this.scaleStep = 25.0;
                 this.description = StringTable.GetString(4343);
             }
