@@ -229,13 +229,13 @@ namespace com.cynotec.OBDIIAndroid
 		public string StatusDescription {
 			get {
 				if (this.PercentCapability4) {
-					if (StatusCode == 0x00) {
+					if ((StatusCode & 0x03) == 0x00) {
 						return StringTable.GetString (684);
-					} else if (StatusCode == 0x01) {
+					} else if ((StatusCode & 0x03) == 0x01) {
 						return StringTable.GetString (5872);
-					} else if (StatusCode == 0x02) {
+					} else if ((StatusCode & 0x03) == 0x02) {
 						return StringTable.GetString (5775);
-					} else if (StatusCode == 0x03) {
+					} else if ((StatusCode & 0x03) == 0x03) {
 						return StringTable.GetString (605);
 					} else {
 						return StringTable.GetString (693);
@@ -252,13 +252,13 @@ namespace com.cynotec.OBDIIAndroid
 		public string ExtendedStatusDescription {
 			get {
 				if (this.PercentCapability32) {
-					if (StatusCode == 0x00) {
+					if ((StatusCode & 0x0C) == 0x00) {
 						return StringTable.GetString (684);
-					} else if (StatusCode == 0x04) {
+					} else if ((StatusCode & 0x0C) == 0x04) {
 						return StringTable.GetString (5872);
-					} else if (StatusCode == 0x08) {
+					} else if ((StatusCode & 0x0C) == 0x08) {
 						return StringTable.GetString (5775);
-					} else if (StatusCode == 0x0C) {
+					} else if ((StatusCode & 0x0C) == 0x0C) {
 						return StringTable.GetString (694);
 					} else {
 						return StringTable.GetString (693);
