@@ -471,7 +471,11 @@ namespace com.cynotec.OBDIIAndroid {
             if (response.IndexOf(ResourceStrings.GetString(12164)) >= 0) {
                 response = response.Substring(1);
             }
-            AdapterVersion = (ObdProtocol) Convert.ToInt32(response);
+            int protocolNumber;
+            if (response.IndexOf(ResourceStrings.GetString(12180)) != -1 || !int.TryParse(response, out protocolNumber)) {
+                return;
+            }
+            AdapterVersion = (ObdProtocol) protocolNumber;
         }
 
         private void ParseReply(object sender, MessageEventArgs2 e) {
