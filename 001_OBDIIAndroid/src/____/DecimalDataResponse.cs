@@ -49,6 +49,19 @@ namespace com.cynotec.OBDIIAndroid
         {
             label = StringTable.GetString(15686);
 
+            if (blockCount != BlockCountResponse.BlockCount)
+            {
+                blockCount = BlockCountResponse.BlockCount;
+                blocks = new int[blockCount][];
+
+                for (int i = 0; i < blockCount; i++)
+                {
+                    blocks[i] = new int[4];
+                }
+
+                currentBlock = 0;
+            }
+
             this.byte1 = (value >> 24) & 0xff;
             this.byte2 = (value & 0x00ff0000) >> 16;
             this.byte3 = (value & 0x0000ff00) >> 8;
@@ -62,7 +75,7 @@ namespace com.cynotec.OBDIIAndroid
             }
             else if (index == currentBlock + 2)
             {
-                StoreBytes(4);
+                StoreBytes(0);
                 this.text = FormatBlock(blocks[currentBlock]);
                 currentBlock++;
             }
