@@ -119,6 +119,7 @@ public partial class ObdEventHub
 				string str2 = StringTable.GetString(14172);
 				dateTime = DateTime.Now;
 				FileLogger.LogEntry(str2, dateTime.ToString(StringTable.GetString(14309)));
+				parameterIndex++;
 				continue;
 			}
 			if (parameterList[parameterIndex].PidId <= 0)
