@@ -95,35 +95,35 @@ namespace com.cynotec.OBDIIAndroid
             {
                 int result = 0;
                 if (!IsBit4Set) { return StringTable.GetString(15434); }
-                if ((dataByteB & 0x10) != 0)
+                if ((dataByteB & 0xF0) == 0x10)
                 { result = 1; }
-                else if ((dataByteB & 0x20) != 0)
+                else if ((dataByteB & 0xF0) == 0x20)
                 { result = 2; }
-                else if ((dataByteB & 0x30) != 0)
+                else if ((dataByteB & 0xF0) == 0x30)
                 { result = 3; }
-                else if ((dataByteB & 0x40) != 0)
+                else if ((dataByteB & 0xF0) == 0x40)
                 { result = 4; }
-                else if ((dataByteB & 0x50) != 0)
+                else if ((dataByteB & 0xF0) == 0x50)
                 { result = 5; }
-                else if ((dataByteB & 0x60) != 0)
+                else if ((dataByteB & 0xF0) == 0x60)
                 { result = 6; }
-                else if ((dataByteB & 0x80) != 0)
+                else if ((dataByteB & 0xF0) == 0x80)
                 { result = 7; }
-                else if ((dataByteB & 0x90) != 0)
+                else if ((dataByteB & 0xF0) == 0x90)
                 { result = 8; }
-                else if ((dataByteB & 0xA0) != 0)
+                else if ((dataByteB & 0xF0) == 0xA0)
                 { result = 9; }
-                else if ((dataByteB & 0xB0) != 0)
+                else if ((dataByteB & 0xF0) == 0xB0)
                 { result = 10; }
-                else if ((dataByteB & 0xC0) != 0)
+                else if ((dataByteB & 0xF0) == 0xC0)
                 { result = 11; }
-                else if ((dataByteB & 0xD0) != 0)
+                else if ((dataByteB & 0xF0) == 0xD0)
                 { result = 12; }
-                else if ((dataByteB & 0xE0) != 0)
+                else if ((dataByteB & 0xF0) == 0xE0)
                 { result = 13; }
-                else if ((dataByteB & 0xD0) != 0)
+                else if ((dataByteB & 0xF0) == 0x70)
                 { result = 14; }
-                else if ((dataByteB & 0xF0) != 0)
+                else if ((dataByteB & 0xF0) == 0xF0)
                 { result = 15; }
                 return result.ToString();
             }
