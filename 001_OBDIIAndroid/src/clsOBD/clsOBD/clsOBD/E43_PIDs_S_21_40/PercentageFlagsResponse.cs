@@ -98,7 +98,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasFlag1)
                 {
-                    return string.Format(StringTable.GetString(5638), 0);
+                    return string.Format(StringTable.GetString(5638), dataByteB * 100.0 / 255.0);
                 }
                 return StringTable.GetString(383);
             }
@@ -110,7 +110,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasFlag2)
                 {
-                    return string.Format(StringTable.GetString(5638),0);
+                    return string.Format(StringTable.GetString(5638), dataByteC * 100.0 / 255.0);
                 }
                 return StringTable.GetString(383);
             }
@@ -135,7 +135,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasFlag4)
                 {
-                    return string.Format(StringTable.GetString(5638), 0);
+                    return string.Format(StringTable.GetString(5638), FifthDataByte * 100.0 / 255.0);
                 }
                 return StringTable.GetString(383);
             }
@@ -147,7 +147,7 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasFlag5)
                 {
-                    return string.Format(StringTable.GetString(5638), 0);
+                    return string.Format(StringTable.GetString(5638), SixthDataByte * 100.0 / 255.0);
                 }
                 return StringTable.GetString(383);
             }
