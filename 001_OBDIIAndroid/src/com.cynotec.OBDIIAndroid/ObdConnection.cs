@@ -64,7 +64,7 @@ namespace com.cynotec.OBDIIAndroid
             set
             {
                 deviceAddress = value;
-                if (Device == null)
+                if (Device == null || Device.Address != deviceAddress)
                 {
                     Device = Adapter.GetRemoteDevice(deviceAddress);
                 }
