@@ -51,7 +51,7 @@ namespace com.cynotec.OBDIIAndroid
                                 pidBytes[0] = frame[i + 2];
                                 pidBytes[1] = frame[i + 3];
                                 pidBytes[2] = frame[i + 4];
-                                pidBytes[3] = frame[i + 5];
+                                pidBytes[3] = (i + 5 < length) ? frame[i + 5] : (byte)0;
                             }
                             uint pidData = ReadUInt32BigEndian(pidBytes, 0);
                             ProcessResponse(pidData);
@@ -359,7 +359,7 @@ namespace com.cynotec.OBDIIAndroid
             int result = 0;
             for (int i = 0; i < frame.Length; i++)
             {
-                if (frame[i] == 67 || frame[i] == 71 || frame[i] == 74)
+                if ((frame[i] == 67 || frame[i] == 71 || frame[i] == 74) && i + 1 < frame.Length)
                 {
                     result = frame[i + 1];
                     break;
