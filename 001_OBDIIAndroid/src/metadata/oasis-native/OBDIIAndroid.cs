@@ -810,7 +810,7 @@ namespace com.cynotec.OBDIIAndroid
         {
             return base.List.IndexOf(item);
         }
-        public void InsertAt(int index, HttpHeader item)
+        public void InsertAt(int index, PidDefinition2 item)
         {
             base.List.Insert(index, item);
         }
