@@ -187,6 +187,13 @@ namespace com.cynotec.OBDIIAndroid
             else
             {
                 Android.Util.Log.Verbose(tag, "Starting");
+                if ((readerThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
+                {
+                    readerThread = new Thread(Send);
+                    readerThread.Priority = ThreadPriority.Normal;
+                    readerThread.Name = "OBD READER";
+                }
+                stopRequested = false;
                 readerThread.Start(syncContextHolder);
             }
         }
