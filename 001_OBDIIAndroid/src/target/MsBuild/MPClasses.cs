@@ -451,13 +451,13 @@ namespace com.cynotec.OBDIIAndroid
                 _MeasuredRatio = _DefaultRatio * ExtendedReading.StaticHighWord;
             }
 
-            if (_Rpm > 0 && _Pressure > 0 && _IntakeTemp > 0)
+            if (_Rpm > 0 && _Pressure > 0 && _IntakeKelvin > 0)
             {
                 _Imap = _Rpm * _Pressure / _IntakeKelvin / 2;
                 _AirMassFlow = _Imap / 60 * _Offset / 100 * _ScaleFactor * AirMolarMass / GasConstant;
             }
 
-            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeTemp > 0)
+            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeKelvin > 0)
             {
                 _Rate = _Speed / HourlyVolume;
                 if (_Rate > 0)
@@ -532,13 +532,13 @@ namespace com.cynotec.OBDIIAndroid
                 _MeasuredRatio = _DefaultRatio * ExtendedReading.StaticHighWord;
             }
 
-            if (_Rpm > 0 && _Pressure > 0 && _IntakeTemp > 0)
+            if (_Rpm > 0 && _Pressure > 0 && _IntakeKelvin > 0)
             {
                 _Imap = _Rpm * _Pressure / _IntakeKelvin / 2;
                 _AirMassFlow = _Imap / 60 * _Offset / 100 * _ScaleFactor * AirMolarMass / GasConstant;
             }
 
-            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeTemp > 0)
+            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeKelvin > 0)
             {
                 _Imap = _Rpm * _Pressure / _IntakeKelvin / 2;
                 _AirMassFlow = _Imap / 60 * _Offset / 100 * _ScaleFactor * AirMolarMass / GasConstant;
@@ -577,6 +577,7 @@ namespace com.cynotec.OBDIIAndroid
             _Rpm = 0;
             _Pressure = 0;
             _IntakeTemp = 0;
+            _IntakeKelvin = 0;
             _MeasuredRatio = 0;
             _MinRate = 0;
             _MaxRate = 0;
@@ -812,7 +813,7 @@ namespace com.cynotec.OBDIIAndroid
 
         private void UpdateTotals()
         {
-            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeTemp > 0)
+            if (_Speed > 0 && _Rpm > 0 && _Pressure > 0 && _IntakeKelvin > 0)
             {
                 _Imap = _Rpm * _Pressure / _IntakeKelvin / 2;
                 _AirMassFlow = _Imap / 60 * _Offset / 100 * _ScaleFactor * AirMolarMass / GasConstant;
