@@ -159,7 +159,7 @@ namespace com.cynotec.OBDNow
                 };
 
                 _first.Labels = labels;
-                _first.Units = "MPH";
+                _first.Units = "°C";
 
             }
 
@@ -180,7 +180,7 @@ namespace com.cynotec.OBDNow
                 };
 
                 _first.Labels = labels;
-                _first.Units = "MPH";
+                _first.Units = "°F";
 
             }
 
@@ -219,7 +219,7 @@ namespace com.cynotec.OBDNow
                 };
 
                 _second.Labels = labels;
-                _second.Units = "MPH";
+                _second.Units = "°C";
             }
 
             else
@@ -240,7 +240,7 @@ namespace com.cynotec.OBDNow
                 };
 
                 _second.Labels = labels;
-                _second.Units = "MPH";
+                _second.Units = "°F";
             }
 
 
@@ -288,11 +288,11 @@ namespace com.cynotec.OBDNow
             {
                 if(Reading.Sensor == OBDIIAndroid.Sensor.x3C)
                 {
-                    _first.Description = _first.Description + "/TST";
+                    _first.Description = "SPD/TST";
                 }
                 else if(Reading.Sensor == OBDIIAndroid.Sensor.x3D)
                 {
-                    _first.Description += ResourceStrings.Lookup(8355);
+                    _first.Description = "SPD" + ResourceStrings.Lookup(8355);
                 }
 
                 if (_gaugeAnimationSpeed == GaugeAnimationSpeed.Normal)
@@ -305,11 +305,11 @@ namespace com.cynotec.OBDNow
 
             if(Reading.Sensor == OBDIIAndroid.Sensor.x3E)
             {
-                _second.Description += "/SPD";
+                _second.Description = "ENG RUN/SPD";
             }
             else if(Reading.Sensor == OBDIIAndroid.Sensor.x3F)
             {
-                _second.Description += "/COO";
+                _second.Description = "ENG RUN/COO";
             }
             else
             {
