@@ -679,6 +679,7 @@ namespace com.cynotec.OBDNow
             _performanceCoveOneSixCircularGauge.DrawSighter = _symbolShown;
             _performanceCoveOneSixCircularGauge.DisplayDigitalValue = Convert.ToBoolean(_showDigitalValueOnGauge);
             _performanceCoveOneSixCircularGauge.MinorTickCount = 1;
+            _performanceCoveOneSixCircularGauge.Init();
         }
 
         #endregion
