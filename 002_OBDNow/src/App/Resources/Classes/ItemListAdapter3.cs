@@ -107,7 +107,7 @@ namespace com.cynotec.OBDNow
         internal void AddEntry(LabelPair item)
         {
             Entries.Add(item);
-            NotifyItemInserted(ItemCount);
+            NotifyItemInserted(ItemCount - 1);
 
         }
         internal void ClearEntries()
