@@ -93,7 +93,7 @@ namespace com.cynotec.OBDNow
         internal void AddItem(ItemDetails item)
         {
             Items.Add(item);
-            NotifyItemInserted(ItemCount);
+            NotifyItemInserted(ItemCount - 1);
         }
 
         internal void UpsertItem(ItemDetails item)
