@@ -276,7 +276,7 @@ namespace com.cynotec.OBDNow
         public override void OnStop()
         {
             base.OnStop();
-            if (App.Current.OBDService.OBDInterpreter.IsConnected)
+            if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected)
             {
                 var postIndefinitelyChange = PreferenceManager.GetDefaultSharedPreferences(Activity).Edit();
                 postIndefinitelyChange.PutBoolean("pref_post_detebase_error", dontPostAgain);
