@@ -12,9 +12,9 @@ namespace com.cynotec.OBDNow
 {
 	class GaugeFragment3 : Android.Support.V4.App.Fragment
 	{
-		static BackgroundType _bgType;
-		static CircularGaugeType _cgType;
-		static CircularGaugeDisplayDigitalValue _cgDigitalValue;
+		BackgroundType _bgType;
+		CircularGaugeType _cgType;
+		CircularGaugeDisplayDigitalValue _cgDigitalValue;
 
 		string _theme = string.Empty;
 		CircularGauge circularGauge;
@@ -27,9 +27,14 @@ namespace com.cynotec.OBDNow
 		internal static GaugeFragment3 CreateFor(BackgroundType bgType, CircularGaugeType cgType, CircularGaugeDisplayDigitalValue cgDigitalValue)
 		{
 			var myFragment = new GaugeFragment3();
-			_bgType = bgType;
-			_cgType = cgType;
-			_cgDigitalValue = cgDigitalValue;
+			var args = new Bundle();
+			args.PutInt("bgType", (int)bgType);
+			args.PutInt("cgType", (int)cgType);
+			args.PutInt("cgDigitalValue", (int)cgDigitalValue);
+			myFragment.Arguments = args;
+			myFragment._bgType = bgType;
+			myFragment._cgType = cgType;
+			myFragment._cgDigitalValue = cgDigitalValue;
 			return myFragment;
 		}
 
@@ -41,6 +46,13 @@ namespace com.cynotec.OBDNow
 		public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
+
+			if (Arguments != null)
+			{
+				_bgType = (BackgroundType)Arguments.GetInt("bgType");
+				_cgType = (CircularGaugeType)Arguments.GetInt("cgType");
+				_cgDigitalValue = (CircularGaugeDisplayDigitalValue)Arguments.GetInt("cgDigitalValue");
+			}
 
 			if (_cgType == CircularGaugeType.Tacho)
 			{
