@@ -156,6 +156,8 @@ namespace com.cynotec.OBDNow
 				return;
 			}
 
+			var previousFragment = CurrentFragment;
+
 			switch (position)
 			{
 				case 2:
@@ -255,7 +257,7 @@ namespace com.cynotec.OBDNow
 					break;
 			}
 
-			if (CurrentFragment != null)
+			if (CurrentFragment != null && CurrentFragment != previousFragment)
 			{
 				if (App.Current.OBDServiceConnection.Binder != null && App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected && App.Current.OBDService.OBDInterpreter.Mode == OBDMode.READ_SENSORS)
 				{
