@@ -247,6 +247,11 @@ namespace com.cynotec.OBDNow
 
             CircularGauge circularGauge;
 
+            if (response.Sensor == Sensor.x3C || response.Sensor == Sensor.x3E)
+            {
+                return;
+            }
+
             if (response.Sensor == Sensor.x3C)
             {
                 circularGauge = _circularGauge1;
@@ -255,7 +260,8 @@ namespace com.cynotec.OBDNow
             else if (response.Sensor == Sensor.x3D)
             {
                 circularGauge = _circularGauge1;
-                circularGauge.Description += ResourceStrings.Lookup(8355);
+                if (!circularGauge.Description.EndsWith(ResourceStrings.Lookup(8355)))
+                    circularGauge.Description += ResourceStrings.Lookup(8355);
             }
             else if (response.Sensor == Sensor.x3E)
             {
@@ -265,7 +271,8 @@ namespace com.cynotec.OBDNow
             else if (response.Sensor == Sensor.x3F)
             {
                 circularGauge = _circularGauge2;
-                circularGauge.Description += ResourceStrings.Lookup(8431);
+                if (!circularGauge.Description.EndsWith(ResourceStrings.Lookup(8431)))
+                    circularGauge.Description += ResourceStrings.Lookup(8431);
             }
             else
             { 
