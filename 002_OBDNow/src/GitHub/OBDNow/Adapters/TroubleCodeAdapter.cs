@@ -73,9 +73,17 @@ namespace com.cynotec.OBDNow
             {
                 holder.Fifth.Text = item.Unit;
             }
+            else
+            {
+                holder.Fifth.Text = string.Empty;
+            }
             if (item.Description != null)
             {
                 holder.Sixth.Text = item.Description;
+            }
+            else
+            {
+                holder.Sixth.Text = string.Empty;
             }
             return view;
 
