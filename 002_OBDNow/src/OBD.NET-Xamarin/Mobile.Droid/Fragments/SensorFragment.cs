@@ -311,6 +311,9 @@ namespace com.cynotec.OBDNow
 				Ecus = App.Current.OBDService.OBDInterpreter.ActiveSession;
 			}
 
+			if (Ecus == null)
+				return;
+
 			var codes = new byte[Ecus.Count];
 			for (var i = 0; i < Ecus.Count; i++)
 			{
