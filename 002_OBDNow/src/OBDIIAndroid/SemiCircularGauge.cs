@@ -895,7 +895,7 @@ namespace com.cynotec.OBDNow
             canvas.DrawText(title, 0 - strWidth / 2, 0 + strokeWidth / 2 - strHeight / 2, gaugeTitlePaint);
 
             // rotate the pointer to the gauge value
-            var angle = GaugeValue / (_highestValue - _lowestValue) * _sweepAngle - 90;
+            var angle = (GaugeValue - (_lowestValue > 0 ? _lowestValue : 0)) / (_highestValue - _lowestValue) * _sweepAngle - 90;
             canvas.RotateDegrees(angle);
 
             using (var pointerPaint = new SKPaint
@@ -998,9 +998,7 @@ namespace com.cynotec.OBDNow
         protected override void OnDetachedFromWindow()
         {
             base.OnDetachedFromWindow();
-            DisposeRender();
             CancelAnimation();
-            DisposePaints();
         }
 
         private void DisposePaints()
