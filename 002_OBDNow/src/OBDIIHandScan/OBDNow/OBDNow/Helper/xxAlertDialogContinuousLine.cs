@@ -53,8 +53,7 @@ namespace com.cynotec.OBDNow
 			base.OnStart();
 
 			//Load ECU Lists
-			if (adapterSourceUS == null)
-				adapterSourceUS = new ItemListAdapter(Activity);
+			adapterSourceUS = new ItemListAdapter(Activity);
 
 			if (App.Current.OBDService.OBDInterpreter.ReplySession != null && App.Current.OBDService.OBDInterpreter.ReplySession.Count > 0)
 			{
