@@ -21,6 +21,9 @@ namespace com.cynotec.OBDNow
 				RetainInstance = true,
 				Cancelable = false
 			};
+			var args = new Bundle();
+			args.PutString("messageKind", amsg);
+			dialog.Arguments = args;
 			return dialog;
 		}
 
@@ -32,6 +35,11 @@ namespace com.cynotec.OBDNow
 		{
 			View textEntryView = LayoutInflater.From(Activity).Inflate(Resource.Layout.dialog_text_entry_command, null);
 			TextView etText = textEntryView.FindViewById<TextView>(Resource.Id.tvText);
+
+			if (messageKind == null && Arguments != null)
+			{
+				messageKind = Arguments.GetString("messageKind");
+			}
 
 			int id = -1;
 			int afewthoughts = -1;
