@@ -91,6 +91,7 @@ namespace com.cynotec.OBDNow
 			}
 
 			listView.ChoiceMode = ChoiceMode.Multiple;
+			listView.ItemClick -= OnItemClick;
 			listView.ItemClick += OnItemClick;
 			listView.Adapter = adapter;
 		}
@@ -180,7 +181,11 @@ namespace com.cynotec.OBDNow
 
 		internal void ReloadPendingCodes()
 		{
-			AddPendingCodes(App.Current.OBDService.OBDInterpreter.ActiveSession);
+			if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.ActiveSession != null)
+			{
+				AddPendingCodes(App.Current.OBDService.OBDInterpreter.ActiveSession);
+			}
+
 			allSelected = false;
 		}
 
