@@ -165,7 +165,25 @@ namespace com.cynotec.OBDNow
         internal new Stream BaseStream => base.BaseStream.CanRead ? base.BaseStream : null;
         public override string ReadLine()
         {
-            string line = base.ReadLine();
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            int ch;
+            while ((ch = Read()) != -1)
+            {
+                if (ch == '\r' || ch == '\n')
+                {
+                    string terminator = ((char)ch).ToString();
+                    if (ch == '\r' && Peek() == '\n')
+                    {
+                        Read();
+                        terminator = "\r\n";
+                    }
+                    string text = sb.ToString();
+                    bytesRead += GetStringByteCount(text + terminator);
+                    return text;
+                }
+                sb.Append((char)ch);
+            }
+            string line = sb.Length > 0 ? sb.ToString() : null;
             if (line != null) bytesRead += GetStringByteCount(line);
             return line;
         }
