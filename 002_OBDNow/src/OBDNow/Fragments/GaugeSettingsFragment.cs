@@ -294,7 +294,7 @@ namespace com.cynotec.OBDNow
         {
             base.OnStop();
 
-            if (App.Current.OBDService.OBDInterpreter.IsConnected)
+            if (App.Current.OBDService.OBDInterpreter != null && App.Current.OBDService.OBDInterpreter.IsConnected)
             {
                 var editor = PreferenceManager.GetDefaultSharedPreferences(base.Activity).Edit();
                 editor.PutBoolean("pref_ten_seconds_rule", this.interpreterSettingsApplied);
