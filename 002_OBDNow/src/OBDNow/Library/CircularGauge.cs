@@ -714,11 +714,11 @@ namespace com.cynotec.OBDNow
 
             if (gaugeDirection == GaugeDirection.Clockwise)
             {
-                needleRotation = ((GaugeValue / (maxValue - minValue)) * sweepAngle) - startAngle;
+                needleRotation = (((GaugeValue - (minValue > 0 ? minValue : 0)) / (maxValue - minValue)) * sweepAngle) - startAngle;
             }
             else if (gaugeDirection == GaugeDirection.CounterClockwise)
             {
-                needleRotation = (startAngle + 180) - ((GaugeValue / (maxValue - minValue)) * sweepAngle);
+                needleRotation = (startAngle + 180) - (((GaugeValue - (minValue > 0 ? minValue : 0)) / (maxValue - minValue)) * sweepAngle);
             }
             else { needleRotation = 0; }
 
@@ -765,6 +765,8 @@ namespace com.cynotec.OBDNow
             base.OnDraw(surface, info);
 
             var canvas = surface.Canvas;
+            if (background == null)
+                Init();
             canvas.DrawBitmap(background, frameWidth, frameHeight);
 
             // Draw Needle and the Digital display.
