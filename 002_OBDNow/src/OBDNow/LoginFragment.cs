@@ -76,10 +76,18 @@ namespace com.cynotec.OBDNow {
             if (e.IsAuthenticated) {
                 // If the user is authenticated, request their basic user data
                 var request = new OAuth2Request(ResourceStrings.Lookup(8803), new Uri(Constants.UserInfoUrl), null, e.Account);
-                var response = await request.GetResponseAsync();
-                if (response != null) {
-                    string userJson = await response.GetResponseTextAsync();
-                    user = JsonConvert.DeserializeObject<User>(userJson);
+                try {
+                    var response = await request.GetResponseAsync();
+                    if (response != null) {
+                        string userJson = await response.GetResponseTextAsync();
+                        user = JsonConvert.DeserializeObject<User>(userJson);
+                    }
+                } catch (Exception) {
+                    user = null;
+                }
+                if (user == null) {
+                    ProgressBar.Visibility = Android.Views.ViewStates.Gone;
+                    return;
                 }
                 if (user.VerifiedEmail) {
                     SettingsStore.LoadSettings();
