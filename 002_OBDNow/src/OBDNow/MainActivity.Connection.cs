@@ -149,7 +149,7 @@ namespace com.cynotec.OBDNow
         {
             Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(32210));
 
-            if (App.Current.OBDService.OBDInterpreter != null)
+            if (App.Current.OBDService != null && App.Current.OBDService.OBDInterpreter != null)
             {
                 if (this.ConnectionState != ConnectionState.OBD3 && App.Current.OBDService.OBDInterpreter.IsConnected)
                 {
@@ -295,7 +295,10 @@ namespace com.cynotec.OBDNow
 
         internal void RequestReset()
         {
-            App.Current.OBDService.OBDInterpreter.ClearTroubleCodes();
+            if (App.Current.OBDService.OBDInterpreter != null)
+            {
+                App.Current.OBDService.OBDInterpreter.ClearTroubleCodes();
+            }
         }
 
         internal void RequestFuelStatus()
