@@ -400,6 +400,7 @@ namespace com.cynotec.OBDNow
 		internal void OnO2SensorDataReceived(object sender, ProtocolArgs e)
 		{
 			Sensor expectedSensor;
+			bool twoBankLayout = App.Current.OBDService.OBDInterpreter.SupportsPid(OxygenSensorsPresentPid);
 			switch (oxygenSensorGauge.GaugeType)
 			{
 				case SemiCircularGaugeType.O2SensorVoltsB1S1:
@@ -415,15 +416,27 @@ namespace com.cynotec.OBDNow
 					expectedSensor = Sensor.x17;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S1:
-					expectedSensor = Sensor.x18;
+					expectedSensor = twoBankLayout ? Sensor.x18 : Sensor.x16;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S2:
-					expectedSensor = Sensor.x19;
+					expectedSensor = twoBankLayout ? Sensor.x19 : Sensor.x17;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S3:
 					expectedSensor = Sensor.x1A;
 					break;
 				case SemiCircularGaugeType.O2SensorVoltsB2S4:
+					expectedSensor = Sensor.x1B;
+					break;
+				case SemiCircularGaugeType.O2SensorVoltsB3S1:
+					expectedSensor = Sensor.x18;
+					break;
+				case SemiCircularGaugeType.O2SensorVoltsB3S2:
+					expectedSensor = Sensor.x19;
+					break;
+				case SemiCircularGaugeType.O2SensorVoltsB4S1:
+					expectedSensor = Sensor.x1A;
+					break;
+				case SemiCircularGaugeType.O2SensorVoltsB4S2:
 					expectedSensor = Sensor.x1B;
 					break;
 				default:
