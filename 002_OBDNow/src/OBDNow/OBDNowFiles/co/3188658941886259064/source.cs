@@ -96,7 +96,7 @@ namespace com.cynotec.OBDNow
                     pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
                     ConfigureManifoldPressureGauge(pressureGauge);
                 }
-                else
+                else if (!(App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B) & calculationMethod == FuelConsumptionCalculationMethod.MAP))
                 {
                     airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
                     ConfigureMassAirFlowGauge(airFlowGauge);
@@ -624,7 +624,7 @@ namespace com.cynotec.OBDNow
 
         private void OnAirFlowReceived(object sender, AirFlowEventArgs e)
         {
-            airFlowGauge.UpdateValue((float)e.PreferredPressure);
+            airFlowGauge?.UpdateValue((float)e.PreferredPressure);
         }
 
         private void OnBoostPressureReceived(object sender, BoostPressureEventArgs e)
