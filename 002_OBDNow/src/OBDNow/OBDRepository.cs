@@ -70,7 +70,7 @@ namespace com.cynotec.OBDNow
                 }
                 
             }
-            return db;
+            return db == null ? null : new SqliteConnection(db.ConnectionString);
 
         }
 
@@ -106,6 +106,9 @@ namespace com.cynotec.OBDNow
                 catch (Exception)
                 {
                     // Problem Copying DB
+                    myOutput.Close();
+                    File.Delete(dbPath);
+                    throw;
                 }
                 finally
                 {
