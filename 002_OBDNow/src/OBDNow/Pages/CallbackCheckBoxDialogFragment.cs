@@ -42,7 +42,7 @@ namespace com.cynotec.OBDNow
             return new AlertDialog.Builder(Activity)
                 .SetTitle(TitleStringId)
                 .SetView(view)
-                .SetPositiveButton(ResourceStrings.Lookup(12476), (o, args) => { settingsFragment.DismissPromptDialog(); })
+                .SetPositiveButton(ResourceStrings.Lookup(12476), (o, args) => { settingsFragment?.DismissPromptDialog(); })
                 .Create();
         }
     }
