@@ -22,7 +22,13 @@ namespace com.cynotec.OBDNow
         {
             VehicleInfoDialogFragment.currentData = currentData;
             VehicleInfoDialogFragment.currentEndpoint = currentEndpoint;
-            return new VehicleInfoDialogFragment();
+            VehicleInfoDialogFragment fragment = new VehicleInfoDialogFragment();
+            Bundle args = new Bundle();
+            args.PutString("reason", currentData.Reason.ToString());
+            args.PutString("address", currentEndpoint.Address.ToString());
+            args.PutString("port", currentEndpoint.Port.ToString());
+            fragment.Arguments = args;
+            return fragment;
         }
 
         public VehicleInfoDialogFragment()
@@ -35,14 +41,14 @@ namespace com.cynotec.OBDNow
 
             TextView tvInfo = view.FindViewById<TextView>(InfoViewId);
             string infoText = tvInfo.Text;
-            infoText = infoText + ResourceStrings.Lookup(12417) + currentData.Reason.ToString();
+            infoText = infoText + ResourceStrings.Lookup(12417) + Arguments.GetString("reason");
             tvInfo.Text = infoText;
 
             TextView tvAddress = view.FindViewById<TextView>(AddressViewId);
-            tvAddress.Text = currentEndpoint.Address.ToString();
+            tvAddress.Text = Arguments.GetString("address");
 
             TextView tvPort = view.FindViewById<TextView>(PortViewId);
-            tvPort.Text = currentEndpoint.Port.ToString();
+            tvPort.Text = Arguments.GetString("port");
 
             AlertDialog.Builder builder = new AlertDialog.Builder(Activity);
             builder.SetTitle(TitleStringId);
