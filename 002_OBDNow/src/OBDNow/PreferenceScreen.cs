@@ -105,7 +105,7 @@ namespace com.cynotec.OBDNow
                             if (device.Type == BluetoothDeviceType.Le)
                             {
                                 device.GetUuids();
-                                if (device.Name.Contains("OBD"))
+                                if (device.Name != null && device.Name.Contains("OBD"))
                                 {
                                     deviceNames[i] = device.Name;
                                     deviceAddresses[i] = device.Address;
