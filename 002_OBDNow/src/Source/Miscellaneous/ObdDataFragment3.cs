@@ -126,7 +126,7 @@ namespace com.cynotec.OBDNow
 
             if (ContextCompat.CheckSelfPermission(Activity, ResourceStrings.Lookup(7834)) == Permission.Denied)
             {
-                ActivityCompat.RequestPermissions(Activity, new string[] { ResourceStrings.Lookup(7834) }, DefaultMode);
+                RequestPermissions(new string[] { ResourceStrings.Lookup(7834) }, DefaultMode);
                 return;
             }
 
