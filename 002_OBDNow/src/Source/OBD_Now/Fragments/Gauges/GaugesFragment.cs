@@ -263,6 +263,7 @@ namespace com.cynotec.OBDNow
             middleGauge.DisplayDigitalValue = Convert.ToBoolean((int)displayMode);
             middleGauge.DrawSighter = showSighter;
             middleGauge.FullScreenRequestReceived += FullScreenRequestReceived;
+            middleGauge.Init();
         }
 
         void Gauge4()
