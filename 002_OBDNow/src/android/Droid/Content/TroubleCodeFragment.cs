@@ -227,12 +227,22 @@ namespace com.cynotec.OBDNow
 
 		internal void SubscribeEvents()
 		{
+			if (App.Current.OBDServiceConnection.Binder == null ||
+				 App.Current.OBDService.OBDInterpreter == null)
+			{
+				return;
+			}
 			App.Current.OBDService.OBDInterpreter.ThirdEvent += OnInterpreterData;
 			App.Current.OBDService.OBDInterpreter.Reset += OnCodesReceived;
 		}
 
 		internal void UnsubscribeEvents()
 		{
+			if (App.Current.OBDServiceConnection.Binder == null ||
+				 App.Current.OBDService.OBDInterpreter == null)
+			{
+				return;
+			}
 			App.Current.OBDService.OBDInterpreter.ThirdEvent -= OnInterpreterData;
 			App.Current.OBDService.OBDInterpreter.Reset -= OnCodesReceived;
 		}
