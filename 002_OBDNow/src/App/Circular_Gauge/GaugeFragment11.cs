@@ -284,6 +284,11 @@ namespace com.cynotec.OBDNow
         void OBDInterpreter_SensorUpdated(object sender, SensorEventArgs Reading)
         {
 
+            if(Reading.Sensor == OBDIIAndroid.Sensor.x3D || Reading.Sensor == OBDIIAndroid.Sensor.x3F)
+            {
+                return;
+            }
+
             if(Reading.Sensor == OBDIIAndroid.Sensor.x3C || Reading.Sensor == OBDIIAndroid.Sensor.x3D)
             {
                 if(Reading.Sensor == OBDIIAndroid.Sensor.x3C)
