@@ -48,6 +48,19 @@ namespace com.cynotec.OBDIIAndroid
         {
             label = StringTable.GetString(15778);
 
+            if (blockCount != IndexedSensor.SensorIndex / 4)
+            {
+                blockCount = IndexedSensor.SensorIndex / 4;
+                blocks = new char[blockCount][];
+
+                for (int i = 0; i < blockCount; i++)
+                {
+                    blocks[i] = new char[16];
+                }
+
+                currentBlock = 0;
+            }
+
             this.byte1 = value >> 24;
             this.byte2 = (value & 0x00ff0000) >> 16;
             this.byte3 = (value & 0x0000ff00) >> 8;
