@@ -22,43 +22,43 @@ namespace com.cynotec.OBDNow
 
             if (args.HasStatusBit2 || args.HasStatusBit32)
             {
-                value = args.Temperature2Text;
+                value += string.IsNullOrEmpty(value) ? args.Temperature2Text : ResourceStrings.Lookup(10564) + args.Temperature2Text;
 
                 if (args.HasStatusBit2)
                 {
-                    description = args.Name + ResourceStrings.Lookup(10311);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(10311);
                 }
                 else
                 {
-                    description = args.Name + ResourceStrings.Lookup(10326);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(10326);
                 }
             }
 
             if (args.HasStatusBit4 || args.HasStatusBit64)
             {
-                value = args.Temperature3Text;
+                value += string.IsNullOrEmpty(value) ? args.Temperature3Text : ResourceStrings.Lookup(10564) + args.Temperature3Text;
 
                 if (args.HasStatusBit4)
                 {
-                    description = args.Name + ResourceStrings.Lookup(11170);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11170);
                 }
                 else if (args.HasStatusBit64)
                 {
-                    description = args.Name + ResourceStrings.Lookup(11185);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11185);
                 }
             }
 
             if (args.HasStatusBit8 || args.HasStatusBit128)
             {
-                value = args.Temperature4Text;
+                value += string.IsNullOrEmpty(value) ? args.Temperature4Text : ResourceStrings.Lookup(10564) + args.Temperature4Text;
 
                 if (args.HasStatusBit8)
                 {
-                    description = args.Name + ResourceStrings.Lookup(11165);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11165);
                 }
                 else if (args.HasStatusBit128)
                 {
-                    description = args.Name + ResourceStrings.Lookup(11244);
+                    description += (string.IsNullOrEmpty(description) ? args.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11244);
                 }
             }
 

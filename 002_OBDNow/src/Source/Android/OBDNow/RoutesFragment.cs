@@ -195,38 +195,38 @@ namespace com.cynotec.OBDNow
             }
             if (e.HasStatusBit2 || e.HasStatusBit32)
             {
-                text2 = e.Temperature2Text;
+                text2 += string.IsNullOrEmpty(text2) ? e.Temperature2Text : ResourceStrings.Lookup(10564) + e.Temperature2Text;
                 if (e.HasStatusBit2)
                 {
-                    text = e.Name + ResourceStrings.Lookup(10311);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(10311);
                 }
                 else
                 {
-                    text = e.Name + ResourceStrings.Lookup(10326);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(10326);
                 }
             }
             if (e.HasStatusBit4 || e.HasStatusBit64)
             {
-                text2 = e.Temperature3Text;
+                text2 += string.IsNullOrEmpty(text2) ? e.Temperature3Text : ResourceStrings.Lookup(10564) + e.Temperature3Text;
                 if (e.HasStatusBit4)
                 {
-                    text = e.Name + ResourceStrings.Lookup(11170);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11170);
                 }
                 else if (e.HasStatusBit64)
                 {
-                    text = e.Name + ResourceStrings.Lookup(11185);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11185);
                 }
             }
             if (e.HasStatusBit8 || e.HasStatusBit128)
             {
-                text2 = e.Temperature4Text;
+                text2 += string.IsNullOrEmpty(text2) ? e.Temperature4Text : ResourceStrings.Lookup(10564) + e.Temperature4Text;
                 if (e.HasStatusBit8)
                 {
-                    text = e.Name + ResourceStrings.Lookup(11165);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11165);
                 }
                 else if (e.HasStatusBit128)
                 {
-                    text = e.Name + ResourceStrings.Lookup(11244);
+                    text += (string.IsNullOrEmpty(text) ? e.Name : ResourceStrings.Lookup(10564)) + ResourceStrings.Lookup(11244);
                 }
             }
             ItemDetails item = new ItemDetails(ResourceStrings.Lookup(9414) + e.Sensor.ToString(), text, e.Unit, text2);
