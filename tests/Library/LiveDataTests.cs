@@ -75,6 +75,27 @@ namespace OBDNow.Tests.Library
         }
 
         [Fact]
+        public void WideRangeOxygenCurrentIsSignedAroundItsMidpoint()
+        {
+            ExtendedReading reading = null;
+            engine.CommandCompleted += (s, e) => reading = e;
+            engine.ProcessRawResponse("41 34 80 00 7F 00\r");
+            Assert.Equal(-1.0, reading.Value);
+            Assert.Equal("Ratio 0.999, -1.000 mA", reading.DisplayText);
+        }
+
+        [Fact]
+        public void CommandedAndActualEgrAreTheirBytesInPercentOf255()
+        {
+            PercentageFlagsResponse reading = null;
+            engine.ConnectionClosed2 += (s, e) => reading = e;
+            engine.DecodeBuffer(new byte[] { 9, 0x41, 0x69, 0x07, 0x33, 0x66, 0x80, 0x00, 0x00, 0x00 });
+            Assert.Equal("20.0", reading.Flag1Text);
+            Assert.Equal("40.0", reading.Flag2Text);
+            Assert.Equal("0.0", reading.FirstPercentText);
+        }
+
+        [Fact]
         public void SupportedPidBitmapFillsThePidList()
         {
             engine.ProcessRawResponse("41 00 BE 3F A8 13\r");

@@ -119,14 +119,17 @@ namespace OBDNow.Tests.App.Gauges
             app.Until(() => Reads(FuelGauge("gauge3"), MafLitresPer100Km) && Reads(FuelGauge("gauge5"), 10), "the economy of the MAF method");
         }
 
-        [Fact]
-        public void TheMapMethodUsesTheEngineCapacityAndEfficiencyOfTheSettings()
+        [Theory]
+        [InlineData("41", 25)]
+        [InlineData("1E", -10)]
+        public void TheMapMethodUsesTheEngineCapacityAndEfficiencyOfTheSettings(string intakeAirByte, int intakeAirCelsius)
         {
-            using var app = Connected(("pref_fuel_consumption_calculation_method", "3"), ("pref_map_method", "1.6,85"));
+            using var app = AppHarness.Connected(Car.Replace("pid 0F 41", "pid 0F " + intakeAirByte),
+                ("pref_fuel_consumption_calculation_method", "3"), ("pref_map_method", "1.6,85"));
             app.Drawer(FuelGauges);
             User.Button("OK");
-            // 2000 rpm, 40 kPa, 25 C: 1.6 l at 85 % draws 10.6 g/s of air
-            double airGramsPerSecond = 2000 * 40 / 298.15 / 2 / 60 * 0.85 * 1.6 * 28.97 / 8.314;
+            // 2000 rpm, 40 kPa, 25 C: 1.6 l at 85 % draws 10.6 g/s of air (in winter air, below 0 C, more)
+            double airGramsPerSecond = 2000 * 40 / (intakeAirCelsius + 273.15) / 2 / 60 * 0.85 * 1.6 * 28.97 / 8.314;
             double litresPer100Km = 100 / (60 / (airGramsPerSecond / 14.64 / 737 * 3600));
             app.Until(() => Reads(FuelGauge("gauge3"), litresPer100Km), "the economy of the MAP method");
         }

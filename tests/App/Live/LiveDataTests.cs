@@ -41,6 +41,20 @@ namespace OBDNow.Tests.App.Live
         }
 
         [Fact]
+        public void EgrTemperaturesOfEachSensorShow()
+        {
+            // EGR temperature sensors 1 and 2 of bank 1, 83 and 84 C
+            using var app = Connected("protocol 6\necu 7E8\npid 0C 0B B8\npid 6B 03 7B 7C 00 00\n");
+            Choose(app, "0x6B");
+            app.Drawer(LiveList);
+            User.Menu("Start");
+            app.WaitFor("\"0x6B\"");
+            Assert.Equal("83 °C / 84 °C", Value(app.Screen, "0x6B"));
+            Assert.Contains("\"EGR temperature Bank 1 Sensor 1 /  Bank 1 Sensor 2\"", app.Screen);
+            Stop(app);
+        }
+
+        [Fact]
         public void PidTheCarDoesNotAnswerKeepsAnEmptyRow()
         {
             using var app = Connected(NoIntakeTemperature, fullFormat: true);
