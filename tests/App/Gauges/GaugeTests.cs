@@ -1,4 +1,4 @@
-// The gauges of issue 11: the dashboard (drawer item 7, GaugeFragment and its pages of dials), the fuel gauges (drawer
+// The gauges: the dashboard (drawer item 7, GaugeFragment and its pages of dials), the fuel gauges (drawer
 // item 8, GaugeSettingsFragment) and their full-screen gauges, on the app connected over Wi-Fi to the ELM327 stand-in
 // with a car whose sensors hold one value each and that answers at a car's pace (gauges.car): the needles are read while
 // the app polls.

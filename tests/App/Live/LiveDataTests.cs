@@ -1,4 +1,4 @@
-// The live data screens of issue 10: the PID chooser (drawer item 4, CodeSelectionFragment) and the live list (drawer
+// The live data screens: the PID chooser (drawer item 4, CodeSelectionFragment) and the live list (drawer
 // item 6, SensorFragment), on the app connected over Wi-Fi to the ELM327 stand-in.
 using System.Collections.Generic;
 using System.Linq;
