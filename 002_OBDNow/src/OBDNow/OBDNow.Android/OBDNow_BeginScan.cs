@@ -148,7 +148,7 @@ namespace com.cynotec.OBDNow
             return endpoint;
         }
 
-        internal bool IsEndpointMissing() {
+        internal bool HasEndpoint() {
             bool result = true;
 
             if ((ProtocolData.Address == null) || string.IsNullOrEmpty(ProtocolData.Address.ToString())) {

@@ -319,7 +319,7 @@ namespace com.cynotec.OBDNow {
             } else if (ConnectionState == ConnectionState.Wifi) {
                 if (ProtocolData == null) {
                     lRetVal = false;
-                } else if (IsEndpointMissing()) {
+                } else if (HasEndpoint()) {
                     int lPort = ProtocolData.Port;
                     if (!string.IsNullOrEmpty(lPort.ToString())) {
                         lRetVal = true;
