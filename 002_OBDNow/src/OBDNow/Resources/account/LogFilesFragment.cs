@@ -81,7 +81,7 @@ namespace com.cynotec.OBDNow
                     DeleteSelectedLogs();
                     return true;
                 case Resource.Id.deleteAllTrips:
-                    RefreshAllItems();
+                    ToggleAllItems();
                     return true;
             }
 
@@ -228,7 +228,7 @@ namespace com.cynotec.OBDNow
             Adapter.ToggleSelection(e);
         }
 
-        internal void RefreshAllItems()
+        internal void ToggleAllItems()
         {
 
             for (var a = 0; a < Adapter.ItemCount; ++a)
