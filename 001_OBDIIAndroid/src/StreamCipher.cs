@@ -9,7 +9,7 @@ internal class StreamCipher
     var reader = new System.IO.BinaryReader(input);
     System.Security.Cryptography.Aes aes = System.Security.Cryptography.Aes.Create();
     bool encrypted = reader.ReadBoolean();
-    bool useStreamHelper = reader.ReadBoolean();
+    bool compressed = reader.ReadBoolean();
     int headerLength = reader.ReadUInt16();
     var header = new byte[headerLength];
     reader.Read(header, 0, headerLength);
@@ -39,16 +39,16 @@ internal class StreamCipher
     {
       using (var cryptoStream = new System.Security.Cryptography.CryptoStream(input, aes.CreateDecryptor(), System.Security.Cryptography.CryptoStreamMode.Read))
       {
-        if (useStreamHelper)
-          StreamHelper.vep(cryptoStream, memoryStream);
+        if (compressed)
+          StreamHelper.Inflate(cryptoStream, memoryStream);
         else
           CopyStream(cryptoStream, memoryStream);
       }
     }
     else
     {
-      if (useStreamHelper)
-        StreamHelper.vep(input, memoryStream);
+      if (compressed)
+        StreamHelper.Inflate(input, memoryStream);
       else
         CopyStream(input, memoryStream);
     }
