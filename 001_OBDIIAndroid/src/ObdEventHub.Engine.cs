@@ -207,7 +207,7 @@ namespace com.cynotec.OBDIIAndroid
 		}
 
 		// the operation is complete: the engine waits for the next request
-		private void mvj()
+		private void SetReady()
 		{
 			this.currentMode = OBDMode.OBD_READY;
 		}

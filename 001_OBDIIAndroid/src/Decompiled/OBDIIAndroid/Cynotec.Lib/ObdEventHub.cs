@@ -59,7 +59,7 @@ namespace com.cynotec.OBDIIAndroid
 
 		private void ResetState()
 		{
-			this.mvj();
+			this.SetReady();
 		}
 
 		public void StartSession()
