@@ -66,22 +66,22 @@ namespace com.cynotec.OBDNow
 				holder = v.Tag as InfoViewHolder;
 
 			if (entryType == 0)
-				v = Activity.LayoutInflater.Inflate(2130968679, parent, false);
+				v = Activity.LayoutInflater.Inflate(Resource.Layout.NavigationDrawerHeader, parent, false);
 
 			if (entryType == 1 && holder == null)
 			{
-				v = Activity.LayoutInflater.Inflate(2130968680, parent, false);
+				v = Activity.LayoutInflater.Inflate(Resource.Layout.NavigationDrawerItem, parent, false);
 				holder = new InfoViewHolder();
 
-				holder.Row = v.FindViewById(2131493178);
-				holder.LabelView = v.FindViewById<TextView>(2131493179);
+				holder.Row = v.FindViewById(Resource.Id.topView);
+				holder.LabelView = v.FindViewById<TextView>(Resource.Id.drawer_title);
 				holder.LabelView.Clickable = false;
 
-				holder.ValueView = v.FindViewById<TextView>(2131493181);
-				holder.UnitView = v.FindViewById<TextView>(2131493182);
+				holder.ValueView = v.FindViewById<TextView>(Resource.Id.drawer_obdService);
+				holder.UnitView = v.FindViewById<TextView>(Resource.Id.drawer_itemName);
 
-				holder.PrimaryLayout = v.FindViewById<LinearLayout>(2131493177);
-				holder.SecondaryLayout = v.FindViewById<LinearLayout>(2131493180);
+				holder.PrimaryLayout = v.FindViewById<LinearLayout>(Resource.Id.headerLayout);
+				holder.SecondaryLayout = v.FindViewById<LinearLayout>(Resource.Id.itemLayout);
 				holder.PrimaryLayout.Clickable = false;
 
 				v.Tag = holder;

@@ -75,11 +75,11 @@ namespace com.cynotec.OBDNow
             {
                 if (this.ConnectionState == ConnectionState.OBD2 || this.ConnectionState == ConnectionState.OBD4)
                 {
-                    Toast.MakeText(this, this.Resources.GetString(2131362009), ToastLength.Long).Show();
+                    Toast.MakeText(this, this.Resources.GetString(Resource.String.bluetoothScantoolNotChosen), ToastLength.Long).Show();
                 }
                 else if (this.ConnectionState == ConnectionState.OBD3)
                 {
-                    Toast.MakeText(this, this.Resources.GetString(2131362010), ToastLength.Long).Show();
+                    Toast.MakeText(this, this.Resources.GetString(Resource.String.wifiScantoolNotChosen), ToastLength.Long).Show();
                 }
 
                 return;
@@ -214,7 +214,7 @@ namespace com.cynotec.OBDNow
 
             if (!App.Current.OBDService.OBDInterpreter.IsRunning)
             {
-                Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
 
                 return;
             }
@@ -261,7 +261,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -280,7 +280,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -307,7 +307,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -326,7 +326,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -347,7 +347,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -366,7 +366,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {
@@ -385,7 +385,7 @@ namespace com.cynotec.OBDNow
             {
                 if (!App.Current.OBDService.OBDInterpreter.IsRunning)
                 {
-                    Toast.MakeText(this, 2131361953, ToastLength.Long).Show();
+                    Toast.MakeText(this, Resource.String.OnlySupportsELM327v13, ToastLength.Long).Show();
                 }
                 else if (App.Current.OBDService.OBDInterpreter.IsQueueEmpty)
                 {

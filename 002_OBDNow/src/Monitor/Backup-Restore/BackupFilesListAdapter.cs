@@ -54,10 +54,10 @@ namespace com.cynotec.OBDNow
 
 			if (holder == null)
 			{
-				v = Activity.LayoutInflater.Inflate(2130968699, parent, false);
+				v = Activity.LayoutInflater.Inflate(Resource.Layout.OBDResponseItem, parent, false);
 				holder = new EntryViewHolder();
 
-				holder.NameView = v.FindViewById<TextView>(2131493209);
+				holder.NameView = v.FindViewById<TextView>(Resource.Id.obdResponse_TextView);
 
 				v.Tag = holder;
 			}

@@ -42,12 +42,12 @@ namespace com.cynotec.OBDNow
 	{
 		public override Android.App.Dialog OnCreateDialog (Bundle savedInstanceState)
 		{
-			var v1 = LayoutInflater.From (Activity).Inflate (2130968612, null);
+			var v1 = LayoutInflater.From (Activity).Inflate (Resource.Layout.ClearDTCs, null);
 			return new AlertDialog.Builder (Activity)
-				.SetTitle (2131361926)
+				.SetTitle (Resource.String.clearDtcs_dialog)
 				.SetView(v1)
-				.SetPositiveButton(2131361927,(senderAlert, args) => {	  ConfirmAndDismiss (); })
-				.SetNegativeButton(2131361928,(senderAlert, args) => {  CancelAndDismiss ();})
+				.SetPositiveButton(Resource.String.clearDtcs_proceed,(senderAlert, args) => {	  ConfirmAndDismiss (); })
+				.SetNegativeButton(Resource.String.clearDtcs_cancel,(senderAlert, args) => {  CancelAndDismiss ();})
 				.Create ();
 		}
 
@@ -103,11 +103,11 @@ namespace com.cynotec.OBDNow
 				title = !string.IsNullOrEmpty (secondaryDetails.Value) ? secondaryDetails.Value : ResourceStrings.Lookup (1349);
 				detail = secondaryDetails.Key;
 			}
-			var v1 = LayoutInflater.From (Activity).Inflate (2130968616, null);
-			v1.FindViewById<TextView> (2131493070).Text = title;
-			v1.FindViewById<TextView> (2131493072).Text = detail;
+			var v1 = LayoutInflater.From (Activity).Inflate (Resource.Layout.ConnectionFailureBT, null);
+			v1.FindViewById<TextView> (Resource.Id.textview_deviceName).Text = title;
+			v1.FindViewById<TextView> (Resource.Id.textview_deviceAddress).Text = detail;
 			return new AlertDialog.Builder (Activity)
-				.SetTitle (2131361899)
+				.SetTitle (Resource.String.connectionFailure_dialog)
 				.SetView(v1)
 				.SetPositiveButton (Android.Resource.String.Ok, (senderAlert, args) => {
 					Dismiss();
@@ -128,15 +128,15 @@ namespace com.cynotec.OBDNow
 
 		public override Android.App.Dialog OnCreateDialog (Bundle savedInstanceState)
 		{
-			var v1 = LayoutInflater.From (Activity).Inflate (2130968698, null);
-			v1.FindViewById<TextView> (2131493203).Text = fieldRecord.Id;
-			v1.FindViewById<TextView> (2131493083).Text = fieldRecord.Name;
-			v1.FindViewById<TextView> (2131493084).Text = fieldRecord.Type;
-			v1.FindViewById<TextView> (2131493204).Text = fieldRecord.Format;
-			v1.FindViewById<TextView> (2131493207).Text = fieldRecord.Unit;
-			v1.FindViewById<TextView> (2131493208).Text = fieldRecord.Description;
+			var v1 = LayoutInflater.From (Activity).Inflate (Resource.Layout.O2SensorItemSummary, null);
+			v1.FindViewById<TextView> (Resource.Id.tid_TextView).Text = fieldRecord.Id;
+			v1.FindViewById<TextView> (Resource.Id.description_TextView).Text = fieldRecord.Name;
+			v1.FindViewById<TextView> (Resource.Id.value_TextView).Text = fieldRecord.Type;
+			v1.FindViewById<TextView> (Resource.Id.units_TextView).Text = fieldRecord.Format;
+			v1.FindViewById<TextView> (Resource.Id.minValue_TextView).Text = fieldRecord.Unit;
+			v1.FindViewById<TextView> (Resource.Id.maxValue_TextView).Text = fieldRecord.Description;
 			return new AlertDialog.Builder (Activity)
-				.SetTitle (2131361934)
+				.SetTitle (Resource.String.o2ItemSummaryDialog)
 				.SetView(v1)
 				.SetPositiveButton (Android.Resource.String.Ok, (senderAlert, args) => {
 					Dismiss();
@@ -157,19 +157,19 @@ namespace com.cynotec.OBDNow
 
 		public override Android.App.Dialog OnCreateDialog (Bundle savedInstanceState)
 		{
-			var v1 = LayoutInflater.From (Activity).Inflate (2130968703, null);
-			v1.FindViewById<TextView> (2131493212).Text = reportModel.Code;
-			v1.FindViewById<TextView> (2131493213).Text = reportModel.Title;
-			v1.FindViewById<TextView> (2131493214).Text = reportModel.Category;
-			v1.FindViewById<TextView> (2131493215).Text = reportModel.Source;
-			v1.FindViewById<TextView> (2131493084).Text = string.IsNullOrEmpty (reportModel.Detail) ? ResourceStrings.Lookup (10560) : reportModel.Detail;
-			v1.FindViewById<TextView> (2131493207).Text = string.IsNullOrEmpty (reportModel.Mode) ? ResourceStrings.Lookup (10560) : reportModel.Mode;
-			v1.FindViewById<TextView> (2131493208).Text = string.IsNullOrEmpty (reportModel.Status) ? ResourceStrings.Lookup (10560) : reportModel.Status;
-			v1.FindViewById<TextView> (2131493217).Text = string.IsNullOrEmpty (reportModel.Label) ? ResourceStrings.Lookup (10560) : reportModel.Label;
-			v1.FindViewById<TextView> (2131493218).Text = string.IsNullOrEmpty (reportModel.Note) ? ResourceStrings.Lookup (10560) : reportModel.Note;
-			v1.FindViewById<TextView> (2131493216).Text = reportModel.Reading;
+			var v1 = LayoutInflater.From (Activity).Inflate (Resource.Layout.OnBoardMonitoringCanItemSummary, null);
+			v1.FindViewById<TextView> (Resource.Id.obdmid_TextView).Text = reportModel.Code;
+			v1.FindViewById<TextView> (Resource.Id.obdmidDescription_TextView).Text = reportModel.Title;
+			v1.FindViewById<TextView> (Resource.Id.testID_TextView).Text = reportModel.Category;
+			v1.FindViewById<TextView> (Resource.Id.testIDDescription_TextView).Text = reportModel.Source;
+			v1.FindViewById<TextView> (Resource.Id.value_TextView).Text = string.IsNullOrEmpty (reportModel.Detail) ? ResourceStrings.Lookup (10560) : reportModel.Detail;
+			v1.FindViewById<TextView> (Resource.Id.minValue_TextView).Text = string.IsNullOrEmpty (reportModel.Mode) ? ResourceStrings.Lookup (10560) : reportModel.Mode;
+			v1.FindViewById<TextView> (Resource.Id.maxValue_TextView).Text = string.IsNullOrEmpty (reportModel.Status) ? ResourceStrings.Lookup (10560) : reportModel.Status;
+			v1.FindViewById<TextView> (Resource.Id.minimumTestValue_TextView).Text = string.IsNullOrEmpty (reportModel.Label) ? ResourceStrings.Lookup (10560) : reportModel.Label;
+			v1.FindViewById<TextView> (Resource.Id.maximumTestValue_TextView).Text = string.IsNullOrEmpty (reportModel.Note) ? ResourceStrings.Lookup (10560) : reportModel.Note;
+			v1.FindViewById<TextView> (Resource.Id.result_TextView).Text = reportModel.Reading;
 			return new AlertDialog.Builder (Activity)
-				.SetTitle (2131361932)
+				.SetTitle (Resource.String.onBoardMonitoringCan_ItemSummary_Dialog)
 				.SetView(v1)
 				.SetPositiveButton (Android.Resource.String.Ok, (senderAlert, args) => {
 					Dismiss();
@@ -190,16 +190,16 @@ namespace com.cynotec.OBDNow
 
 		public override Android.App.Dialog OnCreateDialog (Bundle savedInstanceState)
 		{
-			var v1 = LayoutInflater.From (Activity).Inflate (2130968705, null);
-			v1.FindViewById<TextView> (2131493203).Text = summaryModel.Make;
-			v1.FindViewById<TextView> (2131493219).Text = summaryModel.Year;
-			v1.FindViewById<TextView> (2131493220).Text = summaryModel.Model;
-			v1.FindViewById<TextView> (2131493221).Text = string.IsNullOrEmpty (summaryModel.Engine) ? ResourceStrings.Lookup (10560) : summaryModel.Engine;
-			v1.FindViewById<TextView> (2131493205).Text = string.IsNullOrEmpty (summaryModel.Fuel) ? ResourceStrings.Lookup (10560) : summaryModel.Fuel;
-			v1.FindViewById<TextView> (2131493206).Text = string.IsNullOrEmpty (summaryModel.Transmission) ? ResourceStrings.Lookup (10560) : summaryModel.Transmission;
-			v1.FindViewById<TextView> (2131493216).Text = summaryModel.Region;
+			var v1 = LayoutInflater.From (Activity).Inflate (Resource.Layout.OnBoardMonitoringItemSummary, null);
+			v1.FindViewById<TextView> (Resource.Id.tid_TextView).Text = summaryModel.Make;
+			v1.FindViewById<TextView> (Resource.Id.componentId_TextView).Text = summaryModel.Year;
+			v1.FindViewById<TextView> (Resource.Id.tidDescription_TextView).Text = summaryModel.Model;
+			v1.FindViewById<TextView> (Resource.Id.testValue_TextView).Text = string.IsNullOrEmpty (summaryModel.Engine) ? ResourceStrings.Lookup (10560) : summaryModel.Engine;
+			v1.FindViewById<TextView> (Resource.Id.minimumValue_TextView).Text = string.IsNullOrEmpty (summaryModel.Fuel) ? ResourceStrings.Lookup (10560) : summaryModel.Fuel;
+			v1.FindViewById<TextView> (Resource.Id.maximumValue_TextView).Text = string.IsNullOrEmpty (summaryModel.Transmission) ? ResourceStrings.Lookup (10560) : summaryModel.Transmission;
+			v1.FindViewById<TextView> (Resource.Id.result_TextView).Text = summaryModel.Region;
 			return new AlertDialog.Builder (Activity)
-				.SetTitle (2131361933)
+				.SetTitle (Resource.String.onBoardMonitoring_ItemSummary_Dialog)
 				.SetView(v1)
 				.SetPositiveButton (Android.Resource.String.Ok, (senderAlert, args) => {
 					Dismiss();

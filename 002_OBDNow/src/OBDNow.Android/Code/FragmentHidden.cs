@@ -31,13 +31,13 @@ namespace com.cynotec.OBDNow
 
 		public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
 		{
-			return inflater.Inflate(2130968621, container, false);
+			return inflater.Inflate(Resource.Layout.ContinuousMonitoring, container, false);
 		}
 
 		public override void OnStart()
 		{
 			base.OnStart();
-			listView = View.FindViewById<Android.Widget.ListView>(2131493088);
+			listView = View.FindViewById<Android.Widget.ListView>(Resource.Id.listviewContinuousMonitor);
 
 			if (adapter == null)
 			{

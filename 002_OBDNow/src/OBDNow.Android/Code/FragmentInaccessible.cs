@@ -27,14 +27,14 @@ namespace com.cynotec.OBDNow
 
 		public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
 		{
-			return inflater.Inflate(2130968622, container, false);
+			return inflater.Inflate(Resource.Layout.Crash, container, false);
 		}
 
 		public override void OnStart()
 		{
 			base.OnStart();
 			Bundle arguments = base.Arguments;
-			testButton = View.FindViewById<Android.Widget.Button>(2131493089);
+			testButton = View.FindViewById<Android.Widget.Button>(Resource.Id.button_crashit);
 			testButton.Click += delegate
 			{
 				throw new System.Exception(ResourceStrings.Lookup(1166));

@@ -43,7 +43,7 @@ namespace com.cynotec.OBDNow
 				Android.Util.Log.Verbose(logTag, ResourceStrings.Lookup(1250) + allSelected);
 			}
 
-			Android.Views.View view = inflater.Inflate(2130968764, container, false);
+			Android.Views.View view = inflater.Inflate(Resource.Layout.SupportedPids, container, false);
 			base.HasOptionsMenu = true;
 			return view;
 		}
@@ -84,7 +84,7 @@ namespace com.cynotec.OBDNow
 		{
 			base.OnStart();
 			Bundle arguments = base.Arguments;
-			listView = View.FindViewById<Android.Widget.ListView>(2131493299);
+			listView = View.FindViewById<Android.Widget.ListView>(Resource.Id.listviewSupportedPids);
 			if (adapter == null)
 			{
 				adapter = new CommandListAdapter(base.Activity);
@@ -99,13 +99,13 @@ namespace com.cynotec.OBDNow
 		public override void OnCreateOptionsMenu(Android.Views.IMenu menu, Android.Views.MenuInflater inflater)
 		{
 			base.OnCreateOptionsMenu(menu, inflater);
-			inflater.Inflate(2131820555, menu);
+			inflater.Inflate(Resource.Menu.MenuSupportedPids, menu);
 		}
 
 		public override void OnPrepareOptionsMenu(Android.Views.IMenu menu)
 		{
 			base.OnPrepareOptionsMenu(menu);
-			Android.Views.IMenuItem menuItem = menu.FindItem(2131493341);
+			Android.Views.IMenuItem menuItem = menu.FindItem(Resource.Id.action_reselect_all);
 			if (allSelected)
 			{
 				menuItem.SetEnabled(true);
@@ -118,7 +118,7 @@ namespace com.cynotec.OBDNow
 
 		public override bool OnOptionsItemSelected(Android.Views.IMenuItem item)
 		{
-			if (item.ItemId == 2131493322)
+			if (item.ItemId == Resource.Id.action_select_all)
 			{
 				if (allSelected)
 				{
@@ -132,7 +132,7 @@ namespace com.cynotec.OBDNow
 				return true;
 			}
 
-			if (item.ItemId == 2131493341)
+			if (item.ItemId == Resource.Id.action_reselect_all)
 			{
 				ReloadPendingCodes();
 				return true;
@@ -148,8 +148,8 @@ namespace com.cynotec.OBDNow
 			bool value = true;
 			listView.SetItemChecked(position, value);
 			LinearLayout linearLayout = (Android.Widget.LinearLayout)e.View;
-			Android.Widget.ImageView imageView = linearLayout.FindViewById<Android.Widget.ImageView>(2131493228);
-			Android.Widget.CheckBox checkBox = linearLayout.FindViewById<Android.Widget.CheckBox>(2131493229);
+			Android.Widget.ImageView imageView = linearLayout.FindViewById<Android.Widget.ImageView>(Resource.Id.padlockImageView);
+			Android.Widget.CheckBox checkBox = linearLayout.FindViewById<Android.Widget.CheckBox>(Resource.Id.pidSelectedCheckBox);
 			if (imageView.Visibility == ViewStates.Invisible)
 			{
 				checkBox.Checked = !checkBox.Checked;

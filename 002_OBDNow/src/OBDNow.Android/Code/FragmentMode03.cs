@@ -35,13 +35,13 @@ namespace com.cynotec.OBDNow
 
 		public override Android.Views.View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
 		{
-			return inflater.Inflate(2130968673, container, false);
+			return inflater.Inflate(Resource.Layout.Monitor, container, false);
 		}
 
 		public override void OnStart()
 		{
 			base.OnStart();
-			listView = View.FindViewById<Android.Widget.ListView>(2131493169);
+			listView = View.FindViewById<Android.Widget.ListView>(Resource.Id.listviewMonitorStatus);
 
 			if (adapter == null)
 			{

@@ -66,29 +66,29 @@ namespace com.cynotec.OBDNow
 			else if (backgroundType == BackgroundType.Dark)
 				backgroundColor = SKColor.Parse(ResourceStrings.Lookup( 13819));
 			else if (backgroundType == BackgroundType.Light)
-				backgroundColor = SKColor.Parse(Resources.GetString(2131689568));
+				backgroundColor = SKColor.Parse(Resources.GetString(Resource.Color.BackgroundLight));
 
 			if (gaugeNumber == GaugeNumber.One) 
-				view = inflater.Inflate(2130968652, container, false);
+				view = inflater.Inflate(Resource.Layout.gauges2, container, false);
 
 			if (gaugeNumber == GaugeNumber.Four)
-				view = inflater.Inflate(2130968654, container, false);
+				view = inflater.Inflate(Resource.Layout.gauges4, container, false);
 
 			switch (gaugeNumber)
 			{
 				case GaugeNumber.Four:
-					engineOilTemperatureGauge = view.FindViewById<CircularGauge>(2131493130);
-					boostGauge = view.FindViewById<CircularGauge>(2131493131);
-					demandedTorqueGauge = view.FindViewById<CircularGauge>(2131493132);
-					actualTorqueGauge = view.FindViewById<CircularGauge>(2131493133);
+					engineOilTemperatureGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge1);
+					boostGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge2);
+					demandedTorqueGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge3);
+					actualTorqueGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge4);
 					InitEngineOilTemperatureGauge();
 					InitBoostGauge();
 					InitDemandedTorqueGauge();
 					InitActualTorqueGauge();
 					break;
 				case GaugeNumber.One:
-					massAirFlowGauge = view.FindViewById<CircularGauge>(2131493130);
-					ignitionTimingGauge = view.FindViewById<CircularGauge>(2131493131);
+					massAirFlowGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge1);
+					ignitionTimingGauge = view.FindViewById<CircularGauge>(Resource.Id.gauge2);
 					InitMassAirFlowGauge();
 					InitIgnitionTimingGauge();
 					break;

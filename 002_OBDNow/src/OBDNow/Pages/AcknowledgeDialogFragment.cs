@@ -8,8 +8,8 @@ namespace com.cynotec.OBDNow
 {
     internal class AcknowledgeDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968644;
-        private const int TitleStringId = 2131361944;
+        private const int LayoutId = Resource.Layout.EvaluationExpired;
+        private const int TitleStringId = Resource.String.evaluationExpired_dialog;
 
         public AcknowledgeDialogFragment()
         {

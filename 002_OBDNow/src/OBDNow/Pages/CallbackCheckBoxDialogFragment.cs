@@ -8,9 +8,9 @@ namespace com.cynotec.OBDNow
 {
     internal class CallbackCheckBoxDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968649;
-        private const int CheckBoxViewId = 2131493056;
-        private const int TitleStringId = 2131362001;
+        private const int LayoutId = Resource.Layout.fuelGaugesExplanation;
+        private const int CheckBoxViewId = Resource.Id.checkBox_showAgain;
+        private const int TitleStringId = Resource.String.gauges_title;
 
         private static GaugeSettingsFragment settingsFragment;
 

@@ -8,9 +8,9 @@ namespace com.cynotec.OBDNow
 {
     internal class CheckBoxDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968609;
-        private const int CheckBoxViewId = 2131493056;
-        private const int TitleStringId = 2131361903;
+        private const int LayoutId = Resource.Layout.BluetoothLeNotSupported;
+        private const int CheckBoxViewId = Resource.Id.checkBox_showAgain;
+        private const int TitleStringId = Resource.String.bluetoothLe_NotSupported;
 
         private Android.Widget.CheckBox checkBox;
 

@@ -8,11 +8,11 @@ namespace com.cynotec.OBDNow
 {
     internal class ChoiceDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968663;
-        private const int MessageViewId = 2131493148;
-        private const int MatchingMessageStringId = 2131361980;
-        private const int OtherMessageStringId = 2131361981;
-        private const int TitleStringId = 2131361979;
+        private const int LayoutId = Resource.Layout.InternetRequired;
+        private const int MessageViewId = Resource.Id.textview_internetRequiredExplanation;
+        private const int MatchingMessageStringId = Resource.String.internetRequiredExplanationEvaluation;
+        private const int OtherMessageStringId = Resource.String.internetRequiredExplanationPurchase;
+        private const int TitleStringId = Resource.String.internetConnectionRequired;
 
         internal static string selectedChoice;
 

@@ -8,10 +8,10 @@ namespace com.cynotec.OBDNow
 {
     internal class ConfirmationDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968607;
-        private const int MessageViewId = 2131493052;
-        private const int MessageStringId = 2131361992;
-        private const int TitleStringId = 2131361991;
+        private const int LayoutId = Resource.Layout.BadShutdown;
+        private const int MessageViewId = Resource.Id.textview_badShutdownExplanation;
+        private const int MessageStringId = Resource.String.badShutdown_Explanation;
+        private const int TitleStringId = Resource.String.badShutdown_Heading;
 
         internal static ConfirmationDialogFragment NewInstance()
         {

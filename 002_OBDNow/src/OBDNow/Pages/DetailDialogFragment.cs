@@ -8,9 +8,9 @@ namespace com.cynotec.OBDNow
 {
     internal class DetailDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968771;
-        private const int TitleViewId = 2131493064;
-        private const int MessageViewId = 2131493065;
+        private const int LayoutId = Resource.Layout.wrongFuelCalcMethod;
+        private const int TitleViewId = Resource.Id.dialogTitle;
+        private const int MessageViewId = Resource.Id.textViewMessage;
 
         internal DetailDialogFragment()
         {

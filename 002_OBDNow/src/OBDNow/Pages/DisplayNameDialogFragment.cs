@@ -8,10 +8,10 @@ namespace com.cynotec.OBDNow
 {
     internal class DisplayNameDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968643;
-        private const int MessageViewId = 2131493116;
-        private const int MessageStringId = 2131361941;
-        private const int TitleStringId = 2131361942;
+        private const int LayoutId = Resource.Layout.emailSent;
+        private const int MessageViewId = Resource.Id.textview_emailSentExplanation;
+        private const int MessageStringId = Resource.String.emailSentExplantion;
+        private const int TitleStringId = Resource.String.emailSent;
 
         internal static string displayName;
 

@@ -8,9 +8,9 @@ namespace com.cynotec.OBDNow
 {
     internal class MessageDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968614;
-        private const int TitleViewId = 2131493064;
-        private const int MessageViewId = 2131493065;
+        private const int LayoutId = Resource.Layout.Connecting;
+        private const int TitleViewId = Resource.Id.dialogTitle;
+        private const int MessageViewId = Resource.Id.textViewMessage;
 
         internal MessageDialogFragment()
         {

@@ -8,10 +8,10 @@ namespace com.cynotec.OBDNow
 {
     internal class NoticeDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968662;
-        private const int MessageViewId = 2131493147;
-        private const int MessageStringId = 2131362008;
-        private const int TitleStringId = 2131362007;
+        private const int LayoutId = Resource.Layout.incorrectWifiDeviceSetup;
+        private const int MessageViewId = Resource.Id.textview_incorrectWifiDeviceSetupExplanation;
+        private const int MessageStringId = Resource.String.incorrectWifiDeviceSetupExplantion;
+        private const int TitleStringId = Resource.String.incorrectWifiSetupTitle;
 
         internal static NoticeDialogFragment Create()
         {

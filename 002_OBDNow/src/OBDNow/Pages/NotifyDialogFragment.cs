@@ -8,10 +8,10 @@ namespace com.cynotec.OBDNow
 {
     internal class NotifyDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968664;
-        private const int MessageViewId = 2131493149;
-        private const int MessageStringId = 2131361977;
-        private const int TitleStringId = 2131361978;
+        private const int LayoutId = Resource.Layout.LicenseDeclined;
+        private const int MessageViewId = Resource.Id.textview_licenseDeclinedExplanation;
+        private const int MessageStringId = Resource.String.licenseDeclinedExplantion;
+        private const int TitleStringId = Resource.String.licenseDeclined;
 
         internal static NotifyDialogFragment Create()
         {

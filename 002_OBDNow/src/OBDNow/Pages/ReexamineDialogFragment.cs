@@ -8,8 +8,8 @@ namespace com.cynotec.OBDNow
 {
     internal class ReexamineDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968613;
-        private const int TitleStringId = 2131361931;
+        private const int LayoutId = Resource.Layout.ClearedDTCs;
+        private const int TitleStringId = Resource.String.clearedDTCsTitle;
 
         public ReexamineDialogFragment()
         {

@@ -10,12 +10,12 @@ namespace com.cynotec.OBDNow
 {
     internal class TwoLineDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968768;
-        private const int HeaderViewId = 2131493305;
-        private const int FirstViewId = 2131493306;
-        private const int SecondViewId = 2131493307;
-        private const int HeaderStringId = 2131361983;
-        private const int TitleStringId = 2131361982;
+        private const int LayoutId = Resource.Layout.verificationFailed;
+        private const int HeaderViewId = Resource.Id.textview_verificationFailedExplanation;
+        private const int FirstViewId = Resource.Id.textview_errorMessage;
+        private const int SecondViewId = Resource.Id.textview_errorCode;
+        private const int HeaderStringId = Resource.String.verificationFailedExplantion;
+        private const int TitleStringId = Resource.String.verificationFailed;
 
         internal static string firstText;
         internal static string secondText;

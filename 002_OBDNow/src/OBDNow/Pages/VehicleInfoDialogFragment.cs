@@ -9,11 +9,11 @@ namespace com.cynotec.OBDNow
 {
     internal class VehicleInfoDialogFragment : DialogFragment
     {
-        private const int LayoutId = 2130968617;
-        private const int InfoViewId = 2131493073;
-        private const int AddressViewId = 2131493075;
-        private const int PortViewId = 2131493077;
-        private const int TitleStringId = 2131361899;
+        private const int LayoutId = Resource.Layout.ConnectionFailureWifi;
+        private const int InfoViewId = Resource.Id.textview_message1;
+        private const int AddressViewId = Resource.Id.textview_deviceIPAddress;
+        private const int PortViewId = Resource.Id.textview_devicePortNumber;
+        private const int TitleStringId = Resource.String.connectionFailure_dialog;
 
         private static DataEventArgs currentData;
         private static ServerEndpoint currentEndpoint;

@@ -78,7 +78,7 @@ namespace com.cynotec.OBDNow
 
                 var transaction = SupportFragmentManager.BeginTransaction();
 
-                transaction.Replace(2131493103, FileBrowserFragment.NewInstance(selectedFile), fragmentTag);
+                transaction.Replace(Resource.Id.diagnosticFileSelectionLayout, FileBrowserFragment.NewInstance(selectedFile), fragmentTag);
 
                 transaction.Commit();
             }

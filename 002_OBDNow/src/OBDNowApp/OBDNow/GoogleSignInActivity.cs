@@ -58,7 +58,7 @@ namespace com.cynotec.OBDNow
 
 			CustomTabsConfiguration.ActivityFlags = ActivityFlags.NoHistory | ActivityFlags.SingleTop | ActivityFlags.NewTask;
 
-			SetContentView(2130968666);
+			SetContentView(Resource.Layout.LicenseEvaluationActivity);
 
 			var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
 

@@ -28,11 +28,11 @@ namespace com.cynotec.OBDNow
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            View view = Android.Views.LayoutInflater.From(Activity).Inflate(2130968762, null);
-            confirmCheckBox = view.FindViewById<CheckBox>(2131493056);
+            View view = Android.Views.LayoutInflater.From(Activity).Inflate(Resource.Layout.SuccessfulConnection, null);
+            confirmCheckBox = view.FindViewById<CheckBox>(Resource.Id.checkBox_showAgain);
 
             var builder = new Android.Support.V7.App.AlertDialog.Builder(Activity);
-            builder.SetTitle(2131361910);
+            builder.SetTitle(Resource.String.successfulConnection_dialog);
             builder.SetView(view);
             builder.SetPositiveButton(Android.Resource.String.Ok, OnPositiveClicked);
             return builder.Create();

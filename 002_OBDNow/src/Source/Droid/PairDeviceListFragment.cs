@@ -54,10 +54,10 @@ namespace com.cynotec.OBDNow
 
             if (holder == null)
             {
-                retView = activity.LayoutInflater.Inflate(2130968699, parent, false);
+                retView = activity.LayoutInflater.Inflate(Resource.Layout.OBDResponseItem, parent, false);
                 holder = new ViewHolder3(); //create ViewHolder class object
 
-                holder.Label = (TextView)retView.FindViewById(2131493209);
+                holder.Label = (TextView)retView.FindViewById(Resource.Id.obdResponse_TextView);
 
                 //Store the Above Cached Views
                 retView.Tag = holder;

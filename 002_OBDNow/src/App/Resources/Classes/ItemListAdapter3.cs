@@ -40,12 +40,12 @@ namespace com.cynotec.OBDNow
                 holder = (QuadTextHolder)view.Tag;
             if (holder == null)
             {
-                view = Activity.LayoutInflater.Inflate(2130968767, parent, false);
+                view = Activity.LayoutInflater.Inflate(Resource.Layout.VehicleInfo, parent, false);
                 holder = new QuadTextHolder();
-                holder.LabelView = view.FindViewById<TextView>(2131493302);
-                holder.ValueView = view.FindViewById<TextView>(2131493303);
-                holder.UnitView = view.FindViewById<TextView>(2131493083);
-                holder.NoteView = view.FindViewById<TextView>(2131493304);
+                holder.LabelView = view.FindViewById<TextView>(Resource.Id.infoTypeId_TextView);
+                holder.ValueView = view.FindViewById<TextView>(Resource.Id.ecu_TextView);
+                holder.UnitView = view.FindViewById<TextView>(Resource.Id.description_TextView);
+                holder.NoteView = view.FindViewById<TextView>(Resource.Id.data_TextView);
 
                 view.Tag = holder;
             }
@@ -85,7 +85,7 @@ namespace com.cynotec.OBDNow
         }
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            View itemView = LayoutInflater.From(parent.Context).Inflate(2130968640, parent, false);
+            View itemView = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.DtcInfo, parent, false);
             var viewHolder = new NameValueViewHolder(itemView);
 
             return viewHolder;
@@ -146,19 +146,19 @@ namespace com.cynotec.OBDNow
 
             string androidVersion = Android.OS.Build.VERSION.Release;
 
-            View view = Android.Views.LayoutInflater.From(Activity).Inflate(2130968604, null);
+            View view = Android.Views.LayoutInflater.From(Activity).Inflate(Resource.Layout.about, null);
 
-            TextView versionText = view.FindViewById<TextView>(2131493037);
-            TextView infoText = view.FindViewById<TextView>(2131493049);
-            TextView captionText = view.FindViewById<TextView>(2131493048);
+            TextView versionText = view.FindViewById<TextView>(Resource.Id.textview_versionName);
+            TextView infoText = view.FindViewById<TextView>(Resource.Id.textview_subscriptionDetails);
+            TextView captionText = view.FindViewById<TextView>(Resource.Id.textview_subscription);
 
 
             versionText.Text = pinfo.VersionName;
 
             int targetSdk = (int)pinfo.ApplicationInfo.TargetSdkVersion;
-            view.FindViewById<TextView>(2131493041).Text = targetSdk.ToString();
+            view.FindViewById<TextView>(Resource.Id.textview_targetVersionName).Text = targetSdk.ToString();
 
-            view.FindViewById<TextView>(2131493039).Text = androidVersion;
+            view.FindViewById<TextView>(Resource.Id.textview_androidVersionName).Text = androidVersion;
 
             if (IsUnlimited && Info != null)
             {
@@ -202,7 +202,7 @@ namespace com.cynotec.OBDNow
 
 
             Android.Support.V7.App.AlertDialog.Builder builder = new Android.Support.V7.App.AlertDialog.Builder(Activity);
-            builder.SetTitle(2131361886);
+            builder.SetTitle(Resource.String.about_dialog);
 
             builder.SetView(view);
 

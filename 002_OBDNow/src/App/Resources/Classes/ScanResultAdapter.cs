@@ -23,7 +23,7 @@ namespace com.cynotec.OBDNow
             Items = new List<ItemDetails>();
             if (mode == DisplayMode.Normal)
             {
-                activity.Theme.ResolveAttribute(2130772158, ThemeValue, true);
+                activity.Theme.ResolveAttribute(Resource.Attribute.selectableItemBackground, ThemeValue, true);
                 itemBackgroundResource = ThemeValue.ResourceId;
             }
             Mode = mode;
@@ -36,12 +36,12 @@ namespace com.cynotec.OBDNow
             View itemView = null;
             if (Mode == DisplayMode.Normal)
             {
-                itemView = inflater.Inflate(2130968750, parent, false);
+                itemView = inflater.Inflate(Resource.Layout.selected_pid_item, parent, false);
                 itemView.SetBackgroundResource(itemBackgroundResource);
             }
             else if (Mode == DisplayMode.Detailed)
             {
-                itemView = inflater.Inflate(2130968751, parent, false);
+                itemView = inflater.Inflate(Resource.Layout.selected_pid_item_alternate, parent, false);
             }
             return new DetailViewHolder(itemView, Mode, new Action<int>(OnItemClick));
         }

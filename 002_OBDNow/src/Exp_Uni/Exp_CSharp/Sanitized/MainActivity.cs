@@ -292,8 +292,8 @@ namespace com.cynotec.OBDNow
 			if (IsInForeground)
 			{
 				Android.Support.V4.App.FragmentTransaction transaction = this.SupportFragmentManager.BeginTransaction();
-				transaction.SetCustomAnimations(2131034114, 2131034117);
-				transaction.Replace(2131493158, fragment, tag);
+				transaction.SetCustomAnimations(Resource.Animation.abc_grow_fade_in_from_bottom, Resource.Animation.abc_shrink_fade_out_from_bottom);
+				transaction.Replace(Resource.Id.content_frame, fragment, tag);
 				transaction.Commit();
 				FragmentPending = false;
 			}
@@ -459,7 +459,7 @@ namespace com.cynotec.OBDNow
 			{
 				using (var buffer = new MemoryStream())
 				{
-					Stream resource = Resources.OpenRawResource(2131296256);
+					Stream resource = Resources.OpenRawResource(Resource.Raw.DTCGeneric);
 					resource.CopyTo(buffer);
 					File.WriteAllBytes(filePath, buffer.ToArray());
 					buffer.Close();

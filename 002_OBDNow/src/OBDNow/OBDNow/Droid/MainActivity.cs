@@ -50,7 +50,7 @@ namespace com.cynotec.OBDNow {
             if ((!System.IO.File.Exists(savetodisk_path)) || (lZipFileDateTime.CompareTo(lUnzippedFileDateTime) > 0)) {
                 Android.Util.Log.Debug(LogTag, ResourceStrings.Lookup(29004));
                 using (var outstream = new MemoryStream()) {
-                    System.IO.Stream instream = Resources.OpenRawResource(2131296258);
+                    System.IO.Stream instream = Resources.OpenRawResource(Resource.Raw.OBDNowUserGuide);
                     instream.CopyTo(outstream);
                     System.IO.File.WriteAllBytes(savetodisk_path, outstream.ToArray());
                     outstream.Close();
@@ -73,7 +73,7 @@ namespace com.cynotec.OBDNow {
         internal void ShowFirstWarning() {
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle(ResourceStrings.Lookup(28807));
-            alert.SetMessage(2131361950);
+            alert.SetMessage(Resource.String.MinimumAndroidVersion);
             alert.SetPositiveButton(ResourceStrings.Lookup(28911), OnExitPromptConfirmed);
             alert.Show();
         }
@@ -81,7 +81,7 @@ namespace com.cynotec.OBDNow {
         internal void ShowSecondWarning() {
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle(ResourceStrings.Lookup(28908));
-            alert.SetMessage(2131361951);
+            alert.SetMessage(Resource.String.MustbeFromGooglePlay);
             alert.SetPositiveButton(ResourceStrings.Lookup(28911), OnExitPromptDeclined);
             alert.Show();
         }
@@ -180,8 +180,8 @@ namespace com.cynotec.OBDNow {
 
         internal void ShowErrorAlert() {
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
-            alert.SetTitle(2131361954);
-            alert.SetMessage(2131361955);
+            alert.SetTitle(Resource.String.ConnectedToAClone);
+            alert.SetMessage(Resource.String.ELM327Clones);
             alert.SetPositiveButton(ResourceStrings.Lookup(28911), OnExitPromptCancelled);
             alert.Show();
         }
@@ -213,7 +213,7 @@ namespace com.cynotec.OBDNow {
         internal void ShowConfirmDialog() {
             AlertDialog.Builder alert = new AlertDialog.Builder(this);
             alert.SetTitle(ResourceStrings.Lookup(29491));
-            alert.SetMessage(2131361949);
+            alert.SetMessage(Resource.String.permissionStorageGoodbye);
             alert.SetPositiveButton(ResourceStrings.Lookup(28911), OnExitPromptDismissed);
             alert.Show();
         }

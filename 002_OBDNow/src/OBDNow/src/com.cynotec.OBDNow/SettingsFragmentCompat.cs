@@ -37,7 +37,7 @@ namespace com.cynotec.OBDNow
             PermissionHelper = new PermissionChecker(Activity);
             PermissionsRequested = true;
 
-            AddPreferencesFromResource(2131230720);
+            AddPreferencesFromResource(Resource.Xml.preferences);
             
             // find preference and add preference changed listener for CommunicationType
             CommunicationTypePreference = (CommunicationTypeListPreference)PreferenceScreen.FindPreference(ResourceStrings.Lookup(7188));
@@ -417,7 +417,7 @@ namespace com.cynotec.OBDNow
           
             Android.Support.V7.App.AlertDialog.Builder builder = new Android.Support.V7.App.AlertDialog.Builder(Activity);
             builder.SetTitle(ResourceStrings.Lookup(7953));
-            builder.SetMessage(2131361947);
+            builder.SetMessage(Resource.String.permissionStorage);
             builder.SetNegativeButton(ResourceStrings.Lookup(8052), OnNegativeButtonClick);
             builder.SetPositiveButton(ResourceStrings.Lookup(8012), OnPositiveButtonClick);
             

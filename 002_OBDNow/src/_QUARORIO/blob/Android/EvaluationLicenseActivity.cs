@@ -94,7 +94,7 @@ namespace com.cynotec.OBDNow
             if (isPostResumed)
             {
                 var transaction = SupportFragmentManager.BeginTransaction();
-                transaction.Replace(2131493153, DiagnosticFragment.NewInstance(), FragmentTag);
+                transaction.Replace(Resource.Id.licenseEvaluationlayout, DiagnosticFragment.NewInstance(), FragmentTag);
                 transaction.Commit();
                 isFragmentPending = false;
                 return;

@@ -45,7 +45,7 @@ namespace com.cynotec.OBDNow
                 holder = new SimpleRowHolder();
                 holder.TitleText = (TextView)view.FindViewById(Resource.Id.txvSettingCaption);
                 holder.ValueText = (TextView)view.FindViewById(Resource.Id.txvSettingSummary);
-                holder.DetailText = (TextView)view.FindViewById(2131493127);
+                holder.DetailText = (TextView)view.FindViewById(Resource.Id.pidValue_TextView);
                 view.Tag = holder;
             }
             var item = Items[position];

@@ -56,15 +56,15 @@ namespace com.cynotec.OBDNow
 				 App.Current.OBDService.OBDInterpreter == null ||
 				 !App.Current.OBDService.OBDInterpreter.IsConnected)
 			{
-				layoutId = 2130968701;
+				layoutId = Resource.Layout.OnBoardMonitoringCan;
 			}
 			else if (App.Current.OBDService.OBDInterpreter.Protocol < ObdProtocol.Can11Bit500)
 			{
-				layoutId = 2130968700;
+				layoutId = Resource.Layout.OnBoardMonitoring;
 			}
 			else if (App.Current.OBDService.OBDInterpreter.Protocol >= ObdProtocol.Can11Bit500)
 			{
-				layoutId = 2130968701;
+				layoutId = Resource.Layout.OnBoardMonitoringCan;
 			}
 
 			base.OnCreateView(inflater, container, savedInstanceState);
@@ -78,7 +78,7 @@ namespace com.cynotec.OBDNow
 		public override void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater)
 		{
 			base.OnCreateOptionsMenu(menu, inflater);
-			inflater.Inflate(2131820552, menu);
+			inflater.Inflate(Resource.Menu.MenuRead, menu);
 		}
 
 		public override void OnPrepareOptionsMenu(IMenu menu)
@@ -90,7 +90,7 @@ namespace com.cynotec.OBDNow
 		{
 			int id = item.ItemId;
 
-			if (id == 2131493318)
+			if (id == Resource.Id.action_read)
 			{
 				if (App.Current.OBDService.OBDInterpreter.ActiveSession != null &&
 					 App.Current.OBDService.OBDInterpreter.ActiveSession.Count > 0)
@@ -114,8 +114,8 @@ namespace com.cynotec.OBDNow
 		{
 			base.OnStart();
 
-			freezeFrameListView = View.FindViewById<ListView>(2131493210);
-			troubleCodeListView = View.FindViewById<ListView>(2131493211);
+			freezeFrameListView = View.FindViewById<ListView>(Resource.Id.listviewOnBoardMonitoring);
+			troubleCodeListView = View.FindViewById<ListView>(Resource.Id.listviewOnBoardMonitoringCan);
 
 			if (freezeFrameAdapter == null)
 			{

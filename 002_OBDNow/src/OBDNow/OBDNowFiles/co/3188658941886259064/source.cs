@@ -57,14 +57,14 @@ namespace com.cynotec.OBDNow
             suffix = ((GaugeSettingsFragment)ParentFragment).Suffix;
 
             //Inflate the main gauges layout
-            InflatedView = inflater.Inflate(2130968656, container, false);
+            InflatedView = inflater.Inflate(Resource.Layout.gauges5_constraint, container, false);
 
             gaugeColour = SKColor.Parse(ResourceStrings.Lookup(13819));
             orientation = Resources.Configuration.Orientation;
 
-            speedGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493130);
-            rpmGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493131);
-            fuelEconomyGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493132);
+            speedGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge1);
+            rpmGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge2);
+            fuelEconomyGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge3);
 
             ConfigureSpeedGauge(speedGauge);
             ConfigureRpmGauge(rpmGauge);
@@ -76,60 +76,60 @@ namespace com.cynotec.OBDNow
                 {
                     if (calculationMethod == FuelConsumptionCalculationMethod.MAF)
                     {
-                        airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                        airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                         ConfigureMassAirFlowGauge(airFlowGauge);
                     }
                     else if (calculationMethod == FuelConsumptionCalculationMethod.MAP)
                     {
-                        pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                        pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                         ConfigureManifoldPressureGauge(pressureGauge);
                     }
                 }
 
                 if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B))
                 {
-                    airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                    airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                     ConfigureMassAirFlowGauge(airFlowGauge);
                 }
                 else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x10))
                 {
-                    pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                    pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                     ConfigureManifoldPressureGauge(pressureGauge);
                 }
                 else if (!(App.Current.OBDService.OBDInterpreter.SupportsPid(0x10) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x0B) & calculationMethod == FuelConsumptionCalculationMethod.MAP))
                 {
-                    airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                    airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                     ConfigureMassAirFlowGauge(airFlowGauge);
                 }
 
                 if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x87) && calculationMethod == FuelConsumptionCalculationMethod.MAP87)
                 {
-                    pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                    pressureGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                     ConfigureBoostPressureGauge(pressureGauge);
                 }
 
                 if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x04) & App.Current.OBDService.OBDInterpreter.SupportsPid(0x43))
                 {
-                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
+                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge4);
                     ConfigureAbsoluteLoadGauge(loadGauge);
                 }
                 else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x04) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x43))
                 {
-                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
+                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge4);
                     ConfigureEngineLoadGauge(loadGauge);
                 }
                 else if (App.Current.OBDService.OBDInterpreter.SupportsPid(0x43) & !App.Current.OBDService.OBDInterpreter.SupportsPid(0x04))
                 {
-                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
+                    loadGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge4);
                     ConfigureAbsoluteLoadGauge(loadGauge);
                 }
             }
             else
             {
-                airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493137);
+                airFlowGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge5);
                 ConfigureMassAirFlowGauge(airFlowGauge);
 
-                loadGauge = InflatedView.FindViewById<SemiCircularGauge>(2131493133);
+                loadGauge = InflatedView.FindViewById<SemiCircularGauge>(Resource.Id.gauge4);
                 ConfigureEngineLoadGauge(loadGauge);
             }
 

@@ -236,7 +236,7 @@ namespace com.cynotec.OBDNow
 			if (Products == null)
 			{
 				loaded = false;
-				Toast.MakeText(Activity, 2131361969, ToastLength.Long).Show();
+				Toast.MakeText(Activity, Resource.String.GoogleServerFault, ToastLength.Long).Show();
 			}
 
 			if (loaded && Products != null && Products.Count > 0)
