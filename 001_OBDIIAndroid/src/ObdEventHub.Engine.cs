@@ -93,22 +93,22 @@ namespace com.cynotec.OBDIIAndroid
 			if (connectionType == ConnectionType.Bluetooth)
 			{
 				ObdBluetoothConnection connection = new ObdBluetoothConnection();
-				connection.ErrorOccurred += new DataReceivedHandler2(this.HandleTextReceived);
-				connection.DataReceived += new BluetoothConnectionHandler(this.HandleBluetoothConnection);
+				connection.ReplyReceived += new DataReceivedHandler2(this.HandleTextReceived);
+				connection.ConnectionChanged += new BluetoothConnectionHandler(this.HandleBluetoothConnection);
 				this.transport = connection;
 			}
 			else if (connectionType == ConnectionType.BluetoothLe)
 			{
 				ObdConnection connection = new ObdConnection();
-				connection.BluetoothErrorOccurred += new DataReceivedHandler2(this.HandleTextReceived);
-				connection.BluetoothDataReceived += new BluetoothLeConnectionHandler(this.HandleBluetoothLeConnection);
+				connection.BluetoothReplyReceived += new DataReceivedHandler2(this.HandleTextReceived);
+				connection.BluetoothConnectionChanged += new BluetoothLeConnectionHandler(this.HandleBluetoothLeConnection);
 				this.transport = connection;
 			}
 			else if (connectionType == ConnectionType.Wifi)
 			{
 				ObdWifiReceiver connection = new ObdWifiReceiver();
-				connection.Connected += new DataReceivedHandler2(this.HandleTextReceived);
-				connection.Disconnected += new CompleteHandler(this.HandleWifiConnection);
+				connection.ReplyReceived += new DataReceivedHandler2(this.HandleTextReceived);
+				connection.ConnectionChanged += new CompleteHandler(this.HandleWifiConnection);
 				this.transport = connection;
 			}
 		}
@@ -140,7 +140,7 @@ namespace com.cynotec.OBDIIAndroid
 		{
 			if (this.transport is IObdConnection)
 			{
-				((IObdConnection)this.transport).Disconnect();
+				((IObdConnection)this.transport).StartReceiving();
 			}
 			else if (this.transport is IWifiConnection)
 			{
@@ -158,7 +158,7 @@ namespace com.cynotec.OBDIIAndroid
 			this.StopKeepAlive();
 			if (this.transport is IObdConnection)
 			{
-				((IObdConnection)this.transport).Initialize();
+				((IObdConnection)this.transport).StopReceiving();
 			}
 			else if (this.transport is IWifiConnection)
 			{

@@ -31,8 +31,8 @@ namespace com.cynotec.OBDIIAndroid
         private bool discardReplies;
         private string deviceAddress;
         private StringBuilder replyBuffer;
-        public event DataReceivedHandler2 BluetoothErrorOccurred;
-        public event BluetoothLeConnectionHandler BluetoothDataReceived;
+        public event DataReceivedHandler2 BluetoothReplyReceived;
+        public event BluetoothLeConnectionHandler BluetoothConnectionChanged;
         public string ReadText =>
             readText;
         public string NotifyText =>
@@ -106,7 +106,7 @@ namespace com.cynotec.OBDIIAndroid
         {
             this.SyncContext.Post(state =>
             {
-                this.BluetoothDataReceived?.Invoke(this, new ProfileEventArgs(this.Device.Address, this.Device.Name, this.isConnected = false, e.State, e.Status));
+                this.BluetoothConnectionChanged?.Invoke(this, new ProfileEventArgs(this.Device.Address, this.Device.Name, this.isConnected = false, e.State, e.Status));
             }, null);
             this.Gatt.Close();
             this.Gatt = null;
@@ -302,7 +302,7 @@ namespace com.cynotec.OBDIIAndroid
                         await Task.Delay(5);
                         this.SyncContext.Post(state =>
                         {
-                            this.BluetoothErrorOccurred?.Invoke(this, new MessageEventArgs3(s));
+                            this.BluetoothReplyReceived?.Invoke(this, new MessageEventArgs3(s));
                         }, null);
                     });
                 }
@@ -374,7 +374,7 @@ namespace com.cynotec.OBDIIAndroid
 
         private void RaiseConnected(object state)
         {
-            this.BluetoothDataReceived?.Invoke(this, new ProfileEventArgs(this.Device.Address, this.Device.Name, this.isConnected));
+            this.BluetoothConnectionChanged?.Invoke(this, new ProfileEventArgs(this.Device.Address, this.Device.Name, this.isConnected));
         }
 
         static ObdConnection()

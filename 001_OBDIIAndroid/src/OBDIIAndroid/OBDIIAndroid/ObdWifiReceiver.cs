@@ -30,7 +30,7 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Raised when data is received from the device.
         /// </summary>
-        public event DataReceivedHandler2 Connected
+        public event DataReceivedHandler2 ReplyReceived
         {
             add
             {
@@ -45,7 +45,7 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Raised when the connection state changes or an error occurred.
         /// </summary>
-        public event CompleteHandler Disconnected
+        public event CompleteHandler ConnectionChanged
         {
             add
             {
@@ -140,7 +140,7 @@ namespace com.cynotec.OBDIIAndroid
 
         /// <summary>
         /// Tries to connect to the device.
-        /// Raises the <see cref="Disconnected"/> event to indicate that the connection attempt succeeded or failed.
+        /// Raises the <see cref="ConnectionChanged"/> event to indicate that the connection attempt succeeded or failed.
         /// </summary>
         public async Task ConnectSocketAsync()
         {

@@ -780,13 +780,13 @@ namespace com.cynotec.OBDIIAndroid
 	//Connection to the adapter, whatever the transport
 	public interface IObdConnection
 	{
-		event DataReceivedHandler2 ErrorOccurred;
-		event BluetoothConnectionHandler DataReceived;
+		event DataReceivedHandler2 ReplyReceived;
+		event BluetoothConnectionHandler ConnectionChanged;
 		string DeviceName { get; set; }
 		bool IsConnected { get; }
 		Task ConnectAsync();
-		void Disconnect();
-		void Initialize();
+		void StartReceiving();
+		void StopReceiving();
 		void ResetAdapter();
 		void ClearBuffer();
 		void Send(object data);
@@ -796,8 +796,8 @@ namespace com.cynotec.OBDIIAndroid
 	//Interface For TCP Communication
 	public interface IWifiConnection
 	{
-		event DataReceivedHandler2 Connected;
-		event CompleteHandler Disconnected;
+		event DataReceivedHandler2 ReplyReceived;
+		event CompleteHandler ConnectionChanged;
 		IPAddress IpAddress { get; }
 		int Port { get; }
 		bool IsSocketConnected { get; }
@@ -813,8 +813,8 @@ namespace com.cynotec.OBDIIAndroid
 	//Interface For Bluetooth Adapter
 	public interface IBluetoothConnection
 	{
-		event DataReceivedHandler2 BluetoothErrorOccurred;
-		event BluetoothLeConnectionHandler BluetoothDataReceived;
+		event DataReceivedHandler2 BluetoothReplyReceived;
+		event BluetoothLeConnectionHandler BluetoothConnectionChanged;
 		string BluetoothDeviceName { get; set; }
 		bool IsBluetoothConnected { get; }
 		void ConnectBluetooth();

@@ -45,7 +45,7 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Event handler which is fired when we receive a response from the dongle.
         /// </summary>
-        public event DataReceivedHandler2 ErrorOccurred
+        public event DataReceivedHandler2 ReplyReceived
         {
             add
             {
@@ -81,7 +81,7 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Event handler which is fired when the connection state has changed.
         /// </summary>
-        public event BluetoothConnectionHandler DataReceived
+        public event BluetoothConnectionHandler ConnectionChanged
         {
             add
             {
@@ -177,12 +177,12 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Starts the receiver.
         /// </summary>
-        public void Disconnect()
+        public void StartReceiving()
         {
             if (readerThread.IsAlive)
             {
                 Android.Util.Log.Verbose(tag, "Can't Start, already running");
-                Initialize();
+                StopReceiving();
             }
             else
             {
@@ -201,7 +201,7 @@ namespace com.cynotec.OBDIIAndroid
         /// <summary>
         /// Stops the receier.
         /// </summary>
-        public void Initialize()
+        public void StopReceiving()
         {
             if (readerThread.IsAlive)
             {
