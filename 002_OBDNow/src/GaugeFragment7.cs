@@ -821,7 +821,7 @@ namespace com.cynotec.OBDNow
 		private void OnCatalystTemperatureValue(object sender, 
             SensorEventArgs e)
 		{
-			if (((SensorReading)e).Sensor == Sensor.x3C)
+			if (e.Sensor == Sensor.x3C)
 			{ 
 				catalystTemperatureB2S1Gauge.Description = ResourceStrings.Lookup(9156);
 
@@ -834,7 +834,7 @@ namespace com.cynotec.OBDNow
 					catalystTemperatureB2S1Gauge.UpdateValue((float)e.LocalTemperature);
 				}
 			}
-			else if (((SensorReading)e).Sensor == Sensor.x3E)
+			else if (e.Sensor == Sensor.x3E)
 			{
 				catalystTemperatureB2S2Gauge.Description = ResourceStrings.Lookup(8997);
 

@@ -236,52 +236,52 @@ namespace com.cynotec.OBDNow
 
         internal void OnPrimaryReading(object sender, PrimaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.VoltageText, ((SensorReading)e).Unit, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.VoltageText, e.Unit, "0-0", "0-0"));
         }
 
         internal void OnSecondaryReading(object sender, SecondaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.PressureText, ((SensorReading)e).Unit, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.PressureText, e.Unit, "0-0", "0-0"));
         }
 
         internal void OnTertiaryReading(object sender, TertiaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.TemperatureText, ((SensorReading)e).Unit, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.TemperatureText, e.Unit, "0-0", "0-0"));
         }
 
         internal void OnQuaternaryReading(object sender, QuaternaryReadingEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.RatioText, ((SensorReading)e).Unit, "0-0", "0-0"));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.RatioText, e.Unit, "0-0", "0-0"));
         }
 
         internal void OnFaultReport(object sender, FaultReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnStatusReport(object sender, StatusReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnVoltageReport(object sender, VoltageReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnSpeedReport(object sender, SpeedReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnTemperatureReport(object sender, TemperatureReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnPressureReport(object sender, PressureReportEventArgs e)
         {
-            AddLogEntry(new FieldRecord("PID: " + ((SensorReading)e).Sensor.ToString(), ((SensorReading)e).Name, e.HighByteText, ((SensorReading)e).Unit, e.MiddleByteText, e.LowByteText));
+            AddLogEntry(new FieldRecord("PID: " + e.Sensor.ToString(), e.Name, e.HighByteText, e.Unit, e.MiddleByteText, e.LowByteText));
         }
 
         internal void OnMessageReport(object sender, MessageReportEventArgs e)

@@ -6,9 +6,9 @@ namespace com.cynotec.OBDNow
     {
         internal void ApplySensorUpdate(object sender, FuelLevelArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.StateText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -18,9 +18,9 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorStatus(object sender, OdometerArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DurationTimeText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -30,9 +30,9 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorError(object sender, ReadingData22 args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DistanceText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -45,9 +45,9 @@ namespace com.cynotec.OBDNow
             string unit = ErrorArgs2.MaximumText.ToString();
             string code = ErrorArgs2.MinimumText.ToString();
             string note = ErrorArgs2.AverageText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PressureText;
             Display.Unit = unit;
             Display.Code = code;
@@ -60,9 +60,9 @@ namespace com.cynotec.OBDNow
             string unit = FuelRailPressureData.MaxPressureText.ToString();
             string code = FuelRailPressureData.MinPressureText.ToString();
             string note = FuelRailPressureData.AveragePressureText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PressureReadout;
             Display.Unit = unit;
             Display.Code = code;
@@ -72,9 +72,9 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorValue(object sender, ReadingData25 args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.WordsText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -87,9 +87,9 @@ namespace com.cynotec.OBDNow
             string unit = ReadingChangedArgs.MaxPercentText.ToString();
             string code = ReadingChangedArgs.MinPercentText.ToString();
             string note = ReadingChangedArgs.AveragePercentText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PercentFormatted;
             Display.Unit = unit;
             Display.Code = code;
@@ -102,9 +102,9 @@ namespace com.cynotec.OBDNow
             string unit = LoadArgs.MaxTrimText.ToString();
             string code = LoadArgs.MinTrimText.ToString();
             string note = LoadArgs.AverageTrimText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.TrimFormatted;
             Display.Unit = unit;
             Display.Code = code;
@@ -117,9 +117,9 @@ namespace com.cynotec.OBDNow
             string unit = BatteryArgs.MaxLoadText.ToString();
             string code = BatteryArgs.MinLoadText.ToString();
             string note = BatteryArgs.AverageLoadText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.LoadFormatted;
             Display.Unit = unit;
             Display.Code = code;
@@ -132,9 +132,9 @@ namespace com.cynotec.OBDNow
             string unit = FuelLevelData.MaximumText.ToString();
             string code = FuelLevelData.MinimumText.ToString();
             string note = FuelLevelData.AverageText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PercentDisplay;
             Display.Unit = unit;
             Display.Code = code;
@@ -144,9 +144,9 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorLabel(object sender, CoolantArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -156,9 +156,9 @@ namespace com.cynotec.OBDNow
 
         internal void ApplySensorCode(object sender, AirFlowArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -171,9 +171,9 @@ namespace com.cynotec.OBDNow
             string unit = OxygenArgs.MaximumText.ToString();
             string code = OxygenArgs.MinimumText.ToString();
             string note = OxygenArgs.AverageText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DisplayText;
             Display.Unit = unit;
             Display.Code = code;

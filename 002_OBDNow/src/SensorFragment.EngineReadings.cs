@@ -13,9 +13,9 @@ namespace com.cynotec.OBDNow
             string unit = ReadingData07.MaxText.ToString();
             string code = ReadingData07.MinText.ToString();
             string note = ReadingData07.AverageText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PercentText;
             Display.Unit = unit;
             Display.Code = code;
@@ -27,9 +27,9 @@ namespace com.cynotec.OBDNow
             string unit = ReadingData08.LongMaxText.ToString();
             string code = ReadingData08.LongMinText.ToString();
             string note = ReadingData08.LongAverageText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.LongPercentText;
             Display.Unit = unit;
             Display.Code = code;
@@ -41,9 +41,9 @@ namespace com.cynotec.OBDNow
             string unit = DiagnosticArgs.MaxPressureText.ToString();
             string code = DiagnosticArgs.MinPressureText.ToString();
             string note = DiagnosticArgs.AveragePressureText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.LocalizedPressureText;
             Display.Unit = unit;
             Display.Code = code;
@@ -55,9 +55,9 @@ namespace com.cynotec.OBDNow
             string unit = BoostPressureEventArgs.MaxPressureText.ToString();
             string code = BoostPressureEventArgs.MinPressureText.ToString();
             string note = BoostPressureEventArgs.AveragePressureText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.LocalizedPressureText;
             Display.Unit = unit;
             Display.Code = code;
@@ -69,9 +69,9 @@ namespace com.cynotec.OBDNow
             string unit = RpmEventArgs.MaxRpmText.ToString();
             string code = RpmEventArgs.MinRpmText.ToString();
             string note = RpmEventArgs.AverageRpmText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.RpmUnitText;
             Display.Unit = unit;
             Display.Code = code;
@@ -83,9 +83,9 @@ namespace com.cynotec.OBDNow
             string unit = SpeedEventArgs.MaxSpeedText.ToString();
             string code = SpeedEventArgs.MinSpeedText.ToString();
             string note = SpeedEventArgs.AverageSpeedText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PreferredSpeedText;
             Display.Unit = unit;
             Display.Code = code;
@@ -97,9 +97,9 @@ namespace com.cynotec.OBDNow
             string unit = IgnitionTimingArgs.MaxAdvanceText.ToString();
             string code = IgnitionTimingArgs.MinAdvanceText.ToString();
             string note = IgnitionTimingArgs.AverageAdvanceText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.AdvanceDisplay;
             Display.Unit = unit;
             Display.Code = code;
@@ -111,9 +111,9 @@ namespace com.cynotec.OBDNow
             string unit = AirIntakeEventArgs.MaxTemperatureText.ToString();
             string code = AirIntakeEventArgs.MinTemperatureText.ToString();
             string note = AirIntakeEventArgs.AverageTemperatureText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.TemperatureDisplay;
             Display.Unit = unit;
             Display.Code = code;
@@ -125,9 +125,9 @@ namespace com.cynotec.OBDNow
             string unit = AirFlowEventArgs.MaxPressureText.ToString();
             string code = AirFlowEventArgs.MinPressureText.ToString();
             string note = AirFlowEventArgs.AveragePressureText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PressureDisplay;
             Display.Unit = unit;
             Display.Code = code;
@@ -139,9 +139,9 @@ namespace com.cynotec.OBDNow
             string unit = FifthReadingArgs.MaxPercentText.ToString();
             string code = FifthReadingArgs.MinPercentText.ToString();
             string note = FifthReadingArgs.AveragePercentText.ToString();
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.PercentLabel;
             Display.Unit = unit;
             Display.Code = code;
@@ -150,9 +150,9 @@ namespace com.cynotec.OBDNow
         }
         internal void OnDeviceChanged(object sender, DeviceArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.FlagsText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;
@@ -161,9 +161,9 @@ namespace com.cynotec.OBDNow
         }
         internal void OnProtocolChanged(object sender, ProtocolArgs args)
         {
-            Display.Title = ResourceStrings.Lookup(9414) + ((SensorReading)args).Sensor.ToString();
-            Display.Subtitle = ((SensorReading)args).Name;
-            Display.Summary = ((SensorReading)args).Unit;
+            Display.Title = ResourceStrings.Lookup(9414) + args.Sensor.ToString();
+            Display.Subtitle = args.Name;
+            Display.Summary = args.Unit;
             Display.Detail = args.DisplayText;
             Display.Unit = string.Empty;
             Display.Code = string.Empty;

@@ -95,11 +95,11 @@ namespace com.cynotec.OBDNow
 
             if (args.StatusBit1)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11206);
+                description = args.Name + ResourceStrings.Lookup(11206);
                 value = args.DisplayPressureA;
                 description += ResourceStrings.Lookup(11054);
                 value = value + ResourceStrings.Lookup(10564) + args.DisplayPressureB;
-                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit;
+                detail = args.Unit;
 
                 if (args.StatusBit2)
                 {
@@ -111,11 +111,11 @@ namespace com.cynotec.OBDNow
 
             if (args.StatusBit4)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11065);
+                description = args.Name + ResourceStrings.Lookup(11065);
                 value = args.DisplayPressureC;
                 description += ResourceStrings.Lookup(11054);
                 value = value + ResourceStrings.Lookup(10564) + args.DisplayPressureD;
-                detail = ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit;
+                detail = args.Unit;
 
                 if (args.StatusBit5)
                 {
@@ -130,7 +130,7 @@ namespace com.cynotec.OBDNow
 
         internal void ShowFreezeFrame(object sender, BoostEventArgs args)
         {
-            string tmpPendingDTC = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(11855);
+            string tmpPendingDTC = args.Name + ResourceStrings.Lookup(11855);
 
             string tmpValue = string.Empty;
 
@@ -163,7 +163,7 @@ namespace com.cynotec.OBDNow
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), tmpPendingDTC, ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit, tmpValue));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), tmpPendingDTC, args.Unit, tmpValue));
         }
 
         private void ShowPendingCodes(object sender, PendingCodeArgs args)
@@ -173,7 +173,7 @@ namespace com.cynotec.OBDNow
 
             if (args.PercentCapability1)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(10939);
+                description = args.Name + ResourceStrings.Lookup(10939);
 
                 if (args.PercentCapability4)
                 {
@@ -187,7 +187,7 @@ namespace com.cynotec.OBDNow
             }
             else if (args.PercentCapability8)
             {
-                description = ((com.cynotec.OBDIIAndroid.SensorReading)args).Name + ResourceStrings.Lookup(10910);
+                description = args.Name + ResourceStrings.Lookup(10910);
 
                 if (args.PercentCapability32)
                 {
@@ -200,7 +200,7 @@ namespace com.cynotec.OBDNow
                 }
             }
 
-            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, ((com.cynotec.OBDIIAndroid.SensorReading)args).Unit, value));
+            AddItemToAdapter(new ItemDetails(ResourceStrings.Lookup(9414) + args.Sensor.ToString(), description, args.Unit, value));
         }
 
         private void ShowMonitorValues(object sender, MonitorValueArgs args)
