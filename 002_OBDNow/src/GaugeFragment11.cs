@@ -109,12 +109,12 @@ namespace com.cynotec.OBDNow
         {
             if(_first != null)
             {
-                ((Java.Lang.Object)_first).Dispose();
+                _first.Dispose();
             }
 
             if(_second != null)
             {
-                ((Java.Lang.Object)_second).Dispose();
+                _second.Dispose();
             }
 
             base.OnDestroyView();
@@ -126,11 +126,11 @@ namespace com.cynotec.OBDNow
         {
             if(_first != null)
             {
-                ((Java.Lang.Object)_first).Dispose();
+                _first.Dispose();
             }
             if(_second != null)
             {
-                ((Java.Lang.Object)_second).Dispose();
+                _second.Dispose();
             }
             base.OnDestroy();
 
