@@ -208,15 +208,13 @@ namespace com.cynotec.OBDIIAndroid
         /// </summary>
         public void CloseStream()
         {
-            bool isAlive = ReceiveThread.IsAlive;
-            if (isAlive)
+            if (ReceiveThread.IsAlive)
             {
                 ReceiveGate.Set();
                 StopRequested = true;
                 try
                 {
-                    bool flag = TcpConnection != null && TcpConnection.Connected;
-                    if (flag)
+                    if (TcpConnection != null && TcpConnection.Connected)
                     {
                         TcpConnection.Close();
                         this.isConnected = false;

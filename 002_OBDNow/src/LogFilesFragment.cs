@@ -97,10 +97,7 @@ namespace com.cynotec.OBDNow
 
             if (Arguments != null)
             {
-                LogFilesFragment instance = this;
-                string snackMsg
-                    = Arguments.GetString(ResourceStrings.Lookup(13699));
-                instance.StorageSubPath = snackMsg;
+                StorageSubPath = Arguments.GetString(ResourceStrings.Lookup(13699));
             }
 
             ListView.AddItemDecoration(new DividerItemDecoration(Activity));
@@ -233,8 +230,7 @@ namespace com.cynotec.OBDNow
 
             for (var a = 0; a < Adapter.ItemCount; ++a)
             {
-                var i = a;
-                Adapter.ToggleSelection(i);
+                Adapter.ToggleSelection(a);
             }
         }
 
