@@ -919,7 +919,7 @@ namespace com.cynotec.OBDIIAndroid
 	public delegate void EmissionRequirementsSensorHandler(object sender, StatusReading2 e);
 	public delegate void DriverRequestedEngineTorqueSensorHandler(object sender, TemperatureReading3 e);
 	public delegate void ActualEngineTorqueSensorHandler(object sender, IntakeTemperatureReading e);
-	public delegate void DeviceDetectedHandler(object sender, PressureReading4 e);
+	public delegate void DeviceDetectedHandler(object sender, EngineReferenceTorqueReading e);
 	public delegate void EngineTorqueDataSensorHandler(object sender, SensorValueSet e);
 	public delegate void AuxiliaryInputsOutputsSensorHandler(object sender, FlagsStatusResponse e);
 	public delegate void MassAirFlowSensorHandler(object sender, DualUnitReadingResponse e);

@@ -383,7 +383,7 @@ namespace com.cynotec.OBDIIAndroid
 			TraceLogger.WriteMessage(string.Format(StringTable.GetString(9965), StringTable.GetString(9977) + e.Sensor, e.Name, e.IntakeTemperatureText, e.Unit, DateTime.Now.ToString(StringTable.GetString(9975))));
 		}
 
-		protected virtual void OnEngineReferenceTorqueSensorReceived(PressureReading4 e)
+		protected virtual void OnEngineReferenceTorqueSensorReceived(EngineReferenceTorqueReading e)
 		{
 			DeviceDetectedHandler handler = deviceDetected;
 			if (handler != null)

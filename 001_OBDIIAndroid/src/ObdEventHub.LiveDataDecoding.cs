@@ -721,7 +721,7 @@ namespace com.cynotec.OBDIIAndroid
                     OnActualEngineTorqueSensorReceived(new IntakeTemperatureReading(message));
                     break;
                 case 0x63:
-                    OnEngineReferenceTorqueSensorReceived(new PressureReading4(message));
+                    OnEngineReferenceTorqueSensorReceived(new EngineReferenceTorqueReading(message));
                     break;
                 case 0x64:
                     OnEngineTorqueDataSensorReceived(new SensorValueSet(message));
