@@ -379,14 +379,14 @@ namespace com.cynotec.OBDIIAndroid
 
         static ObdConnection()
         {
-            infoServiceUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5333));
-            firstInfoUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5188));
-            secondInfoUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5291));
-            obdServiceUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(15951));
-            writeUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5262));
-            dataUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5146));
-            controlUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(5217));
-            clientConfigUuid = Java.Util.UUID.FromString(ResourceStrings.GetString(14786));
+            infoServiceUuid = Java.Util.UUID.FromString(StringTable.GetString(5333));
+            firstInfoUuid = Java.Util.UUID.FromString(StringTable.GetString(5188));
+            secondInfoUuid = Java.Util.UUID.FromString(StringTable.GetString(5291));
+            obdServiceUuid = Java.Util.UUID.FromString(StringTable.GetString(15951));
+            writeUuid = Java.Util.UUID.FromString(StringTable.GetString(5262));
+            dataUuid = Java.Util.UUID.FromString(StringTable.GetString(5146));
+            controlUuid = Java.Util.UUID.FromString(StringTable.GetString(5217));
+            clientConfigUuid = Java.Util.UUID.FromString(StringTable.GetString(14786));
         }
     }
 }

@@ -7,8 +7,8 @@ namespace com.cynotec.OBDIIAndroid
         public PercentReading4(byte[] response) : base(response)
         {
             sensor = (Sensor)(response[0] - 1);
-            displayName = ResourceStrings.GetString(711);
-            unitSymbol = ResourceStrings.GetString(5698);
+            displayName = StringTable.GetString(711);
+            unitSymbol = StringTable.GetString(5698);
 
             dataByteA = response[1];
             dataByteB = response[2];
@@ -119,9 +119,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag1 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5638), Percent1);
+                return string.Format(StringTable.GetString(5638), Percent1);
             }
         }
 
@@ -131,9 +131,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag2 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5638), Percent2);
+                return string.Format(StringTable.GetString(5638), Percent2);
             }
         }
 
@@ -143,9 +143,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag4 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5638), Percent3);
+                return string.Format(StringTable.GetString(5638), Percent3);
             }
         }
 
@@ -155,9 +155,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag8 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5638), Percent4);
+                return string.Format(StringTable.GetString(5638), Percent4);
             }
         }
 
@@ -167,9 +167,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag1 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5797), Percent1);
+                return string.Format(StringTable.GetString(5797), Percent1);
             }
         }
 
@@ -179,9 +179,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag2 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5797), Percent2);
+                return string.Format(StringTable.GetString(5797), Percent2);
             }
         }
 
@@ -191,9 +191,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag4 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5797), Percent3);
+                return string.Format(StringTable.GetString(5797), Percent3);
             }
         }
 
@@ -203,9 +203,9 @@ namespace com.cynotec.OBDIIAndroid
             {
                 if (HasPercentFlag8 == false)
                 {
-                    return ResourceStrings.GetString(383);
+                    return StringTable.GetString(383);
                 }
-                return string.Format(ResourceStrings.GetString(5797), Percent4);
+                return string.Format(StringTable.GetString(5797), Percent4);
             }
         }
     }

@@ -9,8 +9,8 @@ namespace com.cynotec.OBDIIAndroid
         public TemperatureReading4(byte[] response) : base(response)
         {
             sensor = (Sensor)(response[0] - 1);
-            displayName = ResourceStrings.GetString(311);
-            unitSymbol = RegionInfo.CurrentRegion.IsMetric ? ResourceStrings.GetString(5647) : ResourceStrings.GetString(5747);
+            displayName = StringTable.GetString(311);
+            unitSymbol = RegionInfo.CurrentRegion.IsMetric ? StringTable.GetString(5647) : StringTable.GetString(5747);
 
             dataByteA = response[1];
             dataByteB = response[2];
@@ -196,13 +196,13 @@ namespace com.cynotec.OBDIIAndroid
         {
             if (supported == false)
             {
-                return ResourceStrings.GetString(383);
+                return StringTable.GetString(383);
             }
             if (RegionInfo.CurrentRegion.IsMetric)
             {
-                return string.Format(ResourceStrings.GetString(metricFormatId), celsius);
+                return string.Format(StringTable.GetString(metricFormatId), celsius);
             }
-            return string.Format(ResourceStrings.GetString(imperialFormatId), celsius * 9 / 5 + 32);
+            return string.Format(StringTable.GetString(imperialFormatId), celsius * 9 / 5 + 32);
         }
     }
 }
