@@ -954,5 +954,5 @@ namespace com.cynotec.OBDIIAndroid
 	public delegate void ObdDelegateThree(object sender, ReadingEventArgs e);
 	public delegate void O2TidSensorHandler(object sender, PidDataEventArgs e);
 	public delegate void ProgressHandler(object sender, SensorDataEventArgs e);
-	public delegate void ObdDataHandler(object sender, MessageEventArgs4 e);
+	public delegate void ObdDataHandler(object sender, MessageEventArgs3 e);
 }

@@ -203,7 +203,7 @@ namespace com.cynotec.OBDIIAndroid
                 protocolFailure(this, e);
             }
         }
-        protected virtual void OnTidO2SensorResponseFailureReceived(MessageEventArgs4 e)
+        protected virtual void OnTidO2SensorResponseFailureReceived(MessageEventArgs3 e)
         {
             if (dataReceivedHandler != null)
             {

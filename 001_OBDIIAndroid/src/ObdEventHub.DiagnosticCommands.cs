@@ -118,7 +118,7 @@ namespace com.cynotec.OBDIIAndroid
 			}
 			if (this.dataItems.Count == 0 && this.dataReceivedHandler != null)
 			{
-				this.dataReceivedHandler(this, new MessageEventArgs4(this.deviceConnection[sensorIndex].Name));
+				this.dataReceivedHandler(this, new MessageEventArgs3(this.deviceConnection[sensorIndex].Name));
 				this.OnOBDModeChanged(new ObdModeEventArgs(OBDMode.READ_O2SENSORSCOMPLETE));
 				return;
 			}

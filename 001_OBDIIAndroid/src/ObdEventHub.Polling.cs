@@ -384,7 +384,7 @@ namespace com.cynotec.OBDIIAndroid
 		{
 		}
 
-		private void HandleSensorData(object sender, MessageEventArgs4 e)
+		private void HandleSensorData(object sender, MessageEventArgs3 e)
 		{
 		}
 
