@@ -1,4 +1,3 @@
-using com.cynotec.OBDIIAndroid.Enum;
 using System.Globalization;
 
 namespace com.cynotec.OBDIIAndroid {

@@ -1,4 +1,3 @@
-using com.cynotec.OBDIIAndroid.Enum;
 
 namespace com.cynotec.OBDIIAndroid
 {

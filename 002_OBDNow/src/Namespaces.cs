@@ -1,12 +1,4 @@
-// Namespaces some files import and that hold nothing those files use.
-namespace OBDIIAndroid
-{
-}
-
-namespace OBDAndroid.Lib.Data
-{
-}
-
+// A namespace the purchases piece of MainActivity imports and that holds nothing it uses.
 namespace OBDNow.CommonCode.Http
 {
 }

@@ -9,7 +9,6 @@ namespace com.cynotec.OBDNow
     using Android.Widget;
     using Android.Support.V4.App;
     using Android.Support.V7.App;
-    using OBDIIAndroid;
 
     class ObdDataFragment2 : Fragment
     {

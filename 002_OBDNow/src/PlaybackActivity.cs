@@ -7,7 +7,6 @@ using Android.Support.V4.Content;
 using Android.Views;
 using Android.Widget;
 using Newtonsoft.Json;
-using OBDIIAndroid;
 using System;
 using System.Linq;
 

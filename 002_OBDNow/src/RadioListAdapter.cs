@@ -21,7 +21,6 @@ using Android.Support.V4.App;
 
 using Xamarin.InAppBilling;
 
-using OBDIIAndroid;
 
 using System.Diagnostics;
 using Activity = Android.App.Activity;

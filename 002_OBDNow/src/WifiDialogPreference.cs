@@ -4,8 +4,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Java.Lang;
-using OBDAndroid.Lib;
-using OBDAndroid.Lib.Data;
 using Android.Support.V7.Preferences;
 
 namespace com.cynotec.OBDNow
