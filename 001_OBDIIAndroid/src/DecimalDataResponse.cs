@@ -32,7 +32,8 @@ namespace com.cynotec.OBDIIAndroid
             }
         }
 
-        static DecimalDataResponse()
+        // sizes the block table by the message count the vehicle reported
+        private static void SizeBlocks()
         {
             blockCount = BlockCountResponse.BlockCount;
             blocks = new int[blockCount][];
@@ -49,17 +50,9 @@ namespace com.cynotec.OBDIIAndroid
         {
             label = StringTable.GetString(15686);
 
-            if (blockCount != BlockCountResponse.BlockCount)
+            if (blocks == null || blockCount != BlockCountResponse.BlockCount)
             {
-                blockCount = BlockCountResponse.BlockCount;
-                blocks = new int[blockCount][];
-
-                for (int i = 0; i < blockCount; i++)
-                {
-                    blocks[i] = new int[4];
-                }
-
-                currentBlock = 0;
+                SizeBlocks();
             }
 
             this.byte1 = (value >> 24) & 0xff;

@@ -31,7 +31,8 @@ namespace com.cynotec.OBDIIAndroid
             }
         }
 
-        static HexDataResponse()
+        // sizes the block table by the message count the vehicle reported
+        private static void SizeBlocks()
         {
             blockCount = IndexedSensor.SensorIndex / 4;
             blocks = new char[blockCount][];
@@ -48,17 +49,9 @@ namespace com.cynotec.OBDIIAndroid
         {
             label = StringTable.GetString(15778);
 
-            if (blockCount != IndexedSensor.SensorIndex / 4)
+            if (blocks == null || blockCount != IndexedSensor.SensorIndex / 4)
             {
-                blockCount = IndexedSensor.SensorIndex / 4;
-                blocks = new char[blockCount][];
-
-                for (int i = 0; i < blockCount; i++)
-                {
-                    blocks[i] = new char[16];
-                }
-
-                currentBlock = 0;
+                SizeBlocks();
             }
 
             this.byte1 = value >> 24;
