@@ -32,9 +32,6 @@ namespace com.cynotec.OBDNow
 			args.PutInt("cgType", (int)cgType);
 			args.PutInt("cgDigitalValue", (int)cgDigitalValue);
 			myFragment.Arguments = args;
-			myFragment._bgType = bgType;
-			myFragment._cgType = cgType;
-			myFragment._cgDigitalValue = cgDigitalValue;
 			return myFragment;
 		}
 
