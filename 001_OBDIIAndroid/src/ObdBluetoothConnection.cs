@@ -164,14 +164,20 @@ namespace com.cynotec.OBDIIAndroid
             bluetoothAdapter = manager.Adapter;
             syncContextHolder = new SyncContextHolder(SynchronizationContext.Current);
 
-            readerThread = new Thread(Send);
-            readerThread.Priority = ThreadPriority.Normal;
-            readerThread.Name = "OBD READER";
+            CreateReaderThread();
 
             //cancel discovery if it is doing it in the background
             bluetoothAdapter.CancelDiscovery();
 
             responseBuffer = new StringBuilder();
+        }
+
+        // a thread runs once: each start of the receiver takes a new one
+        void CreateReaderThread()
+        {
+            readerThread = new Thread(Send);
+            readerThread.Priority = ThreadPriority.Normal;
+            readerThread.Name = "OBD READER";
         }
 
         /// <summary>
@@ -189,9 +195,7 @@ namespace com.cynotec.OBDIIAndroid
                 Android.Util.Log.Verbose(tag, "Starting");
                 if ((readerThread.ThreadState & System.Threading.ThreadState.Unstarted) == 0)
                 {
-                    readerThread = new Thread(Send);
-                    readerThread.Priority = ThreadPriority.Normal;
-                    readerThread.Name = "OBD READER";
+                    CreateReaderThread();
                 }
                 stopRequested = false;
                 readerThread.Start(syncContextHolder);

@@ -132,10 +132,16 @@ namespace com.cynotec.OBDIIAndroid
         private void InitializeReceiver()
         {
             ContextHolder = new SyncContextHolder(SynchronizationContext.Current);
+            CreateReceiveThread();
+            ReceiveBuffer = new StringBuilder();
+        }
+
+        // a thread runs once: each opening of the stream takes a new one
+        private void CreateReceiveThread()
+        {
             ReceiveThread = new Thread(SendOverSocket);
             ReceiveThread.Name = StringTable.GetString(6799);
             ReceiveThread.Priority = ThreadPriority.Normal;
-            ReceiveBuffer = new StringBuilder();
         }
 
         /// <summary>
@@ -194,10 +200,7 @@ namespace com.cynotec.OBDIIAndroid
                 Android.Util.Log.Verbose(StringTable.GetString(5175), StringTable.GetString(6825));
                 if ((ReceiveThread.ThreadState & ThreadState.Unstarted) == 0)
                 {
-                    string threadName = ReceiveThread.Name;
-                    ReceiveThread = new Thread(SendOverSocket);
-                    ReceiveThread.Name = threadName;
-                    ReceiveThread.Priority = ThreadPriority.Normal;
+                    CreateReceiveThread();
                 }
                 ReceiveThread.Start(ContextHolder);
             }
