@@ -6,14 +6,14 @@ namespace com.cynotec.OBDIIAndroid
 		public FuelConsumption(byte[] data) : base(data)
 		{
 			this.sensor = (Sensor)(data[0] - 1);
-			this.displayName = "Km/hr";
+			this.displayName = StringTable.GetString(31636);
 			if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 			{
-				this.unitSymbol = "MPH";
+				this.unitSymbol = "Gal/hr";
 			}
 			else
 			{
-				this.unitSymbol = ((!RegionInfo.CurrentRegion.IsMetric) ? "MPH" : "KPH");
+				this.unitSymbol = ((!RegionInfo.CurrentRegion.IsMetric) ? "Gal/hr" : "L/hr");
 			}
 			this.dataByteA = (int)data[1];
 			this.dataByteB = (int)data[2];
@@ -21,11 +21,11 @@ namespace com.cynotec.OBDIIAndroid
 			FuelConsumption.ScaledRate = (double)this.rawValue * 0.05;
 			if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 			{
-				this.scaleMaximum = 3276.75 * 0.219969157;
+				this.scaleMaximum = 3276.75 * 0.264172052;
 			}
 			else
 			{
-				this.scaleMaximum = ((!RegionInfo.CurrentRegion.IsMetric) ? (3276.75 * 0.264172052) : 3276.75);
+				this.scaleMaximum = ((!RegionInfo.CurrentRegion.IsMetric) ? (3276.75 * 0.219969157) : 3276.75);
 			}
 			this.scaleMinimum = 0.0;
 			this.scaleStep = 250.0;
@@ -53,15 +53,15 @@ namespace com.cynotec.OBDIIAndroid
 
 		public FuelConsumption(Sensor sensorType, int value) : base(sensorType, value)
 		{
-			this.displayName = "Km/hr";
+			this.displayName = StringTable.GetString(31636);
 			FuelConsumption.ScaledRate = (double)value * 0.05;
 			if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 			{
-				this.unitSymbol = "MPH";
+				this.unitSymbol = "Gal/hr";
 			}
 			else
 			{
-				this.unitSymbol = ((!RegionInfo.CurrentRegion.IsMetric) ? "MPH" : "KPH");
+				this.unitSymbol = ((!RegionInfo.CurrentRegion.IsMetric) ? "Gal/hr" : "L/hr");
 			}
 			FuelConsumption.SampleCount += 1.0;
 			if (FuelConsumption.SampleCount == 1.0)
@@ -128,11 +128,11 @@ namespace com.cynotec.OBDIIAndroid
 			{
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					return this.ImperialGallonsVolume;
+					return this.UsGallonsVolume;
 				}
 				if (!RegionInfo.CurrentRegion.IsMetric)
 				{
-					return this.UsGallonsVolume;
+					return this.ImperialGallonsVolume;
 				}
 				return this.BaseVolume;
 			}
@@ -168,11 +168,11 @@ namespace com.cynotec.OBDIIAndroid
 			{
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					return string.Format("{0:###,###,##0}", this.ImperialGallonsVolume);
+					return string.Format("{0:###,###,##0}", this.UsGallonsVolume);
 				}
 				if (!RegionInfo.CurrentRegion.IsMetric)
 				{
-					return string.Format("{0:###,###,##0.0}", this.UsGallonsVolume);
+					return string.Format("{0:###,###,##0.0}", this.ImperialGallonsVolume);
 				}
 				return string.Format("{0:###,###,##0.0}", this.BaseVolume);
 			}
@@ -184,11 +184,11 @@ namespace com.cynotec.OBDIIAndroid
 			{
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					return string.Format("{0:###,###,##0}", this.ImperialGallonsVolume);
+					return string.Format("{0:###,###,##0}", this.UsGallonsVolume);
 				}
 				if (!RegionInfo.CurrentRegion.IsMetric)
 				{
-					return string.Format("{0:###,###,##0.0}", this.UsGallonsVolume);
+					return string.Format("{0:###,###,##0.0}", this.ImperialGallonsVolume);
 				}
 				return string.Format("{0:###,###,##0.0}", this.BaseVolume);
 			}
@@ -201,11 +201,11 @@ namespace com.cynotec.OBDIIAndroid
 				double num;
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					num = FuelConsumption.MaximumVolume * 0.219969157;
+					num = FuelConsumption.MaximumVolume * 0.264172052;
 				}
 				else
 				{
-					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.MaximumVolume : (FuelConsumption.MaximumVolume * 0.264172052));
+					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.MaximumVolume : (FuelConsumption.MaximumVolume * 0.219969157));
 				}
 				return string.Format("{0:###,###,##0.0}", num);
 			}
@@ -218,11 +218,11 @@ namespace com.cynotec.OBDIIAndroid
 				double num;
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					num = FuelConsumption.MinimumVolume * 0.219969157;
+					num = FuelConsumption.MinimumVolume * 0.264172052;
 				}
 				else
 				{
-					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.MinimumVolume : (FuelConsumption.MinimumVolume * 0.264172052));
+					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.MinimumVolume : (FuelConsumption.MinimumVolume * 0.219969157));
 				}
 				return string.Format("{0:###,###,##0.0}", num);
 			}
@@ -235,11 +235,11 @@ namespace com.cynotec.OBDIIAndroid
 				double num;
 				if (RegionInfo.CurrentRegion.TwoLetterISORegionName == "US")
 				{
-					num = FuelConsumption.AverageVolume * 0.219969157;
+					num = FuelConsumption.AverageVolume * 0.264172052;
 				}
 				else
 				{
-					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.AverageVolume : (FuelConsumption.AverageVolume * 0.264172052));
+					num = (RegionInfo.CurrentRegion.IsMetric ? FuelConsumption.AverageVolume : (FuelConsumption.AverageVolume * 0.219969157));
 				}
 				return string.Format("{0:###,###,##0.0}", num);
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using com.cynotec.OBDIIAndroid;
 using Xunit;
 
@@ -112,6 +113,40 @@ namespace OBDNow.Tests.Library
             engine.DataReceived2 += (s, e) => throw new InvalidOperationException("decoded");
             engine.ProcessRawResponse("NO DATA\r");
             Assert.Equal("NO DATA", text.Message);
+        }
+    }
+
+    // Readings whose unit follows the region: they change the process's culture, so they run alone
+    [CollectionDefinition("Region", DisableParallelization = true)]
+    public class RegionCollection { }
+
+    [Collection("Region")]
+    public class RegionalUnitTests
+    {
+        [Theory]
+        [InlineData("", "L/hr", 5.0)]
+        [InlineData("en-US", "Gal/hr", 5 * 0.264172052)]
+        public void EngineFuelRateIsInLitresPerHourAndInTheUsInUsGallons(string culture, string unit, double volume)
+        {
+            var previous = CultureInfo.CurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo(culture);
+            CultureInfo.CurrentCulture.ClearCachedData();
+            try
+            {
+                FuelConsumption reading = null;
+                var engine = new ObdEventHub();
+                engine.EngineFuelRateSensorReceived += (s, e) => reading = e;
+                engine.ProcessRawResponse("41 5E 00 64\r");
+                Assert.Equal("Engine fuel rate", reading.Name);
+                Assert.Equal(unit, reading.Unit);
+                Assert.Equal(volume, reading.LocalizedVolume, 3);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = null;
+                CultureInfo.CurrentCulture = previous;
+                previous.ClearCachedData();
+            }
         }
     }
 }
