@@ -1201,10 +1201,10 @@ namespace com.cynotec.OBDNow
 
 		private void CircularGaugeFragment_OnCatalystTemperatureB1S1Changed(object sender, SensorEventArgs e)
 		{
-		    if (circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB1S1 ||
-                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB1S2 ||
-                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB2S1 ||
-                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB2S2)
+		    if (circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB1S1 && e.Sensor == OBDIIAndroid.Sensor.x3C ||
+                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB1S2 && e.Sensor == OBDIIAndroid.Sensor.x3E ||
+                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB2S1 && e.Sensor == OBDIIAndroid.Sensor.x3D ||
+                circularGauge.CircularGaugeType == CircularGaugeType.CatalystTemperatrueB2S2 && e.Sensor == OBDIIAndroid.Sensor.x3F)
 		    {
 		        if (circularGauge.GaugeAnimationSpeed == 0)
 		            circularGauge.GaugeValue = (float)e.LocalTemperature;

@@ -5,6 +5,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Android.StandIn;
 using Android.Support.V4.View;
 using com.cynotec.OBDIIAndroid;
@@ -61,6 +62,25 @@ namespace OBDNow.Tests.App.Gauges
                 // the square behind the dial is the carbon background's (transparent)
                 Assert.Equal(0, picture.GetPixel(5, 425).Alpha);
             }
+            User.Back();
+            User.Button("OK");
+            Stop(app);
+        }
+
+        [Fact]
+        public void TheFullScreenCatalystGaugeReadsItsOwnSensor()
+        {
+            // catalyst temperatures: bank 1 sensor 1 960 C, bank 1 sensor 2 160 C
+            using var app = AppHarness.Connected(Car + "pid 3C 27 10\npid 3E 07 D0\n", ("pref_numberofgauges", "1"));
+            app.Drawer(Dashboard);
+            User.Button("OK");
+            Swipe("viewPager", 8);
+            User.Tap("second");
+            var gauge = Gauge("circularGauge");
+            Assert.Equal(CircularGaugeType.CatalystTemperatrueB1S2, gauge.CircularGaugeType);
+            app.Until(() => Reads(gauge, 160), "the full-screen gauge at sensor 2's 160 C");
+            // each round of the poll brings sensor 1's 960 C too: the needle of sensor 2 doesn't set off toward it
+            Assert.False(SpinWait.SpinUntil(() => !Reads(gauge, 160), 3000));
             User.Back();
             User.Button("OK");
             Stop(app);
