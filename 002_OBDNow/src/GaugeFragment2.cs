@@ -200,16 +200,16 @@ namespace com.cynotec.OBDNow
 
             if (IsInAmerica == true)
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageLitersPer100);
+                _Gauge.UpdateValue((float)FuelRate5EEventArgs.AverageMpgUs);
                 return;
             }
             if (RegionInfo.CurrentRegion.IsMetric == true)
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageFlowProp);
+                _Gauge.UpdateValue((float)FuelRate5EEventArgs.AverageRateValue);
             }
             else
             {
-                _Gauge.UpdateValue((float)AdapterVersionArgs.AverageKmPerLiter);
+                _Gauge.UpdateValue((float)FuelRate5EEventArgs.AverageMpgImperial);
             }
         }
     }
